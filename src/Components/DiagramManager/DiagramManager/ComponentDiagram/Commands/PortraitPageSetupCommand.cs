@@ -1,0 +1,61 @@
+using torneTec.SystemDesk.Components.DiagramManager.Messages;
+using System;
+using System.Printing;
+using System.Windows.Controls;
+
+namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram.Commands
+{
+  /// <summary>
+  /// The <see cref="PortraitPageSetupCommand"/>.
+  /// </summary>
+  internal class PortraitPageSetupCommand : AbstractCleanableCommand
+  {
+    private ComponentDiagram componentDiagram;
+
+    /// <summary>
+    /// Initializes a new instance of the <see cref="PortraitPageSetupCommand"/> class.
+    /// </summary>
+    /// <param name="componentDiagram">The componentDiagram.</param>
+    public PortraitPageSetupCommand(ComponentDiagram componentDiagram) => this.componentDiagram = componentDiagram;
+
+    /// <summary>
+    /// The can execute.
+    /// </summary>
+    /// <returns>The <see cref="bool"/>.</returns>
+    public override bool CanExecute()
+    {
+      if (this.PauseCommand)
+        return false;
+
+      this.canExecute = (this.componentDiagram?.Window != null) && this.componentDiagram.Window.IsActive && (this.componentDiagram.componentDiagramView != null) && this.componentDiagram.componentDiagramView.CommandHandler.PrintCommand.CanExecute(null) && this.componentDiagram.componentDiagramView.AllowPrint;
+      return this.canExecute;
+    }
+
+    /// <inheritdoc cref="ICleanableCommand.CleanUpInstances" />
+    public override void CleanUpInstances() => this.componentDiagram = null;
+
+    /// <summary>
+    /// The execute.
+    /// </summary>
+    public override void Execute()
+    {
+      if (this.componentDiagram == null || !this.canExecute)
+        return;
+
+      try
+      {
+        if (this.componentDiagram.PaperSizeDefinition.Orientation != PaperOrientation.Portrait)
+        {
+          this.componentDiagram.LandscapePageFormatBarCheckItem.IsChecked = false;
+          this.componentDiagram.PortraitPageFormatBarCheckItem.IsChecked = true;
+          this.componentDiagram.PaperSizeDefinition = PaperSizeDefinition.Rotate(this.componentDiagram.PaperSizeDefinition);
+          this.componentDiagram.UpdatePrintPreviewGrid();
+        }
+      }
+      catch (System.Exception ex)
+      {
+        DiagramManagerMessages.UnspecifiedErrorMessage(ex.Message).Submit().Display();
+      }
+    }
+  }
+}

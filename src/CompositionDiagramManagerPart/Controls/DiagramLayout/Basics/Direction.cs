@@ -1,0 +1,12 @@
+namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.DiagramLayout
+{
+	internal enum Direction
+	{
+		North,
+		South,
+		West,
+		East,
+		Unknown,
+		StartNode
+	}
+}

@@ -1,0 +1,44 @@
+#nullable enable
+
+
+namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram.Commands
+{
+	/// <summary>
+	///	The zoom level configuration command.
+	/// </summary>
+	internal class ZoomLevelConfigurationCommand : AbstractCleanableCommand
+	{
+		/// <summary>
+		/// 	Instantiates a new <see cref="ZoomLevelConfigurationCommand"/>.
+		/// </summary>
+		public ZoomLevelConfigurationCommand(ComponentDiagram compositionDiagram)
+			=> componentDiagram = compositionDiagram;
+
+		/// <summary>
+		/// 	Determines whether the command can execute in its current state.
+		/// </summary>
+		/// <returns> <see langword="true"/> if this command can be executed; otherwise, <see langword="false"/>. </returns>
+		public override bool CanExecute()
+		{
+			if (PauseCommand)
+				return false;
+
+			canExecute = componentDiagram?.Window != null && componentDiagram.Window.IsActive;
+			return canExecute;
+		}
+
+		/// <summary>
+		///		Cleans up the instances.
+		/// </summary>
+		public override void CleanUpInstances()
+			=> componentDiagram = null;
+
+		/// <summary>
+		/// 	Defines the method to be called when the command is invoked.
+		/// </summary>
+		public override void Execute()
+		{ }
+
+		private ComponentDiagram? componentDiagram;
+	}
+}

@@ -1,0 +1,31 @@
+using DevExpress.Xpf.Bars;
+
+namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Commands
+{
+    /// <summary>
+    /// Command to show/hide all sw-component-prototypes within a <see cref="CompositionDiagram"/>.
+    /// </summary>
+    internal class ShowHideAllSwComponentPrototypesCommand : ShowHideBaseCommand
+    {
+        #region Construction
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="ShowHideAllSwComponentPrototypesCommand" /> class.
+        /// </summary>
+        /// <param name="compositionDiagram">The owning composition diagram.</param>
+        /// <param name="barItem">Bar item.</param>
+        /// <inheritdoc />
+        public ShowHideAllSwComponentPrototypesCommand(CompositionDiagram compositionDiagram, BarItem barItem)
+        : base(compositionDiagram, barItem)
+        {
+        }
+        #endregion
+        #region ICommand Members
+        /// <inheritdoc />
+        public override void Execute()
+        {
+            compositionDiagram.ShowHideAllSwComponentPrototypes();
+        }
+        #endregion
+    }
+}

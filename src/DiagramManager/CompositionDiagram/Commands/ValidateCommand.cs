@@ -1,0 +1,57 @@
+namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Commands
+{
+    /// <summary>
+    /// Command to validate all diagram elements.
+    /// </summary>
+    internal class ValidateCommand : AbstractCleanableCommand
+    {
+        #region Member
+        /// <summary>
+        /// Instance of the compostion diagram.
+        /// </summary>
+        private CompositionDiagram compositionDiagram;
+        #endregion
+        #region Construction
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="ValidateCommand" /> class.
+        /// </summary>
+        /// <param name="compositionDiagram">The composition diagram.</param>
+        public ValidateCommand(CompositionDiagram compositionDiagram)
+        {
+            this.compositionDiagram = compositionDiagram;
+        }
+        #endregion
+        #region AbstractCommand
+        /// <inheritdoc />
+        public override bool CanExecute()
+        {
+            if (PauseCommand)
+            {
+                return false;
+            }
+            canExecute = compositionDiagram != null && compositionDiagram.IsActive && compositionDiagram?.Window != null && compositionDiagram.Window.IsActive && compositionDiagram.PortSupportingDiagramView != null && compositionDiagram.CompositionDiagramModel.CanValidate();
+
+            return canExecute;
+        }
+        #endregion
+        #region AbstractCleanableCommand
+        /// <inheritdoc />
+        public override void CleanUpInstances()
+        {
+            compositionDiagram = null;
+        }
+        #endregion
+        #region ICommand Members
+
+        /// <inheritdoc />
+        public override void Execute()
+        {
+            if (compositionDiagram != null && canExecute)
+            {
+                compositionDiagram.CompositionDiagramModel.Validate();
+            }
+        }
+        #endregion
+    }
+}

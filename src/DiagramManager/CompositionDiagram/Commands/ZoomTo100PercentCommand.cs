@@ -1,0 +1,56 @@
+namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Commands
+{
+    /// <summary>
+    /// Command to zoom in the given composition diagram to its default zoom level.
+    /// </summary>
+    internal class ZoomTo100PercentCommand : AbstractCleanableCommand
+    {
+        #region Member
+        /// <summary>
+        /// Instance of the compostion diagram.
+        /// </summary>
+        private CompositionDiagram compositionDiagram;
+        #endregion
+        #region Construction
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="ZoomTo100PercentCommand" /> class.
+        /// </summary>
+        /// <param name="compositionDiagram">The composition diagram.</param>
+        public ZoomTo100PercentCommand(CompositionDiagram compositionDiagram)
+        {
+            this.compositionDiagram = compositionDiagram;
+        }
+        #endregion
+        #region AbstractCommand
+        /// <inheritdoc />
+        public override bool CanExecute()
+        {
+            if (PauseCommand)
+            {
+                return false;
+            }
+            canExecute = compositionDiagram != null && compositionDiagram.IsActive && compositionDiagram?.Window != null && compositionDiagram.Window.IsActive;
+
+            return canExecute;
+        }
+        #endregion
+        #region AbstractCleanableCommand
+        /// <inheritdoc />
+        public override void CleanUpInstances()
+        {
+            compositionDiagram = null;
+        }
+        #endregion
+        #region ICommand Members
+        /// <inheritdoc />
+        public override void Execute()
+        {
+            if (compositionDiagram != null && canExecute)
+            {
+                compositionDiagram.compositionDiagramView.Panel.Scale = 1.00;
+            }
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,58 @@
+using System.Linq;
+
+namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Commands
+{
+    /// <summary>
+    /// Command to zoom in on the selection of diagram elements.
+    /// </summary>
+    internal class ZoomToSelectionCommand : AbstractCleanableCommand
+    {
+        #region Member
+        /// <summary>
+        /// Instance of the compostion diagram.
+        /// </summary>
+        private CompositionDiagram compositionDiagram;
+        #endregion
+        #region Construction
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="ZoomToSelectionCommand" /> class.
+        /// </summary>
+        /// <param name="compositionDiagram">The composition diagram.</param>
+        public ZoomToSelectionCommand(CompositionDiagram compositionDiagram)
+        {
+            this.compositionDiagram = compositionDiagram;
+        }
+        #endregion
+        #region AbstractCommand
+        /// <inheritdoc />
+        public override bool CanExecute()
+        {
+            if (PauseCommand)
+            {
+                return false;
+            }
+            canExecute = compositionDiagram != null && compositionDiagram.IsActive && compositionDiagram?.Window != null && compositionDiagram.Window.IsActive && compositionDiagram.compositionDiagramView.SelectedParts.Any();
+
+            return canExecute;
+        }
+        #endregion
+        #region AbstractCleanableCommand
+        /// <inheritdoc />
+        public override void CleanUpInstances()
+        {
+            compositionDiagram = null;
+        }
+        #endregion
+        #region ICommand Members
+        /// <inheritdoc />
+        public override void Execute()
+        {
+            if (compositionDiagram != null && canExecute)
+            {
+                compositionDiagram.SizeToSelection();
+            }
+        }
+        #endregion
+    }
+}

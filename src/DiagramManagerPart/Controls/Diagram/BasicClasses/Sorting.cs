@@ -1,0 +1,7 @@
+namespace torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.Diagram
+{
+    internal enum Sorting
+    {
+        Horizontal, Vertical
+    }
+}

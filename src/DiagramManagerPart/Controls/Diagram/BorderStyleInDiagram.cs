@@ -1,0 +1,9 @@
+namespace torneTec.SystemDesk.Components.DiagramManager.Enums
+{
+	internal enum BorderStyleInDiagram
+	{
+		Dashed,
+		Dotted,
+		Solid
+	}
+}

@@ -1,0 +1,8 @@
+namespace torneTec.SystemDesk.Components.DiagramManager.Enums
+{
+	public enum PortDirection
+	{
+		Provided,
+		Required
+	}
+}

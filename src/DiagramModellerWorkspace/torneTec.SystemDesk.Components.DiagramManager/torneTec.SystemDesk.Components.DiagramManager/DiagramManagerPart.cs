@@ -1,0 +1,457 @@
+using System.Linq;
+using System.Security.Cryptography;
+using System.Threading;
+using System.Windows;
+using System.Windows.Markup;
+using System.Windows.Threading;
+using torneTec.SystemDesk.Components.BarKeeper;
+using torneTec.SystemDesk.Components.DialogManager;
+using torneTec.SystemDesk.Components.DiagramManager.CommandBinding;
+using torneTec.SystemDesk.Components.DiagramManager.CommandBinding.Commands;
+using torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram;
+using torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram;
+using torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Annotations;
+using torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Layout;
+using torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.NavigatorPart;
+using torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.OverviewPart;
+using torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Port;
+using torneTec.SystemDesk.Components.DiagramManager.Measuring;
+using torneTec.SystemDesk.Components.DiagramManager.ViewModels;
+using torneTec.SystemDesk.ComponentFoundation;
+using torneTec.SystemDesk.Core;
+using torneTec.SystemDesk.Core.Controls;
+using torneTec.SystemDesk.Core.Controls.PopupDialog.WinForm;
+using torneTec.SystemDesk.Core.Enumerations;
+using torneTec.SystemDesk.Core.Enumerations.Related;
+using torneTec.SystemDesk.Core.Exceptions;
+using torneTec.SystemDesk.Core.Manager;
+using torneTec.SystemDesk.Core.Utilities.Extensions;
+using torneTec.SystemDesk.ComponentFoundation.RemoteOperation;
+using torneTec.SystemDesk.DomainModel.AUTOSAR.GenericStructure.AtpElementValues;
+using torneTec.SystemDesk.DomainModel.AUTOSAR.GenericStructure.GeneralTemplateClasses;
+using torneTec.SystemDesk.DomainModel.AUTOSAR.GenericStructure.IdentifiableElementTemplate;
+using torneTec.SystemDesk.DomainModel.AUTOSAR.GenericStructure.IdentifiableElementTemplate.MultilanguageTemplate;
+using torneTec.SystemDesk.DomainModel.AUTOSAR.GenericStructure.MetaDataItemsTemplate;
+using torneTec.SystemDesk.DomainModel.AUTOSAR.PortPrototypeTemplate;
+using torneTec.SystemDesk.DomainModel.AUTOSAR.PortPrototypeTemplate.Elements;
+using torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate;
+using torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.AtomicSoftwareComponent;
+using torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.AtomicSoftwareComponent.Modes;
+using torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Autosar;
+using torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Autosar.AutosarProxy;
+using torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Autosar.C_S_Interface;
+using torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Autosar.C_S_Interface.ClientServerArguments;
+using torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Autosar.C_S_Interface.ClientServerElements;
+using torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Autosar.PersistencySWComponentType;
+using torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Autosar.SenderReceiver_Interface;
+using torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Autosar.SenderReceiver_Interface.SenderReceiverArguments;
+using torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Autosar.SoftwareCluster;
+using torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Components;
+using torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Components.ComponentBehavior;
+using torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Components.ComponentBehavior.ExternalTriggerOccurredComponentBehaviorEvent;
+using torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Components.ComponentBehavior.TimingEvent;
+using torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Components.Swc;
+using torneTec.SystemDesk.DomainModel.DiagramElement;
+using torneTec.SystemDesk.DomainModel.EntityFoundation.Core;
+using torneTec.SystemDesk.DomainModel.EntityFoundation.EntityCollections;
+using torneTec.SystemDesk.DomainModel.EntityFoundation.EntityCollections.FlexibleRefs;
+using torneTec.SystemDesk.DomainModel.EntityFoundation.EntityDescriptors;
+using torneTec.SystemDesk.DomainModel.EntityFoundation.Model;
+using torneTec.SystemDesk.DomainModel.Diagram;
+using torneTec.SystemDesk.DomainModel.Diagrams;
+using torneTec.SystemDesk.DomainDialogs.EntityFoundation;
+using torneTec.SystemDesk.DomainDialogs.EntityFoundation.Diagrams.Common;
+using torneTec.SystemDesk.DomainModel.Helpers;
+using torneTec.SystemDesk.DomainModel.Version;
+using torneTec.SystemDesk.GuiFoundation.GenericElementsVisualization;
+using torneTec.SystemDesk.GuiFoundation.GraphicalDescription;
+using torneTec.SystemDesk.ProjectManager;
+using torneTec.SystemDesk.Components.DiagramManager.Helpers;
+using torneTec.SystemDesk.Core.Enumerations.EnumerationsHelpers;
+using torneTec.SystemDesk.ComponentFoundation.Enumerations;
+
+namespace torneTec.SystemDesk.Components.DiagramManager
+{
+	public partial class DiagramManagerPart : ComponentPartBase<DiagramManagerComponent>, IDiagramManager
+	{
+		public ManualResetEventSlim OpenGraphicalComponentDiagram(ISwComponentType swComponentType, IBaseElement contextObject = null)
+		{
+			using (UserTransactionManager.CreateTransaction(UserTransactionManagerExtensions.GenerateTransactionName("OpenGraphicalComponentDiagram"), GraphicalUndoRedoManagerTransactionManager.CreateTransactionName(torneTec.SystemDesk.Components.DiagramManager.Properties.Resource.CreatingOrUpdatingDiagramTransaction), asynchronousTransaction: false))
+			{
+				if (swComponentType.ComponentDiagram.Value == null)
+				{
+					swComponentType.ComponentDiagram.SetNew(isNew: true);
+				}
+				IWindow window = FindBarKeeperWindow(swComponentType.ComponentDiagram.Value);
+				if (window == null)
+				{
+					IGraphicalComponentDiagram graphicalComponentDiagram = swComponentType.ComponentDiagram.Value;
+					if (!(BarKeeperComponentAccess.BarKeeper.CreateMdiWindow(PrepairWindowName(graphicalComponentDiagram.SdId.ToString()), swComponentType.ShortName.Value, RibbonCategoryContext.Diagram) is IMdiWindow mdiWindow))
+					{
+						return new ManualResetEventSlim(initialState: true);
+					}
+					mdiWindow.WindowIcon = DiagramManagerImages.ComponentDiagram.Source;
+					mdiWindow.GotFocus += ComponentDiagramWindowGotFocus;
+					mdiWindow.LostFocus += ComponentDiagramWindowLostFocus;
+					mdiWindow.MdiWindowClosing += ComponentDiagramWindowClosing;
+					ComponentDiagram.ComponentDiagram componentDiagram = new ComponentDiagram.ComponentDiagram(graphicalComponentDiagram, swComponentType, contextObject, mdiWindow);
+					ManualResetEventSlim manualResetEventSlimOnInitialLayoutCompleted = componentDiagram.CreateNewManualResetEventSlimInstance();
+					componentDiagram.InitializeDiagram();
+					componentDiagram.LoadDiagram(forceLoad: true);
+					mdiWindow.Content = componentDiagram;
+					componentDiagram.RegisterNewInitialLayoutCompletedEvent(delegate
+					{
+						manualResetEventSlimOnInitialLayoutCompleted.Set();
+					});
+					ComponentDiagramWindowGotFocus(mdiWindow, null);
+					return manualResetEventSlimOnInitialLayoutCompleted;
+				}
+				window.BringToFront();
+				return new ManualResetEventSlim(initialState: true);
+			}
+		}
+		public ManualResetEventSlim OpenGraphicalCompositionDiagram(IGraphicalCompositionDiagram graphicalCompositionDiagram, IBaseElement contextObject = null, bool isVisible = true)
+		{
+			IWindow window = FindBarKeeperWindow(graphicalCompositionDiagram);
+			if (window != null)
+			{
+				window.BringToFront();
+				return new ManualResetEventSlim(initialState: true);
+			}
+			if (!(BarKeeperComponentAccess.BarKeeper.CreateMdiWindow(PrepairWindowName(graphicalCompositionDiagram.SdId.ToString()), graphicalCompositionDiagram.Name.Value, RibbonCategoryContext.Diagram) is IMdiWindow mdiWindow))
+			{
+				return new ManualResetEventSlim(initialState: true);
+			}
+			mdiWindow.Visible = isVisible;
+			mdiWindow.WindowIcon = graphicalCompositionDiagram.ActualWpfImage.Source;
+			mdiWindow.GotFocus += CompositionDiagramWindowGotFocus;
+			mdiWindow.LostFocus += CompositionDiagramWindowLostFocus;
+			mdiWindow.MdiWindowClosing += CompositionDiagramWindowClosing;
+			CompositionDiagram.CompositionDiagram compositionDiagram = new CompositionDiagram.CompositionDiagram(graphicalCompositionDiagram, contextObject, mdiWindow);
+			ManualResetEventSlim manualResetEventSlimOnInitialLayoutCompleted = compositionDiagram.RegisterNewInitialLayoutWaitHandler();
+			compositionDiagram.LoadDiagram(forceLoad: true);
+			mdiWindow.Content = compositionDiagram;
+			CompositionDiagramWindowGotFocus(mdiWindow, null);
+			return manualResetEventSlimOnInitialLayoutCompleted;
+		}
+		public ManualResetEventSlim AutoLayoutGraphicalDiagram(IGraphicalDiagram graphicalDiagram)
+		{
+			if (graphicalDiagram is IGraphicalCompositionDiagram graphicalCompositionDiagram)
+			{
+				CompositionDiagram.CompositionDiagram diagram = FindGraphicalCompositionDiagram(graphicalCompositionDiagram);
+				ManualResetEventSlim manualResetWaitHandle = diagram.RegisterNewLayoutWaitHandler();
+				using (UserTransactionManager.CreateTransaction(UserTransactionManagerExtensions.GenerateTransactionName("AutoLayoutGraphicalDiagram"), GraphicalUndoRedoManagerTransactionManager.CreateTransactionName(torneTec.SystemDesk.Components.DiagramManager.Properties.Resource.AutoLayoutTransaction, diagram), UserTransactionType.DomainModel, asynchronousTransaction: true))
+				{
+					using (GraphicalUndoRedoManagerTransactionManager.CreateTransaction(diagram, "AutoLayoutGraphicalDiagram"))
+					{
+						if (diagram.compositionDiagramView.Model is CompositionDiagram.CompositionDiagramModel)
+						{
+							diagram.ExecuteLayeredDigraphLayout();
+						}
+					}
+				}
+				return manualResetWaitHandle;
+			}
+			if (graphicalDiagram is IGraphicalComponentDiagram graphicalComponentDiagram)
+			{
+				ManualResetEventSlim manualResetWaitHandle2 = new ManualResetEventSlim();
+				ComponentDiagram.ComponentDiagram diagram2 = FindGraphicalComponentDiagram(graphicalComponentDiagram);
+				using (UserTransactionManager.CreateTransaction(UserTransactionManagerExtensions.GenerateTransactionName("AutoLayoutGraphicalDiagram"), GraphicalUndoRedoManagerTransactionManager.CreateTransactionName(torneTec.SystemDesk.Components.DiagramManager.Properties.Resource.AutoLayoutTransaction, diagram2), UserTransactionType.DomainModel, asynchronousTransaction: true))
+				{
+					using (GraphicalUndoRedoManagerTransactionManager.CreateTransaction(diagram2, "AutoLayoutGraphicalDiagram"))
+					{
+						if (!diagram2.CanAutoLayout())
+						{
+							return new ManualResetEventSlim(initialState: true);
+						}
+						diagram2.componentDiagramView.StartTransaction("Autolayout");
+						diagram2.RegisterNewLayoutCompletedEvent(delegate
+						{
+							manualResetWaitHandle2.Set();
+						});
+						diagram2.ExecuteAutolayout();
+						diagram2.componentDiagramView.CommitTransaction("Autolayout");
+						diagram2.componentDiagramView.LayoutDiagram();
+					}
+				}
+				return manualResetWaitHandle2;
+			}
+			throw new RemoteOperationNotSupportedForTheSpecifiedElementException();
+		}
+		public ManualResetEventSlim AutoLayoutConnectorsOfGraphicalDiagram(IGraphicalCompositionDiagram graphicalCompositionDiagram)
+		{
+			if (graphicalCompositionDiagram != null)
+			{
+				CompositionDiagram.CompositionDiagram diagram = FindGraphicalCompositionDiagram(graphicalCompositionDiagram);
+				ManualResetEventSlim manualResetWaitHandle = diagram.RegisterNewLayoutWaitHandler();
+				using (UserTransactionManager.CreateTransaction(UserTransactionManagerExtensions.GenerateTransactionName("AutoLayoutConnectorsOfGraphicalDiagram"), GraphicalUndoRedoManagerTransactionManager.CreateTransactionName(torneTec.SystemDesk.Components.DiagramManager.Properties.Resource.AutoLayoutTransaction, diagram), UserTransactionType.DomainModel, asynchronousTransaction: true))
+				{
+					using (GraphicalUndoRedoManagerTransactionManager.CreateTransaction(diagram, "AutoLayoutConnectorsOfGraphicalDiagram"))
+					{
+						if (diagram != null)
+						{
+							diagram.compositionDiagramView.StartTransaction("Autolayout");
+							ConnectionLayouter layouter = new ConnectionLayouter(diagram.compositionDiagramView.NodesSource.OfType<SwComponentPrototypeViewModel>().ToList(), diagram.compositionDiagramView.Links.ToList());
+							if (layouter.CanLayout())
+							{
+								layouter.Layout();
+							}
+							else
+							{
+								return new ManualResetEventSlim(initialState: true);
+							}
+							diagram.compositionDiagramView.CommitTransaction("Autolayout");
+							diagram.compositionDiagramView.LayoutDiagram();
+						}
+					}
+				}
+				return manualResetWaitHandle;
+			}
+			throw new RemoteOperationNotSupportedForTheSpecifiedElementException();
+		}
+		public ManualResetEventSlim RearrangePortPrototypeByPositionOfGraphicalDiagram(IGraphicalCompositionDiagram graphicalCompositionDiagram)
+		{
+			if (graphicalCompositionDiagram != null)
+			{
+				CompositionDiagram.CompositionDiagram diagram = FindGraphicalCompositionDiagram(graphicalCompositionDiagram);
+				ManualResetEventSlim manualResetWaitHandle = diagram.RegisterNewLayoutWaitHandler();
+				using (UserTransactionManager.CreateTransaction(UserTransactionManagerExtensions.GenerateTransactionName("RearrangePortPrototypeByPositionOfGraphicalDiagram"), GraphicalUndoRedoManagerTransactionManager.CreateTransactionName(torneTec.SystemDesk.Components.DiagramManager.Properties.Resource.AutoLayoutTransaction, diagram), UserTransactionType.DomainModel, asynchronousTransaction: true))
+				{
+					using (GraphicalUndoRedoManagerTransactionManager.CreateTransaction(diagram, "RearrangePortPrototypeByPositionOfGraphicalDiagram"))
+					{
+						CompositionDiagram.CompositionDiagramModel compositionDiagramModel = diagram.compositionDiagramView.Model as CompositionDiagram.CompositionDiagramModel;
+						if (compositionDiagramModel != null)
+						{
+							compositionDiagramModel.StartTransaction("Autolayout");
+							PortPrototypeDistanceRearrangementLayouter layouter = new PortPrototypeDistanceRearrangementLayouter(diagram.compositionDiagramView.NodesSource.OfType<SwComponentPrototypeViewModel>().Cast<DiagramBaseNodeViewModel>().ToList());
+							if (layouter.CanLayout())
+							{
+								layouter.Layout();
+							}
+							else
+							{
+								return new ManualResetEventSlim(initialState: true);
+							}
+							compositionDiagramModel.CommitTransaction("Autolayout");
+							diagram.compositionDiagramView.LayoutDiagram();
+						}
+					}
+				}
+				return manualResetWaitHandle;
+			}
+			throw new RemoteOperationNotSupportedForTheSpecifiedElementException();
+		}
+		public ManualResetEventSlim RearrangePortPrototypeByNameOfGraphicalDiagram(IGraphicalCompositionDiagram graphicalCompositionDiagram)
+		{
+			if (graphicalCompositionDiagram != null)
+			{
+				CompositionDiagram.CompositionDiagram diagram = FindGraphicalCompositionDiagram(graphicalCompositionDiagram);
+				ManualResetEventSlim manualResetWaitHandle = diagram.RegisterNewLayoutWaitHandler();
+				using (UserTransactionManager.CreateTransaction(UserTransactionManagerExtensions.GenerateTransactionName("RearrangePortPrototypeByNameOfGraphicalDiagram"), GraphicalUndoRedoManagerTransactionManager.CreateTransactionName(torneTec.SystemDesk.Components.DiagramManager.Properties.Resource.AutoLayoutTransaction, diagram), UserTransactionType.DomainModel, asynchronousTransaction: true))
+				{
+					using (GraphicalUndoRedoManagerTransactionManager.CreateTransaction(diagram, "RearrangePortPrototypeByNameOfGraphicalDiagram"))
+					{
+						CompositionDiagram.CompositionDiagramModel compositionDiagramModel = diagram.compositionDiagramView.Model as CompositionDiagram.CompositionDiagramModel;
+						if (compositionDiagramModel != null)
+						{
+							compositionDiagramModel.StartTransaction("Autolayout");
+							PortPrototypeByNameReorganizationLayouter layouter = new PortPrototypeByNameReorganizationLayouter(diagram.compositionDiagramView.NodesSource.OfType<SwComponentPrototypeViewModel>().Cast<DiagramBaseNodeViewModel>().ToList());
+							if (layouter.CanLayout())
+							{
+								layouter.Layout();
+							}
+							else
+							{
+								return new ManualResetEventSlim(initialState: true);
+							}
+							compositionDiagramModel.CommitTransaction("Autolayout");
+							diagram.compositionDiagramView.LayoutDiagram();
+						}
+					}
+				}
+				return manualResetWaitHandle;
+			}
+			throw new RemoteOperationNotSupportedForTheSpecifiedElementException();
+		}
+		public ManualResetEventSlim RearrangePortPrototypeByTypeOfGraphicalDiagram(IGraphicalCompositionDiagram graphicalCompositionDiagram)
+		{
+			if (graphicalCompositionDiagram != null)
+			{
+				CompositionDiagram.CompositionDiagram diagram = FindGraphicalCompositionDiagram(graphicalCompositionDiagram);
+				ManualResetEventSlim manualResetWaitHandle = diagram.RegisterNewLayoutWaitHandler();
+				using (UserTransactionManager.CreateTransaction(UserTransactionManagerExtensions.GenerateTransactionName("RearrangePortPrototypeByTypeOfGraphicalDiagram"), GraphicalUndoRedoManagerTransactionManager.CreateTransactionName(torneTec.SystemDesk.Components.DiagramManager.Properties.Resource.AutoLayoutTransaction, diagram), UserTransactionType.DomainModel, asynchronousTransaction: true))
+				{
+					using (GraphicalUndoRedoManagerTransactionManager.CreateTransaction(diagram, "RearrangePortPrototypeByTypeOfGraphicalDiagram"))
+					{
+						CompositionDiagram.CompositionDiagramModel compositionDiagramModel = diagram.compositionDiagramView.Model as CompositionDiagram.CompositionDiagramModel;
+						if (compositionDiagramModel != null)
+						{
+							compositionDiagramModel.StartTransaction("Autolayout");
+							PortPrototypeByTypeReorganizationLayouter layouter = new PortPrototypeByTypeReorganizationLayouter(diagram.compositionDiagramView.NodesSource.OfType<SwComponentPrototypeViewModel>().Cast<DiagramBaseNodeViewModel>().ToList());
+							if (layouter.CanLayout())
+							{
+								layouter.Layout();
+							}
+							else
+							{
+								return new ManualResetEventSlim(initialState: true);
+							}
+							compositionDiagramModel.CommitTransaction("Autolayout");
+							diagram.compositionDiagramView.LayoutDiagram();
+						}
+					}
+				}
+				return manualResetWaitHandle;
+			}
+			throw new RemoteOperationNotSupportedForTheSpecifiedElementException();
+		}
+		public ManualResetEventSlim RearrangePortPrototypeByConnectorOfGraphicalDiagram(IGraphicalCompositionDiagram graphicalCompositionDiagram)
+		{
+			if (graphicalCompositionDiagram != null)
+			{
+				CompositionDiagram.CompositionDiagram diagram = FindGraphicalCompositionDiagram(graphicalCompositionDiagram);
+				ManualResetEventSlim manualResetWaitHandle = diagram.RegisterNewLayoutWaitHandler();
+				using (UserTransactionManager.CreateTransaction(UserTransactionManagerExtensions.GenerateTransactionName("RearrangePortPrototypeByConnectorOfGraphicalDiagram"), GraphicalUndoRedoManagerTransactionManager.CreateTransactionName(torneTec.SystemDesk.Components.DiagramManager.Properties.Resource.AutoLayoutTransaction, diagram), UserTransactionType.DomainModel, asynchronousTransaction: true))
+				{
+					using (GraphicalUndoRedoManagerTransactionManager.CreateTransaction(diagram, "RearrangePortPrototypeByConnectorOfGraphicalDiagram"))
+					{
+						CompositionDiagram.CompositionDiagramModel compositionDiagramModel = diagram.compositionDiagramView.Model as CompositionDiagram.CompositionDiagramModel;
+						if (compositionDiagramModel != null)
+						{
+							compositionDiagramModel.StartTransaction("Autolayout");
+							PortPrototypeByConnectorReorganizationLayouter layouter = new PortPrototypeByConnectorReorganizationLayouter(diagram.compositionDiagramView.NodesSource.OfType<SwComponentPrototypeViewModel>().Cast<DiagramBaseNodeViewModel>().ToList());
+							if (layouter.CanLayout())
+							{
+								layouter.Layout();
+							}
+							else
+							{
+								return new ManualResetEventSlim(initialState: true);
+							}
+							compositionDiagramModel.CommitTransaction("Autolayout");
+							diagram.compositionDiagramView.LayoutDiagram();
+						}
+					}
+				}
+				return manualResetWaitHandle;
+			}
+			throw new RemoteOperationNotSupportedForTheSpecifiedElementException();
+		}
+		public ManualResetEventSlim OpenGraphicalServiceConnectionDiagram(IGraphicalServiceConnectionDiagram graphicalServiceConnectionDiagram, IEcuConfiguration ecuConfiguration, IBaseElement contextObject = null, bool isVisible = true)
+		{
+			if (graphicalServiceConnectionDiagram != null)
+			{
+				using (UserTransactionManager.CreateTransaction(UserTransactionManagerExtensions.GenerateTransactionName("OpenGraphicalServiceConnectionDiagram"), GraphicalUndoRedoManagerTransactionManager.CreateTransactionName(torneTec.SystemDesk.Components.DiagramManager.Properties.Resource.OpenDiagramTransaction), asynchronousTransaction: false))
+				{
+					IWindow window = FindBarKeeperWindow(graphicalServiceConnectionDiagram);
+					if (window == null)
+					{
+						if (!(BarKeeperComponentAccess.BarKeeper.CreateMdiWindow(PrepairWindowName(graphicalServiceConnectionDiagram.SdId.ToString()), graphicalServiceConnectionDiagram.Name.Value, RibbonCategoryContext.Diagram) is IMdiWindow mdiWindow))
+						{
+							return new ManualResetEventSlim(initialState: true);
+						}
+						mdiWindow.Visible = isVisible;
+						mdiWindow.WindowIcon = graphicalServiceConnectionDiagram.ActualWpfImage.Source;
+						mdiWindow.GotFocus += CompositionDiagramWindowGotFocus;
+						mdiWindow.LostFocus += CompositionDiagramWindowLostFocus;
+						mdiWindow.MdiWindowClosing += CompositionDiagramWindowClosing;
+						ServiceConnectionDiagram serviceConnectionDiagram = new ServiceConnectionDiagram(graphicalServiceConnectionDiagram, ecuConfiguration, contextObject, mdiWindow);
+						ManualResetEventSlim manualResetEventSlimOnInitialLayoutCompleted = serviceConnectionDiagram.RegisterNewInitialLayoutWaitHandler();
+						serviceConnectionDiagram.LoadDiagram(forceLoad: true);
+						mdiWindow.Content = serviceConnectionDiagram;
+						CompositionDiagramWindowGotFocus(mdiWindow, null);
+						return manualResetEventSlimOnInitialLayoutCompleted;
+					}
+					ManualResetEventSlim manualResetEventSlim = new ManualResetEventSlim(initialState: true);
+					window.BringToFront();
+					return manualResetEventSlim;
+				}
+			}
+			return new ManualResetEventSlim(initialState: true);
+		}
+		public void PushToBottomSide(object goObject)
+		{
+			if (goObject is IPushableToSide pushableNode)
+			{
+				if (pushableNode.CanPushToBottomSide())
+				{
+					using (UserTransactionManager.CreateTransaction(UserTransactionManagerExtensions.GenerateTransactionName("PushToBottomSide"), asynchronousTransaction: false))
+					{
+						using (GraphicalUndoRedoManagerTransactionManager.CreateTransaction(pushableNode.Diagram, "PushToBottomSide"))
+						{
+							pushableNode.PushToBottomSide(flushModel: true);
+						}
+					}
+				}
+				return;
+			}
+			throw new RemoteOperationNotSupportedForTheSpecifiedElementException();
+		}
+		public void PushToLeftSide(object goObject)
+		{
+			if (goObject is IPushableToSide pushableNode)
+			{
+				if (pushableNode.CanPushToLeftSide())
+				{
+					using (UserTransactionManager.CreateTransaction(UserTransactionManagerExtensions.GenerateTransactionName("PushToLeftSide"), asynchronousTransaction: false))
+					{
+						using (GraphicalUndoRedoManagerTransactionManager.CreateTransaction(pushableNode.Diagram, "PushToLeftSide"))
+						{
+							pushableNode.PushToLeftSide(flushModel: true);
+						}
+					}
+				}
+				return;
+			}
+			throw new RemoteOperationNotSupportedForTheSpecifiedElementException();
+		}
+		public void PushToRightSide(object goObject)
+		{
+			if (goObject is IPushableToSide pushableNode)
+			{
+				if (pushableNode.CanPushToRightSide())
+				{
+					using (UserTransactionManager.CreateTransaction(UserTransactionManagerExtensions.GenerateTransactionName("PushToRightSide"), asynchronousTransaction: false))
+					{
+						using (GraphicalUndoRedoManagerTransactionManager.CreateTransaction(pushableNode.Diagram, "PushToRightSide"))
+						{
+							pushableNode.PushToRightSide(flushModel: true);
+						}
+					}
+				}
+				return;
+			}
+			throw new RemoteOperationNotSupportedForTheSpecifiedElementException();
+		}
+		public void PushToTopSide(object goObject)
+		{
+			if (goObject is IPushableToSide pushableNode)
+			{
+				if (pushableNode.CanPushToTopSide())
+				{
+					using (UserTransactionManager.CreateTransaction(UserTransactionManagerExtensions.GenerateTransactionName("PushToTopSide"), asynchronousTransaction: false))
+					{
+						using (GraphicalUndoRedoManagerTransactionManager.CreateTransaction(pushableNode.Diagram, "PushToTopSide"))
+						{
+							pushableNode.PushToTopSide(flushModel: true);
+						}
+					}
+				}
+				return;
+			}
+			throw new RemoteOperationNotSupportedForTheSpecifiedElementException();
+		}
+		public void SaveOpenDiagrams()
+		{
+			foreach (IWindow window in BarKeeperComponentAccess.BarKeeper.MdiWindows)
+			{
+				if (window.Content is ComponentDiagram.ComponentDiagram componentDiagram)
+				{
+					componentDiagram.SaveDiagram();
+					continue;
+				}
+				(window.Content as CompositionDiagram.CompositionDiagram)?.SaveDiagram();
+			}
+		}
+	}
+}

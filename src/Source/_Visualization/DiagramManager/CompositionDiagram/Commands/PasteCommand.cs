@@ -1,0 +1,30 @@
+namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Commands
+{
+    internal class PasteCommand : AbstractCleanableCommand
+    {
+        private CompositionDiagram compositionDiagram;
+
+        public PasteCommand(CompositionDiagram compositionDiagram) => this.compositionDiagram = compositionDiagram;
+
+        public override bool CanExecute()
+        {
+            if (this.PauseCommand)
+            {
+                return false;
+            }
+
+            this.canExecute = (this.compositionDiagram == null) ? false : ((this.compositionDiagram.IsActive) ? ((this.compositionDiagram.Window == null) ? false : this.compositionDiagram.Window.IsActive) ? this.compositionDiagram.CanPaste() : false : false);
+            return this.canExecute;
+        }
+
+        public override void CleanUpInstances() => this.compositionDiagram = null;
+
+        public override void Execute()
+        {
+            if (this.compositionDiagram != null && this.canExecute)
+            {
+                this.compositionDiagram.Paste();
+            }
+        }
+    }
+}

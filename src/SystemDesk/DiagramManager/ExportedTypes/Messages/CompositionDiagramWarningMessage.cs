@@ -1,0 +1,22 @@
+using torneTec.SystemDesk.Core;
+using torneTec.SystemDesk.Core.Messages;
+
+namespace torneTec.SystemDesk.Components.DiagramManager.Messages
+{
+    /// <summary>
+    /// Encapsulates a <see cref="WarningMessage"/> for CompositionDiagram classes.
+    /// </summary>
+    internal class CompositionDiagramWarningMessage : WarningMessage
+    {
+        /// <summary>
+        /// Constructor for the messages.
+        /// </summary>
+        internal CompositionDiagramWarningMessage()
+        {
+            this.ModuleName = "DiagramManager";
+            this.MainModuleNumber = 94;
+            this.SubModuleNumber = 200;
+            this.MessageCode = -1;
+        }
+    }
+}

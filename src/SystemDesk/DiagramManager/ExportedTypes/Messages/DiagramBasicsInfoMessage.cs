@@ -1,0 +1,22 @@
+using torneTec.SystemDesk.Core;
+using torneTec.SystemDesk.Core.Messages;
+
+namespace torneTec.SystemDesk.Components.DiagramManager.Messages
+{
+    /// <summary>
+    /// Encapsulates a <see cref="InfoMessage"/> for DiagramBasics classes.
+    /// </summary>
+    internal class DiagramBasicsInfoMessage : InfoMessage
+    {
+        /// <summary>
+        /// Constructor for the messages.
+        /// </summary>
+        internal DiagramBasicsInfoMessage()
+        {
+            this.ModuleName = "DiagramManager";
+            this.MainModuleNumber = 94;
+            this.SubModuleNumber = 200;
+            this.MessageCode = -1;
+        }
+    }
+}
