@@ -6,7 +6,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ExtensionMethods.General
 {
     internal static class ColorExtensionMethods
     {
-        public static Color FromHex(string hexString)
+        public static Color FromHex(this string hexString)
         {
             var a = byte.Parse(hexString.Substring(1, 2), NumberStyles.HexNumber);
             var r = byte.Parse(hexString.Substring(3, 2), NumberStyles.HexNumber);
@@ -32,7 +32,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ExtensionMethods.General
         }
 
 
-        public static string ToHex(Color color)
+        public static string ToHex(this Color color)
         {
             return color.ToString();
         }
