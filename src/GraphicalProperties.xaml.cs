@@ -1,6 +1,5 @@
 using DevExpress.Xpf.Editors.Validation;
 using torneTec.SystemDesk.Components.DiagramManager.GraphicalPropertyDescriptors;
-using torneTec.SystemDesk.Components.DiagramManager.Model.MetaInfo;
 using torneTec.SystemDesk.Components.DiagramManager.Properties;
 using DevExpress.Xpf.Editors;
 using DevExpress.Xpf.Core;

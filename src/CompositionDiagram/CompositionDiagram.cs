@@ -9,7 +9,6 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 
     using torneTec.SystemDesk.Components.DiagramManager.Layout;
     using torneTec.SystemDesk.Components.DiagramManager.ViewModels;
-    using torneTec.SystemDesk.Components.DiagramManager.Views;
     using torneTec.SystemDesk.Core;
     using torneTec.SystemDesk.Core.Enumerations;
     using torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Components;

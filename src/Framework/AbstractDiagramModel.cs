@@ -3,7 +3,6 @@ using System.Linq;
 using System;
 using Northwoods.GoXam.Model;
 using torneTec.SystemDesk.Components.DiagramManager.ViewModels;
-using torneTec.SystemDesk.Components.DiagramManager.Layout.Decorators;
 using torneTec.SystemDesk.DomainModel.EntityFoundation.Core;
 
 namespace torneTec.SystemDesk.Components.DiagramManager

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
-using torneTec.SystemDesk.Components.DiagramManager.ExportedTypes;
 using torneTec.SystemDesk.Components.ProjectManager.ExportedTypes;
 using torneTec.SystemDesk.Components.SystemConfigurator.ExportedTypes;
 using torneTec.SystemDesk.ComponentFoundation.PropertyDialog;
@@ -70,7 +69,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
                         }
 
                         using (UserTransactionManager.CreateTransaction(
-                                   "Paste".GenerateTransactionName(),
+                                   UserTransactionManagerExtensions.GenerateTransactionName("Paste"),
                                    GraphicalUndoRedoManagerTransactionManager
                                        .CreateTransactionName(Resource.PasteTransaction, this.GetDiagram()),
                                    UserTransactionType.DataModification,
@@ -258,7 +257,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
                     }
 
                     using (UserTransactionManager.CreateTransaction(
-                               "PasteAsLink".GenerateTransactionName(),
+                               UserTransactionManagerExtensions.GenerateTransactionName("PasteAsLink"),
                                GraphicalUndoRedoManagerTransactionManager
                                    .CreateTransactionName(Resource.PasteAsLinkTransaction, this.GetDiagram()),
                                UserTransactionType.DataModification,

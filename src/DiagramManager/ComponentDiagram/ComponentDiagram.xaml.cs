@@ -11,7 +11,6 @@ using Northwoods.GoXam.Layout;
 using torneTec.SystemDesk.Components.BarKeeper;
 using torneTec.SystemDesk.GuiFoundation;
 using torneTec.SystemDesk.Components.DiagramManager.ViewModels;
-using torneTec.SystemDesk.Components.DiagramManager.Utility;
 using torneTec.SystemDesk.DomainModel.EntityFoundation.Core;
 using torneTec.SystemDesk.Core;
 using torneTec.SystemDesk.Core.Enumerations;

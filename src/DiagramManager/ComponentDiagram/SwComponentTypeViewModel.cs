@@ -3,7 +3,6 @@ using torneTec.SystemDesk.Components.ARView.ExportedTypes;
 using torneTec.SystemDesk.Components.AutosarSerializer.ExportedTypes;
 using torneTec.SystemDesk.Components.DiagramManager.ExtensionMethods.General;
 using torneTec.SystemDesk.Components.DiagramManager.GraphicalPropertyDescriptors;
-using torneTec.SystemDesk.Components.DiagramManager.GraphicalUndoRedoTransactionActions;
 using torneTec.SystemDesk.Components.DiagramManager.Messages;
 using torneTec.SystemDesk.Components.DiagramManager.Properties;
 using torneTec.SystemDesk.Components.DiagramManager.ViewModels;

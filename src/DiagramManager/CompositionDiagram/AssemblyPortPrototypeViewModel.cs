@@ -1,3 +1,27 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using System.Text;
+using System.Windows;
+using System.Windows.Media;
+using System.Xml.Linq;
+using Northwoods.GoXam.Model;
+using torneTec.SystemDesk.Components.DiagramManager.Dialogs;
+using torneTec.SystemDesk.Components.DiagramManager.ExtensionMethods.General;
+using torneTec.SystemDesk.Components.DiagramManager.GraphicalPropertyDescriptors;
+using torneTec.SystemDesk.Components.DiagramManager.Messages;
+using torneTec.SystemDesk.Components.DiagramManager.Properties;
+using torneTec.SystemDesk.Components.DiagramManager.ViewModels;
+using torneTec.SystemDesk.Core;
+using torneTec.SystemDesk.Core.Enumerations;
+using torneTec.SystemDesk.DomainModel.AUTOSAR.AdaptivePlatform.ApplicationDesign.ApplicationStructure;
+using torneTec.SystemDesk.DomainModel.AUTOSAR.AdaptivePlatform.ApplicationDesign.PortInterface;
+using torneTec.SystemDesk.DomainModel.AUTOSAR.GenericStructure.GeneralTemplateClasses;
+using torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Components;
+using torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Composition;
+using torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.PortInterface;
+using torneTec.SystemDesk.DomainModel.EntityFoundation.Core;
 namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram;
 internal class AssemblyPortPrototypeViewModel : INotifyPropertyChanged, ICleanup, IHighlightable, Northwoods.GoXam.Model.IChangeDataValue, IPortPrototypePositionAdjustable, IRemoteFontFamilyConfiguratable, IRenameable, IDeleteable, IRemoteNameConfiguratable, IPortInterfaceAddable, IHelpdeskEntryPoint, IPropertyDialogEntryPoint, IValidateable, IPrimarilyTextOwner, IDelegationPortPrototypeAddable, IDependencyElementsAddable, IPortInterfaceElementAddedable, ILocateable, IGraphicalPropertyEditable, IStyleApplieable, IPortPrototypeConnectable, IRemoteForegroundColorConfiguratable, IRemoteFontSizeConfiguratable, IGraphicalAssemblyPortPrototypeViewModel, IGraphicalPortPrototypeViewModel, IHideable, IContainsSdId, IPushableToSide, IDomainModelEntitySupportable, IRemoteVisibleStateConfiguratable, IRemoteNameVisibleStateConfiguratable, IRemotePositionConfiguratable, IRemoteRelativeOneDimensionalPositionConfiguratable, IDependingFreeTextNoticeElement, IFreeTextNoticeAddable, ISearchableElement, IPortPrototypeCollapsable, IPortPrototypeExpandable, ICopyable, IReferenceBrowsable, IObsolete
 {

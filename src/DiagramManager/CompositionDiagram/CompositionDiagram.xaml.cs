@@ -1,16 +1,8 @@
-using torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Events;
-using torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.ImportData;
 using torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Layout;
 using torneTec.SystemDesk.Components.DiagramManager.ExtensionMethods;
 using torneTec.SystemDesk.Components.DiagramManager.ExtensionMethods.General;
-using torneTec.SystemDesk.Components.DiagramManager.ExtensionMethods.Xml;
-using torneTec.SystemDesk.Components.DiagramManager.ExtensionMethods.Xml.Controls;
-using torneTec.SystemDesk.Components.DiagramManager.ExtensionMethods.Xml.Serialize;
-using torneTec.SystemDesk.Components.DiagramManager.General;
 using torneTec.SystemDesk.Components.DiagramManager.Layout;
 using torneTec.SystemDesk.Components.DiagramManager.Properties;
-using torneTec.SystemDesk.Components.DiagramManager.Resources;
-using torneTec.SystemDesk.Components.DiagramManager.Template;
 using torneTec.SystemDesk.Components.DiagramManager.ViewModels;
 using DevExpress.Xpf.Bars;
 using Northwoods.GoXam;
@@ -36,95 +28,15 @@ using torneTec.SystemDesk.DomainModel.AUTOSAR.TopLevelStructure.CompositionCompo
 using torneTec.SystemDesk.DomainModel.EntityFoundation.Core;
 using torneTec.SystemDesk.Components.ProjectManager.ProxyModel;
 using GraphicalAssemblyPortPrototype = torneTec.SystemDesk.DomainModel.Diagram.GraphicalModel.GraphicalAssemblyPortPrototype;
-using torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Generation;
 
 namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 {
-    internal partial class CompositionDiagram : Controls.UserControl, ICleanup, IDiagram, IComponentConnector, IStyleConnector
+    internal partial class CompositionDiagram : Controls.UserControl, ICleanup, IDiagram
     {
         #region Fields
 
-        private ActionMode actionMode;
-        private IGraphicalCompositionDiagram graphicalCompositionDiagram;
-        private bool isCompletelyLoaded;
-        private IHighlightable lastHighligtedElement;
-        private ProgressBarSet loadingProgressBarSet;
-
         internal PortSupportingDiagram compositionDiagramView;
 
-        #endregion
-
-        #region Properties
-
-        /// <summary>
-        /// Gets or sets the action mode.
-        /// </summary>
-        /// <value>
-        /// The action mode.
-        /// </value>
-        public ActionMode ActionMode { get; set; }
-
-        public virtual CompositionDiagramRole CompositionDiagramRole
-        {
-            get
-            {
-                return GraphicalCompositionDiagram.Role.Value;
-            }
-        }
-
-        /// <summary>
-        /// Gets the diagram kind.
-        /// </summary>
-        /// <value>
-        /// The diagram kind.
-        /// </value>
-        public virtual DiagramKind DiagramKind
-        {
-            get
-            {
-                return DiagramKind.Composition;
-            }
-        }
-
-        /// <summary>
-        /// Gets the diagram view.
-        /// </summary>
-        /// <value>
-        /// The diagram view.
-        /// </value>
-        public Diagram DiagramView
-        {
-            get { return compositionDiagramView; }
-        }
-
-        public IAbstractDiagramModel Model
-        {
-            get { return (CompositionDiagramModel)compositionDiagramView.Model; }
-        }
-
-        internal CompositionDiagramModel CompositionDiagramModel
-        {
-            get { return (CompositionDiagramModel)compositionDiagramView.Model; }
-        }
-
-        /// <summary>
-        /// Gets the composition diagram.
-        /// </summary>
-        public IGraphicalCompositionDiagram GraphicalCompositionDiagram
-        {
-            get
-            {
-                return graphicalCompositionDiagram;
-            }
-        }
-
-        public BarCheckItem ConnectionModeBarCheckItem
-        {
-            get
-            {
-                return this.TryGetResource(() => (BarCheckItem)ConnectionModeButton);
-            }
-        }
         #endregion
 
         #region Public methods

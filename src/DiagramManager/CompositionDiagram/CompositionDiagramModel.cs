@@ -38,19 +38,11 @@ using torneTec.SystemDesk.Components.DiagramManager.GraphicalPropertyDescriptors
 using torneTec.SystemDesk.Components.DiagramManager.Messages;
 using torneTec.SystemDesk.Components.DiagramManager.Properties;
 using torneTec.SystemDesk.Components.DiagramManager.ViewModels;
-using torneTec.SystemDesk.Components.DiagramManager.ViewModels.CommandHandling;
-using torneTec.SystemDesk.Components.DiagramManager.ViewModels.DiagramElement;
-using torneTec.SystemDesk.Components.DiagramManager.ViewModels.DiagramElement.Node;
-using torneTec.SystemDesk.Components.DiagramManager.ViewModels.DiagramElement.Node.AUTOSAR;
-using torneTec.SystemDesk.Components.DiagramManager.ViewModels.DiagramElement.Node.AUTOSAR.SWC;
-using torneTec.SystemDesk.Components.DiagramManager.ViewModels.Maneuvers;
 using torneTec.SystemDesk.Components.OpenSourceSimulation;
 using torneTec.SystemDesk.Components.ProjectManagerModule;
 using torneTec.SystemDesk.Components.ValidationManager;
 using torneTec.SystemDesk.Components.ValidationManagerDomain;
 using torneTec.SystemDesk.DesktopIntegration;
-using torneTec.SystemDesk.Components.DiagramManager.ViewModels.DiagramElement.Node.AUTOSAR.SWC.InheritanceView;
-using torneTec.SystemDesk.Components.DiagramManager.ViewModels.DiagramElement.Node.AUTOSAR.SWC.CompositionView;
 
 namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 {

@@ -1,4 +1,3 @@
-using torneTec.SystemDesk.Components.DiagramManager.ExtensionMethods.DomainModel.AUTOSAR.GenericStructure.GeneralTemplateClasses;
 using torneTec.SystemDesk.Components.DiagramManager.Properties;
 using torneTec.SystemDesk.Core;
 using torneTec.SystemDesk.Core.Enumerations;

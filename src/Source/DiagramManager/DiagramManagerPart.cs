@@ -6,7 +6,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Media;
 using torneTec.SystemDesk.Components.BarKeeper;
-using torneTec.SystemDesk.Components.DiagramManager.CommonViewModels;
 using torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram;
 using torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram;
 using torneTec.SystemDesk.Components.DiagramManager.DiagramExport;

@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using DevExpress.Xpf.Core;
 using torneTec.SystemDesk.ComponentFoundation.Core;
 using torneTec.SystemDesk.DomainModel.Properties;
-using torneTec.SystemDesk.Components.DiagramManager.ExportedTypes;
 using torneTec.SystemDesk.Components.DiagramManager.Properties;
 using torneTec.SystemDesk.DomainModel.Entities;
 using torneTec.SystemDesk.GuiFoundation;

@@ -12,9 +12,6 @@ using DevExpress.Mvvm.POCO;
 using System;
 using System.Drawing;
 using System.Linq;
-using torneTec.SystemDesk.Components.DiagramManager.CommandLibrary;
-using torneTec.SystemDesk.Components.DiagramManager.Commands;
-using torneTec.SystemDesk.Components.DiagramManager.Helper;
 using Northwoods.GoXam;
 using Part = Northwoods.GoXam.Part;
 using torneTec.SystemDesk.Components.DiagramManager.Properties;
@@ -38,7 +35,6 @@ using EthernetPhysicalLayer = torneTec.SystemDesk.DomainModel.AUTOSAR.EthernetTo
 using PeriodicTrigger = torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Communication.PeriodicTrigger;
 using torneTec.SystemDesk.Components.DiagramManager.Properties;
 using DevExpress.Xpf.Printing;
-using torneTec.SystemDesk.Components.DiagramManager.CommandLibrary;
 using torneTec.SystemDesk.DomainModel.AUTOSAR;
 using torneTec.SystemDesk.DomainModel.AUTOSAR.ProvidedServiceDesign;
 using torneTec.SystemDesk.GuiFoundation.Dialogs;

@@ -1,4 +1,6 @@
 // Stand-in for the SystemDesk host framework (the AUTOSAR domain model interfaces), not the real one.
+using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using torneTec.SystemDesk.Core;
@@ -17,11 +19,29 @@ namespace torneTec.SystemDesk.DomainModel.AUTOSAR.GenericStructure.GeneralTempla
         string AUTOSARPathName { get; }
     }
 
-    public interface IIdentifiable : IReferrable
+    public interface IIdentifiable : IReferrable, IContainsIcons, torneTec.SystemDesk.DomainModel.Services.IEntityInRootAutosar
     {
         Property<string> Uuid { get; }
 
         Property<string> SdDescription { get; }
+
+        /// <summary>The name shown to the user.</summary>
+        string Name { get; }
+
+        /// <summary>The kind of the element, as the user reads it.</summary>
+        string ElementType { get; }
+
+        bool IsSplitable { get; }
+
+        event EventHandler NotifyDeleted;
+
+        ElementCheckResult CheckDelete();
+
+        bool CheckIsAlive();
+
+        bool DeleteForComfortableAccess();
+
+        IHelpContext GetHelpContext();
     }
 
     /// <summary>Base of the in-memory AUTOSAR elements: a short name that follows the AUTOSAR identifier rule.</summary>
@@ -32,7 +52,7 @@ namespace torneTec.SystemDesk.DomainModel.AUTOSAR.GenericStructure.GeneralTempla
         protected Identifiable(string shortName)
         {
             ShortName = new Property<string>(this, nameof(ShortName), shortName, CheckShortName);
-            Uuid = new Property<string>(this, nameof(Uuid), System.Guid.NewGuid().ToString());
+            Uuid = new Property<string>(this, nameof(Uuid), Guid.NewGuid().ToString());
             SdDescription = new Property<string>(this, nameof(SdDescription));
         }
 
@@ -42,14 +62,35 @@ namespace torneTec.SystemDesk.DomainModel.AUTOSAR.GenericStructure.GeneralTempla
 
         public Property<string> SdDescription { get; }
 
+        public virtual string Name => ShortName.Value;
+
+        public string ElementType => GetType().Name;
+
+        public bool IsSplitable => false;
+
+        public System.Windows.Controls.Image ActualWpfImage => new System.Windows.Controls.Image();
+
         public string AUTOSARPathName => (Owner as IReferrable)?.AUTOSARPathName + "/" + ShortName.Value;
+
+        public IBaseElement RootAutosar => Owner is IIdentifiable owner ? owner.RootAutosar : Owner ?? this;
+
+        public IHelpContext GetHelpContext() => new HelpContext(ElementType);
+
+        public void SetUniqueName(string name) =>
+            ShortName.Set(ElementNameHelper.GenerateDefaultName(name, name, ((BaseElement)Owner)?.Collections.SelectMany(c => c.Children).OfType<IReferrable>().Where(e => e != this).Select(e => e.ShortName.Value) ?? new string[0]));
 
         public override string ToString() => ShortName.Value;
 
         private static ElementCheckResult CheckShortName(string name) =>
-            name != null && IdentifierPattern.IsMatch(name)
-                ? ElementCheckResult.Empty
-                : new ElementCheckResult(new RawMessage(Severity.Error) { ModuleName = "Core", MainModuleNumber = 1, SubModuleNumber = 100, MessageCode = 1, DialogFormat = DialogFormat.OkDialog });
+            name != null && IdentifierPattern.IsMatch(name) ? ElementCheckResult.Empty : ElementCheckResult.Refused(1);
+    }
+}
+
+namespace torneTec.SystemDesk.DomainModel.Services
+{
+    public interface IEntityInRootAutosar
+    {
+        IBaseElement RootAutosar { get; }
     }
 }
 
@@ -74,6 +115,32 @@ namespace torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.PortInterf
         Property<BooleanValueVariationPoint> IsService { get; }
 
         Property<ServiceProviderEnum> ServiceKind { get; }
+
+        /// <summary>The data elements, operations, triggers, ... the interface defines.</summary>
+        IEnumerable<IIdentifiable> GetInterfaceElements();
+    }
+
+    public interface ISenderReceiverInterface : IPortInterface { ElementCollection<IIdentifiable> DataElements { get; } }
+
+    public interface IClientServerInterface : IPortInterface { ElementCollection<IIdentifiable> Operations { get; } }
+
+    public interface IModeSwitchInterface : IPortInterface { Containment<ModeDeclarationGroupPrototype> ModeGroup { get; } }
+
+    public interface IParameterInterface : IPortInterface { ElementCollection<IIdentifiable> Parameters { get; } }
+
+    public interface INvDataInterface : IPortInterface { ElementCollection<IIdentifiable> NvDatas { get; } }
+
+    public interface ITriggerInterface : IPortInterface { ElementCollection<IIdentifiable> Triggers { get; } }
+
+    /// <summary>An element of a port interface (a data element, an operation, a trigger, ...).</summary>
+    public class InterfaceElement : Identifiable
+    {
+        public InterfaceElement(string shortName) : base(shortName) { }
+    }
+
+    public class ModeDeclarationGroupPrototype : Identifiable
+    {
+        public ModeDeclarationGroupPrototype() : base("ModeGroup") { }
     }
 
     /// <summary>A reference to an element, with the AUTOSAR path it was made from.</summary>
@@ -89,13 +156,19 @@ namespace torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.PortInterf
 
     public class AUTOSARReference
     {
-        private readonly System.Func<IReferrable> target;
+        private readonly Func<IReferrable> target;
 
-        internal AUTOSARReference(System.Func<IReferrable> target) { this.target = target; }
+        internal AUTOSARReference(Func<IReferrable> target) { this.target = target; }
 
         public string OriginalAUTOSARPath => target()?.AUTOSARPathName;
 
         public ORTargetAccessErrorKind AccessError => target() == null ? ORTargetAccessErrorKind.MissingInterfaceDescription : ORTargetAccessErrorKind.NONE;
+    }
+
+    public static class PortInterfaceExtension
+    {
+        /// <summary>True for the classic AUTOSAR interfaces, false for the adaptive platform's.</summary>
+        public static bool IsClassic(this IPortInterface portInterface) => !(portInterface is torneTec.SystemDesk.DomainModel.AUTOSAR.AdaptivePlatform.ApplicationDesign.PortInterface.IAdaptivePortInterface);
     }
 }
 
@@ -103,12 +176,36 @@ namespace torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Components
 {
     public interface ISwComponentType : IIdentifiable
     {
-        ElementCollection<IPortPrototype> Ports { get; }
+        PortPrototypeCollection Ports { get; }
+
+        Property<torneTec.SystemDesk.DomainModel.Diagram.IGraphicalComponentDiagram> ComponentDiagram { get; }
+
+        IPortPrototype AddPortPrototypeCopy(IPortPrototype portPrototype);
     }
+
+    public interface IAtomicSwComponentType : ISwComponentType { }
+
+    public interface IParameterSwComponentType : IAtomicSwComponentType { }
+
+    public interface IComplexDeviceDriverSwComponentType : IAtomicSwComponentType { }
+
+    public interface IEcuAbstractionSwComponentType : IAtomicSwComponentType { }
+
+    public interface IServiceSwComponentType : IAtomicSwComponentType { }
+
+    public interface INvBlockSwComponentType : IAtomicSwComponentType { }
 
     public interface IPortPrototype : IIdentifiable
     {
+        event EventHandler SwConnectorAttached;
+
         IPortInterface GetInterface();
+
+        ElementCheckResult CheckSetInterface(IPortInterface portInterface);
+
+        ElementCheckResult TrySetInterface(IPortInterface portInterface, bool checkCompatibility = true);
+
+        void SetUniqueName(string name);
     }
 
     public interface IPPortPrototype : IPortPrototype
@@ -125,10 +222,36 @@ namespace torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Components
     {
         Reference<IPortInterface> ProvidedRequiredInterfaceTref { get; }
     }
+
+    /// <summary>The ports of a component type.</summary>
+    public class PortPrototypeCollection : ElementCollection<IPortPrototype>
+    {
+        private readonly Func<string, IPortPrototype>[] factories;
+
+        public PortPrototypeCollection(BaseElement owner, Func<string, IPortPrototype> pPort, Func<string, IPortPrototype> rPort, Func<string, IPortPrototype> prPort)
+            : base(owner)
+        {
+            factories = new[] { pPort, rPort, prPort };
+        }
+
+        public ElementCheckResult CheckAddNewPPortPrototype() => Owner.CheckIsWriteable();
+
+        public ElementCheckResult CheckAddNewRPortPrototype() => Owner.CheckIsWriteable();
+
+        public ElementCheckResult CheckAddNewPRPortPrototype() => Owner.CheckIsWriteable();
+
+        public IPPortPrototype AddNewPPortPrototype(bool uniqueName = true) => (IPPortPrototype)AddNew(() => factories[0]("PPortPrototype"));
+
+        public IRPortPrototype AddNewRPortPrototype(bool uniqueName = true) => (IRPortPrototype)AddNew(() => factories[1]("RPortPrototype"));
+
+        public IPRPortPrototype AddNewPRPortPrototype(bool uniqueName = true) => (IPRPortPrototype)AddNew(() => factories[2]("PRPortPrototype"));
+    }
 }
 
 namespace torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Composition
 {
+    public enum ElementType { SwComponentPrototype, DelegationPortPrototype, AssemblyPortPrototype, SwConnector }
+
     public interface ISwComponentPrototype : IIdentifiable
     {
         Reference<ISwComponentType> TypeTref { get; }
@@ -140,12 +263,46 @@ namespace torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Compositio
 
         ElementCollection<ISwConnector> Connectors { get; }
 
-        ElementCollection<torneTec.SystemDesk.DomainModel.Diagram.IGraphicalCompositionDiagram> CompositionDiagrams { get; }
+        DiagramCollection<torneTec.SystemDesk.DomainModel.Diagram.IGraphicalCompositionDiagram> CompositionDiagrams { get; }
+
+        DiagramCollection<torneTec.SystemDesk.DomainModel.Diagram.IGraphicalServiceConnectionDiagram> ServiceConnectionDiagrams { get; }
+
+        Property<torneTec.SystemDesk.DomainModel.Diagram.IGraphicalCompositionDiagram> DefaultDiagram { get; }
+
+        ElementCheckResult CheckAddNewComponentPrototype(ISwComponentType type);
+
+        ISwComponentPrototype AddSwComponentPrototypeCopy(ISwComponentPrototype prototype);
+
+        ElementCheckResult CheckAddNewPPort();
+
+        ElementCheckResult CheckAddNewRPort();
+
+        ElementCheckResult CheckAddNewPRPort();
+
+        ElementCheckResult CheckAddNewAssemblyConnection(IPortPrototype port1, IPortPrototype port2, ISwComponentPrototype component1, ISwComponentPrototype component2);
+
+        IAssemblySwConnector AddNewAssemblyConnection(IPortPrototype port1, IPortPrototype port2, ISwComponentPrototype component1, ISwComponentPrototype component2);
+
+        ElementCheckResult CheckAddNewDelegationConnection(IPortPrototype outerPort, IPortPrototype innerPort, ISwComponentPrototype innerComponent);
+
+        IDelegationSwConnector AddNewDelegationConnection(IPortPrototype outerPort, IPortPrototype innerPort, ISwComponentPrototype innerComponent);
+
+        ElementCheckResult CheckAddNewPassThoughtConnection(IPortPrototype port1, IPortPrototype port2);
+
+        IPassThroughSwConnector AddNewPassThoughtConnection(IPortPrototype port1, IPortPrototype port2);
+    }
+
+    /// <summary>The diagrams of a composition.</summary>
+    public class DiagramCollection<T> : ElementCollection<T> where T : class, IBaseElement
+    {
+        public DiagramCollection(BaseElement owner, Func<T> create) : base(owner, create) { }
     }
 
     /// <summary>A connector between two ports; the left side provides, the right side requires.</summary>
     public interface ISwConnector : IIdentifiable
     {
+        Reference<IReferrable> MappingRef { get; }
+
         IPortPrototype GetLeftPortPrototype();
 
         IPortPrototype GetRightPortPrototype();
@@ -153,6 +310,9 @@ namespace torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Compositio
         ISwComponentPrototype GetLeftComponentPrototype();
 
         ISwComponentPrototype GetRightComponentPrototype();
+
+        /// <summary>True when both ends have compatible interfaces; adds the reasons against it to the list.</summary>
+        bool CheckCompatibility(IList<RawMessage> messages);
     }
 
     /// <summary>A port of a component prototype inside a composition.</summary>
@@ -212,4 +372,38 @@ namespace torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Compositio
 
         Property<IPortPrototype> RequiredOuterPortRef { get; }
     }
+}
+
+namespace torneTec.SystemDesk.DomainModel.AUTOSAR.AdaptivePlatform.ApplicationDesign.PortInterface
+{
+    /// <summary>The port interfaces of the adaptive platform.</summary>
+    public interface IAdaptivePortInterface : IPortInterface { }
+
+    public interface IServiceInterface : IAdaptivePortInterface
+    {
+        ElementCollection<IIdentifiable> Methods { get; }
+
+        ElementCollection<IIdentifiable> Fields { get; }
+
+        ElementCollection<IIdentifiable> Events { get; }
+    }
+
+    public interface IPersistencyKeyValueStorageInterface : IAdaptivePortInterface { }
+
+    public interface IPersistencyFileStorageInterface : IAdaptivePortInterface { }
+
+    public interface ISynchronizedTimeBaseProviderInterface : IAdaptivePortInterface { }
+
+    public interface ISynchronizedTimeBaseConsumerInterface : IAdaptivePortInterface { }
+}
+
+namespace torneTec.SystemDesk.DomainModel.AUTOSAR.AdaptivePlatform.ApplicationDesign.ApplicationStructure
+{
+    public interface IApplicationSwComponentType : IAtomicSwComponentType { }
+
+    public interface ISensorActuatorSwComponentType : IAtomicSwComponentType { }
+
+    public interface IServiceProxySwComponentType : IAtomicSwComponentType { }
+
+    public interface IAdaptiveApplicationSwComponentType : IAtomicSwComponentType { }
 }

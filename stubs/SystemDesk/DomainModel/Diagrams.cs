@@ -1,6 +1,7 @@
 // Stand-in for the SystemDesk host framework (the graphical diagram elements of the domain model), not the real one.
 using System.Xml;
 using torneTec.SystemDesk.DomainModel.AUTOSAR.GenericStructure.GeneralTemplateClasses;
+using torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Components;
 using torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Composition;
 using torneTec.SystemDesk.DomainModel.EntityFoundation.Core;
 
@@ -10,6 +11,22 @@ namespace torneTec.SystemDesk.DomainModel.Diagrams
     public interface IGraphicalDiagram : IIdentifiable
     {
         Property<XmlDocument> DiagramXmlDocument { get; }
+
+        new Property<string> Name { get; }
+
+        Property<string> BackgroundColor { get; }
+
+        Property<float> GridSize { get; }
+
+        Property<bool> ShowGrid { get; }
+
+        Property<bool> SnapToGrid { get; }
+
+        Property<float> ZoomFactor { get; }
+
+        Property<float> PageWidth { get; }
+
+        Property<float> PageHeight { get; }
     }
 }
 
@@ -20,5 +37,20 @@ namespace torneTec.SystemDesk.DomainModel.Diagram
     public interface IGraphicalCompositionDiagram : IGraphicalDiagram
     {
         ICompositionSwComponentType Composition { get; }
+    }
+
+    /// <summary>A composition diagram that shows the service connections of an ECU configuration.</summary>
+    public interface IGraphicalServiceConnectionDiagram : IGraphicalCompositionDiagram
+    {
+    }
+
+    public interface IGraphicalComponentDiagram : IGraphicalDiagram
+    {
+        ISwComponentType SoftwareComponent { get; }
+    }
+
+    /// <summary>The ECU configuration a service connection diagram belongs to.</summary>
+    public interface IEcuConfiguration : IIdentifiable
+    {
     }
 }

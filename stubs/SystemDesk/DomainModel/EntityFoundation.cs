@@ -1,11 +1,13 @@
 // Stand-in for the SystemDesk host framework (the domain model's entity foundation), not the real one.
-// Plain in-memory data: properties keep what is set, collections hold their children.
+// Plain in-memory data: properties keep what is set, collections hold their children, creating, adding,
+// removing and looking up really do it.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
 using torneTec.SystemDesk.Core;
+using torneTec.SystemDesk.DomainModel.AUTOSAR.GenericStructure.GeneralTemplateClasses;
 
 namespace torneTec.SystemDesk.DomainModel.EntityFoundation.Core
 {
@@ -21,6 +23,9 @@ namespace torneTec.SystemDesk.DomainModel.EntityFoundation.Core
         public string MessageText => Message?.GetMessageText() ?? string.Empty;
 
         public static implicit operator bool(ElementCheckResult result) => result != null && result.Message == null;
+
+        internal static ElementCheckResult Refused(int code) =>
+            new ElementCheckResult(new RawMessage(Severity.Error) { ModuleName = "Core", MainModuleNumber = 1, SubModuleNumber = 100, MessageCode = code, DialogFormat = DialogFormat.OkDialog });
     }
 
     /// <summary>A property of a domain element: keeps its value and tells when it changes.</summary>
@@ -74,6 +79,24 @@ namespace torneTec.SystemDesk.DomainModel.EntityFoundation.Core
         }
     }
 
+    /// <summary>A property that owns its value: <see cref="SetNew"/> creates the child it holds.</summary>
+    public class Containment<T> : Property<T> where T : BaseElement
+    {
+        private readonly Func<T> create;
+
+        public Containment(BaseElement owner, string name, Func<T> create) : base(owner, name) { this.create = create; }
+
+        public ElementCheckResult CheckSetNew() => CheckSet(null);
+
+        public T SetNew(bool uniqueName = true)
+        {
+            T child = create();
+            child.Owner = Owner;
+            Set(child);
+            return child;
+        }
+    }
+
     public interface IBaseElement : INotifyPropertyChanged
     {
         Guid SdId { get; }
@@ -83,6 +106,12 @@ namespace torneTec.SystemDesk.DomainModel.EntityFoundation.Core
         bool IsDeleted { get; }
 
         ElementCheckResult CheckIsWriteable();
+
+        IProject GetProject();
+
+        bool CheckUniqueName(IReferrable element);
+
+        IBaseElement CreatePasteClone();
     }
 
     /// <summary>Base of the in-memory domain elements.</summary>
@@ -96,16 +125,46 @@ namespace torneTec.SystemDesk.DomainModel.EntityFoundation.Core
 
         public event PropertyChangedEventHandler PropertyChanged;
 
-        public virtual ElementCheckResult CheckIsWriteable() => ElementCheckResult.Empty;
+        public event EventHandler NotifyDeleted;
+
+        public virtual ElementCheckResult CheckIsWriteable() => IsDeleted ? ElementCheckResult.Refused(2) : ElementCheckResult.Empty;
+
+        public IProject GetProject() => Owner?.GetProject() ?? (this as IProject);
+
+        /// <summary>True when no other child of this element has the element's short name.</summary>
+        public bool CheckUniqueName(IReferrable element) =>
+            Collections.SelectMany(c => c.Children).OfType<IReferrable>().All(e => e == element || e.ShortName.Value != element.ShortName.Value);
+
+        /// <summary>A copy of this element, with new identities, for pasting.</summary>
+        public IBaseElement CreatePasteClone() => Clone();
+
+        /// <summary>A copy of this element (with its children) that belongs to no owner yet.</summary>
+        protected virtual BaseElement Clone() => throw new NotSupportedException(GetType().Name + " cannot be copied.");
+
+        public ElementCheckResult CheckDelete() => CheckIsWriteable();
+
+        public bool CheckIsAlive() => !IsDeleted;
+
+        public bool DeleteForComfortableAccess()
+        {
+            if (!CheckDelete())
+            {
+                return false;
+            }
+
+            Delete();
+            return true;
+        }
 
         public void Delete()
         {
-            foreach (var collection in (Owner as BaseElement)?.Collections ?? Enumerable.Empty<IElementCollection>())
+            foreach (var collection in (Owner as BaseElement)?.Collections ?? new List<IElementCollection>())
             {
                 collection.Detach(this);
             }
 
             IsDeleted = true;
+            NotifyDeleted?.Invoke(this, EventArgs.Empty);
         }
 
         internal void RaisePropertyChanged(string name) => PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(name));
@@ -115,23 +174,46 @@ namespace torneTec.SystemDesk.DomainModel.EntityFoundation.Core
 
     internal interface IElementCollection
     {
+        IEnumerable<object> Children { get; }
+
         void Detach(BaseElement element);
     }
 
     /// <summary>The children of an element in one role; adding a child makes the element its owner.</summary>
     public class ElementCollection<T> : ObservableCollection<T>, IElementCollection where T : class, IBaseElement
     {
-        public ElementCollection(BaseElement owner)
+        private readonly Func<T> create;
+
+        public ElementCollection(BaseElement owner, Func<T> create = null)
         {
             Owner = owner;
+            this.create = create;
             owner.Collections.Add(this);
         }
 
         public BaseElement Owner { get; }
 
+        IEnumerable<object> IElementCollection.Children => this;
+
         public TNew Add<TNew>(TNew element) where TNew : BaseElement, T
         {
-            element.Owner = Owner;
+            base.Add(element);
+            return element;
+        }
+
+        public ElementCheckResult CheckAddNew() => create == null ? ElementCheckResult.Refused(3) : Owner.CheckIsWriteable();
+
+        /// <summary>Creates a new child with a name not yet used among the children.</summary>
+        public T AddNew(bool uniqueName = true) => AddNew(create);
+
+        protected TNew AddNew<TNew>(Func<TNew> factory) where TNew : T
+        {
+            TNew element = factory();
+            if (element is IReferrable referrable)
+            {
+                referrable.ShortName.Set(ElementNameHelper.GenerateDefaultName(referrable.ShortName.Value, referrable.ShortName.Value, this.OfType<IReferrable>().Select(r => r.ShortName.Value)));
+            }
+
             base.Add(element);
             return element;
         }
@@ -153,6 +235,57 @@ namespace torneTec.SystemDesk.DomainModel.EntityFoundation.Core
 
             base.InsertItem(index, item);
         }
+    }
+
+    public static class ElementNameHelper
+    {
+        /// <summary>True when no sibling of the element has the same short name (or the given name).</summary>
+        public static bool? CheckUniqueName(IBaseElement owner, IReferrable element, string name = null)
+        {
+            if (owner == null)
+            {
+                return null;
+            }
+
+            return ((BaseElement)owner).Collections.SelectMany(c => c.Children).OfType<IReferrable>()
+                .All(e => e == element || e.ShortName.Value != (name ?? element.ShortName.Value));
+        }
+
+        /// <summary>The base name, or the base name with the lowest number appended that none of the existing names has.</summary>
+        public static string GenerateDefaultName(string baseName, string preferredName, IEnumerable<string> existingNames)
+        {
+            var names = new HashSet<string>(existingNames.Where(n => n != null));
+            if (!names.Contains(preferredName))
+            {
+                return preferredName;
+            }
+
+            int number = 1;
+            while (names.Contains(baseName + "_" + number))
+            {
+                number++;
+            }
+
+            return baseName + "_" + number;
+        }
+    }
+
+    /// <summary>An element with an icon.</summary>
+    public interface IContainsIcons
+    {
+        System.Windows.Controls.Image ActualWpfImage { get; }
+    }
+
+    public enum DeletionConfirmationMode { None, ByName, ByList }
+
+    /// <summary>The open project: the root of the model.</summary>
+    public interface IProject : IBaseElement
+    {
+        bool IsProjectDirty { get; set; }
+
+        IDisposable DelayTargetResolve();
+
+        bool DeleteElementsForComfortableAccess(IEnumerable<IBaseElement> elements, DeletionConfirmationMode mode = DeletionConfirmationMode.None);
     }
 
     /// <summary>The host's services, looked up by their interface.</summary>

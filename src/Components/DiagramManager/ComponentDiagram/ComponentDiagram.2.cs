@@ -1,12 +1,9 @@
 #region Using Directives
 
 using DevExpress.Xpf.Bars;
-using torneTec.SystemDesk.Components.DiagramManager.Converter;
-using torneTec.SystemDesk.Components.DiagramManager.Helper;
 using torneTec.SystemDesk.Components.DiagramManager.Properties;
 using torneTec.SystemDesk.Components.DiagramManager.ViewModels;
 using torneTec.SystemDesk.Components.BarKeeper;
-using torneTec.SystemDesk.Components.DiagramManager.Styles;
 using torneTec.SystemDesk.Core.AS23Extensions;
 using torneTec.SystemDesk.Core.Enumerations;
 using torneTec.SystemDesk.Core.Events;
@@ -34,7 +31,6 @@ using System.Windows.Xps;
 using System.Windows.Media;
 using Part = Northwoods.GoXam.Part;
 using Diagram = Northwoods.GoXam.Diagram;
-using torneTec.SystemDesk.Components.DiagramManager.SubWindows;
 using torneTec.DomainModel.Dialogs.GA;
 #endregion
 

@@ -1,7 +1,5 @@
 using DevExpress.Xpf.Bars;
 using torneTec.SystemDesk.Components.BarKeeper;
-using torneTec.SystemDesk.Components.DiagramManager.AdapterComponentDiagram;
-using torneTec.SystemDesk.Components.DiagramManager.AdapterComponentDiagram.Commands;
 using torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram.Commands;
 using torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram.Layout;
 using torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram.Tool;
@@ -39,7 +37,6 @@ using Cursor = System.Windows.Input.Cursor;
 using Line = System.Windows.Shapes.Line;
 using Point = System.Windows.Point;
 using PortDefinition = torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram.Node.PortDefinition;
-using torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram.Node;
 
 namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram
 {

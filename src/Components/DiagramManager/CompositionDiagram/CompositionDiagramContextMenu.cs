@@ -1,6 +1,5 @@
 using torneTec.SystemDesk.Components.DiagramManager.DiagramExport;
 using torneTec.SystemDesk.Components.DiagramManager.Dialogs;
-using torneTec.SystemDesk.Components.DiagramManager.Helpers;
 using torneTec.SystemDesk.Components.DiagramManager.Messages;
 using torneTec.SystemDesk.Components.DiagramManager.Properties;
 using torneTec.SystemDesk.Core.Interfaces;

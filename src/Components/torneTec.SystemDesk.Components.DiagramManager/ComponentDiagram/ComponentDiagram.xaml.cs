@@ -5,9 +5,6 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using DevExpress.Xpf.Bars;
 using torneTec.SystemDesk.Components.BarKeeper;
-using torneTec.SystemDesk.Components.DiagramManager.Extenders;
-using torneTec.SystemDesk.Components.DiagramManager.Providers;
-using torneTec.SystemDesk.Components.DiagramManager.SearchQueries;
 using torneTec.SystemDesk.Components.DiagramManager.ViewModels;
 using torneTec.SystemDesk.Core;
 using torneTec.SystemDesk.Core.DesignUserInterface;
@@ -19,10 +16,9 @@ using torneTec.SystemDesk.DomainModel.BasicFoundation;
 using torneTec.SystemDesk.DomainModel.Ccm;
 using torneTec.SystemDesk.DomainModel.Diagram;
 using torneTec.SystemDesk.Components.DiagramManager.Properties;
-using IDiagram = torneTec.SystemDesk.Components.DiagramManager.DiagramViews.IDiagram;
 
 namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram {
-internal partial class ComponentDiagram : UserControl, ICleanup, torneTec.SystemDesk.DomainModel.Diagram.IDiagram {
+internal partial class ComponentDiagram : UserControl, ICleanup, IDiagram {
 
         public void PauseCommands() {
             foreach (AbstractCleanableCommand command in commands) {

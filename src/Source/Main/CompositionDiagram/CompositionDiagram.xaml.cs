@@ -11,8 +11,6 @@ using System.Windows.Threading;
 using DevExpress.Xpf.Bars;
 using torneTec.SystemDesk.Common.Errors;
 using torneTec.SystemDesk.Components.BarKeeper;
-using torneTec.SystemDesk.Components.DiagramManager.Commands;
-using torneTec.SystemDesk.Components.DiagramManager.Events;
 using torneTec.SystemDesk.Components.DiagramManager.ViewModels;
 using torneTec.SystemDesk.Components.PreferenceManager.ExportedTypes;
 using torneTec.SystemDesk.Components.ProjectManager;
@@ -25,7 +23,6 @@ using torneTec.SystemDesk.DomainModel.InterfaceLayer;
 using torneTec.SystemDesk.Properties;
 using DevExpress.Xpf.NavBar;
 using Northwoods.GoXam;
-using torneTec.SystemDesk.Components.DiagramManager.Print;
 using Size = System.Windows.Size;
 
 namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram

@@ -1,9 +1,4 @@
 using torneTec.SystemDesk.Components.DiagramManager.ViewModels;
-using torneTec.SystemDesk.Components.DiagramManager.ViewModels.PortSupportingDiagram;
-using torneTec.SystemDesk.Components.DiagramManager.ViewModels.Diagram;
-using torneTec.SystemDesk.Components.DiagramManager.AsyncUndo;
-using torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.UI;
-using torneTec.SystemDesk.Components.DiagramManager.Helper;
 using torneTec.SystemDesk.Components.DiagramManager.Properties;
 using torneTec.SystemDesk.Core;
 using torneTec.SystemDesk.Core.Enumerations;

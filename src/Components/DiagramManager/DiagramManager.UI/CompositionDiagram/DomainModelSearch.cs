@@ -7,7 +7,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
     internal static class DomainModelSearch
     {
         #region DelegationPortPrototype
-        public static IPortPrototype SearchDelegationPortPrototypeBySdId(ICompositionSwComponentType compositionSwComponentType, string sdId)
+        public static IPortPrototype SearchDelegationPortPrototypeBySdId(this ICompositionSwComponentType compositionSwComponentType, string sdId)
         {
             if (Guid.TryParse(sdId, out Guid id))
             {
@@ -59,7 +59,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
         #endregion
 
         #region AssemblySwComponentPrototype
-        public static ISwComponentPrototype SearchSwComponentPrototypeBySdId(ICompositionSwComponentType compositionSwComponentType, string sdId)
+        public static ISwComponentPrototype SearchSwComponentPrototypeBySdId(this ICompositionSwComponentType compositionSwComponentType, string sdId)
         {
             if (Guid.TryParse(sdId, out Guid id))
             {

@@ -6,7 +6,6 @@ using System.Windows;
 using torneTec.SystemDesk.Components.BarKeeper.ExportedTypes;
 using torneTec.SystemDesk.Components.DiagramManager.GraphicalPropertyDescriptors;
 using torneTec.SystemDesk.Components.DiagramManager.Properties;
-using torneTec.SystemDesk.Components.DiagramManager.Services;
 using torneTec.SystemDesk.Components.DiagramManager.ViewModels;
 using torneTec.SystemDesk.Components.ProjectManager.ExportedTypes;
 using torneTec.SystemDesk.Core;
@@ -36,7 +35,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
         {
             if (Settings.Default.ShowIncompatibleConnections)
             {
-                using (UserTransactionManager.CreateTransaction(nameof(UpdateCompatibilityInformation).GenerateTransactionName(), GraphicalUndoRedoManagerTransactionManager.CreateTransactionName(Resource.UpdateCompatibilityInformationTransaction, GetDiagram()), UserTransactionType.NotUndoable))
+                using (UserTransactionManager.CreateTransaction(UserTransactionManagerExtensions.GenerateTransactionName(nameof(UpdateCompatibilityInformation)), GraphicalUndoRedoManagerTransactionManager.CreateTransactionName(Resource.UpdateCompatibilityInformationTransaction, GetDiagram()), UserTransactionType.NotUndoable))
                 {
                     this.StartTransaction(nameof(UpdateCompatibilityInformation));
                     foreach (var item in this.LinksSource.OfType<SwConnectorViewModel>())
@@ -53,7 +52,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
         /// </summary>
         public void UpdateCollapsedStateInformation()
         {
-            using (UserTransactionManager.CreateTransaction(nameof(UpdateCollapsedStateInformation).GenerateTransactionName(), GraphicalUndoRedoManagerTransactionManager.CreateTransactionName(Resource.UpdateCompatibilityInformationTransaction, GetDiagram()), UserTransactionType.NotUndoable))
+            using (UserTransactionManager.CreateTransaction(UserTransactionManagerExtensions.GenerateTransactionName(nameof(UpdateCollapsedStateInformation)), GraphicalUndoRedoManagerTransactionManager.CreateTransactionName(Resource.UpdateCompatibilityInformationTransaction, GetDiagram()), UserTransactionType.NotUndoable))
             {
                 this.StartTransaction(nameof(UpdateCollapsedStateInformation));
                 foreach (var item in this.NodesSource.OfType<SwComponentPrototypeViewModel>())
@@ -66,7 +65,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 
         public void UpdateCompositionSwComponentConnections()
         {
-            using (UserTransactionManager.CreateTransaction(nameof(UpdateCompositionSwComponentConnections).GenerateTransactionName(), GraphicalUndoRedoManagerTransactionManager.CreateTransactionName(Resource.UpdateCompositionSwComponentConnectionsTransaction, GetDiagram()), UserTransactionType.NotUndoable))
+            using (UserTransactionManager.CreateTransaction(UserTransactionManagerExtensions.GenerateTransactionName(nameof(UpdateCompositionSwComponentConnections)), GraphicalUndoRedoManagerTransactionManager.CreateTransactionName(Resource.UpdateCompositionSwComponentConnectionsTransaction, GetDiagram()), UserTransactionType.NotUndoable))
             {
                 this.StartTransaction(nameof(UpdateCompositionSwComponentConnections));
                 if (this.graphicalCompositionDiagram?.Composition == null)
@@ -190,7 +189,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
         {
             if (Settings.Default.ShowConnectedPortPrototypes)
             {
-                using (UserTransactionManager.CreateTransaction(nameof(UpdatePortPrototypeConnectedInformation).GenerateTransactionName(), GraphicalUndoRedoManagerTransactionManager.CreateTransactionName(Resource.UpdatePortPrototypeConnectedInformationTransaction, GetDiagram()), UserTransactionType.NotUndoable))
+                using (UserTransactionManager.CreateTransaction(UserTransactionManagerExtensions.GenerateTransactionName(nameof(UpdatePortPrototypeConnectedInformation)), GraphicalUndoRedoManagerTransactionManager.CreateTransactionName(Resource.UpdatePortPrototypeConnectedInformationTransaction, GetDiagram()), UserTransactionType.NotUndoable))
                 {
                     HashSet<string> connectionHashset = this.ComputeConnectionHashset();
                     this.StartTransaction(nameof(UpdatePortPrototypeConnectedInformation));

@@ -4,7 +4,6 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram.Command
 
 using DevExpress.Xpf.Bars;
 
-using torneTec.SystemDesk.Components.DiagramManager.Command;
 using torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram;
 
 internal class AlignBottomsCommand : AbstractCleanableCommand

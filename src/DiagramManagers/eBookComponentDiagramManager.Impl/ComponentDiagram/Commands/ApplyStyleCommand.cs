@@ -5,7 +5,6 @@ using System.Linq;
 
 using DevExpress.Xpf.Bars;
 
-using torneTec.SystemDesk.Components.DiagramManager.Command;
 using torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram;
 using torneTec.SystemDesk.Components.DiagramManager.Properties;
 using torneTec.SystemDesk.Core;

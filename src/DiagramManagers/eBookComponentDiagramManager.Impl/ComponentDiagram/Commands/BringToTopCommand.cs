@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 
-using torneTec.SystemDesk.Components.DiagramManager.Command;
 using torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram;
 using torneTec.SystemDesk.Components.DiagramManager.Properties;
 using torneTec.SystemDesk.Components.DiagramManager.ViewModels;

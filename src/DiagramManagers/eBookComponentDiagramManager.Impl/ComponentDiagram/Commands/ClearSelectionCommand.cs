@@ -2,7 +2,6 @@ using System.Linq;
 
 using DevExpress.Xpf.Bars;
 
-using torneTec.SystemDesk.Components.DiagramManager.Command;
 using torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram;
 #nullable enable
 namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram.Commands;

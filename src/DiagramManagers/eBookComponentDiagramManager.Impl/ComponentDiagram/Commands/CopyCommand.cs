@@ -1,6 +1,5 @@
 using DevExpress.Xpf.Bars;
 
-using torneTec.SystemDesk.Components.DiagramManager.Command;
 using torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram;
 #nullable enable
 namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram.Commands;

@@ -8,7 +8,6 @@ using System.Windows.Media;
 using System.Xml.Linq;
 using torneTec.SystemDesk.Components.DiagramManager.ExtensionMethods.DomainModel;
 using torneTec.SystemDesk.Components.DiagramManager.ExtensionMethods.General;
-using torneTec.SystemDesk.Components.DiagramManager.ExtensionMethods.Graphical;
 using torneTec.SystemDesk.Components.DiagramManager.GraphicalPropertyDescriptors;
 using torneTec.SystemDesk.Components.DiagramManager.Messages;
 using torneTec.SystemDesk.Components.DiagramManager.Properties;

@@ -6,7 +6,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ExtensionMethods.General
 {
     internal static class FontExtensionMethods
     {
-        public static Size MeasureTextSize(string text, FontFamily fontFamily, FontStyle fontStyle, FontWeight fontWeight, FontStretch fontStretch, double fontSize)
+        public static Size MeasureTextSize(this string text, FontFamily fontFamily, FontStyle fontStyle, FontWeight fontWeight, FontStretch fontStretch, double fontSize)
         {
             var source = PresentationSource.FromVisual(Application.Current.MainWindow);
 

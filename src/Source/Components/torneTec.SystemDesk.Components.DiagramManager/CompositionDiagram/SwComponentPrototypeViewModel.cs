@@ -14,7 +14,6 @@ using torneTec.SystemDesk.Components.ARView;
 using torneTec.SystemDesk.Components.AutosarSerializer;
 using torneTec.SystemDesk.Components.DialogManager;
 using torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Layout;
-using torneTec.SystemDesk.Components.DiagramManager.ExtensionMethods.Diagram;
 using torneTec.SystemDesk.Components.DiagramManager.ExtensionMethods.General;
 using torneTec.SystemDesk.Components.DiagramManager.GraphicalPropertyDescriptors;
 using torneTec.SystemDesk.Components.DiagramManager.Messages;

@@ -244,7 +244,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
             }
 
             using (UserTransactionManager.CreateTransaction(
-                       nameof(CanPaste).GenerateTransactionName(), GraphicalUndoRedoManagerTransactionManager.CreateTransactionName(
+                       UserTransactionManagerExtensions.GenerateTransactionName(nameof(CanPaste)), GraphicalUndoRedoManagerTransactionManager.CreateTransactionName(
                                                                        Resource.CanPasteCheckTransaction,
                                                                        GetDiagram()), UserTransactionType.Undoable, true, false))
             {
@@ -267,7 +267,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
         public IGraphicalPortPrototypeViewModel AddPPortPrototype(Point position)
         {
             using (UserTransactionManager.CreateTransaction(
-                       nameof(AddPPortPrototype).GenerateTransactionName(), GraphicalUndoRedoManagerTransactionManager.CreateTransactionName(
+                       UserTransactionManagerExtensions.GenerateTransactionName(nameof(AddPPortPrototype)), GraphicalUndoRedoManagerTransactionManager.CreateTransactionName(
                                                                                 Resource.AddPortPrototypeTransaction,
                                                                                 GetDiagram()),
                        UserTransactionType.NotUndoable, false, false))
@@ -285,7 +285,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
         public IGraphicalPortPrototypeViewModel AddPrPortPrototype(Point position)
         {
             using (UserTransactionManager.CreateTransaction(
-                       nameof(AddPrPortPrototype).GenerateTransactionName(), GraphicalUndoRedoManagerTransactionManager.CreateTransactionName(
+                       UserTransactionManagerExtensions.GenerateTransactionName(nameof(AddPrPortPrototype)), GraphicalUndoRedoManagerTransactionManager.CreateTransactionName(
                                                                                  Resource.AddPortPrototypeTransaction,
                                                                                  GetDiagram()),
                        UserTransactionType.NotUndoable, false, false))
@@ -303,7 +303,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
         public IGraphicalPortPrototypeViewModel AddRPortPrototype(Point position)
         {
             using (UserTransactionManager.CreateTransaction(
-                       nameof(AddRPortPrototype).GenerateTransactionName(), GraphicalUndoRedoManagerTransactionManager.CreateTransactionName(
+                       UserTransactionManagerExtensions.GenerateTransactionName(nameof(AddRPortPrototype)), GraphicalUndoRedoManagerTransactionManager.CreateTransactionName(
                                                                                 Resource.AddPortPrototypeTransaction,
                                                                                 GetDiagram()),
                        UserTransactionType.NotUndoable, false, false))

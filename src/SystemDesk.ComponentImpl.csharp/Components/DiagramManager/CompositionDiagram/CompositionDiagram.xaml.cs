@@ -1,14 +1,7 @@
 using DevExpress.Mvvm.UI;
 using DevExpress.Xpf.Bars;
 using torneTec.SystemDesk.Components.BarKeeper;
-using torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.OCL;
-using torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.SWComponentPrototypes;
-using torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.ViewModels;
-using torneTec.SystemDesk.Components.DiagramManager.DevExpress;
-using torneTec.SystemDesk.Components.DiagramManager.ExportedTypes;
 using torneTec.SystemDesk.Components.DiagramManager.Properties;
-using torneTec.SystemDesk.Components.DiagramManager.Resources;
-using torneTec.SystemDesk.Components.DiagramManager.Styles;
 using torneTec.SystemDesk.Components.DiagramManager.ViewModels;
 using torneTec.SystemDesk.Components.ExportedTypes;
 using torneTec.SystemDesk.Components.ExportedTypes.CommandAndChoiceTable;

@@ -1,12 +1,9 @@
 using DevExpress.Xpf.Bars;
 using torneTec.SystemDesk.Components.BarKeeper;
 using torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Commands;
-using torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.ContextMenu.MenuEntries;
 using torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Tool;
 using torneTec.SystemDesk.Components.DiagramManager.ExtensionMethods;
-using torneTec.SystemDesk.Components.DiagramManager.ExtensionMethods.CompositionDiagram;
 using torneTec.SystemDesk.Components.DiagramManager.ExtensionMethods.General;
-using torneTec.SystemDesk.Components.DiagramManager.ExtensionMethods.XmlDiagram;
 using torneTec.SystemDesk.Components.DiagramManager.Properties;
 using torneTec.SystemDesk.Components.DiagramManager.ViewModels;
 using torneTec.SystemDesk.Core;

@@ -14,8 +14,6 @@ using System.Windows.Threading;
 using Common;
 using torneTec.SystemDesk.Components.BarKeeper;
 using torneTec.SystemDesk.Components.DiagramManager.Properties;
-using torneTec.SystemDesk.Components.DiagramManager.EntityFoundation.Diagram;
-using torneTec.SystemDesk.Components.DiagramManager.Services;
 using torneTec.SystemDesk.Components.DiagramManager.ViewModels;
 using torneTec.SystemDesk.Components.SystemConfigurator;
 using torneTec.SystemDesk.Components.ValidationManager.ValidationServices;

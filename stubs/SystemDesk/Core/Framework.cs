@@ -1,0 +1,300 @@
+// Stand-in for the SystemDesk host framework (torneTec.SystemDesk.Core: transactions, progress, undo/redo, help,
+// clipboard, settings), not the real one.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace torneTec.SystemDesk.Core.Enumerations
+{
+    public enum UserTransactionType
+    {
+        Undoable, AtomarUserTransaction, Atomic, Attribute, Change, Computed, ConsciousUserAction, Data, DataExchange, DataModification,
+        Default, DialogOk, DomainModel, ExecuteAndIgnore, Explicit, Generic, Graphical, Halting, Hidden, Implicit, Insert, Intern, Invisible,
+        Layout, Major, Modification, ModifyModel, ModifyModelUndoAble, NoModifyModelUndoAble, NonUndoable, None, Normal, NotUndoable,
+        NullUndoRedoGroupWithUndoableParts, Optimization, OwnDataChange, Read, ReadOnly, ReadOnlyTransaction, ReadWrite, Redoable, Regular,
+        Standard, StronglyConnected, TransactionAndRollback, UiAction, Undo, UndoRedo, Write
+    }
+
+    /// <summary>A change of the model that the user can undo as one step.</summary>
+    public interface IUserTransaction : IDisposable
+    {
+        string Name { get; }
+
+        bool IsAborted { get; }
+
+        void Abort();
+    }
+}
+
+namespace torneTec.SystemDesk.Core
+{
+    using torneTec.SystemDesk.Core.Enumerations;
+
+    public static class UserTransactionManager
+    {
+        private static readonly Stack<Transaction> Open = new Stack<Transaction>();
+
+        /// <summary>The names of the transactions that ended without being aborted, oldest first.</summary>
+        public static IList<string> CommittedTransactions { get; } = new List<string>();
+
+        public static IUserTransaction CreateTransaction(string name, string undoRedoName = null, UserTransactionType type = UserTransactionType.Undoable,
+            bool showDialogWhenAborted = true, bool asynchronousTransaction = false, bool GetOnlyTransaction = false, bool affectsHistoryAndModifiedState = true)
+        {
+            var transaction = new Transaction(name);
+            Open.Push(transaction);
+            return transaction;
+        }
+
+        private class Transaction : IUserTransaction
+        {
+            public Transaction(string name) { Name = name; }
+
+            public string Name { get; }
+
+            public bool IsAborted { get; private set; }
+
+            public void Abort() => IsAborted = true;
+
+            public void Dispose()
+            {
+                if (Open.Count > 0 && Open.Peek() == this)
+                {
+                    Open.Pop();
+                    if (!IsAborted)
+                    {
+                        CommittedTransactions.Add(Name);
+                    }
+                }
+            }
+        }
+    }
+
+    /// <summary>The help page of a topic.</summary>
+    public interface IHelpContext
+    {
+        string Topic { get; }
+
+        void Show();
+    }
+
+    public class HelpContext : IHelpContext
+    {
+        public HelpContext(string topic) { Topic = topic; }
+
+        public string Topic { get; }
+
+        /// <summary>Opens the help at the topic; the stand-in has no help viewer and records the topic.</summary>
+        public void Show() => HelpManager.ShownTopics.Add(Topic);
+    }
+
+    public static class HelpManager
+    {
+        public static IList<string> ShownTopics { get; } = new List<string>();
+
+        public static IHelpContext CreateHelpContext(int mainModuleNumber, int subModuleNumber, int topicNumber) =>
+            new HelpContext($"{mainModuleNumber}.{subModuleNumber}.{topicNumber}");
+    }
+}
+
+namespace torneTec.SystemDesk.Core
+{
+    /// <summary>The host's clipboard. The stand-in keeps it in memory instead of the system clipboard.</summary>
+    public static class ClipboardManager
+    {
+        private static System.Windows.IDataObject data;
+
+        public static void SetDataObject(System.Windows.IDataObject dataObject) => data = dataObject;
+
+        public static void SetImage(System.Windows.Media.Imaging.BitmapSource image)
+        {
+            data = new System.Windows.DataObject();
+            data.SetData(System.Windows.DataFormats.Bitmap, image);
+        }
+
+        public static bool CheckGetDataObject() => data != null;
+
+        public static object GetDataFromDataObject(string format) => data?.GetDataPresent(format) == true ? data.GetData(format) : null;
+
+        public static bool GetDataPresentFromDataObject(string format) => data?.GetDataPresent(format) == true;
+
+        public static void Clear() => data = null;
+    }
+
+    /// <summary>Saves application settings for the host.</summary>
+    public static class SettingsManager
+    {
+        public static bool TrySave(System.Configuration.ApplicationSettingsBase settings)
+        {
+            try
+            {
+                settings.Save();
+                return true;
+            }
+            catch (System.Configuration.ConfigurationException)
+            {
+                return false;
+            }
+        }
+    }
+
+    /// <summary>Window style calls of the Win32 API. There is no Win32 window here: the styles are kept per window handle.</summary>
+    public static class PInvokeHelper
+    {
+        private static readonly Dictionary<IntPtr, int> Styles = new Dictionary<IntPtr, int>();
+
+        public static IntPtr GetWindowLongPtr(IntPtr hwnd, int index) => new IntPtr(Styles.TryGetValue(hwnd, out var style) ? style : 0);
+
+        public static int SetWindowLong(IntPtr hwnd, int index, int newStyle)
+        {
+            int old = GetWindowLongPtr(hwnd, index).ToInt32();
+            Styles[hwnd] = newStyle;
+            return old;
+        }
+    }
+}
+
+namespace torneTec.SystemDesk.Core.Progress
+{
+    public class ProgressBarSettings
+    {
+        public string Caption { get; private set; }
+
+        public int Minimum { get; private set; }
+
+        public int Maximum { get; private set; }
+
+        public static ProgressBarSettings Create(string caption, int minimum = 0, int maximum = 100, int step = 1, bool cancelable = false, bool delayed = false, object owner = null) =>
+            new ProgressBarSettings { Caption = caption, Minimum = minimum, Maximum = maximum };
+    }
+
+    /// <summary>An open progress bar.</summary>
+    public class ProgressBarSet
+    {
+        internal ProgressBarSet(ProgressBarSettings settings) { Settings = settings; }
+
+        public ProgressBarSettings Settings { get; }
+
+        public int Value { get; internal set; }
+
+        public string Text { get; internal set; }
+
+        public bool IsClosed { get; internal set; }
+    }
+
+    public static class ProgressDialogManager
+    {
+        public static ProgressBarSet OpenProgressBar(ProgressBarSettings settings) => new ProgressBarSet(settings) { Text = settings.Caption };
+
+        public static void ReportProgress(ProgressBarSet progressBarSet, int value) => progressBarSet.Value = value;
+
+        public static void ReportProgress(ProgressBarSet progressBarSet, string text) => progressBarSet.Text = text;
+
+        public static void CloseProgressBar(ProgressBarSet progressBarSet)
+        {
+            if (progressBarSet != null)
+            {
+                progressBarSet.IsClosed = true;
+            }
+        }
+    }
+}
+
+namespace torneTec.SystemDesk.Core.UndoRedo
+{
+    /// <summary>One action of an undo or redo step.</summary>
+    public interface IUndoOrRedoCommand
+    {
+        /// <summary>Runs the action; an undo action adds to <paramref name="redoCommand"/> what redoes it.</summary>
+        void Run(IUndoRedoCommand redoCommand);
+    }
+
+    /// <summary>An undo step: what undoes it and, once undone, what redoes it.</summary>
+    public interface IUndoRedoCommand
+    {
+        void AddRedoAction(IUndoOrRedoCommand redoAction);
+    }
+
+    public class UndoRedoCommand : IUndoRedoCommand
+    {
+        private readonly List<IUndoOrRedoCommand> undoActions = new List<IUndoOrRedoCommand>();
+        private readonly List<IUndoOrRedoCommand> redoActions = new List<IUndoOrRedoCommand>();
+
+        public UndoRedoCommand(IUndoOrRedoCommand undoAction, IUndoOrRedoCommand redoAction)
+        {
+            if (undoAction != null) undoActions.Add(undoAction);
+            if (redoAction != null) redoActions.Add(redoAction);
+        }
+
+        public void AddRedoAction(IUndoOrRedoCommand redoAction) => redoActions.Add(redoAction);
+
+        internal void Undo()
+        {
+            redoActions.Clear();
+            foreach (var action in Enumerable.Reverse(undoActions)) action.Run(this);
+        }
+
+        internal void Redo()
+        {
+            foreach (var action in redoActions) action.Run(null);
+        }
+    }
+
+    /// <summary>The host's undo history.</summary>
+    public class UndoRedoManager
+    {
+        private readonly Stack<UndoRedoCommand> undoStack = new Stack<UndoRedoCommand>();
+        private readonly Stack<UndoRedoCommand> redoStack = new Stack<UndoRedoCommand>();
+        private static int ignoring;
+
+        public static UndoRedoManager Instance { get; } = new UndoRedoManager();
+
+        /// <summary>While the returned scope is open, steps are not recorded (they are undo or redo steps themselves).</summary>
+        public static IDisposable IgnoreUndoRedoTracking()
+        {
+            ignoring++;
+            return new Scope(() => ignoring--);
+        }
+
+        public void AddCommand(UndoRedoCommand command)
+        {
+            if (ignoring == 0)
+            {
+                undoStack.Push(command);
+                redoStack.Clear();
+            }
+        }
+
+        /// <summary>Undoes the last step (the host's Undo button).</summary>
+        public bool Undo()
+        {
+            if (undoStack.Count == 0) return false;
+            var command = undoStack.Pop();
+            command.Undo();
+            redoStack.Push(command);
+            return true;
+        }
+
+        /// <summary>Redoes the last undone step (the host's Redo button).</summary>
+        public bool Redo()
+        {
+            if (redoStack.Count == 0) return false;
+            var command = redoStack.Pop();
+            command.Redo();
+            undoStack.Push(command);
+            return true;
+        }
+
+        private class Scope : IDisposable
+        {
+            private Action end;
+
+            public Scope(Action end) { this.end = end; }
+
+            public void Dispose()
+            {
+                end?.Invoke();
+                end = null;
+            }
+        }
+    }
+}
