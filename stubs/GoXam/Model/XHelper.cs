@@ -29,6 +29,12 @@ namespace Northwoods.GoXam.Model
             return (T)FromText(attribute.Value, typeof(T));
         }
 
+        /// <summary>The points of a text of space-separated coordinates, as written for a sequence of points.</summary>
+        public static IEnumerable<Point> ToIEnumerableOfPoint(string text)
+        {
+            return (IEnumerable<Point>)FromText(text ?? string.Empty, typeof(IEnumerable<Point>));
+        }
+
         private static string ToText(object value)
         {
             switch (value)

@@ -1,0 +1,434 @@
+// Stand-in for Northwoods GoXam, not the real one: an in-memory graph model of node data and link data.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Collections.Specialized;
+using System.ComponentModel;
+using System.Linq;
+using System.Reflection;
+using System.Xml.Linq;
+
+namespace Northwoods.GoXam.Model
+{
+    /// <summary>
+    /// Holds node data and link data in observable collections. A node's key is read from the property named by
+    /// <see cref="NodeKeyPath"/>; a link's ends from its From, To, FromPort and ToPort properties. Changes done inside
+    /// a transaction are recorded and undone by <see cref="RollbackTransaction"/>.
+    /// </summary>
+    public class GraphLinksModel<NodeType, NodeKey, PortKey, LinkType> : IDiagramModel, ILinkEnds
+        where NodeType : class
+        where LinkType : class
+    {
+        private readonly List<Action> undo = new List<Action>();
+        private readonly Stack<int> transactions = new Stack<int>();
+        private IEnumerable nodesSource;
+        private IEnumerable linksSource;
+        private bool undoing;
+
+        public GraphLinksModel()
+        {
+            NodeKeyPath = "Key";
+            NodesSource = new ObservableCollection<NodeType>();
+            LinksSource = new ObservableCollection<LinkType>();
+        }
+
+        public event EventHandler<ModelChangedEventArgs> Changed;
+
+        public string NodeKeyPath { get; set; }
+
+        public string NodeIsGroupPath { get; set; }
+
+        public string GroupNodePath { get; set; }
+
+        public bool Modifiable { get; set; }
+
+        public bool HasUndoManager { get; set; }
+
+        public bool IsInTransaction => transactions.Count > 0;
+
+        /// <summary>The node data; setting it to a collection that raises CollectionChanged lets the model follow later changes.</summary>
+        public IEnumerable NodesSource
+        {
+            get => nodesSource;
+            set => Replace(ref nodesSource, value, OnNodesChanged, HandleNodePropertyChanged);
+        }
+
+        public IEnumerable LinksSource
+        {
+            get => linksSource;
+            set => Replace(ref linksSource, value, OnLinksChanged, HandleLinkPropertyChanged);
+        }
+
+        public NodeType FindNodeByKey(NodeKey key)
+        {
+            return Nodes.FirstOrDefault(n => EqualityComparer<NodeKey>.Default.Equals(FindKeyForNode(n), key));
+        }
+
+        public NodeKey FindKeyForNode(NodeType nodedata)
+        {
+            return (NodeKey)Read(nodedata, NodeKeyPath);
+        }
+
+        public void AddNode(NodeType nodedata)
+        {
+            InsertNode(nodedata);
+        }
+
+        /// <summary>Removes the node data and the links connected to it.</summary>
+        public void RemoveNode(NodeType nodedata)
+        {
+            DeleteNode(nodedata);
+        }
+
+        public void AddLink(LinkType linkdata)
+        {
+            Collection(linksSource).Add(linkdata);
+        }
+
+        /// <summary>Makes a link data object between the two nodes and ports (see <see cref="InsertLink"/>) and adds it.</summary>
+        public LinkType AddLink(NodeType fromdata, PortKey fromparam, NodeType todata, PortKey toparam)
+        {
+            LinkType link = InsertLink(fromdata, fromparam, todata, toparam);
+            AddLink(link);
+            return link;
+        }
+
+        public void RemoveLink(LinkType linkdata)
+        {
+            DeleteLink(linkdata);
+        }
+
+        /// <summary>Whether a link goes from the node's port to the other node's port.</summary>
+        public bool IsLinked(NodeType fromdata, PortKey fromparam, NodeType todata, PortKey toparam)
+        {
+            return Links.Any(l => IsFrom(l, fromdata) && IsTo(l, todata) && Equals(Read(l, "FromPort"), fromparam) && Equals(Read(l, "ToPort"), toparam));
+        }
+
+        public IEnumerable<LinkType> GetLinksForNode(NodeType nodedata)
+        {
+            return Links.Where(l => IsFrom(l, nodedata) || IsTo(l, nodedata)).ToList();
+        }
+
+        /// <summary>The links coming into the node (the node is their To end).</summary>
+        public IEnumerable<LinkType> GetFromLinksForNode(NodeType nodedata)
+        {
+            return Links.Where(l => IsTo(l, nodedata)).ToList();
+        }
+
+        /// <summary>The links going out of the node (the node is their From end).</summary>
+        public IEnumerable<LinkType> GetToLinksForNode(NodeType nodedata)
+        {
+            return Links.Where(l => IsFrom(l, nodedata)).ToList();
+        }
+
+        /// <summary>The nodes at the From end of the links coming into the node.</summary>
+        public IEnumerable<NodeType> GetFromNodesForNode(NodeType nodedata)
+        {
+            return GetFromNodesForNode(nodedata, null);
+        }
+
+        /// <summary>The nodes at the From end of the links coming into the node at a port the filter accepts.</summary>
+        public IEnumerable<NodeType> GetFromNodesForNode(NodeType nodedata, Predicate<PortKey> portFilter)
+        {
+            return GetFromLinksForNode(nodedata).Where(l => portFilter == null || portFilter((PortKey)Read(l, "ToPort")))
+                .Select(GetFromNodeForLink).Where(n => n != null).Distinct().ToList();
+        }
+
+        /// <summary>The nodes at the To end of the links going out of the node.</summary>
+        public IEnumerable<NodeType> GetToNodesForNode(NodeType nodedata)
+        {
+            return GetToNodesForNode(nodedata, null);
+        }
+
+        /// <summary>The nodes at the To end of the links going out of the node at a port the filter accepts.</summary>
+        public IEnumerable<NodeType> GetToNodesForNode(NodeType nodedata, Predicate<PortKey> portFilter)
+        {
+            return GetToLinksForNode(nodedata).Where(l => portFilter == null || portFilter((PortKey)Read(l, "FromPort")))
+                .Select(GetToNodeForLink).Where(n => n != null).Distinct().ToList();
+        }
+
+        public NodeType GetFromNodeForLink(LinkType linkdata)
+        {
+            return FindNodeByKey((NodeKey)Read(linkdata, "From"));
+        }
+
+        public NodeType GetToNodeForLink(LinkType linkdata)
+        {
+            return FindNodeByKey((NodeKey)Read(linkdata, "To"));
+        }
+
+        public bool StartTransaction(string name)
+        {
+            transactions.Push(undo.Count);
+            RaiseChanged(new ModelChangedEventArgs { Model = this, Change = ModelChange.StartedTransaction, Data = name });
+            return true;
+        }
+
+        public bool CommitTransaction(string name)
+        {
+            if (transactions.Count == 0)
+            {
+                return false;
+            }
+
+            transactions.Pop();
+            if (transactions.Count == 0)
+            {
+                undo.Clear();
+            }
+
+            RaiseChanged(new ModelChangedEventArgs { Model = this, Change = ModelChange.CommittedTransaction, Data = name });
+            return true;
+        }
+
+        /// <summary>Undoes the changes recorded since the innermost open transaction started.</summary>
+        public bool RollbackTransaction()
+        {
+            if (transactions.Count == 0)
+            {
+                return false;
+            }
+
+            int mark = transactions.Pop();
+            undoing = true;
+            try
+            {
+                for (int i = undo.Count - 1; i >= mark; i--)
+                {
+                    undo[i]();
+                }
+            }
+            finally
+            {
+                undoing = false;
+                undo.RemoveRange(mark, undo.Count - mark);
+            }
+
+            RaiseChanged(new ModelChangedEventArgs { Model = this, Change = ModelChange.RolledBackTransaction });
+            return true;
+        }
+
+        public void RaiseChanged(ModelChangedEventArgs e)
+        {
+            Changed?.Invoke(this, e);
+        }
+
+        /// <summary>Writes each node of type N and each link of type L as an element under a new root element.</summary>
+        public XElement Save<N, L>(XName rootname, XName nodename, XName linkname)
+            where N : NodeType
+            where L : LinkType
+        {
+            var root = new XElement(rootname);
+            root.Add(Nodes.OfType<N>().OfType<IXElementData>().Select(n => n.MakeXElement(nodename)));
+            root.Add(Links.OfType<L>().OfType<IXElementData>().Select(l => l.MakeXElement(linkname)));
+            return root;
+        }
+
+        /// <summary>Replaces the nodes and links by new N and L data read from the root's node and link elements.</summary>
+        public void Load<N, L>(XElement root, XName nodename, XName linkname)
+            where N : NodeType, new()
+            where L : LinkType, new()
+        {
+            NodesSource = new ObservableCollection<NodeType>(root.Elements(nodename).Select(e => (NodeType)LoadData(new N(), e)));
+            LinksSource = new ObservableCollection<LinkType>(root.Elements(linkname).Select(e => (LinkType)LoadData(new L(), e)));
+        }
+
+        IEnumerable<object> IDiagramModel.GetFromNodesForNode(object nodedata)
+        {
+            return nodedata is NodeType n ? GetFromNodesForNode(n) : Enumerable.Empty<object>();
+        }
+
+        void IDiagramModel.RemoveNode(object nodedata)
+        {
+            if (nodedata is NodeType n)
+            {
+                RemoveNode(n);
+            }
+        }
+
+        bool IDiagramModel.IsLinked(object fromdata, object fromparam, object todata, object toparam)
+        {
+            return fromdata is NodeType f && todata is NodeType t && fromparam is PortKey fp && toparam is PortKey tp && IsLinked(f, fp, t, tp);
+        }
+
+        IEnumerable<object> IDiagramModel.GetToNodesForNode(object nodedata)
+        {
+            return nodedata is NodeType n ? GetToNodesForNode(n) : Enumerable.Empty<object>();
+        }
+
+        object ILinkEnds.FromNode(object linkdata) => linkdata is LinkType l ? GetFromNodeForLink(l) : null;
+
+        object ILinkEnds.ToNode(object linkdata) => linkdata is LinkType l ? GetToNodeForLink(l) : null;
+
+        object ILinkEnds.FromPort(object linkdata) => Read(linkdata, "FromPort");
+
+        object ILinkEnds.ToPort(object linkdata) => Read(linkdata, "ToPort");
+
+        /// <summary>Makes the link data for <see cref="AddLink(NodeType, PortKey, NodeType, PortKey)"/>; by default a new LinkType with the ends set.</summary>
+        protected virtual LinkType InsertLink(NodeType fromdata, PortKey fromparam, NodeType todata, PortKey toparam)
+        {
+            if (typeof(LinkType).IsAbstract || typeof(LinkType).GetConstructor(Type.EmptyTypes) == null)
+            {
+                throw new InvalidOperationException("InsertLink must be overridden: " + typeof(LinkType) + " has no public parameterless constructor.");
+            }
+
+            var link = Activator.CreateInstance<LinkType>();
+            Write(link, "From", FindKeyForNode(fromdata));
+            Write(link, "FromPort", fromparam);
+            Write(link, "To", FindKeyForNode(todata));
+            Write(link, "ToPort", toparam);
+            return link;
+        }
+
+        protected virtual void InsertNode(NodeType nodedata)
+        {
+            Collection(nodesSource).Add(nodedata);
+        }
+
+        protected virtual void DeleteNode(NodeType nodedata)
+        {
+            foreach (LinkType link in GetLinksForNode(nodedata))
+            {
+                DeleteLink(link);
+            }
+
+            Collection(nodesSource).Remove(nodedata);
+        }
+
+        protected virtual void DeleteLink(LinkType linkdata)
+        {
+            Collection(linksSource).Remove(linkdata);
+        }
+
+        /// <summary>Raises <see cref="Changed"/> for a node data property change and records it for rollback.</summary>
+        protected virtual void HandleNodePropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            OnDataPropertyChanged(sender, e);
+        }
+
+        protected virtual void HandleLinkPropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            OnDataPropertyChanged(sender, e);
+        }
+
+        private IEnumerable<NodeType> Nodes => nodesSource?.OfType<NodeType>() ?? Enumerable.Empty<NodeType>();
+
+        private IEnumerable<LinkType> Links => linksSource?.OfType<LinkType>() ?? Enumerable.Empty<LinkType>();
+
+        private static object LoadData(object data, XElement e)
+        {
+            ((IXElementData)data).LoadFromXElement(e);
+            return data;
+        }
+
+        private static IList Collection(IEnumerable source)
+        {
+            return source as IList ?? throw new InvalidOperationException("The source collection cannot be modified.");
+        }
+
+        private static PropertyInfo Property(object data, string path)
+        {
+            return string.IsNullOrEmpty(path) ? null : data?.GetType().GetProperty(path, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+        }
+
+        private static object Read(object data, string path)
+        {
+            return Property(data, path)?.GetValue(data);
+        }
+
+        private static void Write(object data, string path, object value)
+        {
+            Property(data, path)?.SetValue(data, value);
+        }
+
+        private bool IsFrom(LinkType link, NodeType node)
+        {
+            return Equals(Read(link, "From"), FindKeyForNode(node));
+        }
+
+        private bool IsTo(LinkType link, NodeType node)
+        {
+            return Equals(Read(link, "To"), FindKeyForNode(node));
+        }
+
+        private void Replace(ref IEnumerable field, IEnumerable value, NotifyCollectionChangedEventHandler onChanged, PropertyChangedEventHandler onData)
+        {
+            if (field is INotifyCollectionChanged old)
+            {
+                old.CollectionChanged -= onChanged;
+            }
+
+            foreach (INotifyPropertyChanged data in (field ?? new object[0]).OfType<INotifyPropertyChanged>())
+            {
+                data.PropertyChanged -= onData;
+            }
+
+            field = value;
+            foreach (INotifyPropertyChanged data in (field ?? new object[0]).OfType<INotifyPropertyChanged>())
+            {
+                data.PropertyChanged += onData;
+            }
+
+            if (field is INotifyCollectionChanged now)
+            {
+                now.CollectionChanged += onChanged;
+            }
+        }
+
+        private void OnNodesChanged(object sender, NotifyCollectionChangedEventArgs e)
+        {
+            OnCollectionChanged((IList)sender, e, ModelChange.AddedNode, ModelChange.RemovedNode, HandleNodePropertyChanged);
+        }
+
+        private void OnLinksChanged(object sender, NotifyCollectionChangedEventArgs e)
+        {
+            OnCollectionChanged((IList)sender, e, ModelChange.AddedLink, ModelChange.RemovedLink, HandleLinkPropertyChanged);
+        }
+
+        private void OnCollectionChanged(IList list, NotifyCollectionChangedEventArgs e, ModelChange added, ModelChange removed, PropertyChangedEventHandler onData)
+        {
+            foreach (object item in e.OldItems ?? new object[0])
+            {
+                if (item is INotifyPropertyChanged data)
+                {
+                    data.PropertyChanged -= onData;
+                }
+
+                Record(() => list.Add(item));
+                RaiseChanged(new ModelChangedEventArgs { Model = this, Change = removed, Data = item, OldValue = item });
+            }
+
+            foreach (object item in e.NewItems ?? new object[0])
+            {
+                if (item is INotifyPropertyChanged data)
+                {
+                    data.PropertyChanged += onData;
+                }
+
+                Record(() => list.Remove(item));
+                RaiseChanged(new ModelChangedEventArgs { Model = this, Change = added, Data = item, NewValue = item });
+            }
+        }
+
+        private void OnDataPropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            var change = e as ModelChangedEventArgs;
+            var args = new ModelChangedEventArgs(e.PropertyName, sender, change?.OldValue, change?.NewValue) { Model = this, Change = ModelChange.Property };
+            if (sender is IChangeDataValue data && change != null)
+            {
+                Record(() => data.ChangeDataValue(args, true));
+            }
+
+            RaiseChanged(args);
+        }
+
+        private void Record(Action action)
+        {
+            if (!undoing && transactions.Count > 0)
+            {
+                undo.Add(action);
+            }
+        }
+    }
+}

@@ -1,0 +1,102 @@
+// Stand-in for Northwoods GoXam, not the real one: model change notifications.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+
+namespace Northwoods.GoXam.Model
+{
+    /// <summary>The kind of a model change. The model raises Property, the Added/Removed kinds and the transaction kinds; the others are raised by callers.</summary>
+    public enum ModelChange
+    {
+        Property,
+        AddedNode,
+        RemovedNode,
+        AddedLink,
+        RemovedLink,
+        StartedTransaction,
+        CommittedTransaction,
+        RolledBackTransaction,
+        ChangedLink,
+        ChangeLinkRouting,
+        EnabilityChanged,
+        LinkLabelInserted,
+        PartInserted,
+        RelayoutNode,
+        RemoveNode,
+        UpdateCanvas,
+        UpdateNodeStyle,
+        UpdateNodeTemplate,
+    }
+
+    public class ModelChangedEventArgs : PropertyChangedEventArgs
+    {
+        public ModelChangedEventArgs() : base(null)
+        {
+        }
+
+        public ModelChangedEventArgs(string propertyName, object data, object oldValue, object newValue) : base(propertyName)
+        {
+            Data = data;
+            OldValue = oldValue;
+            NewValue = newValue;
+        }
+
+        public IDiagramModel Model { get; set; }
+
+        public ModelChange Change { get; set; }
+
+        public object Data { get; set; }
+
+        public object OldValue { get; set; }
+
+        public object NewValue { get; set; }
+    }
+
+    /// <summary>Data that can set a property back (undo) or forth (redo) from a recorded change.</summary>
+    public interface IChangeDataValue
+    {
+        void ChangeDataValue(ModelChangedEventArgs e, bool undo);
+    }
+
+    /// <summary>The ends of a link data object, for the diagram's part manager.</summary>
+    internal interface ILinkEnds
+    {
+        object FromNode(object linkdata);
+
+        object ToNode(object linkdata);
+
+        object FromPort(object linkdata);
+
+        object ToPort(object linkdata);
+    }
+
+    public interface IDiagramModel
+    {
+        event EventHandler<ModelChangedEventArgs> Changed;
+
+        IEnumerable NodesSource { get; set; }
+
+        IEnumerable LinksSource { get; }
+
+        bool Modifiable { get; set; }
+
+        bool IsInTransaction { get; }
+
+        void RaiseChanged(ModelChangedEventArgs e);
+
+        bool StartTransaction(string name);
+
+        bool CommitTransaction(string name);
+
+        bool RollbackTransaction();
+
+        IEnumerable<object> GetFromNodesForNode(object nodedata);
+
+        void RemoveNode(object nodedata);
+
+        bool IsLinked(object fromdata, object fromparam, object todata, object toparam);
+
+        IEnumerable<object> GetToNodesForNode(object nodedata);
+    }
+}

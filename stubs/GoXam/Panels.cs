@@ -1,0 +1,46 @@
+// Stand-in for Northwoods GoXam, not the real one: panels and the tool handle shape.
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+using System.Windows.Shapes;
+
+namespace Northwoods.GoXam
+{
+    public enum NodeFigure
+    {
+        Rectangle,
+        Decision,
+        Triangle,
+    }
+
+    /// <summary>A panel whose figure is chosen per element.</summary>
+    public class NodePanel : Panel
+    {
+        public static readonly DependencyProperty FigureProperty = DependencyProperty.RegisterAttached("Figure", typeof(NodeFigure), typeof(NodePanel));
+
+        public static NodeFigure GetFigure(DependencyObject d) => (NodeFigure)d.GetValue(FigureProperty);
+
+        public static void SetFigure(DependencyObject d, NodeFigure value) => d.SetValue(FigureProperty, value);
+    }
+
+    /// <summary>A panel placing its children along a link route: at a segment (Index) and a fraction of it (Fraction).</summary>
+    public class LinkPanel : Panel
+    {
+        public static readonly DependencyProperty IndexProperty = DependencyProperty.RegisterAttached("Index", typeof(int), typeof(LinkPanel));
+        public static readonly DependencyProperty FractionProperty = DependencyProperty.RegisterAttached("Fraction", typeof(double), typeof(LinkPanel));
+
+        public static int GetIndex(DependencyObject d) => (int)d.GetValue(IndexProperty);
+
+        public static void SetIndex(DependencyObject d, int value) => d.SetValue(IndexProperty, value);
+
+        public static double GetFraction(DependencyObject d) => (double)d.GetValue(FractionProperty);
+
+        public static void SetFraction(DependencyObject d, double value) => d.SetValue(FractionProperty, value);
+    }
+
+    /// <summary>A small rectangle a tool shows for the user to drag.</summary>
+    public class ToolHandle : Shape
+    {
+        protected override Geometry DefiningGeometry => new RectangleGeometry(new Rect(0, 0, Part.Size(Width, 0), Part.Size(Height, 0)));
+    }
+}
