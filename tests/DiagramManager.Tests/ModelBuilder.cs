@@ -8,7 +8,7 @@ namespace DiagramManager.Tests
     {
         public ModelBuilder()
         {
-            Interface = new PortInterface("SpeedIf");
+            Interface = new SenderReceiverInterface("SpeedIf");
             SenderType = new ApplicationSwComponentType("SenderType");
             SenderOut = SenderType.Ports.Add(new PPortPrototype("Out", Interface));
             ReceiverType = new ApplicationSwComponentType("ReceiverType");
@@ -23,7 +23,7 @@ namespace DiagramManager.Tests
             PassThrough = Composition.Connectors.Add(new PassThroughSwConnector("Pass", OuterOut, OuterIn));
         }
 
-        public PortInterface Interface { get; }
+        public SenderReceiverInterface Interface { get; }
         public ApplicationSwComponentType SenderType { get; }
         public ApplicationSwComponentType ReceiverType { get; }
         public IPortPrototype SenderOut { get; }

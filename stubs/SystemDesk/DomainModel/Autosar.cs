@@ -68,7 +68,7 @@ namespace torneTec.SystemDesk.DomainModel.AUTOSAR.GenericStructure.GeneralTempla
 
         public bool IsSplitable => false;
 
-        public System.Windows.Controls.Image ActualWpfImage => new System.Windows.Controls.Image();
+        public ElementIcon ActualWpfImage { get; } = new ElementIcon();
 
         public string AUTOSARPathName => (Owner as IReferrable)?.AUTOSARPathName + "/" + ShortName.Value;
 

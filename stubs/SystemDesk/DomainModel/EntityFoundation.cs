@@ -273,7 +273,13 @@ namespace torneTec.SystemDesk.DomainModel.EntityFoundation.Core
     /// <summary>An element with an icon.</summary>
     public interface IContainsIcons
     {
-        System.Windows.Controls.Image ActualWpfImage { get; }
+        ElementIcon ActualWpfImage { get; }
+    }
+
+    /// <summary>The icon of an element. The stand-in's icons are blank.</summary>
+    public class ElementIcon
+    {
+        public System.Windows.Media.ImageSource Source => null;
     }
 
     public enum DeletionConfirmationMode { None, ByName, ByList }
