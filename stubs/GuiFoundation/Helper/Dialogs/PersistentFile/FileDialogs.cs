@@ -19,6 +19,27 @@ namespace torneTec.SystemDesk.GuiFoundation.Helper.Dialogs.PersistentFile
         public bool CreatePrompt { get; set; }
     }
 
+    /// <summary>What an open file dialog shows.</summary>
+    public class OpenFileDialogConfiguration
+    {
+        public string Filter { get; set; }
+    }
+
+    /// <summary>The outcome of an open file dialog; true when the user chose a file.</summary>
+    public class OpenFileDialogResult
+    {
+        public OpenFileDialogResult(bool accepted, string fileName)
+        {
+            Accepted = accepted;
+            FileName = fileName;
+        }
+
+        public bool Accepted { get; }
+        public string FileName { get; }
+
+        public static implicit operator bool(OpenFileDialogResult result) => result != null && result.Accepted;
+    }
+
     /// <summary>The outcome of a save file dialog; true when the user chose a file.</summary>
     public class SaveFileDialogResult
     {
