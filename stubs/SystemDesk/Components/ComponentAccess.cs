@@ -6,7 +6,7 @@ using System.Collections.Generic;
 using System.Linq;
 using torneTec.SystemDesk.DomainModel.Diagram;
 using torneTec.SystemDesk.DomainModel.EntityFoundation.Core;
-using torneTec.SystemDesk.DomainModel.EntityLayer;
+using torneTec.SystemDesk.GuiFoundation.Navigation;
 
 namespace torneTec.SystemDesk.Components
 {
@@ -64,15 +64,6 @@ namespace torneTec.SystemDesk.Components
     public static class SystemConfiguratorComponentAccess { public static ISystemConfigurator SystemConfigurator { get; set; } = new HostComponent(); }
 
     public static class ValidationManagerComponentAccess { public static IValidationManager ValidationManager { get; set; } = new HostComponent(); }
-}
-
-namespace torneTec.SystemDesk.DomainModel.EntityLayer
-{
-    /// <summary>A place the user can navigate back to.</summary>
-    public interface INavigationElement : ICloneable, IDisposable
-    {
-        bool CanNavigate();
-    }
 }
 
 namespace torneTec.SystemDesk.DomainModel.EntityFoundation.Core

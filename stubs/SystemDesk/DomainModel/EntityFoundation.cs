@@ -170,6 +170,9 @@ namespace torneTec.SystemDesk.DomainModel.EntityFoundation.Core
         internal void RaisePropertyChanged(string name) => PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(name));
 
         internal List<IElementCollection> Collections { get; } = new List<IElementCollection>();
+
+        /// <summary>The children of this element in all its roles.</summary>
+        public IEnumerable<object> Children => Collections.SelectMany(c => c.Children);
     }
 
     internal interface IElementCollection

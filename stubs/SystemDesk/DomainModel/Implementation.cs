@@ -498,3 +498,34 @@ namespace torneTec.SystemDesk.DomainModel.Implementation
         public ISwComponentType SoftwareComponent => Owner as ISwComponentType;
     }
 }
+
+namespace torneTec.SystemDesk.DomainModel.Implementation
+{
+    /// <summary>The open project: holds the top-level elements (component types, interfaces, ...).</summary>
+    public class Project : BaseElement, IProject
+    {
+        public Project()
+        {
+            Elements = new ElementCollection<IIdentifiable>(this);
+        }
+
+        public ElementCollection<IIdentifiable> Elements { get; }
+
+        public bool IsProjectDirty { get; set; }
+
+        /// <summary>References are resolved at once here, so there is nothing to delay.</summary>
+        public IDisposable DelayTargetResolve() => new System.IO.MemoryStream();
+
+        public bool DeleteElementsForComfortableAccess(IEnumerable<IBaseElement> elements, DeletionConfirmationMode mode = DeletionConfirmationMode.None)
+        {
+            bool all = true;
+            foreach (var element in elements.OfType<BaseElement>().ToList())
+            {
+                all &= element.DeleteForComfortableAccess();
+            }
+
+            IsProjectDirty = true;
+            return all;
+        }
+    }
+}
