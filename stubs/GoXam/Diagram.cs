@@ -8,6 +8,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
+using System.Windows.Threading;
 using Northwoods.GoXam.Layout;
 using Northwoods.GoXam.Model;
 using Northwoods.GoXam.Tool;
@@ -35,9 +36,9 @@ namespace Northwoods.GoXam
     public class Diagram : Control
     {
         public static readonly RoutedEvent LinkReshapedEvent = Event("LinkReshaped");
-        public static readonly RoutedEvent LayoutCompletedEvent = Event("LayoutCompleted");
-        public static readonly RoutedEvent InitialLayoutCompletedEvent = Event("InitialLayoutCompleted");
-        public static readonly RoutedEvent SelectionMovedEvent = Event("SelectionMoved");
+        internal static readonly RoutedEvent LayoutCompletedEvent = Event("LayoutCompleted");
+        internal static readonly RoutedEvent InitialLayoutCompletedEvent = Event("InitialLayoutCompleted");
+        private static readonly RoutedEvent SelectionMovedEvent = Event("SelectionMoved");
 
         private IDiagramModel model;
         private PartManager partManager;
@@ -93,15 +94,9 @@ namespace Northwoods.GoXam
             remove => RemoveHandler(SelectionMovedEvent, value);
         }
 
-        public event EventHandler<DiagramEventArgs> LinkReshaped
-        {
-            add => AddHandler(LinkReshapedEvent, value);
-            remove => RemoveHandler(LinkReshapedEvent, value);
-        }
-
         public event EventHandler<DiagramEventArgs> TemplateApplied;
 
-        /// <summary>The model shown; setting it makes the parts for its data and runs the initial layout.</summary>
+        /// <summary>The model shown; setting it makes the parts for its data, then the initial layout runs when the dispatcher is idle.</summary>
         public IDiagramModel Model
         {
             get => model;
@@ -109,7 +104,10 @@ namespace Northwoods.GoXam
             {
                 model = value;
                 partManager?.Rebuild();
-                LayoutManager?.LayoutDiagram(LayoutInitial.InvalidateAll, true, true);
+                if (value != null)
+                {
+                    Dispatcher.BeginInvoke(DispatcherPriority.Loaded, new Action(() => layoutManager?.Run(true)));
+                }
             }
         }
 
@@ -299,6 +297,8 @@ namespace Northwoods.GoXam
             base.OnApplyTemplate();
             TemplateApplied?.Invoke(this, new DiagramEventArgs());
         }
+
+        internal IEnumerable<DiagramTool> Tools => new DiagramTool[] { clickSelectingTool, dragSelectingTool, draggingTool, linkingTool, relinkingTool, linkReshapingTool, resizingTool, textEditingTool, panningTool }.Where(t => t != null);
 
         private T Own<T>(T tool) where T : DiagramTool
         {

@@ -7,6 +7,7 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media;
+using System.Windows.Threading;
 using Northwoods.GoXam.Model;
 
 namespace Northwoods.GoXam
@@ -98,25 +99,27 @@ namespace Northwoods.GoXam
 
         private void AddNode(object data)
         {
-            var node = new Node { Data = data, Diagram = diagram, DataContext = new PartBinding(null, data) };
-            if (data?.GetType().GetProperty("Location")?.GetValue(data) is Point location)
+            Node node = (model as IPartsSource)?.IsGroup(data) == true ? new Group() : new Node();
+            node.Data = data;
+            node.Diagram = diagram;
+            node.DataContext = new PartBinding(node, data);
+            if (DataProperty.Read(data, "Location") is Point location)
             {
                 node.Position = location;
             }
 
-            ((PartBinding)node.DataContext).Part = node;
             nodes[data] = node;
         }
 
         private void AddLink(object data)
         {
-            var ends = (ILinkEnds)model;
-            Node from = FindNodeForData(ends.FromNode(data), model);
-            Node to = FindNodeForData(ends.ToNode(data), model);
+            var ends = model as IPartsSource;
+            Node from = FindNodeForData(ends?.FromNode(data), model);
+            Node to = FindNodeForData(ends?.ToNode(data), model);
             var link = new Link { Data = data, Diagram = diagram, FromNode = from, ToNode = to };
             link.DataContext = new PartBinding(link, data);
-            link.FromPort = from?.FindPort(ends.FromPort(data) as string, true);
-            link.ToPort = to?.FindPort(ends.ToPort(data) as string, true);
+            link.FromPort = from?.FindPort(ends?.FromPort(data) as string, true);
+            link.ToPort = to?.FindPort(ends?.ToPort(data) as string, true);
             links[data] = link;
         }
 
@@ -129,7 +132,7 @@ namespace Northwoods.GoXam
                 Data = data;
             }
 
-            public Part Part { get; internal set; }
+            public Part Part { get; }
 
             public object Data { get; }
         }
@@ -144,19 +147,25 @@ namespace Northwoods.GoXam
         }
     }
 
-    /// <summary>Runs the diagram's layout and raises the layout completion events.</summary>
+    /// <summary>Runs the diagram's layout and raises LayoutCompleted (and InitialLayoutCompleted after a new model).</summary>
     public class LayoutManager
     {
-        private bool initialDone;
-
         public Diagram Diagram { get; internal set; }
 
+        /// <summary>Runs the layout now, or when the dispatcher is idle.</summary>
         public void LayoutDiagram(LayoutInitial reason, bool immediate)
         {
-            LayoutDiagram(reason, immediate, false);
+            if (immediate)
+            {
+                Run(false);
+            }
+            else
+            {
+                Diagram?.Dispatcher.BeginInvoke(DispatcherPriority.Loaded, new Action(() => Run(false)));
+            }
         }
 
-        internal void LayoutDiagram(LayoutInitial reason, bool immediate, bool initial)
+        internal void Run(bool initial)
         {
             if (Diagram == null)
             {
@@ -165,9 +174,8 @@ namespace Northwoods.GoXam
 
             Diagram.Layout?.DoLayout(Diagram.Nodes, Diagram.Links);
             Diagram.Raise(Diagram.LayoutCompletedEvent, new DiagramEventArgs());
-            if (initial || !initialDone)
+            if (initial)
             {
-                initialDone = true;
                 Diagram.Raise(Diagram.InitialLayoutCompletedEvent, new DiagramEventArgs());
             }
         }

@@ -18,8 +18,6 @@ namespace Northwoods.GoXam
     {
         public static readonly DependencyProperty FigureProperty = DependencyProperty.RegisterAttached("Figure", typeof(NodeFigure), typeof(NodePanel));
 
-        public static NodeFigure GetFigure(DependencyObject d) => (NodeFigure)d.GetValue(FigureProperty);
-
         public static void SetFigure(DependencyObject d, NodeFigure value) => d.SetValue(FigureProperty, value);
     }
 

@@ -6,6 +6,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Shapes;
+using Northwoods.GoXam.Model;
 
 namespace Northwoods.GoXam
 {
@@ -86,15 +87,17 @@ namespace Northwoods.GoXam
             }
             else
             {
-                adornment.AdornedPart = this;
                 adornments[category] = adornment;
             }
         }
 
-        /// <summary>Lets the diagram's current tool update this part's adornments.</summary>
+        /// <summary>Lets each of the diagram's tools update this part's adornments.</summary>
         public void UpdateAdornments()
         {
-            Diagram?.CurrentTool?.UpdateAdornments(this);
+            foreach (var tool in Diagram?.Tools ?? Enumerable.Empty<Tool.DiagramTool>())
+            {
+                tool.UpdateAdornments(this);
+            }
         }
 
         /// <summary>The point of the spot in the element's bounds, in model coordinates.</summary>
@@ -142,15 +145,20 @@ namespace Northwoods.GoXam
             set
             {
                 Position = value;
-                var property = Data?.GetType().GetProperty("Location");
-                if (property != null && property.CanWrite && property.PropertyType == typeof(Point))
-                {
-                    property.SetValue(Data, value);
-                }
+                DataProperty.Write(Data, "Location", value);
             }
         }
 
-        public IEnumerable<Group> ContainingGroups => Enumerable.Empty<Group>();
+        /// <summary>The group whose data is this node data's group (by the model's GroupNodePath), if any.</summary>
+        public IEnumerable<Group> ContainingGroups
+        {
+            get
+            {
+                var model = Diagram?.Model as IPartsSource;
+                object group = model == null || Data == null ? null : model.GroupOf(Data);
+                return Diagram?.PartManager?.FindNodeForData(group, Diagram.Model) is Group g ? new[] { g } : Enumerable.Empty<Group>();
+            }
+        }
 
         public static string GetPortId(DependencyObject element) => (string)element?.GetValue(PortIdProperty);
 
@@ -158,11 +166,7 @@ namespace Northwoods.GoXam
 
         public static Spot GetFromSpot(DependencyObject element) => element == null ? Spot.None : (Spot)element.GetValue(FromSpotProperty);
 
-        public static void SetFromSpot(DependencyObject element, Spot value) => element.SetValue(FromSpotProperty, value);
-
         public static Spot GetToSpot(DependencyObject element) => element == null ? Spot.None : (Spot)element.GetValue(ToSpotProperty);
-
-        public static void SetToSpot(DependencyObject element, Spot value) => element.SetValue(ToSpotProperty, value);
 
         /// <summary>The element in this node whose port id is the given one (the node itself for a null or empty id when <paramref name="orself"/>).</summary>
         public FrameworkElement FindPort(string portid, bool orself = true)
@@ -228,8 +232,6 @@ namespace Northwoods.GoXam
     public class Adornment : Node
     {
         public FrameworkElement AdornedElement { get; set; }
-
-        public Part AdornedPart { get; internal set; }
 
         public Spot LocationSpot { get; set; }
 

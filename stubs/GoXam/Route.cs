@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
+using Northwoods.GoXam.Model;
 
 namespace Northwoods.GoXam
 {
@@ -33,14 +34,9 @@ namespace Northwoods.GoXam
             set
             {
                 points = value?.ToList() ?? new List<Point>();
-                PartManager manager = Link?.Diagram?.PartManager;
-                if (manager != null && manager.UpdatesRouteDataPoints)
+                if (Link?.Diagram?.PartManager?.UpdatesRouteDataPoints == true)
                 {
-                    var property = Link.Data?.GetType().GetProperty("Points");
-                    if (property != null && property.CanWrite && property.PropertyType.IsAssignableFrom(typeof(List<Point>)))
-                    {
-                        property.SetValue(Link.Data, points.ToList());
-                    }
+                    DataProperty.Write(Link.Data, "Points", points.ToList());
                 }
             }
         }

@@ -36,14 +36,14 @@ namespace Northwoods.GoXam
 
         public bool IsDefault => double.IsNaN(X) && OffsetX == -1;
 
-        public bool IsSpot => !double.IsNaN(X);
+        internal bool IsSpot => !double.IsNaN(X);
 
         public static bool operator ==(Spot a, Spot b) => a.Equals(b);
 
         public static bool operator !=(Spot a, Spot b) => !a.Equals(b);
 
         /// <summary>The point of this spot in the rectangle (its center when this is not a real spot).</summary>
-        public Point PointInRect(Rect r)
+        internal Point PointInRect(Rect r)
         {
             return IsSpot ? new Point(r.X + X * r.Width + OffsetX, r.Y + Y * r.Height + OffsetY) : new Point(r.X + r.Width / 2, r.Y + r.Height / 2);
         }
@@ -91,13 +91,11 @@ namespace Northwoods.GoXam
     {
         None,
         Bezier,
-        JumpOver,
     }
 
     public enum LayoutInitial
     {
         None,
         InvalidateAll,
-        InvalidateIfNodesUnlocated,
     }
 }

@@ -16,23 +16,15 @@ namespace Northwoods.GoXam.Layout
     public enum LayeredDigraphAggressive
     {
         None,
-        Less,
-        More,
     }
 
     public enum LayeredDigraphPack
     {
-        None = 0,
-        Expand = 1,
-        Straighten = 2,
-        Median = 4,
-        All = 7,
+        None,
     }
 
     public enum LayeredDigraphLayering
     {
-        LongestPathSink,
-        LongestPathSource,
         OptimalLinkLength,
     }
 
@@ -43,13 +35,11 @@ namespace Northwoods.GoXam.Layout
 
         public LayeredDigraphAggressive AggressiveOption { get; set; }
 
-        public LayeredDigraphPack PackOption { get; set; } = LayeredDigraphPack.All;
+        public LayeredDigraphPack PackOption { get; set; }
 
         public LayeredDigraphLayering LayeringOption { get; set; }
 
         public double LayerSpacing { get; set; } = 25;
-
-        public double ColumnSpacing { get; set; } = 25;
 
         public override void DoLayout(IEnumerable<Node> nodes, IEnumerable<Link> links)
         {
@@ -82,7 +72,7 @@ namespace Northwoods.GoXam.Layout
                 foreach (Node n in column)
                 {
                     n.Position = new Point(x, y);
-                    y += n.Bounds.Height + ColumnSpacing;
+                    y += n.Bounds.Height + LayerSpacing;
                     width = System.Math.Max(width, n.Bounds.Width);
                 }
 

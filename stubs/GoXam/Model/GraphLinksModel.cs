@@ -11,12 +11,36 @@ using System.Xml.Linq;
 
 namespace Northwoods.GoXam.Model
 {
+    /// <summary>Reads and writes a data object's property by name (the most derived one when hidden).</summary>
+    internal static class DataProperty
+    {
+        public static object Read(object data, string name)
+        {
+            return Find(data, name)?.GetValue(data);
+        }
+
+        /// <summary>Sets the property when it exists, is writable and takes the value.</summary>
+        public static void Write(object data, string name, object value)
+        {
+            PropertyInfo property = Find(data, name);
+            if (property != null && property.CanWrite && (value == null ? !property.PropertyType.IsValueType : property.PropertyType.IsInstanceOfType(value)))
+            {
+                property.SetValue(data, value);
+            }
+        }
+
+        private static PropertyInfo Find(object data, string name)
+        {
+            return string.IsNullOrEmpty(name) ? null : data?.GetType().GetProperties(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).FirstOrDefault(p => p.Name == name && p.GetIndexParameters().Length == 0);
+        }
+    }
+
     /// <summary>
     /// Holds node data and link data in observable collections. A node's key is read from the property named by
     /// <see cref="NodeKeyPath"/>; a link's ends from its From, To, FromPort and ToPort properties. Changes done inside
     /// a transaction are recorded and undone by <see cref="RollbackTransaction"/>.
     /// </summary>
-    public class GraphLinksModel<NodeType, NodeKey, PortKey, LinkType> : IDiagramModel, ILinkEnds
+    public class GraphLinksModel<NodeType, NodeKey, PortKey, LinkType> : IDiagramModel, IPartsSource
         where NodeType : class
         where LinkType : class
     {
@@ -65,7 +89,7 @@ namespace Northwoods.GoXam.Model
             return Nodes.FirstOrDefault(n => EqualityComparer<NodeKey>.Default.Equals(FindKeyForNode(n), key));
         }
 
-        public NodeKey FindKeyForNode(NodeType nodedata)
+        private NodeKey FindKeyForNode(NodeType nodedata)
         {
             return (NodeKey)Read(nodedata, NodeKeyPath);
         }
@@ -161,7 +185,6 @@ namespace Northwoods.GoXam.Model
         public bool StartTransaction(string name)
         {
             transactions.Push(undo.Count);
-            RaiseChanged(new ModelChangedEventArgs { Model = this, Change = ModelChange.StartedTransaction, Data = name });
             return true;
         }
 
@@ -178,7 +201,6 @@ namespace Northwoods.GoXam.Model
                 undo.Clear();
             }
 
-            RaiseChanged(new ModelChangedEventArgs { Model = this, Change = ModelChange.CommittedTransaction, Data = name });
             return true;
         }
 
@@ -205,7 +227,6 @@ namespace Northwoods.GoXam.Model
                 undo.RemoveRange(mark, undo.Count - mark);
             }
 
-            RaiseChanged(new ModelChangedEventArgs { Model = this, Change = ModelChange.RolledBackTransaction });
             return true;
         }
 
@@ -257,13 +278,17 @@ namespace Northwoods.GoXam.Model
             return nodedata is NodeType n ? GetToNodesForNode(n) : Enumerable.Empty<object>();
         }
 
-        object ILinkEnds.FromNode(object linkdata) => linkdata is LinkType l ? GetFromNodeForLink(l) : null;
+        bool IPartsSource.IsGroup(object nodedata) => Read(nodedata, NodeIsGroupPath) is bool b && b;
 
-        object ILinkEnds.ToNode(object linkdata) => linkdata is LinkType l ? GetToNodeForLink(l) : null;
+        object IPartsSource.GroupOf(object nodedata) => Read(nodedata, GroupNodePath) is NodeKey k ? FindNodeByKey(k) : null;
 
-        object ILinkEnds.FromPort(object linkdata) => Read(linkdata, "FromPort");
+        object IPartsSource.FromNode(object linkdata) => linkdata is LinkType l ? GetFromNodeForLink(l) : null;
 
-        object ILinkEnds.ToPort(object linkdata) => Read(linkdata, "ToPort");
+        object IPartsSource.ToNode(object linkdata) => linkdata is LinkType l ? GetToNodeForLink(l) : null;
+
+        object IPartsSource.FromPort(object linkdata) => Read(linkdata, "FromPort");
+
+        object IPartsSource.ToPort(object linkdata) => Read(linkdata, "ToPort");
 
         /// <summary>Makes the link data for <see cref="AddLink(NodeType, PortKey, NodeType, PortKey)"/>; by default a new LinkType with the ends set.</summary>
         protected virtual LinkType InsertLink(NodeType fromdata, PortKey fromparam, NodeType todata, PortKey toparam)
@@ -327,20 +352,9 @@ namespace Northwoods.GoXam.Model
             return source as IList ?? throw new InvalidOperationException("The source collection cannot be modified.");
         }
 
-        private static PropertyInfo Property(object data, string path)
-        {
-            return string.IsNullOrEmpty(path) ? null : data?.GetType().GetProperty(path, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
-        }
+        private static object Read(object data, string path) => DataProperty.Read(data, path);
 
-        private static object Read(object data, string path)
-        {
-            return Property(data, path)?.GetValue(data);
-        }
-
-        private static void Write(object data, string path, object value)
-        {
-            Property(data, path)?.SetValue(data, value);
-        }
+        private static void Write(object data, string path, object value) => DataProperty.Write(data, path, value);
 
         private bool IsFrom(LinkType link, NodeType node)
         {

@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Reflection;
 using System.Windows;
 using System.Xml.Linq;
 
@@ -30,11 +29,7 @@ namespace Northwoods.GoXam.Model
         /// <summary>Sets the changed property back to the old value (undo) or to the new value (redo).</summary>
         public virtual void ChangeDataValue(ModelChangedEventArgs e, bool undo)
         {
-            PropertyInfo property = GetType().GetProperty(e.PropertyName ?? string.Empty, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
-            if (property != null && property.CanWrite)
-            {
-                property.SetValue(this, undo ? e.OldValue : e.NewValue);
-            }
+            DataProperty.Write(this, e.PropertyName, undo ? e.OldValue : e.NewValue);
         }
 
         public abstract XElement MakeXElement(XName n);

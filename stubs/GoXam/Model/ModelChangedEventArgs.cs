@@ -6,7 +6,7 @@ using System.ComponentModel;
 
 namespace Northwoods.GoXam.Model
 {
-    /// <summary>The kind of a model change. The model raises Property, the Added/Removed kinds and the transaction kinds; the others are raised by callers.</summary>
+    /// <summary>The kind of a model change. The model raises Property and the Added/Removed kinds; the others are raised by callers.</summary>
     public enum ModelChange
     {
         Property,
@@ -14,10 +14,6 @@ namespace Northwoods.GoXam.Model
         RemovedNode,
         AddedLink,
         RemovedLink,
-        StartedTransaction,
-        CommittedTransaction,
-        RolledBackTransaction,
-        ChangedLink,
         ChangeLinkRouting,
         EnabilityChanged,
         LinkLabelInserted,
@@ -59,9 +55,13 @@ namespace Northwoods.GoXam.Model
         void ChangeDataValue(ModelChangedEventArgs e, bool undo);
     }
 
-    /// <summary>The ends of a link data object, for the diagram's part manager.</summary>
-    internal interface ILinkEnds
+    /// <summary>What the diagram's part manager reads from a model: a link's ends, a node's group.</summary>
+    internal interface IPartsSource
     {
+        bool IsGroup(object nodedata);
+
+        object GroupOf(object nodedata);
+
         object FromNode(object linkdata);
 
         object ToNode(object linkdata);

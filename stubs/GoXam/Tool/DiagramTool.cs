@@ -42,10 +42,6 @@ namespace Northwoods.GoXam.Tool
             StopTool();
         }
 
-        public virtual void DoMouseDown()
-        {
-        }
-
         public virtual void DoMouseMove()
         {
         }

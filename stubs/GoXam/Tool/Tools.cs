@@ -76,7 +76,6 @@ namespace Northwoods.GoXam.Tool
     {
         Either,
         ForwardsOnly,
-        BackwardsOnly,
     }
 
     public class LinkingBaseTool : DiagramTool
