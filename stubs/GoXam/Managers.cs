@@ -94,6 +94,9 @@ namespace Northwoods.GoXam
                     diagram.SelectedParts.Remove(FindLinkForData(e.Data, model));
                     links.Remove(e.Data);
                     break;
+                case ModelChange.Property when e.PropertyName == "Location" && e.NewValue is Point location && FindNodeForData(e.Data, model) is Node node:
+                    node.Position = location;
+                    break;
             }
         }
 
