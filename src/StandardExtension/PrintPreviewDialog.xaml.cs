@@ -1,5 +1,6 @@
 using System.Windows.Controls;
 using System.Windows.Documents;
+using torneTec.SystemDesk.Components.BarKeeper;
 
 namespace torneTec.SystemDesk.Components.DiagramManager.Dialogs
 {

@@ -8,7 +8,6 @@ using torneTec.SystemDesk.Components.DiagramManager.ViewModels;
 using torneTec.SystemDesk.Core;
 using torneTec.SystemDesk.Core.Enumerations;
 
-using static torneTec.SystemDesk.DomainModel.EntityFoundation.Core.ElementCheckResultHelper;
 using torneTec.SystemDesk.Components.DiagramManager.Properties;
 
 #endregion

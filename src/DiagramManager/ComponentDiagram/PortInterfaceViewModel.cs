@@ -17,10 +17,8 @@ using torneTec.SystemDesk.Core;
 using torneTec.SystemDesk.Core.Enumerations;
 using torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.PortInterface;
 using torneTec.SystemDesk.DomainModel.EntityFoundation.Core;
-using torneTec.SystemDesk.Extensions.UserExtensions;
 using torneTec.SystemDesk.GuiFoundation;
 using torneTec.SystemDesk.GuiFoundation.Helper.Descriptor;
-using torneTec.SystemDesk.GuiFoundation.UIModel.Help;
 using Northwoods.GoXam.Model;
 using AdaptivePlatform = torneTec.SystemDesk.DomainModel.AUTOSAR.AdaptivePlatform;
 

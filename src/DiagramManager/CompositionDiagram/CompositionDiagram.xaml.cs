@@ -24,10 +24,7 @@ using torneTec.SystemDesk.DomainModel.Diagrams;
 using torneTec.SystemDesk.Core.Enumerations;
 using torneTec.SystemDesk.Core.Progress;
 using torneTec.SystemDesk.DomainModel.AUTOSAR.GenericStructure.GeneralTemplateClasses;
-using torneTec.SystemDesk.DomainModel.AUTOSAR.TopLevelStructure.CompositionComponent;
 using torneTec.SystemDesk.DomainModel.EntityFoundation.Core;
-using torneTec.SystemDesk.Components.ProjectManager.ProxyModel;
-using GraphicalAssemblyPortPrototype = torneTec.SystemDesk.DomainModel.Diagram.GraphicalModel.GraphicalAssemblyPortPrototype;
 
 namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 {

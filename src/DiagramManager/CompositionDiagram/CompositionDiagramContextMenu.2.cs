@@ -5,15 +5,8 @@ using System.Windows;
 using System.Windows.Controls;
 using torneTec.SystemDesk.Components.DiagramManager.Properties;
 using torneTec.SystemDesk.Core;
-using torneTec.SystemDesk.Core.DomainModel.DataTypes;
-using torneTec.SystemDesk.Core.DomainModel.Elements;
-using torneTec.SystemDesk.Core.UserInterface.ImageResources;
 using Northwoods.GoXam;
-using torneTec.SystemDesk.Core.Extensions;
-using torneTec.SystemDesk.Core.ValueConstructs;
 using torneTec.SystemDesk.Components.DiagramManager.ViewModels;
-using torneTec.SystemDesk.Core.UserInterface;
-using torneTec.SystemDesk.Core.DomainModel;
 
 namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 {

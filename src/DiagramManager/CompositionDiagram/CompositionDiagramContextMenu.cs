@@ -3,8 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using torneTec.SystemDesk.Components.DiagramManager.Properties;
 using torneTec.SystemDesk.Components.DiagramManager.ViewModels;
-using torneTec.SystemDesk.Components.ProjectManager.Publics;
-using torneTec.SystemDesk.Core.Internal.Operations;
 using torneTec.SystemDesk.DomainModel.Properties;
 using Northwoods.GoXam;
 

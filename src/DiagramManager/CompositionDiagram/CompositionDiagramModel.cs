@@ -14,35 +14,18 @@ using System.Windows;
 using torneTec.SystemDesk.Core;
 using torneTec.SystemDesk.Core.Enumerations;
 using torneTec.SystemDesk.Core.Special;
-using torneTec.SystemDesk.DomainModel.AUTOSAR.AUTOSARModel;
 using torneTec.SystemDesk.DomainModel.AUTOSAR.GenericStructure.GeneralTemplateClasses;
 using torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Components;
 using torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Composition;
-using torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.DataMapping;
 using torneTec.SystemDesk.DomainModel.Diagram;
 using torneTec.SystemDesk.DomainModel.EntityFoundation.Core;
-using torneTec.SystemDesk.DomainModel.EntityFoundation.Core.ChangeHandling;
-using torneTec.SystemDesk.DomainModel.EntityFoundation.Core.ChangeHandling.Modifiers;
-using torneTec.SystemDesk.DomainModel.Json;
-using torneTec.SystemDesk.DomainModel.Json.Collections.Generic;
-using torneTec.SystemDesk.DomainModel.Json.RegisterJsonConverter;
-using torneTec.SystemDesk.DomainModel.Mapping.Autosar2Microsar;
 using torneTec.SystemDesk.DomainModel.Services;
 using torneTec.SystemDesk.GuiFoundation;
-using torneTec.SystemDesk.DomainDialogs.EntityFoundation.ProjectProperties;
-using torneTec.SystemDesk.Components.AUTOSARSerializer;
 using torneTec.SystemDesk.Components.BarKeeper;
-using torneTec.SystemDesk.Components.DialogManager;
-using torneTec.SystemDesk.Components.DialogManagerWpf;
 using torneTec.SystemDesk.Components.DiagramManager.GraphicalPropertyDescriptors;
 using torneTec.SystemDesk.Components.DiagramManager.Messages;
 using torneTec.SystemDesk.Components.DiagramManager.Properties;
 using torneTec.SystemDesk.Components.DiagramManager.ViewModels;
-using torneTec.SystemDesk.Components.OpenSourceSimulation;
-using torneTec.SystemDesk.Components.ProjectManagerModule;
-using torneTec.SystemDesk.Components.ValidationManager;
-using torneTec.SystemDesk.Components.ValidationManagerDomain;
-using torneTec.SystemDesk.DesktopIntegration;
 
 namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 {

@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
+using torneTec.SystemDesk.Components.BarKeeper;
 
 namespace torneTec.SystemDesk.Components.DiagramManager.Dialogs
 {

@@ -1,4 +1,5 @@
 using System.Windows;
+using torneTec.SystemDesk.Components.BarKeeper;
 
 namespace torneTec.SystemDesk.Components.DiagramManager.Dialogs
 {

@@ -13,7 +13,6 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ViewModels
     using torneTec.SystemDesk.Core;
     using torneTec.SystemDesk.Core.Enumerations;
     using Northwoods.GoXam.Model;
-    using Northwoods.GoXam.Shapes;
 
     /// <summary>
     /// Class DiagramNoteViewModel.

@@ -12,8 +12,6 @@ using torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Composition;
 using torneTec.SystemDesk.DomainModel.Diagram;
 using torneTec.SystemDesk.DomainDialogs.EntityFoundation;
 using torneTec.SystemDesk.Components.DiagramManager.Properties;
-using torneTec.SystemDesk.SystemAnalysis;
-using torneTec.SystemDesk.Components.ProjectManager.ProvidedPorts;
 
 
 namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram

@@ -1,11 +1,8 @@
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using DevExpress.Xpf.Core;
-using torneTec.SystemDesk.ComponentFoundation.Core;
 using torneTec.SystemDesk.DomainModel.Properties;
 using torneTec.SystemDesk.Components.DiagramManager.Properties;
-using torneTec.SystemDesk.DomainModel.Entities;
 using torneTec.SystemDesk.GuiFoundation;
 
 namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram

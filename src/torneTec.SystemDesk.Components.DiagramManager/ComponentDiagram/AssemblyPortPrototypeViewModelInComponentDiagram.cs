@@ -6,7 +6,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.Xml.Linq;
-using torneTec.SystemDesk.ComponentFoundation.SharedComponents;
 using torneTec.SystemDesk.Core;
 using torneTec.SystemDesk.Core.Enumerations;
 using torneTec.SystemDesk.DomainModel.AUTOSAR.AdaptivePlatform.ApplicationDesign.ApplicationStructure;
@@ -23,11 +22,6 @@ using torneTec.SystemDesk.Components.DiagramManager.GraphicalPropertyDescriptors
 using torneTec.SystemDesk.Components.DiagramManager.Messages;
 using torneTec.SystemDesk.Components.DiagramManager.Properties;
 using torneTec.SystemDesk.Components.DiagramManager.ViewModels;
-using torneTec.SystemDesk.Components.ARView.ExportedTypes;
-using torneTec.SystemDesk.Components.AutosarSerializer.ExportedTypes;
-using torneTec.SystemDesk.Components.DialogManager.ExportedTypes;
-using torneTec.SystemDesk.Components.SystemConfigurator.ExportedTypes;
-using torneTec.SystemDesk.Components.ValidationManager.ExportedTypes;
 using IIdentifiable = torneTec.SystemDesk.DomainModel.AUTOSAR.GenericStructure.GeneralTemplateClasses.IIdentifiable;
 using Resource = torneTec.SystemDesk.Components.DiagramManager.Properties.Resource;
 

@@ -1,14 +1,9 @@
 using Northwoods.GoXam.Layout;
-using torneTec.SystemDesk.DomainModel.AUTOSAR.DataTypesPackage.DataTypes;
-using torneTec.SystemDesk.Core.Interfaces;
 using Northwoods.GoXam.Tool;
 using torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Composition;
 using torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Components;
-using torneTec.SystemDesk.LMCouple;
 using System.Collections.Concurrent;
 using System.Xml.Serialization;
-using torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.SWComponentType;
-using DevExpress.Mvvm.POCO;
 using System;
 using System.Drawing;
 using System.Linq;
@@ -26,23 +21,10 @@ using ScrollBarVisibility = System.Windows.Controls.ScrollBarVisibility;
 using Rect = System.Windows.Rect;
 using Size = System.Windows.Size;
 using Visual = System.Windows.Media.Visual;
-using torneTec.SystemDesk.DomainModel.DomainElementManager.Plugins.General.Handles;
 using System.Windows.Controls;
 using System.Windows;
-using EventTrigger = torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Communication.EventTrigger;
-using DataTransformationSet = torneTec.SystemDesk.DomainModel.AUTOSAR.EcuC.DataTransformationSet;
-using EthernetPhysicalLayer = torneTec.SystemDesk.DomainModel.AUTOSAR.EthernetTopology.EthernetPhysicalLayer;
-using PeriodicTrigger = torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Communication.PeriodicTrigger;
 using torneTec.SystemDesk.Components.DiagramManager.Properties;
-using DevExpress.Xpf.Printing;
 using torneTec.SystemDesk.DomainModel.AUTOSAR;
-using torneTec.SystemDesk.DomainModel.AUTOSAR.ProvidedServiceDesign;
-using torneTec.SystemDesk.GuiFoundation.Dialogs;
-using torneTec.SystemDesk.GuiFoundation.DialogUtils;
-using ClientServerOperation = torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.PortInterface.ClientServerOperation;
-using torneTec.SystemDesk.DomainModel.AUTOSAR.EcuC;
-using torneTec.SystemDesk.DomainModel.DomainElementManager;
-using MethodArgumentValue = torneTec.SystemDesk.DomainModel.AUTOSAR.SystemTemplate.MethodArgumentValue;
 
 namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 {

@@ -151,3 +151,9 @@ namespace torneTec.SystemDesk.DomainModel.Diagram
     /// <summary>A remote caller asked for an operation the element does not support.</summary>
     public class RemoteOperationNotSupportedForTheSpecifiedElementException : torneTec.SystemDesk.Core.Exceptions.BaseException { }
 }
+
+namespace torneTec.SystemDesk.DomainModel.AUTOSAR.ImplementationTemplate.DataDictionary
+{
+    /// <summary>An export could not write its result.</summary>
+    public class ExportNotSuccessfullException : torneTec.SystemDesk.Core.Exceptions.BaseException { }
+}

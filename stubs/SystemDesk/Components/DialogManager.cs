@@ -36,10 +36,13 @@ namespace torneTec.SystemDesk.Core
 
         public SelectionDialogResult ShowSelectionDialog(SelectionDialogConfiguration configuration) => ShowSelectionDialog(null, configuration);
 
-        public SelectionDialogResult ShowSelectionDialog(object viewModel, SelectionDialogConfiguration configuration) =>
-            UserAnswer?.Invoke(viewModel ?? configuration) is IEnumerable<object> selected
+        public SelectionDialogResult ShowSelectionDialog(object viewModel, SelectionDialogConfiguration configuration)
+        {
+            (viewModel as DomainDialogs.EntityFoundation.Dialogs.SelectionDialog.CustomSelectionViewModel)?.BuildTree(configuration.RootElement as IBaseElement);
+            return UserAnswer?.Invoke(viewModel ?? configuration) is IEnumerable<object> selected
                 ? new SelectionDialogResult(true, selected)
                 : new SelectionDialogResult(false, null);
+        }
 
         public SaveFileDialogResult ShowSaveFileDialog(PersistentFileDialogCategories category, SaveFileDialogConfiguration configuration) =>
             UserAnswer?.Invoke(configuration) is string fileName ? new SaveFileDialogResult(true, fileName) : new SaveFileDialogResult(false, null);

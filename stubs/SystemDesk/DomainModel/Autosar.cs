@@ -368,10 +368,16 @@ namespace torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Compositio
 
     public interface IPassThroughSwConnector : ISwConnector
     {
-        Property<IPortPrototype> ProvidedOuterPortRef { get; }
+        Property<IProvidedOuterPortRef> ProvidedOuterPortRef { get; }
 
-        Property<IPortPrototype> RequiredOuterPortRef { get; }
+        Property<IRequiredOuterPortRef> RequiredOuterPortRef { get; }
     }
+
+    /// <summary>A port of a composition that can provide to the outside (a P- or PR-port).</summary>
+    public interface IProvidedOuterPortRef : IPortPrototype { }
+
+    /// <summary>A port of a composition that can require from the outside (an R- or PR-port).</summary>
+    public interface IRequiredOuterPortRef : IPortPrototype { }
 }
 
 namespace torneTec.SystemDesk.DomainModel.AUTOSAR.AdaptivePlatform.ApplicationDesign.PortInterface

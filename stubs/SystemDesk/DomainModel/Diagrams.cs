@@ -52,5 +52,27 @@ namespace torneTec.SystemDesk.DomainModel.Diagram
     /// <summary>The ECU configuration a service connection diagram belongs to.</summary>
     public interface IEcuConfiguration : IIdentifiable
     {
+        Property<torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Components.SwComponentTypeSubtypes.AsyncReasonEnum> AsyncReason { get; }
+
+        /// <summary>The composition that shows the ECU's software flat.</summary>
+        ICompositionSwComponentType GetEcuFlatViewType();
+
+        /// <summary>True when the element was derived from the source system rather than added on the ECU.</summary>
+        bool IsDerivedFromSourceSystem(IIdentifiable element);
+    }
+}
+
+namespace torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Components.SwComponentTypeSubtypes
+{
+    using torneTec.SystemDesk.DomainModel.Diagram;
+    using torneTec.SystemDesk.DomainModel.Implementation;
+
+    /// <summary>Why the ECU's software is not in step with the system.</summary>
+    public enum AsyncReasonEnum { None, SystemChanged, EcuChanged }
+
+    public static class EcuSystemGenerator
+    {
+        /// <summary>Brings the ECU's software in step with the system.</summary>
+        public static void UpdateOrCreateEcuSystem(IEcuConfiguration ecuConfiguration, object options) => ecuConfiguration.AsyncReason.Set(AsyncReasonEnum.None);
     }
 }

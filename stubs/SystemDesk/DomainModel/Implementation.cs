@@ -140,7 +140,7 @@ namespace torneTec.SystemDesk.DomainModel.Implementation
             bool valid = port1 != port2 && Ports.Contains(port1) && Ports.Contains(port2)
                 && (port1 is IRPortPrototype && port2 is IPPortPrototype || port1 is IPPortPrototype && port2 is IRPortPrototype)
                 && Compatible(port1, port2)
-                && !Connectors.OfType<IPassThroughSwConnector>().Any(c => new[] { c.ProvidedOuterPortRef.Value, c.RequiredOuterPortRef.Value }.Except(new[] { port1, port2 }).Count() == 0);
+                && !Connectors.OfType<IPassThroughSwConnector>().Any(c => new IPortPrototype[] { c.ProvidedOuterPortRef.Value, c.RequiredOuterPortRef.Value }.Except(new[] { port1, port2 }).Count() == 0);
             return valid ? CheckIsWriteable() : ElementCheckResult.Refused(13);
         }
 
@@ -304,7 +304,7 @@ namespace torneTec.SystemDesk.DomainModel.Implementation
         }
     }
 
-    public class PPortPrototype : PortPrototype, IPPortPrototype
+    public class PPortPrototype : PortPrototype, IPPortPrototype, IProvidedOuterPortRef
     {
         public PPortPrototype(string shortName, IPortInterface portInterface = null) : base(shortName)
         {
@@ -317,7 +317,7 @@ namespace torneTec.SystemDesk.DomainModel.Implementation
         protected override Reference<IPortInterface> InterfaceTref => ProvidedInterfaceTref;
     }
 
-    public class RPortPrototype : PortPrototype, IRPortPrototype
+    public class RPortPrototype : PortPrototype, IRPortPrototype, IRequiredOuterPortRef
     {
         public RPortPrototype(string shortName, IPortInterface portInterface = null) : base(shortName)
         {
@@ -330,7 +330,7 @@ namespace torneTec.SystemDesk.DomainModel.Implementation
         protected override Reference<IPortInterface> InterfaceTref => RequiredInterfaceTref;
     }
 
-    public class PRPortPrototype : PortPrototype, IPRPortPrototype
+    public class PRPortPrototype : PortPrototype, IPRPortPrototype, IProvidedOuterPortRef, IRequiredOuterPortRef
     {
         public PRPortPrototype(string shortName, IPortInterface portInterface = null) : base(shortName)
         {
@@ -428,13 +428,13 @@ namespace torneTec.SystemDesk.DomainModel.Implementation
     {
         public PassThroughSwConnector(string shortName, IPortPrototype providedOuterPort, IPortPrototype requiredOuterPort) : base(shortName)
         {
-            ProvidedOuterPortRef = new Property<IPortPrototype>(this, nameof(ProvidedOuterPortRef), providedOuterPort);
-            RequiredOuterPortRef = new Property<IPortPrototype>(this, nameof(RequiredOuterPortRef), requiredOuterPort);
+            ProvidedOuterPortRef = new Property<IProvidedOuterPortRef>(this, nameof(ProvidedOuterPortRef), (IProvidedOuterPortRef)providedOuterPort);
+            RequiredOuterPortRef = new Property<IRequiredOuterPortRef>(this, nameof(RequiredOuterPortRef), (IRequiredOuterPortRef)requiredOuterPort);
         }
 
-        public Property<IPortPrototype> ProvidedOuterPortRef { get; }
+        public Property<IProvidedOuterPortRef> ProvidedOuterPortRef { get; }
 
-        public Property<IPortPrototype> RequiredOuterPortRef { get; }
+        public Property<IRequiredOuterPortRef> RequiredOuterPortRef { get; }
 
         public override IPortPrototype GetLeftPortPrototype() => RequiredOuterPortRef.Value;
 
@@ -527,5 +527,30 @@ namespace torneTec.SystemDesk.DomainModel.Implementation
             IsProjectDirty = true;
             return all;
         }
+    }
+}
+
+namespace torneTec.SystemDesk.DomainModel.Implementation
+{
+    using torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Components.SwComponentTypeSubtypes;
+
+    /// <summary>An ECU configuration: the flat view of its software and what of it came from the system.</summary>
+    public class EcuConfiguration : Identifiable, IEcuConfiguration
+    {
+        private readonly ICompositionSwComponentType flatView;
+
+        public EcuConfiguration(string shortName, ICompositionSwComponentType flatView) : base(shortName)
+        {
+            this.flatView = flatView;
+            AsyncReason = new Property<AsyncReasonEnum>(this, nameof(AsyncReason));
+        }
+
+        public Property<AsyncReasonEnum> AsyncReason { get; }
+
+        public ISet<IIdentifiable> DerivedFromSourceSystem { get; } = new HashSet<IIdentifiable>();
+
+        public ICompositionSwComponentType GetEcuFlatViewType() => flatView;
+
+        public bool IsDerivedFromSourceSystem(IIdentifiable element) => DerivedFromSourceSystem.Contains(element);
     }
 }

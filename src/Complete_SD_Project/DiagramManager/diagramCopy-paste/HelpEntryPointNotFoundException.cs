@@ -4,7 +4,6 @@ using torneTec.SystemDesk.Components.DiagramManager.Properties;
 using torneTec.SystemDesk.Core;
 using torneTec.SystemDesk.Core.UndoRedo;
 using torneTec.SystemDesk.DomainModel.Diagrams;
-using torneTec.SystemDesk.DomainModel.EntityLayer;
 
 
 namespace torneTec.SystemDesk.Components.DiagramManager

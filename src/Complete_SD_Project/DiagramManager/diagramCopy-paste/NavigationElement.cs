@@ -3,7 +3,6 @@ using System.Linq;
 using System.Windows;
 
 using torneTec.SystemDesk.DomainModel.Diagrams;
-using torneTec.SystemDesk.DomainModel.EntityLayer;
 using torneTec.SystemDesk.GuiFoundation.Navigation;
 
 using ViewModels = torneTec.SystemDesk.Components.DiagramManager.ViewModels;

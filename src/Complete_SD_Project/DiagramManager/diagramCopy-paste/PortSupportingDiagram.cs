@@ -8,7 +8,6 @@ namespace torneTec.SystemDesk.Components.DiagramManager
     using System.Windows.Media;
     using System.Windows.Shapes;
 
-    using DevExpress.Xpf.Core.Native;
 
     using Northwoods.GoXam;
     using Northwoods.GoXam.Model;

@@ -1,29 +1,16 @@
-using DevExpress.Mvvm;
-using DevExpress.Mvvm.Native;
 using DevExpress.Xpf.Bars;
 
-using torneTec.SystemDesk.Components.AutosarSerializer.ExportedTypes.Entities.Types;
 using torneTec.SystemDesk.Components.BarKeeper;
-using torneTec.SystemDesk.Components.DiagramManager.ExportedTypes;
 using torneTec.SystemDesk.Components.DiagramManager.Properties;
 using torneTec.SystemDesk.Components.DiagramManager.ViewModels;
-using torneTec.SystemDesk.Components.DialogManager.ExportedTypes;
-using torneTec.SystemDesk.Components.PreferenceManager.ExportedTypes;
-using torneTec.SystemDesk.Components.Utility;
-using torneTec.SystemDesk.ComponentFoundation.Core;
 using torneTec.SystemDesk.Core;
 using torneTec.SystemDesk.Core.Enumerations;
 using torneTec.SystemDesk.DomainDialogs.EntityFoundation;
 using torneTec.SystemDesk.DomainModel.AUTOSAR.GenericStructure.GeneralTemplateClasses;
 using torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Components;
 using torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.PortInterface;
-using torneTec.SystemDesk.DomainModel.Core;
 using torneTec.SystemDesk.DomainModel.EntityFoundation.Core;
-using torneTec.SystemDesk.DomainModel.InterfaceLayer.DomainModel.Extensions;
-using torneTec.SystemDesk.DomainModel.InterfaceLayer.DomainModelExtension;
-using torneTec.SystemDesk.DomainModel.InterfaceLayer.DomainModelExtension.Extensions;
 using torneTec.SystemDesk.GuiFoundation.Helper;
-using torneTec.SystemDesk.GuiFoundation.WpfControls;
 
 using Northwoods.GoXam;
 using Northwoods.GoXam.Layout;
@@ -36,10 +23,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 
-using Length = torneTec.SystemDesk.DomainModel.AUTOSAR.GenericStructure.BaseStructure.Length;
 using Path = System.IO.Path;
-using static torneTec.SystemDesk.Components.DiagramManager.Extensions.UserTransactionManagerExtensions;
-using torneTec.SystemDesk.DomainModel.Core.DomainModel.Extensions;
 
 
 namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram {

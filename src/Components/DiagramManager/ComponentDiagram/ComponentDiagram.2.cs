@@ -4,14 +4,8 @@ using DevExpress.Xpf.Bars;
 using torneTec.SystemDesk.Components.DiagramManager.Properties;
 using torneTec.SystemDesk.Components.DiagramManager.ViewModels;
 using torneTec.SystemDesk.Components.BarKeeper;
-using torneTec.SystemDesk.Core.AS23Extensions;
 using torneTec.SystemDesk.Core.Enumerations;
-using torneTec.SystemDesk.Core.Events;
-using torneTec.SystemDesk.Core.Interfaces;
 using torneTec.SystemDesk.Core.Progress;
-using torneTec.SystemDesk.DomainDialogs.Core.EntityFoundations.GACore.GAHierarchyDefinitions;
-using torneTec.SystemDesk.SystemAnalysis.Analyses;
-using torneTec.SystemDesk.Utilities;
 using Northwoods.GoXam;
 using Northwoods.GoXam.Layout;
 using System;
@@ -31,7 +25,6 @@ using System.Windows.Xps;
 using System.Windows.Media;
 using Part = Northwoods.GoXam.Part;
 using Diagram = Northwoods.GoXam.Diagram;
-using torneTec.DomainModel.Dialogs.GA;
 #endregion
 
 namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram

@@ -36,7 +36,7 @@ using Color = System.Windows.Media.Color;
 using Cursor = System.Windows.Input.Cursor;
 using Line = System.Windows.Shapes.Line;
 using Point = System.Windows.Point;
-using PortDefinition = torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram.Node.PortDefinition;
+using Northwoods.GoXam;
 
 namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram
 {

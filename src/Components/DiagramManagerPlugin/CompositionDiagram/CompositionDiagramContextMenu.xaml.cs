@@ -2,7 +2,6 @@ using torneTec.SystemDesk.Components.DiagramManager.Dialogs;
 using torneTec.SystemDesk.Components.DiagramManager.Layout;
 using torneTec.SystemDesk.Components.DiagramManager.ViewModels;
 using torneTec.SystemDesk.Core.Enumerations;
-using torneTec.SystemDesk.SystemAnalysis.Service;
 using Northwoods.GoXam;
 using Northwoods.GoXam.Model;
 using System.Linq;

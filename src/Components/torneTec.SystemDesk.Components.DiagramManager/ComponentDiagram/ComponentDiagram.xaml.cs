@@ -7,13 +7,8 @@ using DevExpress.Xpf.Bars;
 using torneTec.SystemDesk.Components.BarKeeper;
 using torneTec.SystemDesk.Components.DiagramManager.ViewModels;
 using torneTec.SystemDesk.Core;
-using torneTec.SystemDesk.Core.DesignUserInterface;
 using torneTec.SystemDesk.Core.Progress;
-using torneTec.SystemDesk.DomainModel.AUTOSAR.BaseTypes;
 using torneTec.SystemDesk.DomainModel.AUTOSAR.GenericStructure.GeneralTemplateClasses;
-using torneTec.SystemDesk.DomainModel.AUTOSAR.SoftwareComponentTemplate.ComponentFactory;
-using torneTec.SystemDesk.DomainModel.BasicFoundation;
-using torneTec.SystemDesk.DomainModel.Ccm;
 using torneTec.SystemDesk.DomainModel.Diagram;
 using torneTec.SystemDesk.Components.DiagramManager.Properties;
 

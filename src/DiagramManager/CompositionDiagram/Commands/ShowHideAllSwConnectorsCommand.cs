@@ -1,5 +1,4 @@
 using DevExpress.Xpf.Bars;
-using DevExpress.Xpf.Core.Native;
 
 namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Commands
 {

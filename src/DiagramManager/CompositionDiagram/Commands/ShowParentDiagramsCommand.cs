@@ -3,7 +3,6 @@ using torneTec.SystemDesk.Components.DiagramManager.Properties;
 using torneTec.SystemDesk.Core;
 using torneTec.SystemDesk.Core.Enumerations;
 using torneTec.SystemDesk.DomainModel.Diagram;
-using torneTec.SystemDesk.DomainModel.Diagram.SupportingPorts;
 using torneTec.SystemDesk.DomainModel.EntityFoundation.Core;
 using torneTec.SystemDesk.GuiFoundation.ViewModels.Dialogs;
 

@@ -21,7 +21,6 @@ using torneTec.SystemDesk.GuiFoundation.Controls.FilteredTreeControl;
 using torneTec.SystemDesk.GuiFoundation.Helper.Dialogs;
 using torneTec.SystemDesk.DomainDialogs;
 using torneTec.SystemDesk.Components.BarKeeper;
-using torneTec.SystemDesk.SystemAnalysis.ConnectionAnalysis;
 using torneTec.SystemDesk.DomainModel.Properties;
 using torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Components.SwComponentTypeSubtypes;
 

@@ -9,18 +9,15 @@ using torneTec.SystemDesk.Components.DiagramManager.DiagramExport;
 using torneTec.SystemDesk.Components.DiagramManager.Layout;
 using torneTec.SystemDesk.Components.DiagramManager.Properties;
 using torneTec.SystemDesk.Components.DiagramManager.ViewModels;
-using torneTec.SystemDesk.Components.ProjectManager.ExportedTypes;
 using torneTec.SystemDesk.Core;
 using torneTec.SystemDesk.Core.Enumerations;
 using torneTec.SystemDesk.Core.Progress;
-using torneTec.SystemDesk.DomainModel.AUTOSAR.ComponentLevel;
 using torneTec.SystemDesk.DomainModel.AUTOSAR.GenericStructure.GeneralTemplateClasses;
 using torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Components;
 using torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Composition;
 using torneTec.SystemDesk.DomainModel.EntityFoundation.Core;
 using torneTec.SystemDesk.DomainModel.Properties;
 using torneTec.SystemDesk.GuiFoundation.Controls.FilteredTreeControl;
-using torneTec.SystemDesk.GuiFoundation.Controls.FilteredTreeControl.FilteredDropDownButton;
 using torneTec.SystemDesk.GuiFoundation.Helper.Dialogs;
 
 using Northwoods.GoXam;

@@ -1,3 +1,4 @@
+using torneTec.SystemDesk.Core;
 namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Commands
 {
     using torneTec.SystemDesk.Components.DiagramManager.DiagramExport;

@@ -8,25 +8,18 @@ using System.Windows.Threading;
 using torneTec.SystemDesk.Components.BarKeeper;
 using torneTec.SystemDesk.Components.DiagramManager.Properties;
 using torneTec.SystemDesk.Components.DiagramManager.ViewModels;
-using torneTec.SystemDesk.Components.DialogManager;
-using torneTec.SystemDesk.Components.DialogManager.MessageBoxButtons.Buttons;
 using torneTec.SystemDesk.Components.PreferenceManager;
 using torneTec.SystemDesk.Core;
 using torneTec.SystemDesk.Core.Progress;
 using torneTec.SystemDesk.DomainDialogs;
 using torneTec.SystemDesk.DomainModel;
-using torneTec.SystemDesk.DomainModel.CompositionComponent;
 using torneTec.SystemDesk.DomainModel.Diagram;
-using torneTec.SystemDesk.DomainModel.Trace;
 
 using DevExpress.Xpf.Bars;
-using DevExpress.Xpf.Core;
 using DevExpress.Xpf.NavBar;
 
 using Northwoods.GoXam;
-using Northwoods.GoXam.Geometry;
 using Northwoods.GoXam.Model;
-using Northwoods.GoXam.PartManager;
 
 namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 {

@@ -1,4 +1,3 @@
-using torneTec.SystemDesk.Components.AutosarSerializer;
 using torneTec.SystemDesk.Components.DiagramManager.ExtensionMethods.DomainModel;
 using torneTec.SystemDesk.Components.DiagramManager.ExtensionMethods.General;
 using torneTec.SystemDesk.Components.DiagramManager.GraphicalPropertyDescriptors;

@@ -3,28 +3,19 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows;
-using torneTec.SystemDesk.Components.BarKeeper.ExportedTypes;
 using torneTec.SystemDesk.Components.DiagramManager.GraphicalPropertyDescriptors;
 using torneTec.SystemDesk.Components.DiagramManager.Properties;
 using torneTec.SystemDesk.Components.DiagramManager.ViewModels;
-using torneTec.SystemDesk.Components.ProjectManager.ExportedTypes;
 using torneTec.SystemDesk.Core;
 using torneTec.SystemDesk.Core.Enumerations;
-using torneTec.SystemDesk.DialogManagers.DiagramManger;
 using torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Components;
 using torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Composition;
-using torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Composition.PassThroughSwConnectorSubtypes;
-using torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Composition.SwComponentPrototypeSubtypes;
 using torneTec.SystemDesk.DomainModel.Diagram;
 using torneTec.SystemDesk.DomainModel.EntityFoundation;
 using torneTec.SystemDesk.DomainModel.EntityFoundation.Core;
-using torneTec.SystemDesk.DomainModel.EntityFoundation.Factory;
-using torneTec.SystemDesk.Helpdesk;
-using torneTec.SystemDesk.Properties;
 using Northwoods.GoXam;
 using Northwoods.GoXam.Model;
 using SystemPrinting = System.Printing;
-using torneTec.SystemDesk.Commands;
 
 namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 {

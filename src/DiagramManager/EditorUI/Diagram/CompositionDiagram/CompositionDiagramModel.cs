@@ -10,34 +10,15 @@ using System.Xml.Linq;
 using Northwoods.GoXam.Tool;
 using System.Windows;
 using System.Windows.Media;
-using torneTec.SystemDesk.ComponentFoundation.EntityFoundation;
-using torneTec.SystemDesk.ComponentFoundation.Helpers;
-using torneTec.SystemDesk.ComponentFoundation.Services.DomainModel;
-using torneTec.SystemDesk.ComponentFoundation.Services.DomainModel.Documents;
-using torneTec.SystemDesk.ComponentFoundation.Services.DomainModel.Selection;
-using torneTec.SystemDesk.ComponentFoundation.Services.Undo;
 using torneTec.SystemDesk.Components.DiagramManager.ExtensionMethods.General;
 using torneTec.SystemDesk.Components.DiagramManager.Layout;
-using torneTec.SystemDesk.Core.Enviroment;
 using torneTec.SystemDesk.Components.DiagramManager.ViewModels;
 using torneTec.SystemDesk.DomainModel.AUTOSAR;
-using torneTec.SystemDesk.DomainModel.AUTOSAR.DataTypes;
-using torneTec.SystemDesk.DomainModel.AUTOSAR.Description;
-using torneTec.SystemDesk.DomainModel.AUTOSAR.Diagnostic;
 using torneTec.SystemDesk.DomainModel.AUTOSAR.GenericStructure.GeneralTemplateClasses;
-using torneTec.SystemDesk.DomainModel.AUTOSAR.MultilanguageConstructionSets;
-using torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.BehaviorModeling;
 using torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Components;
 using torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Composition;
-using torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.General;
-using torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.InternalBehavior;
-using torneTec.SystemDesk.DomainModel.AUTOSAR.SystemTemplate;
 using torneTec.SystemDesk.DomainModel.Diagram;
-using torneTec.SystemDesk.DomainModel.Diagram.Autosar.SwComponentPrototype;
-using torneTec.SystemDesk.DomainModel.Diagram.Autosar.System;
-using torneTec.SystemDesk.DomainModel.Diagram.GraphicalPropertyDescriptors;
 using torneTec.SystemDesk.GuiFoundation;
-using torneTec.SystemDesk.GuiFoundation.SharedUi;
 
 namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 {

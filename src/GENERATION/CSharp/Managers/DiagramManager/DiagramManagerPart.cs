@@ -13,7 +13,6 @@ namespace torneTec.SystemDesk.Components.DiagramManager
 	using torneTec.SystemDesk.DomainModel.Diagram;
 	using torneTec.SystemDesk.DomainModel.Diagrams;
 	using torneTec.SystemDesk.DomainModel.EntityFoundation.Core;
-	using torneTec.SystemDesk.DomainModel.EntityFoundation.EntityDescriptors;
 	using torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Composition;
 	using torneTec.SystemDesk.DomainModel.AUTOSAR.GenericStructure.GeneralTemplateClasses;
 	using torneTec.SystemDesk.Components.DiagramManager.ViewModels;

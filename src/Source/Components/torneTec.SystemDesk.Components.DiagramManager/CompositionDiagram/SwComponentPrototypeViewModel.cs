@@ -10,9 +10,6 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using System.Xml.Linq;
 
-using torneTec.SystemDesk.Components.ARView;
-using torneTec.SystemDesk.Components.AutosarSerializer;
-using torneTec.SystemDesk.Components.DialogManager;
 using torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Layout;
 using torneTec.SystemDesk.Components.DiagramManager.ExtensionMethods.General;
 using torneTec.SystemDesk.Components.DiagramManager.GraphicalPropertyDescriptors;
@@ -24,10 +21,8 @@ using torneTec.SystemDesk.Core.Enumerations;
 using torneTec.SystemDesk.DomainModel.AUTOSAR.GenericStructure.GeneralTemplateClasses;
 using torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Components;
 using torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Composition;
-using torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Composition.SwComponentPrototypeSubtypes;
 using torneTec.SystemDesk.DomainModel.Diagram;
 using torneTec.SystemDesk.DomainModel.EntityFoundation.Core;
-using torneTec.SystemDesk.DomainModel.EntityFoundation.EntityDescriptors;
 using torneTec.SystemDesk.DomainModel.Services;
 using torneTec.SystemDesk.GuiFoundation.Helper.Dialogs;
 

@@ -5,18 +5,11 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
     using torneTec.SystemDesk.Components.DiagramManager.GraphicalPropertyDescriptors;
     using torneTec.SystemDesk.Components.DiagramManager.Properties;
     using torneTec.SystemDesk.Components.DiagramManager.ViewModels;
-    using torneTec.SystemDesk.Components.DialogManager;
-    using torneTec.SystemDesk.Components.DialogManager.Enumerations;
-    using torneTec.SystemDesk.Components.DialogManager.Results;
-    using torneTec.SystemDesk.Components.DialogManager.Settings;
-    using torneTec.SystemDesk.Components.DialogManager.Settings.WpfDialogs;
-    using torneTec.SystemDesk.Components.DialogManager.Types;
     using torneTec.SystemDesk.Core;
     using torneTec.SystemDesk.Core.Enumerations;
     using torneTec.SystemDesk.DomainModel.AUTOSAR.GenericStructure.GeneralTemplateClasses;
     using torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Components;
     using torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Composition;
-    using torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Connections;
     using torneTec.SystemDesk.DomainModel.Diagram;
     using torneTec.SystemDesk.DomainModel.Diagrams;
     using torneTec.SystemDesk.DomainModel.EntityFoundation.Core;

@@ -8,7 +8,6 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ViewModels
   using System.Windows.Media;
   using System.Xml.Linq;
 
-  using torneTec.SystemDesk.Components.BarKeeper.ExportedTypes;
   using torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram;
   using torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram;
   using torneTec.SystemDesk.Components.DiagramManager.Dialogs;
@@ -16,12 +15,10 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ViewModels
   using torneTec.SystemDesk.Components.DiagramManager.GraphicalPropertyDescriptors;
   using torneTec.SystemDesk.Components.DiagramManager.Messages;
   using torneTec.SystemDesk.Components.DiagramManager.Properties;
-  using torneTec.SystemDesk.Components.ProjectManager.ExportedTypes;
   using torneTec.SystemDesk.DomainModel.EntityFoundation.Core;
 
   using Northwoods.GoXam.Model;
 
-  using RichTextEditApi = torneTec.SystemDesk.Components.DiagramManager.ExtensionMethods.General.RichTextEditApi;
 
   /// <summary>
   /// Represents a free text notice element.

@@ -1,28 +1,13 @@
-using torneTec.SystemDesk.Client.Bars.PartCommands;
 using torneTec.SystemDesk.Components.BarKeeper;
-using torneTec.SystemDesk.Components.BarKeeper.ExportedTypes;
 using torneTec.SystemDesk.Components.DiagramManager.ViewModels;
 using torneTec.SystemDesk.Components.PreferenceManager;
-using torneTec.SystemDesk.Components.PreferenceManager.GuiAbstraction;
-using torneTec.SystemDesk.Components.UI.Controls;
-using torneTec.SystemDesk.DomainModel.InterfaceLayer;
-using torneTec.SystemDesk.Gui.Extensions;
 using torneTec.SystemDesk.GuiFoundation.Controls;
-using torneTec.SystemDesk.GuiFoundation.ExtendedService;
-using Northwoods.GoWPF;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using DevExpress.Xpf.Bars;
-using DevExpress.Xpf.Printing;
-using torneTec.SystemDesk.Components.UI.Controls.ParameterEditors;
-using SystemDeskExtensions.Components.DiagramManager.GraphSharp;
-using SystemDeskExtensions.Components.DiagramManager.ViewModels;
-using torneTec.SystemDesk.Models.AutosarSw.AbstractSyntaxTree;
-using SystemDeskExtensions.M360ToolResources;
-using SystemDeskExtensions.Utilities.Extensions;
 
 namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 {

@@ -1,4 +1,3 @@
-using torneTec.SystemDesk.ComponentFoundation.Model;
 using torneTec.SystemDesk.DomainDialogs.EntityFoundation.Dialogs.SelectionDialog;
 using torneTec.SystemDesk.DomainModel.EntityFoundation.Core;
 using torneTec.SystemDesk.GuiFoundation.Controls.FilteredTreeControl;

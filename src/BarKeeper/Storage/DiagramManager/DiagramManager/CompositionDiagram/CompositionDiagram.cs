@@ -1,4 +1,3 @@
-using DevExpress.Xpf.Printing;
 using System;
 using System.Collections;
 using System.Collections.Concurrent;
@@ -11,31 +10,20 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Effects;
 using System.Windows.Threading;
-using Common;
 using torneTec.SystemDesk.Components.BarKeeper;
 using torneTec.SystemDesk.Components.DiagramManager.Properties;
 using torneTec.SystemDesk.Components.DiagramManager.ViewModels;
-using torneTec.SystemDesk.Components.SystemConfigurator;
-using torneTec.SystemDesk.Components.ValidationManager.ValidationServices;
 using torneTec.SystemDesk.Core;
 using torneTec.SystemDesk.Core.Enumerations;
 using torneTec.SystemDesk.DomainDialogs.EntityFoundation;
 using torneTec.SystemDesk.DomainModel.Diagram;
 using torneTec.SystemDesk.DomainModel.EntityFoundation.Core;
-using torneTec.SystemDesk.Features.AutoLayoutManagement;
 using torneTec.SystemDesk.GuiFoundation.Navigation;
-using torneTec.SystemDesk.SystemAnalysis;
-using torneTec.SystemDesk.SystemAnalysis.Dependencies;
-using torneTec.SystemDesk.SystemAnalysis.Dependencies.Excluder;
 using Northwoods.GoXam;
 using Northwoods.GoXam.Model;
-using Clipboard = torneTec.SystemDesk.Components.DiagramManager.Services.Clipboard;
-using ColumnPosition = Northwoods.GoXam.ColumnPosition;
 using DataFormats = System.Windows.DataFormats;
 using Grid = System.Windows.Controls.Grid;
 using Point = System.Windows.Point;
-using PrintOptions = DevExpress.XtraPrinting.PrintOptions;
-using RowPosition = Northwoods.GoXam.RowPosition;
 using Size = System.Windows.Size;
 
 namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
@@ -610,7 +598,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
                 if (
                     baseNodeViewModel is DelegationPortPrototypeViewModel delegationPortPrototypeViewModel)
                 {
-                    if (delegationPortPrototypeViewModel.TextSide == TextSides.Left)
+                    if (delegationPortPrototypeViewModel.TextSide == TextSide.Left)
                     {
                         var delegationPortPrototypeRectangle = new Rect(
                             delegationPortPrototypeViewModel.Location.X - delegationPortPrototypeViewModel.HorizontalAlignmentCorrectionOffset,

@@ -1,7 +1,6 @@
 using torneTec.SystemDesk.Components.DiagramManager.Messages;
 using torneTec.SystemDesk.Core;
 using torneTec.SystemDesk.Core.Enumerations;
-using torneTec.SystemDesk.Core.Transactions;
 using torneTec.SystemDesk.DomainModel.EntityFoundation.Core;
 using System.Collections.Generic;
 using System.Linq;

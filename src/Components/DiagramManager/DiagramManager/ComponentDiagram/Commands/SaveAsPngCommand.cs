@@ -4,6 +4,7 @@ using torneTec.SystemDesk.Components.DiagramManager.Properties;
 using torneTec.SystemDesk.Core.Progress;
 using torneTec.SystemDesk.GuiFoundation.Helper.Dialogs;
 using torneTec.SystemDesk.GuiFoundation.Helper.Dialogs.PersistentFile;
+using torneTec.SystemDesk.Core;
 
 namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram.Commands
 {

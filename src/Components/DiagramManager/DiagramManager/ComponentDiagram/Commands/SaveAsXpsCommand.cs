@@ -4,6 +4,7 @@ using torneTec.SystemDesk.Components.DiagramManager.Messages;
 using torneTec.SystemDesk.Components.DiagramManager.Properties;
 using torneTec.SystemDesk.Core.Progress;
 using System;
+using torneTec.SystemDesk.Core;
 
 namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram.Commands
 {

@@ -1,14 +1,8 @@
 using torneTec.SystemDesk.ComponentFoundation;
-using torneTec.SystemDesk.ComponentFoundation.Utilities;
 using torneTec.SystemDesk.Components.PreferenceManager;
 using torneTec.SystemDesk.Core;
-using torneTec.SystemDesk.Core.Extensions;
 using torneTec.SystemDesk.DomainModel.Diagrams;
 using torneTec.SystemDesk.DomainModel.EntityFoundation.Core;
-using torneTec.SystemDesk.DomainModel.InterfaceLayer;
-using torneTec.SystemDesk.GuiFoundation.DiagramController;
-using torneTec.SystemDesk.GuiFoundation.DiagramController.Enumerations;
-using torneTec.SystemDesk.LMCouple.Core;
 using Northwoods.GoXam;
 using Northwoods.GoXam.Tool;
 using System;

@@ -1,9 +1,7 @@
 using torneTec.SystemDesk.Components.DiagramManager.Messages;
 using torneTec.SystemDesk.Components.DiagramManager.ViewModels;
 using torneTec.SystemDesk.Core;
-using torneTec.SystemDesk.Core.Extensions;
 using torneTec.SystemDesk.DomainModel.EntityFoundation.Core;
-using torneTec.SystemDesk.LMCouple.Core;
 using Northwoods.GoXam;
 using Northwoods.GoXam.Tool;
 using System;

@@ -1,5 +1,4 @@
 using torneTec.SystemDesk.Core;
-using torneTec.SystemDesk.Core.Extensions;
 using Northwoods.GoXam;
 using Northwoods.GoXam.Tool;
 using System.Windows;

@@ -1,11 +1,6 @@
 using DevExpress.Xpf.Bars;
 using torneTec.SystemDesk.Components.BarKeeper;
-using torneTec.SystemDesk.Components.BarKeeper.SystemDeskBarExtensions;
 using torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram.Commands;
-using torneTec.SystemDesk.DomainModel.Ecu;
-using torneTec.SystemDesk.GuiFoundation.Services;
-using torneTec.SystemDesk.LMCouple.CustomServicesImplementation;
-using torneTec.SystemDesk.LMCouple.Interfaces;
 using Northwoods.GoXam;
 using System;
 using System.Collections.Generic;
