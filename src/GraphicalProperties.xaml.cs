@@ -2,6 +2,7 @@ using DevExpress.Xpf.Editors.Validation;
 using torneTec.SystemDesk.Components.DiagramManager.GraphicalPropertyDescriptors;
 using torneTec.SystemDesk.Components.DiagramManager.Properties;
 using DevExpress.Xpf.Editors;
+using DevExpress.Xpf.Core;
 using System;
 using System.Collections.Generic;
 using System.Linq;

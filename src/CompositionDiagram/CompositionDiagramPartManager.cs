@@ -14,6 +14,7 @@ using torneTec.SystemDesk.Components.BarKeeper;
 using System.Windows.Controls;
 using torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate;
 using System.Windows.Controls.Primitives;
+using DevExpress.Xpf.Core;
 using System.Windows.Media.TextFormatting;
 
 namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram

@@ -7,6 +7,7 @@ using torneTec.SystemDesk.Components.DiagramManager.Messages;
 using torneTec.SystemDesk.Components.DiagramManager.ViewModels;
 using torneTec.SystemDesk.Core;
 using torneTec.SystemDesk.Core.Enumerations;
+using static torneTec.SystemDesk.DomainModel.EntityFoundation.Core.ElementCheckResultHelper;
 
 using torneTec.SystemDesk.Components.DiagramManager.Properties;
 

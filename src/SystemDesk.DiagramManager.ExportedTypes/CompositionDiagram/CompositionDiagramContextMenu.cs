@@ -1,6 +1,7 @@
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using DevExpress.Xpf.Core;
 using torneTec.SystemDesk.DomainModel.Properties;
 using torneTec.SystemDesk.Components.DiagramManager.Properties;
 using torneTec.SystemDesk.GuiFoundation;

@@ -24,6 +24,7 @@ using torneTec.SystemDesk.Components.DiagramManager.Properties;
 using torneTec.SystemDesk.Components.DiagramManager.ViewModels;
 using IIdentifiable = torneTec.SystemDesk.DomainModel.AUTOSAR.GenericStructure.GeneralTemplateClasses.IIdentifiable;
 using Resource = torneTec.SystemDesk.Components.DiagramManager.Properties.Resource;
+using torneTec.SystemDesk.DomainModel.AUTOSAR.AdaptivePlatform.ApplicationDesign.PortInterface;
 
 namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram
 {

@@ -22,6 +22,8 @@ namespace torneTec.SystemDesk.Components
 
         ManualResetEventSlim OpenGraphicalCompositionDiagram(IGraphicalCompositionDiagram graphicalCompositionDiagram, IBaseElement contextObject = null, bool isVisible = true);
 
+        ManualResetEventSlim OpenGraphicalServiceConnectionDiagram(IGraphicalServiceConnectionDiagram graphicalServiceConnectionDiagram, IEcuConfiguration ecuConfiguration, IBaseElement contextObject = null, bool isVisible = true);
+
         ManualResetEventSlim OpenCompositionDiagram(ICompositionSwComponentType compositionSwComponentType, IBaseElement contextObject = null);
 
         void CloseDiagram(IGraphicalDiagram diagram, bool forceSave = false);

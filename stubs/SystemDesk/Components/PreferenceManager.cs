@@ -52,6 +52,9 @@ namespace torneTec.SystemDesk.Core
 {
     public interface IPreference
     {
+        /// <summary>Set while a preference page has changes not yet applied.</summary>
+        bool PreferencesModified { get; set; }
+
         void RegisterPreferenceControl(string caption, string description, Func<PreferenceControlBase> createControl);
 
         void RegisterPreferenceTab(IPreferenceTab tab);
@@ -62,6 +65,8 @@ namespace torneTec.SystemDesk.Core
         public IDictionary<string, Func<PreferenceControlBase>> Pages { get; } = new Dictionary<string, Func<PreferenceControlBase>>();
 
         public IList<IPreferenceTab> Tabs { get; } = new List<IPreferenceTab>();
+
+        public bool PreferencesModified { get; set; }
 
         public void RegisterPreferenceControl(string caption, string description, Func<PreferenceControlBase> createControl) => Pages[caption] = createControl;
 

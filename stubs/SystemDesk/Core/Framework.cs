@@ -103,7 +103,7 @@ namespace torneTec.SystemDesk.Core
     {
         private static System.Windows.IDataObject data;
 
-        public static void SetDataObject(System.Windows.IDataObject dataObject) => data = dataObject;
+        public static void SetDataObject(System.Windows.IDataObject dataObject, bool copy = true) => data = dataObject;
 
         public static void SetImage(System.Windows.Media.Imaging.BitmapSource image)
         {
@@ -296,5 +296,16 @@ namespace torneTec.SystemDesk.Core.UndoRedo
                 end = null;
             }
         }
+    }
+}
+
+namespace torneTec.SystemDesk.Core
+{
+    public static class ObjectExtensions
+    {
+        /// <summary>The value as <typeparamref name="T"/>, or null when it is something else.</summary>
+        public static T As<T>(this object value) where T : class => value as T;
+
+        public static System.Windows.Point Center(this System.Windows.Rect rect) => new System.Windows.Point(rect.X + rect.Width / 2, rect.Y + rect.Height / 2);
     }
 }

@@ -16,6 +16,7 @@ namespace torneTec.SystemDesk.Core
     {
         IList<RawMessage> ChildMessages { get; }
         void AddChild(RawMessage child);
+        RawMessage Submit();
     }
 
     /// <summary>The answer of the message dialog.</summary>
@@ -58,6 +59,9 @@ namespace torneTec.SystemDesk.Core
             SubmittedMessages.Add(this);
             return this;
         }
+
+        /// <summary>Lets the message dialog open with the child messages shown.</summary>
+        public RawMessage ShowDetails() => this;
 
         /// <summary>Shows the message dialog. No user answers here, so no button is pressed.</summary>
         public MessageDisplayResult Display() => new MessageDisplayResult { DialogResult = DialogResultCode.None };

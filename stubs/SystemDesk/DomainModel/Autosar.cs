@@ -140,7 +140,43 @@ namespace torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.PortInterf
 
     public class ModeDeclarationGroupPrototype : Identifiable
     {
-        public ModeDeclarationGroupPrototype() : base("ModeGroup") { }
+        public ModeDeclarationGroupPrototype() : base("ModeGroup")
+        {
+            TypeTref = new Reference<IModeDeclarationGroup>(this, nameof(TypeTref));
+        }
+
+        public Reference<IModeDeclarationGroup> TypeTref { get; }
+
+        /// <summary>The package the element is in: where new types for it are created.</summary>
+        public IARPackage OwningPackage => Owners().OfType<IARPackage>().FirstOrDefault();
+
+        private IEnumerable<IBaseElement> Owners()
+        {
+            for (var owner = Owner; owner != null; owner = owner.Owner)
+            {
+                yield return owner;
+            }
+        }
+    }
+
+    public interface IModeDeclarationGroup : IIdentifiable { }
+
+    public class ModeDeclarationGroup : Identifiable, IModeDeclarationGroup
+    {
+        public ModeDeclarationGroup(string shortName) : base(shortName) { }
+    }
+
+    /// <summary>A package of model elements.</summary>
+    public interface IARPackage : IIdentifiable
+    {
+        PackageElements Elements { get; }
+    }
+
+    public class PackageElements : ElementCollection<IIdentifiable>
+    {
+        public PackageElements(BaseElement owner) : base(owner) { }
+
+        public IModeDeclarationGroup AddNewModeDeclarationGroup(bool uniqueName = true) => AddNew(() => new ModeDeclarationGroup("ModeDeclarationGroup"));
     }
 
     /// <summary>A reference to an element, with the AUTOSAR path it was made from.</summary>
@@ -178,7 +214,7 @@ namespace torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Components
     {
         PortPrototypeCollection Ports { get; }
 
-        Property<torneTec.SystemDesk.DomainModel.Diagram.IGraphicalComponentDiagram> ComponentDiagram { get; }
+        Containment<torneTec.SystemDesk.DomainModel.Diagram.IGraphicalComponentDiagram> ComponentDiagram { get; }
 
         IPortPrototype AddPortPrototypeCopy(IPortPrototype portPrototype);
     }
@@ -206,6 +242,11 @@ namespace torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Components
         ElementCheckResult TrySetInterface(IPortInterface portInterface, bool checkCompatibility = true);
 
         void SetUniqueName(string name);
+
+        /// <summary>True when this port and the other could be connected: opposite directions between two prototype
+        /// ports or two ports of the composition, the same direction between a port of the composition and a
+        /// prototype's port, and compatible interfaces.</summary>
+        bool MayCreteCompatibleConnection(bool isOuterPort, IPortPrototype other, bool otherIsOuterPort);
     }
 
     public interface IPPortPrototype : IPortPrototype
@@ -387,6 +428,8 @@ namespace torneTec.SystemDesk.DomainModel.AUTOSAR.AdaptivePlatform.ApplicationDe
 
     public interface IServiceInterface : IAdaptivePortInterface
     {
+        ElementCollection<IIdentifiable> Triggers { get; }
+
         ElementCollection<IIdentifiable> Methods { get; }
 
         ElementCollection<IIdentifiable> Fields { get; }

@@ -80,7 +80,7 @@ namespace torneTec.SystemDesk.DomainModel.EntityFoundation.Core
     }
 
     /// <summary>A property that owns its value: <see cref="SetNew"/> creates the child it holds.</summary>
-    public class Containment<T> : Property<T> where T : BaseElement
+    public class Containment<T> : Property<T> where T : class, IBaseElement
     {
         private readonly Func<T> create;
 
@@ -91,13 +91,13 @@ namespace torneTec.SystemDesk.DomainModel.EntityFoundation.Core
         public T SetNew(bool uniqueName = true)
         {
             T child = create();
-            child.Owner = Owner;
+            ((BaseElement)(object)child).Owner = Owner;
             Set(child);
             return child;
         }
     }
 
-    public interface IBaseElement : INotifyPropertyChanged
+    public interface IBaseElement : INotifyPropertyChanged, torneTec.SystemDesk.Components.ProjectManager.ICloneableEntity
     {
         Guid SdId { get; }
 
@@ -137,6 +137,8 @@ namespace torneTec.SystemDesk.DomainModel.EntityFoundation.Core
 
         /// <summary>A copy of this element, with new identities, for pasting.</summary>
         public IBaseElement CreatePasteClone() => Clone();
+
+        public T DeepCopy<T>(ref torneTec.SystemDesk.Components.ProjectManager.ICloneProtocol protocol) where T : class => Clone() as T;
 
         /// <summary>A copy of this element (with its children) that belongs to no owner yet.</summary>
         protected virtual BaseElement Clone() => throw new NotSupportedException(GetType().Name + " cannot be copied.");
@@ -183,7 +185,7 @@ namespace torneTec.SystemDesk.DomainModel.EntityFoundation.Core
     }
 
     /// <summary>The children of an element in one role; adding a child makes the element its owner.</summary>
-    public class ElementCollection<T> : ObservableCollection<T>, IElementCollection where T : class, IBaseElement
+    public class ElementCollection<T> : ObservableCollection<T>, IElementCollection, torneTec.SystemDesk.Core.Help.IListDescriptor<T> where T : class, IBaseElement
     {
         private readonly Func<T> create;
 
@@ -273,6 +275,13 @@ namespace torneTec.SystemDesk.DomainModel.EntityFoundation.Core
         }
     }
 
+    public static class ElementCheckResultHelper
+    {
+        /// <summary>Whether the text matches the pattern (a regular expression) as a whole.</summary>
+        public static ElementCheckResult StringConfirmsPattern(this string value, string pattern) =>
+            value != null && System.Text.RegularExpressions.Regex.IsMatch(value, "^(?:" + pattern + ")$") ? ElementCheckResult.Empty : ElementCheckResult.Refused(4);
+    }
+
     /// <summary>An element with an icon.</summary>
     public interface IContainsIcons
     {
@@ -305,5 +314,25 @@ namespace torneTec.SystemDesk.DomainModel.EntityFoundation.Core
         public static void Register<T>(T service) where T : class => Services[typeof(T)] = service;
 
         public static T TryGetService<T>() where T : class => Services.TryGetValue(typeof(T), out var service) ? (T)service : null;
+    }
+}
+
+namespace torneTec.SystemDesk.Components.ProjectManager
+{
+    /// <summary>Records what a deep copy copied (the stand-in copies each element on its own).</summary>
+    public interface ICloneProtocol { }
+
+    public interface ICloneableEntity
+    {
+        T DeepCopy<T>(ref ICloneProtocol protocol) where T : class;
+    }
+}
+
+namespace torneTec.SystemDesk.Core.Help
+{
+    /// <summary>A list of elements as the host describes it.</summary>
+    public interface IListDescriptor<T> : IEnumerable<T>
+    {
+        int Count { get; }
     }
 }

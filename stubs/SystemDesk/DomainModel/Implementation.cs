@@ -21,12 +21,12 @@ namespace torneTec.SystemDesk.DomainModel.Implementation
         protected SwComponentType(string shortName) : base(shortName)
         {
             Ports = new PortPrototypeCollection(this, n => new PPortPrototype(n), n => new RPortPrototype(n), n => new PRPortPrototype(n));
-            ComponentDiagram = new Property<IGraphicalComponentDiagram>(this, nameof(ComponentDiagram));
+            ComponentDiagram = new Containment<IGraphicalComponentDiagram>(this, nameof(ComponentDiagram), () => new GraphicalComponentDiagram(ShortName.Value + "_Diagram", this));
         }
 
         public PortPrototypeCollection Ports { get; }
 
-        public Property<IGraphicalComponentDiagram> ComponentDiagram { get; }
+        public Containment<IGraphicalComponentDiagram> ComponentDiagram { get; }
 
         /// <summary>Adds a copy of the port (same kind, interface and name, made unique).</summary>
         public IPortPrototype AddPortPrototypeCopy(IPortPrototype portPrototype)
@@ -261,6 +261,7 @@ namespace torneTec.SystemDesk.DomainModel.Implementation
         public ServiceInterface(string shortName) : base(shortName, true)
         {
             Methods = Elements("Method");
+            Triggers = Elements("Trigger");
             Fields = Elements("Field");
             Events = Elements("Event");
         }
@@ -270,6 +271,8 @@ namespace torneTec.SystemDesk.DomainModel.Implementation
         public ElementCollection<IIdentifiable> Fields { get; }
 
         public ElementCollection<IIdentifiable> Events { get; }
+
+        public ElementCollection<IIdentifiable> Triggers { get; }
     }
 
     public class PersistencyKeyValueStorageInterface : PortInterface, IPersistencyKeyValueStorageInterface { public PersistencyKeyValueStorageInterface(string shortName) : base(shortName, true) { } }
@@ -293,6 +296,15 @@ namespace torneTec.SystemDesk.DomainModel.Implementation
         public ElementCheckResult CheckSetInterface(IPortInterface portInterface) => InterfaceTref.CheckSet(portInterface);
 
         public ElementCheckResult TrySetInterface(IPortInterface portInterface, bool checkCompatibility = true) => InterfaceTref.TrySet(portInterface);
+
+        public bool MayCreteCompatibleConnection(bool isOuterPort, IPortPrototype other, bool otherIsOuterPort)
+        {
+            bool sameDirection = isOuterPort != otherIsOuterPort;
+            bool directions = sameDirection
+                ? CompositionSwComponentType.Provides(this) && CompositionSwComponentType.Provides(other) || CompositionSwComponentType.Requires(this) && CompositionSwComponentType.Requires(other)
+                : CompositionSwComponentType.Provides(this) && CompositionSwComponentType.Requires(other) || CompositionSwComponentType.Requires(this) && CompositionSwComponentType.Provides(other);
+            return other != null && other != this && directions && CompositionSwComponentType.Compatible(this, other);
+        }
 
         internal void RaiseSwConnectorAttached() => SwConnectorAttached?.Invoke(this, EventArgs.Empty);
 
@@ -502,14 +514,14 @@ namespace torneTec.SystemDesk.DomainModel.Implementation
 namespace torneTec.SystemDesk.DomainModel.Implementation
 {
     /// <summary>The open project: holds the top-level elements (component types, interfaces, ...).</summary>
-    public class Project : BaseElement, IProject
+    public class Project : Identifiable, IProject, IARPackage
     {
-        public Project()
+        public Project(string shortName) : base(shortName)
         {
-            Elements = new ElementCollection<IIdentifiable>(this);
+            Elements = new PackageElements(this);
         }
 
-        public ElementCollection<IIdentifiable> Elements { get; }
+        public PackageElements Elements { get; }
 
         public bool IsProjectDirty { get; set; }
 

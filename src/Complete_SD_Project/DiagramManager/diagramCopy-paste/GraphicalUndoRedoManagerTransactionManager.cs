@@ -13,7 +13,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager
         /// <param name="diagram">The diagram.</param>
         /// <param name="name">The name of the transaction.</param>
         /// <returns>The new transaction.</returns>
-        public static GraphicalUndoRedoManagerTransaction CreateTransaction(IDiagram diagram, [CallerMemberName] string name = "")
+        public static GraphicalUndoRedoManagerTransaction CreateTransaction(this IDiagram diagram, [CallerMemberName] string name = "")
         {
             return new GraphicalUndoRedoManagerTransaction(name, diagram);
         }

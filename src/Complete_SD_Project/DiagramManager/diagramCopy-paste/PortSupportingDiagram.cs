@@ -7,6 +7,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager
     using System.Windows.Controls;
     using System.Windows.Media;
     using System.Windows.Shapes;
+    using DevExpress.Xpf.Core.Native;
 
 
     using Northwoods.GoXam;

@@ -1,4 +1,5 @@
 using DevExpress.Xpf.Bars;
+using DevExpress.Xpf.Core.Native;
 
 namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Commands
 {

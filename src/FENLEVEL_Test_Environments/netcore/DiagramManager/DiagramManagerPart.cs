@@ -16,6 +16,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager
     using torneTec.SystemDesk.Components.DiagramManager.Dialogs;
     using torneTec.SystemDesk.Components.DiagramManager.Messages;
     using torneTec.SystemDesk.Components.DiagramManager.Properties;
+    using torneTec.SystemDesk.Components.ProjectManager;
     using torneTec.SystemDesk.ComponentFoundation;
     using torneTec.SystemDesk.Core;
     using torneTec.SystemDesk.Core.Enumerations;

@@ -78,7 +78,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.Layout
                 int width = (int)(Math.Max(topNameHeight, topSoftwareComponentCategoryWidth) + 50
                                     + Math.Max(maxLeftSideLength, maxRightSideLength) * 2);
 
-                if ((this.AutosizeLayoutMode == AutosizeLayoutMode.All) || (this.AutosizeLayoutMode == AutosizeLayoutMode.Height))
+                if ((this.AutosizeLayoutMode == AutosizeLayoutMode.Both) || (this.AutosizeLayoutMode == AutosizeLayoutMode.Height))
                 {
                     if ((node.PortPrototypesLeft.Any()) || (node.PortPrototypesRight.Any()) || (node.PortPrototypesTop.Any()) || (node.PortPrototypesBottom.Any()))
                     {
@@ -90,7 +90,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.Layout
                     }
                 }
 
-                if ((this.AutosizeLayoutMode == AutosizeLayoutMode.All) || (this.AutosizeLayoutMode == AutosizeLayoutMode.Width))
+                if ((this.AutosizeLayoutMode == AutosizeLayoutMode.Both) || (this.AutosizeLayoutMode == AutosizeLayoutMode.Width))
                 {
                     node.Width = Math.Max(DefaultLayoutFactory.GetDefaultSwComponentPrototypeWidth(), width);
                 }

@@ -16,6 +16,7 @@ using torneTec.SystemDesk.DomainModel;
 using torneTec.SystemDesk.DomainModel.Diagram;
 
 using DevExpress.Xpf.Bars;
+using DevExpress.Xpf.Core;
 using DevExpress.Xpf.NavBar;
 
 using Northwoods.GoXam;
@@ -107,7 +108,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
         /// <param name="value"><c>true</c> for highlight.</param>
         private void HighlightElement(object sender, bool value)
         {
-            if (actionMode == ActionMode.Select)
+            if (actionMode == ActionMode.Move)
             {
                 if (sender is System.Windows.Controls.Border border)
                 {

@@ -11,6 +11,7 @@ using System.Windows.Threading;
 using DevExpress.Xpf.Bars;
 using torneTec.SystemDesk.Components.BarKeeper;
 using torneTec.SystemDesk.Components.DiagramManager.ViewModels;
+using torneTec.SystemDesk.Components.ProjectManager;
 using torneTec.SystemDesk.Core;
 using torneTec.SystemDesk.DomainModel;
 using torneTec.SystemDesk.DomainModel.Diagram;

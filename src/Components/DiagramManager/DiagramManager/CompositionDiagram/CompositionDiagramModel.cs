@@ -275,7 +275,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
             SwComponentPrototypeViewModel compo = sender as SwComponentPrototypeViewModel;
             if (compo != null)
             {
-                if (e.PropertyName == nameof(SwComponentPrototypeViewModel.AddedSocket) || e.PropertyName == nameof(SwComponentPrototypeViewModel.RemovedSocket))
+                if (e.PropertyName == "AddedSocket" || e.PropertyName == "RemovedSocket")
                 {
                     this.RaiseChanged(new ModelChangedEventArgs() { Model = this, Change = ModelChange.UpdateCanvas, Data = compo });
                 }
@@ -298,14 +298,14 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
             }
 
             DiagramBaseNodeViewModel diagramBaseNodeViewModel = sender as DiagramBaseNodeViewModel;
-            if (diagramBaseNodeViewModel != null && e.PropertyName == nameof(diagramBaseNodeViewModel.Spot))
+            if (diagramBaseNodeViewModel != null && e.PropertyName == "Spot")
             {
                 this.RaiseChanged(new ModelChangedEventArgs() { Model = this, Change = ModelChange.UpdateCanvas, Data = diagramBaseNodeViewModel });
             }
 
             if (compo != null)
             {
-                if (e.PropertyName == nameof(compo.Name) || e.PropertyName == nameof(compo.PortPrototypeIcon))
+                if (e.PropertyName == nameof(compo.Name) || e.PropertyName == "PortPrototypeIcon")
                 {
                     this.RaiseChanged(new ModelChangedEventArgs() { Model = this, Change = ModelChange.RelayoutNode, Data = compo });
                 }
@@ -318,7 +318,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
             }
             if (compo != null)
             {
-                if (e.PropertyName == nameof(compo.Position))
+                if (e.PropertyName == "Position")
                 {
                     this.RaiseChanged(new ModelChangedEventArgs() { Model = this, Change = ModelChange.UpdateCanvas, Data = compo });
                 }

@@ -23,6 +23,7 @@ using torneTec.SystemDesk.DomainModel.EntityFoundation.Core;
 using torneTec.SystemDesk.GuiFoundation.Helper.Dialogs;
 using Northwoods.GoXam;
 using Northwoods.GoXam.Model;
+using torneTec.SystemDesk.DomainModel.AUTOSAR.AdaptivePlatform.ApplicationDesign.PortInterface;
 
 namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 {

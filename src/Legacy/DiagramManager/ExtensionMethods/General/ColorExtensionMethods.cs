@@ -17,7 +17,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ExtensionMethods.General
         }
 
 
-        public static bool CanParseFromHex(string hexString)
+        public static bool CanParseFromHex(this string hexString)
         {
             try
             {

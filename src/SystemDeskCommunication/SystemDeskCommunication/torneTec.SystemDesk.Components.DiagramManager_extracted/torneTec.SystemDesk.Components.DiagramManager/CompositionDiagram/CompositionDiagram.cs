@@ -17,6 +17,8 @@ using torneTec.SystemDesk.Core.Enumerations;
 using torneTec.SystemDesk.Core.UndoRedo;
 using torneTec.SystemDesk.GuiFoundation.Helper;
 using torneTec.SystemDesk.GuiFoundation.Helper.Dialogs;
+using DevExpress.Xpf.Core;
+using DevExpress.Xpf.Core.Native;
 using Northwoods.GoXam.Tool;
 using Resource = torneTec.SystemDesk.Components.DiagramManager.Properties.Resource;
 
