@@ -242,7 +242,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.Dialogs
         }
         private void OnHelpClick(object sender, RoutedEventArgs e)
         {
-            DiagramHelpManager.CallHelpContextPage(Model.MetaInfo.HelpContextIdentifier.ApperiancesDialog);
+            DiagramHelpManager.CallHelpContextPage(HelpContextIdentifier.ApperiancesDialog);
         }
 
         private void OnOkClick(object sender, RoutedEventArgs e)
@@ -320,7 +320,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.Dialogs
         {
             if (e.Key == Key.F1)
             {
-                DiagramHelpManager.CallHelpContextPage(Model.MetaInfo.HelpContextIdentifier.ApperiancesDialog);
+                DiagramHelpManager.CallHelpContextPage(HelpContextIdentifier.ApperiancesDialog);
             }
         }
         private bool UpdateErrorHandling()

@@ -324,7 +324,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager
     public static Brush GetDefaultPortPrototypeBrush(
       IPortPrototype prototype,
       PortPrototypeSidePosition portPrototypeSidePosition,
-      bool connected)
+      bool connected = false)
     {
       using (UserTransactionManager.CreateTransaction(UserTransactionManagerExtensions.GenerateTransactionName(nameof (GetDefaultPortPrototypeBrush)), GraphicalUndoRedoManagerTransactionManager.CreateTransactionName(Resource.GetDefaultPortPrototypeBrushTransaction, null), UserTransactionType.None, false, false))
       {

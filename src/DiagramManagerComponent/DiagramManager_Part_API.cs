@@ -43,11 +43,11 @@ public partial class DiagramManagerPart : ComponentPartBase<DiagramManagerCompon
                 {
                     using (GraphicalUndoRedoManagerTransactionManager.CreateTransaction(compositionDiagramInternal, "AddGraphicalElement"))
                     {
-                        if (parentEntity is IPortPrototype portPrototype)
+                        if (parentEntity is IPortPrototype parentPortPrototype)
                         {
-                            if (typeof(T) == typeof(ISenderReceiverInterface) && PortPrototypeExtension.CheckSetNewSenderReceiverInterface(portPrototype))
+                            if (typeof(T) == typeof(ISenderReceiverInterface) && PortPrototypeExtension.CheckSetNewSenderReceiverInterface(parentPortPrototype))
                             {
-                                IPortInterface interfaceItem = PortPrototypeExtension.SetNewSenderReceiverInterface(portPrototype);
+                                IPortInterface interfaceItem = PortPrototypeExtension.SetNewSenderReceiverInterface(parentPortPrototype);
                                 if (interfaceItem.ShortName.CheckSet(name))
                                 {
                                     interfaceItem.ShortName.Set(name);
@@ -55,9 +55,9 @@ public partial class DiagramManagerPart : ComponentPartBase<DiagramManagerCompon
                  
                                 return new KeyValuePair<IIdentifiable, object>(interfaceItem, null);
                             }
-                            else if (typeof(T) == typeof(IClientServerInterface) && PortPrototypeExtension.CheckSetNewClientServerInterface(portPrototype))
+                            else if (typeof(T) == typeof(IClientServerInterface) && PortPrototypeExtension.CheckSetNewClientServerInterface(parentPortPrototype))
                             {
-                                IPortInterface interfaceItem = PortPrototypeExtension.SetNewClientServerInterface(portPrototype);
+                                IPortInterface interfaceItem = PortPrototypeExtension.SetNewClientServerInterface(parentPortPrototype);
                                 if (interfaceItem.ShortName.CheckSet(name))
                                 {
                                     interfaceItem.ShortName.Set(name);
@@ -65,9 +65,9 @@ public partial class DiagramManagerPart : ComponentPartBase<DiagramManagerCompon
 
                                 return new KeyValuePair<IIdentifiable, object>(interfaceItem, null);
                             }
-                            else if (typeof(T) == typeof(IModeSwitchInterface) && PortPrototypeExtension.CheckSetNewModeSenderReceiverInterface(portPrototype))
+                            else if (typeof(T) == typeof(IModeSwitchInterface) && PortPrototypeExtension.CheckSetNewModeSenderReceiverInterface(parentPortPrototype))
                             {
-                                IPortInterface interfaceItem = PortPrototypeExtension.SetNewModeSenderReceiverInterface(portPrototype);
+                                IPortInterface interfaceItem = PortPrototypeExtension.SetNewModeSenderReceiverInterface(parentPortPrototype);
                                 if (interfaceItem.ShortName.CheckSet(name))
                                 {
                                     interfaceItem.ShortName.Set(name);
@@ -75,72 +75,72 @@ public partial class DiagramManagerPart : ComponentPartBase<DiagramManagerCompon
 
                                 return new KeyValuePair<IIdentifiable, object>(interfaceItem, null);
                             }
-                            else if (typeof(T) == typeof(ITriggerInterface) && PortPrototypeExtension.CheckSetNewTriggerInterface(portPrototype))
+                            else if (typeof(T) == typeof(ITriggerInterface) && PortPrototypeExtension.CheckSetNewTriggerInterface(parentPortPrototype))
                             {
-                                IPortInterface interfaceItem = PortPrototypeExtension.SetNewTriggerInterface(portPrototype);
+                                IPortInterface interfaceItem = PortPrototypeExtension.SetNewTriggerInterface(parentPortPrototype);
                                 if (interfaceItem.ShortName.CheckSet(name))
                                 {
                                     interfaceItem.ShortName.Set(name);
                                 }
                                 return new KeyValuePair<IIdentifiable, object>(interfaceItem, null);
                             }
-                            else if (typeof(T) == typeof(IParameterInterface) && PortPrototypeExtension.CheckSetNewParameterInterface(portPrototype))
+                            else if (typeof(T) == typeof(IParameterInterface) && PortPrototypeExtension.CheckSetNewParameterInterface(parentPortPrototype))
                             {
-                                IPortInterface interfaceItem = PortPrototypeExtension.SetNewParameterInterface(portPrototype);
+                                IPortInterface interfaceItem = PortPrototypeExtension.SetNewParameterInterface(parentPortPrototype);
                                 if (interfaceItem.ShortName.CheckSet(name))
                                 {
                                     interfaceItem.ShortName.Set(name);
                                 }
                                 return new KeyValuePair<IIdentifiable, object>(interfaceItem, null);
                             }
-                            else if (typeof(T) == typeof(INvDataInterface) && PortPrototypeExtension.CheckSetNewNvDataInterface(portPrototype))
+                            else if (typeof(T) == typeof(INvDataInterface) && PortPrototypeExtension.CheckSetNewNvDataInterface(parentPortPrototype))
                             {
-                                IPortInterface interfaceItem = PortPrototypeExtension.SetNewNvDataInterface(portPrototype);
+                                IPortInterface interfaceItem = PortPrototypeExtension.SetNewNvDataInterface(parentPortPrototype);
                                 if (interfaceItem.ShortName.CheckSet(name))
                                 {
                                     interfaceItem.ShortName.Set(name);
                                 }
                                 return new KeyValuePair<IIdentifiable, object>(interfaceItem, null);
                             }
-                            else if (typeof(T) == typeof(IServiceInterface) && PortPrototypeExtension.CheckSetNewServiceInterface(portPrototype))
+                            else if (typeof(T) == typeof(IServiceInterface) && PortPrototypeExtension.CheckSetNewServiceInterface(parentPortPrototype))
                             {
-                                IPortInterface interfaceItem = PortPrototypeExtension.SetNewServiceInterface(portPrototype);
+                                IPortInterface interfaceItem = PortPrototypeExtension.SetNewServiceInterface(parentPortPrototype);
                                 if (interfaceItem.ShortName.CheckSet(name))
                                 {
                                     interfaceItem.ShortName.Set(name);
                                 }
                                 return new KeyValuePair<IIdentifiable, object>(interfaceItem, null);
                             }
-                            else if (typeof(T) == typeof(IPersistencyKeyValueStorageInterface) && PortPrototypeExtension.CheckSetNewPersistencyKeyValueStorageInterface(portPrototype))
+                            else if (typeof(T) == typeof(IPersistencyKeyValueStorageInterface) && PortPrototypeExtension.CheckSetNewPersistencyKeyValueStorageInterface(parentPortPrototype))
                             {
-                                IPortInterface interfaceItem = PortPrototypeExtension.SetNewPersistencyKeyValueStorageInterface(portPrototype);
+                                IPortInterface interfaceItem = PortPrototypeExtension.SetNewPersistencyKeyValueStorageInterface(parentPortPrototype);
                                 if (interfaceItem.ShortName.CheckSet(name))
                                 {
                                     interfaceItem.ShortName.Set(name);
                                 }
                                 return new KeyValuePair<IIdentifiable, object>(interfaceItem, null);
                             }
-                            else if (typeof(T) == typeof(IPersistencyFileStorageInterface) && PortPrototypeExtension.CheckSetNewPersistencyFileStorageInterface(portPrototype))
+                            else if (typeof(T) == typeof(IPersistencyFileStorageInterface) && PortPrototypeExtension.CheckSetNewPersistencyFileStorageInterface(parentPortPrototype))
                             {
-                                IPortInterface interfaceItem = PortPrototypeExtension.SetNewPersistencyFileStorageInterface(portPrototype);
+                                IPortInterface interfaceItem = PortPrototypeExtension.SetNewPersistencyFileStorageInterface(parentPortPrototype);
                                 if (interfaceItem.ShortName.CheckSet(name))
                                 {
                                     interfaceItem.ShortName.Set(name);
                                 }
                                 return new KeyValuePair<IIdentifiable, object>(interfaceItem, null);
                             }
-                            else if (typeof(T) == typeof(ISynchronizedTimeBaseProviderInterface) && PortPrototypeExtension.CheckSetNewSynchronizedTimeBaseProviderInterface(portPrototype))
+                            else if (typeof(T) == typeof(ISynchronizedTimeBaseProviderInterface) && PortPrototypeExtension.CheckSetNewSynchronizedTimeBaseProviderInterface(parentPortPrototype))
                             {
-                                IPortInterface interfaceItem = PortPrototypeExtension.SetNewSynchronizedTimeBaseProviderInterface(portPrototype);
+                                IPortInterface interfaceItem = PortPrototypeExtension.SetNewSynchronizedTimeBaseProviderInterface(parentPortPrototype);
                                 if (interfaceItem.ShortName.CheckSet(name))
                                 {
                                     interfaceItem.ShortName.Set(name);
                                 }
                                 return new KeyValuePair<IIdentifiable, object>(interfaceItem, null);
                             }
-                            else if (typeof(T) == typeof(ISynchronizedTimeBaseConsumerInterface) && PortPrototypeExtension.CheckSetNewSynchronizedTimeBaseConsumerInterface(portPrototype))
+                            else if (typeof(T) == typeof(ISynchronizedTimeBaseConsumerInterface) && PortPrototypeExtension.CheckSetNewSynchronizedTimeBaseConsumerInterface(parentPortPrototype))
                             {
-                                IPortInterface interfaceItem = PortPrototypeExtension.SetNewSynchronizedTimeBaseConsumerInterface(portPrototype);
+                                IPortInterface interfaceItem = PortPrototypeExtension.SetNewSynchronizedTimeBaseConsumerInterface(parentPortPrototype);
                                 if (interfaceItem.ShortName.CheckSet(name))
                                 {
                                     interfaceItem.ShortName.Set(name);
@@ -347,11 +347,11 @@ public partial class DiagramManagerPart : ComponentPartBase<DiagramManagerCompon
                 {
                     using (GraphicalUndoRedoManagerTransactionManager.CreateTransaction(compositionDiagramInternal, "AddGraphicalElement"))
                     {
-                        if (parentEntity is IPortPrototype portPrototype)
+                        if (parentEntity is IPortPrototype parentPortPrototype)
                         {
-                            if (typeof(T) == typeof(ISenderReceiverInterface) && PortPrototypeExtension.CheckSetNewSenderReceiverInterface(portPrototype))
+                            if (typeof(T) == typeof(ISenderReceiverInterface) && PortPrototypeExtension.CheckSetNewSenderReceiverInterface(parentPortPrototype))
                             {
-                                IPortInterface interfaceItem = PortPrototypeExtension.SetNewSenderReceiverInterface(portPrototype);
+                                IPortInterface interfaceItem = PortPrototypeExtension.SetNewSenderReceiverInterface(parentPortPrototype);
                                 if (interfaceItem.ShortName.CheckSet(name))
                                 {
                                     interfaceItem.ShortName.Set(name);
@@ -359,9 +359,9 @@ public partial class DiagramManagerPart : ComponentPartBase<DiagramManagerCompon
 
                                 return new KeyValuePair<IIdentifiable, object>(interfaceItem, null);
                             }
-                            else if (typeof(T) == typeof(IClientServerInterface) && PortPrototypeExtension.CheckSetNewClientServerInterface(portPrototype))
+                            else if (typeof(T) == typeof(IClientServerInterface) && PortPrototypeExtension.CheckSetNewClientServerInterface(parentPortPrototype))
                             {
-                                IPortInterface interfaceItem = PortPrototypeExtension.SetNewClientServerInterface(portPrototype);
+                                IPortInterface interfaceItem = PortPrototypeExtension.SetNewClientServerInterface(parentPortPrototype);
                                 if (interfaceItem.ShortName.CheckSet(name))
                                 {
                                     interfaceItem.ShortName.Set(name);
@@ -369,9 +369,9 @@ public partial class DiagramManagerPart : ComponentPartBase<DiagramManagerCompon
 
                                 return new KeyValuePair<IIdentifiable, object>(interfaceItem, null);
                             }
-                            else if (typeof(T) == typeof(IModeSwitchInterface) && PortPrototypeExtension.CheckSetNewModeSenderReceiverInterface(portPrototype))
+                            else if (typeof(T) == typeof(IModeSwitchInterface) && PortPrototypeExtension.CheckSetNewModeSenderReceiverInterface(parentPortPrototype))
                             {
-                                IPortInterface interfaceItem = PortPrototypeExtension.SetNewModeSenderReceiverInterface(portPrototype);
+                                IPortInterface interfaceItem = PortPrototypeExtension.SetNewModeSenderReceiverInterface(parentPortPrototype);
                                 if (interfaceItem.ShortName.CheckSet(name))
                                 {
                                     interfaceItem.ShortName.Set(name);
@@ -379,72 +379,72 @@ public partial class DiagramManagerPart : ComponentPartBase<DiagramManagerCompon
 
                                 return new KeyValuePair<IIdentifiable, object>(interfaceItem, null);
                             }
-                            else if (typeof(T) == typeof(ITriggerInterface) && PortPrototypeExtension.CheckSetNewTriggerInterface(portPrototype))
+                            else if (typeof(T) == typeof(ITriggerInterface) && PortPrototypeExtension.CheckSetNewTriggerInterface(parentPortPrototype))
                             {
-                                IPortInterface interfaceItem = PortPrototypeExtension.SetNewTriggerInterface(portPrototype);
+                                IPortInterface interfaceItem = PortPrototypeExtension.SetNewTriggerInterface(parentPortPrototype);
                                 if (interfaceItem.ShortName.CheckSet(name))
                                 {
                                     interfaceItem.ShortName.Set(name);
                                 }
                                 return new KeyValuePair<IIdentifiable, object>(interfaceItem, null);
                             }
-                            else if (typeof(T) == typeof(IParameterInterface) && PortPrototypeExtension.CheckSetNewParameterInterface(portPrototype))
+                            else if (typeof(T) == typeof(IParameterInterface) && PortPrototypeExtension.CheckSetNewParameterInterface(parentPortPrototype))
                             {
-                                IPortInterface interfaceItem = PortPrototypeExtension.SetNewParameterInterface(portPrototype);
+                                IPortInterface interfaceItem = PortPrototypeExtension.SetNewParameterInterface(parentPortPrototype);
                                 if (interfaceItem.ShortName.CheckSet(name))
                                 {
                                     interfaceItem.ShortName.Set(name);
                                 }
                                 return new KeyValuePair<IIdentifiable, object>(interfaceItem, null);
                             }
-                            else if (typeof(T) == typeof(INvDataInterface) && PortPrototypeExtension.CheckSetNewNvDataInterface(portPrototype))
+                            else if (typeof(T) == typeof(INvDataInterface) && PortPrototypeExtension.CheckSetNewNvDataInterface(parentPortPrototype))
                             {
-                                IPortInterface interfaceItem = PortPrototypeExtension.SetNewNvDataInterface(portPrototype);
+                                IPortInterface interfaceItem = PortPrototypeExtension.SetNewNvDataInterface(parentPortPrototype);
                                 if (interfaceItem.ShortName.CheckSet(name))
                                 {
                                     interfaceItem.ShortName.Set(name);
                                 }
                                 return new KeyValuePair<IIdentifiable, object>(interfaceItem, null);
                             }
-                            else if (typeof(T) == typeof(IServiceInterface) && PortPrototypeExtension.CheckSetNewServiceInterface(portPrototype))
+                            else if (typeof(T) == typeof(IServiceInterface) && PortPrototypeExtension.CheckSetNewServiceInterface(parentPortPrototype))
                             {
-                                IPortInterface interfaceItem = PortPrototypeExtension.SetNewServiceInterface(portPrototype);
+                                IPortInterface interfaceItem = PortPrototypeExtension.SetNewServiceInterface(parentPortPrototype);
                                 if (interfaceItem.ShortName.CheckSet(name))
                                 {
                                     interfaceItem.ShortName.Set(name);
                                 }
                                 return new KeyValuePair<IIdentifiable, object>(interfaceItem, null);
                             }
-                            else if (typeof(T) == typeof(IPersistencyKeyValueStorageInterface) && PortPrototypeExtension.CheckSetNewPersistencyKeyValueStorageInterface(portPrototype))
+                            else if (typeof(T) == typeof(IPersistencyKeyValueStorageInterface) && PortPrototypeExtension.CheckSetNewPersistencyKeyValueStorageInterface(parentPortPrototype))
                             {
-                                IPortInterface interfaceItem = PortPrototypeExtension.SetNewPersistencyKeyValueStorageInterface(portPrototype);
+                                IPortInterface interfaceItem = PortPrototypeExtension.SetNewPersistencyKeyValueStorageInterface(parentPortPrototype);
                                 if (interfaceItem.ShortName.CheckSet(name))
                                 {
                                     interfaceItem.ShortName.Set(name);
                                 }
                                 return new KeyValuePair<IIdentifiable, object>(interfaceItem, null);
                             }
-                            else if (typeof(T) == typeof(IPersistencyFileStorageInterface) && PortPrototypeExtension.CheckSetNewPersistencyFileStorageInterface(portPrototype))
+                            else if (typeof(T) == typeof(IPersistencyFileStorageInterface) && PortPrototypeExtension.CheckSetNewPersistencyFileStorageInterface(parentPortPrototype))
                             {
-                                IPortInterface interfaceItem = PortPrototypeExtension.SetNewPersistencyFileStorageInterface(portPrototype);
+                                IPortInterface interfaceItem = PortPrototypeExtension.SetNewPersistencyFileStorageInterface(parentPortPrototype);
                                 if (interfaceItem.ShortName.CheckSet(name))
                                 {
                                     interfaceItem.ShortName.Set(name);
                                 }
                                 return new KeyValuePair<IIdentifiable, object>(interfaceItem, null);
                             }
-                            else if (typeof(T) == typeof(ISynchronizedTimeBaseProviderInterface) && PortPrototypeExtension.CheckSetNewSynchronizedTimeBaseProviderInterface(portPrototype))
+                            else if (typeof(T) == typeof(ISynchronizedTimeBaseProviderInterface) && PortPrototypeExtension.CheckSetNewSynchronizedTimeBaseProviderInterface(parentPortPrototype))
                             {
-                                IPortInterface interfaceItem = PortPrototypeExtension.SetNewSynchronizedTimeBaseProviderInterface(portPrototype);
+                                IPortInterface interfaceItem = PortPrototypeExtension.SetNewSynchronizedTimeBaseProviderInterface(parentPortPrototype);
                                 if (interfaceItem.ShortName.CheckSet(name))
                                 {
                                     interfaceItem.ShortName.Set(name);
                                 }
                                 return new KeyValuePair<IIdentifiable, object>(interfaceItem, null);
                             }
-                            else if (typeof(T) == typeof(ISynchronizedTimeBaseConsumerInterface) && PortPrototypeExtension.CheckSetNewSynchronizedTimeBaseConsumerInterface(portPrototype))
+                            else if (typeof(T) == typeof(ISynchronizedTimeBaseConsumerInterface) && PortPrototypeExtension.CheckSetNewSynchronizedTimeBaseConsumerInterface(parentPortPrototype))
                             {
-                                IPortInterface interfaceItem = PortPrototypeExtension.SetNewSynchronizedTimeBaseConsumerInterface(portPrototype);
+                                IPortInterface interfaceItem = PortPrototypeExtension.SetNewSynchronizedTimeBaseConsumerInterface(parentPortPrototype);
                                 if (interfaceItem.ShortName.CheckSet(name))
                                 {
                                     interfaceItem.ShortName.Set(name);

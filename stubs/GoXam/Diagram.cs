@@ -1,10 +1,12 @@
 // Stand-in for Northwoods GoXam, not the real one: the diagram control and its panel. No rendering, no layout engine.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
@@ -201,6 +203,9 @@ namespace Northwoods.GoXam
 
         public DataTemplate LinkTemplate { get; set; }
 
+        /// <summary>The node templates by node category; a node shows the template of its data's category.</summary>
+        public DataTemplateDictionary NodeTemplateDictionary { get; set; }
+
         /// <summary>The running tool; setting it stops the old one and starts and activates the new one.</summary>
         public DiagramTool CurrentTool
         {
@@ -274,22 +279,33 @@ namespace Northwoods.GoXam
         public void Select(IEnumerable<Part> parts)
         {
             List<Part> list = parts?.Where(p => p != null).Distinct().ToList() ?? new List<Part>();
-            ClearSelection();
-            foreach (Part part in list)
-            {
-                part.IsSelected = true;
-                SelectedParts.Add(part);
-            }
-        }
-
-        public void ClearSelection()
-        {
-            foreach (Part part in SelectedParts)
+            List<Part> old = SelectedParts.ToList();
+            foreach (Part part in old)
             {
                 part.IsSelected = false;
             }
 
             SelectedParts.Clear();
+            foreach (Part part in list)
+            {
+                part.IsSelected = true;
+                SelectedParts.Add(part);
+            }
+
+            RaiseSelectionChanged(old.Except(list).ToList(), list.Except(old).ToList());
+        }
+
+        public void ClearSelection() => Select(new Part[0]);
+
+        /// <summary>Raised when parts are selected or unselected.</summary>
+        public event SelectionChangedEventHandler SelectionChanged;
+
+        private void RaiseSelectionChanged(IList removed, IList added)
+        {
+            if (removed.Count > 0 || added.Count > 0)
+            {
+                SelectionChanged?.Invoke(this, new SelectionChangedEventArgs(Selector.SelectionChangedEvent, removed, added));
+            }
         }
 
         public override void OnApplyTemplate()
@@ -348,7 +364,7 @@ namespace Northwoods.GoXam
             Diagram = diagram;
         }
 
-        public event EventHandler ViewportBoundsChanged;
+        public event RoutedPropertyChangedEventHandler<Rect> ViewportBoundsChanged;
 
         public Diagram Diagram { get; }
 
@@ -393,8 +409,18 @@ namespace Northwoods.GoXam
         {
             scale = Math.Max(MinimumScale, Math.Min(MaximumScale, newscale));
             Position = newpos;
-            ViewportBoundsChanged?.Invoke(this, EventArgs.Empty);
+            ViewportBoundsChanged?.Invoke(this, new RoutedPropertyChangedEventArgs<Rect>(ViewportBounds, ViewportBounds));
             afterwards?.Invoke();
+        }
+
+        /// <summary>Scales and scrolls so that the whole diagram fits the view.</summary>
+        public void ZoomToFit()
+        {
+            Rect bounds = DiagramBounds;
+            if (!bounds.IsEmpty && bounds.Width > 0 && bounds.Height > 0 && ActualWidth > 0 && ActualHeight > 0)
+            {
+                SetScaleAndPosition(Math.Min(ActualWidth / bounds.Width, ActualHeight / bounds.Height), bounds.TopLeft);
+            }
         }
 
         public void CenterRect(Rect r)
@@ -415,7 +441,7 @@ namespace Northwoods.GoXam
 
         public void UpdateDiagramBounds()
         {
-            ViewportBoundsChanged?.Invoke(this, EventArgs.Empty);
+            ViewportBoundsChanged?.Invoke(this, new RoutedPropertyChangedEventArgs<Rect>(ViewportBounds, ViewportBounds));
         }
 
         /// <summary>The union of the parts' bounds; empty for no parts.</summary>
@@ -483,4 +509,10 @@ namespace Northwoods.GoXam
         Inside,
         Intersects,
     }
+}
+
+namespace Northwoods.GoXam
+{
+    /// <summary>Data templates by category.</summary>
+    public class DataTemplateDictionary : System.Collections.Generic.Dictionary<string, System.Windows.DataTemplate> { }
 }

@@ -23,6 +23,17 @@ namespace Northwoods.GoXam
         /// <summary>Whether a route's new points are written to the link data's Points.</summary>
         public bool UpdatesRouteDataPoints { get; set; }
 
+        internal void OnRoutePointsChanged(Link link) => UpdateRouteDataPoints(link);
+
+        /// <summary>Writes a link's route points to its data's Points when <see cref="UpdatesRouteDataPoints"/> is set.</summary>
+        protected virtual void UpdateRouteDataPoints(Link link)
+        {
+            if (UpdatesRouteDataPoints)
+            {
+                DataProperty.Write(link.Data, "Points", link.Route.Points.ToList());
+            }
+        }
+
         internal IEnumerable<Node> Nodes => nodes.Values;
 
         internal IEnumerable<Link> Links => links.Values;
@@ -106,6 +117,11 @@ namespace Northwoods.GoXam
             node.Data = data;
             node.Diagram = diagram;
             node.DataContext = new PartBinding(node, data);
+            if (DataProperty.Read(data, "Category") is string category && diagram.NodeTemplateDictionary != null && diagram.NodeTemplateDictionary.TryGetValue(category, out DataTemplate template))
+            {
+                node.ContentTemplate = template;
+            }
+
             if (DataProperty.Read(data, "Location") is Point location)
             {
                 node.Position = location;
@@ -121,6 +137,7 @@ namespace Northwoods.GoXam
             Node to = FindNodeForData(ends?.ToNode(data), model);
             var link = new Link { Data = data, Diagram = diagram, FromNode = from, ToNode = to };
             link.DataContext = new PartBinding(link, data);
+            link.ContentTemplate = diagram.LinkTemplate;
             link.FromPort = from?.FindPort(ends?.FromPort(data) as string, true);
             link.ToPort = to?.FindPort(ends?.ToPort(data) as string, true);
             links[data] = link;

@@ -34,9 +34,9 @@ namespace Northwoods.GoXam
             set
             {
                 points = value?.ToList() ?? new List<Point>();
-                if (Link?.Diagram?.PartManager?.UpdatesRouteDataPoints == true)
+                if (Link?.Diagram?.PartManager != null)
                 {
-                    DataProperty.Write(Link.Data, "Points", points.ToList());
+                    Link.Diagram.PartManager.OnRoutePointsChanged(Link);
                 }
             }
         }

@@ -29,7 +29,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram
 
 		protected override void CreateTree(IBaseElement owner)
 		{
-			if (this.showHideDialogSelectionViewModelMode == ShowHideDialogSelectionViewModelMode.ShowOrHidePortElements)
+			if (this.showHideDialogSelectionViewModelMode == ShowHideDialogSelectionViewModelMode.PortPrototypeMode)
 			{
 				FilterCategoryItem portPrototypeCategory = new FilterCategoryItem((x) =>
 				{

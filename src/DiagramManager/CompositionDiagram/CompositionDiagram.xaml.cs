@@ -30,12 +30,6 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 {
     internal partial class CompositionDiagram : Controls.UserControl, ICleanup, IDiagram
     {
-        #region Fields
-
-        internal PortSupportingDiagram compositionDiagramView;
-
-        #endregion
-
         #region Public methods
 
         /// <summary>

@@ -205,7 +205,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 
             if (diagramModel != null)
             {
-                if (compositionDiagram.CompositionDiagramRole == CompositionDiagramRole.PortInterfaceMappingDiagram)
+                if (compositionDiagram.CompositionDiagramRole == CompositionDiagramRole.CompositionDiagram)
                 {
                     #region Add Existing
 

@@ -140,7 +140,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager
 
         public void CloseDiagram(IGraphicalDiagram diagram, bool forceSave = false)
         {
-            IWindow window = this.FindBarKeeperWindow(diagram);
+            IWindow window = FindBarKeeperWindow(diagram);
             if (window != null)
             {
                 if (forceSave)
@@ -245,10 +245,10 @@ namespace torneTec.SystemDesk.Components.DiagramManager
                     false,
                     false) )
             {
-                if (this.FindBarKeeperWindow(diagram) == null)
+                if (FindBarKeeperWindow(diagram) == null)
                 {
-                    var compositionDiagram = new CompositionDiagram.CompositionDiagram(diagram, null);
-                    this.CheckUniqueComponentNames(diagram);
+                    var compositionDiagram = new CompositionDiagram.CompositionDiagram(diagram, null, null);
+                    CheckUniqueComponentNames(diagram);
                     compositionDiagram.LoadDiagram(false);
                     bool returnValue = compositionDiagram.ExportAsXml(filename, showExportingRootMessage);
                     compositionDiagram.Cleanup(false);
@@ -256,7 +256,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager
                 }
 
                 CompositionDiagram.CompositionDiagram actuallyDiagram = this.FindGraphicalCompositionDiagram(diagram);
-                this.CheckUniqueComponentNames(diagram);
+                CheckUniqueComponentNames(diagram);
                 return actuallyDiagram.ExportAsXml(filename, showExportingRootMessage);
             }
         }

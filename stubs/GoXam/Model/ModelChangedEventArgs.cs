@@ -23,6 +23,9 @@ namespace Northwoods.GoXam.Model
         UpdateCanvas,
         UpdateNodeStyle,
         UpdateNodeTemplate,
+        AddNode,
+        ChangedLink,
+        ChangedNode,
     }
 
     public class ModelChangedEventArgs : PropertyChangedEventArgs

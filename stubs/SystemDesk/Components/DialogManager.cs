@@ -18,7 +18,7 @@ namespace torneTec.SystemDesk.Core
 
         SelectionDialogResult ShowSelectionDialog(object viewModel, SelectionDialogConfiguration configuration);
 
-        SaveFileDialogResult ShowSaveFileDialog(PersistentFileDialogCategories category, SaveFileDialogConfiguration configuration);
+        SaveFileDialogResult ShowSaveFileDialog(PersistentFileDialogCategories category, SaveFileDialogConfiguration configuration, object owner = null);
 
         OpenFileDialogResult ShowOpenFileDialog(PersistentFileDialogCategories category, OpenFileDialogConfiguration configuration);
 
@@ -44,7 +44,7 @@ namespace torneTec.SystemDesk.Core
                 : new SelectionDialogResult(false, null);
         }
 
-        public SaveFileDialogResult ShowSaveFileDialog(PersistentFileDialogCategories category, SaveFileDialogConfiguration configuration) =>
+        public SaveFileDialogResult ShowSaveFileDialog(PersistentFileDialogCategories category, SaveFileDialogConfiguration configuration, object owner = null) =>
             UserAnswer?.Invoke(configuration) is string fileName ? new SaveFileDialogResult(true, fileName) : new SaveFileDialogResult(false, null);
 
         public OpenFileDialogResult ShowOpenFileDialog(PersistentFileDialogCategories category, OpenFileDialogConfiguration configuration) =>

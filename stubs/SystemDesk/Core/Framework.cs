@@ -12,7 +12,7 @@ namespace torneTec.SystemDesk.Core.Enumerations
         Default, DialogOk, DomainModel, ExecuteAndIgnore, Explicit, Generic, Graphical, Halting, Hidden, Implicit, Insert, Intern, Invisible,
         Layout, Major, Modification, ModifyModel, ModifyModelUndoAble, NoModifyModelUndoAble, NonUndoable, None, Normal, NotUndoable,
         NullUndoRedoGroupWithUndoableParts, Optimization, OwnDataChange, Read, ReadOnly, ReadOnlyTransaction, ReadWrite, Redoable, Regular,
-        Standard, StronglyConnected, TransactionAndRollback, UiAction, Undo, UndoRedo, Write
+        Standard, StronglyConnected, TransactionAndRollback, UiAction, Undo, UndoRedo, Write, Modifying, Unterminated
     }
 
     /// <summary>A change of the model that the user can undo as one step.</summary>
@@ -38,7 +38,7 @@ namespace torneTec.SystemDesk.Core
         public static IList<string> CommittedTransactions { get; } = new List<string>();
 
         public static IUserTransaction CreateTransaction(string name, string undoRedoName = null, UserTransactionType type = UserTransactionType.Undoable,
-            bool showDialogWhenAborted = true, bool asynchronousTransaction = false, bool GetOnlyTransaction = false, bool affectsHistoryAndModifiedState = true)
+            bool showDialogWhenAborted = true, bool asynchronousTransaction = false, bool GetOnlyTransaction = false, bool affectsHistoryAndModifiedState = true, bool updateUserModified = false)
         {
             var transaction = new Transaction(name);
             Open.Push(transaction);
@@ -159,11 +159,11 @@ namespace torneTec.SystemDesk.Core.Progress
     {
         public string Caption { get; private set; }
 
-        public int Minimum { get; private set; }
+        public double Minimum { get; private set; }
 
-        public int Maximum { get; private set; }
+        public double Maximum { get; private set; }
 
-        public static ProgressBarSettings Create(string caption, int minimum = 0, int maximum = 100, int step = 1, bool cancelable = false, bool delayed = false, object owner = null) =>
+        public static ProgressBarSettings Create(string caption, double minimum = 0, double maximum = 100, int step = 1, bool cancelable = false, bool delayed = false, object owner = null) =>
             new ProgressBarSettings { Caption = caption, Minimum = minimum, Maximum = maximum };
     }
 

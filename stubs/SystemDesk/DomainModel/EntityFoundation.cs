@@ -245,14 +245,9 @@ namespace torneTec.SystemDesk.DomainModel.EntityFoundation.Core
     public static class ElementNameHelper
     {
         /// <summary>True when no sibling of the element has the same short name (or the given name).</summary>
-        public static bool? CheckUniqueName(IBaseElement owner, IReferrable element, string name = null)
+        public static bool CheckUniqueName(IBaseElement owner, IReferrable element, string name = null)
         {
-            if (owner == null)
-            {
-                return null;
-            }
-
-            return ((BaseElement)owner).Collections.SelectMany(c => c.Children).OfType<IReferrable>()
+            return owner == null || ((BaseElement)owner).Collections.SelectMany(c => c.Children).OfType<IReferrable>()
                 .All(e => e == element || e.ShortName.Value != (name ?? element.ShortName.Value));
         }
 
@@ -275,6 +270,14 @@ namespace torneTec.SystemDesk.DomainModel.EntityFoundation.Core
         }
     }
 
+    /// <summary>Tells a change of an element to the elements it concerns; <see cref="Owner"/> is the changed element.</summary>
+    public class PropagatePropertyChangedEventArgs : PropertyChangedEventArgs
+    {
+        public PropagatePropertyChangedEventArgs(IBaseElement owner, string propertyName) : base(propertyName) { Owner = owner; }
+
+        public IBaseElement Owner { get; }
+    }
+
     public static class ElementCheckResultHelper
     {
         /// <summary>Whether the text matches the pattern (a regular expression) as a whole.</summary>
@@ -292,9 +295,11 @@ namespace torneTec.SystemDesk.DomainModel.EntityFoundation.Core
     public class ElementIcon
     {
         public System.Windows.Media.ImageSource Source => null;
+
+        public static implicit operator System.Windows.Controls.Image(ElementIcon icon) => new System.Windows.Controls.Image { Source = icon?.Source };
     }
 
-    public enum DeletionConfirmationMode { None, ByName, ByList }
+    public enum DeletionConfirmationMode { None, ByName, ByList, ElementShortName, PromptUser, WithoutConfirmationDialog }
 
     /// <summary>The open project: the root of the model.</summary>
     public interface IProject : IBaseElement

@@ -172,7 +172,7 @@ namespace torneTec.SystemDesk.DomainModel.Implementation
             Connectors.Add(connector);
             foreach (var port in ports.OfType<PortPrototype>())
             {
-                port.RaiseSwConnectorAttached();
+                port.RaiseSwConnectorAttached(connector);
             }
 
             return connector;
@@ -306,7 +306,7 @@ namespace torneTec.SystemDesk.DomainModel.Implementation
             return other != null && other != this && directions && CompositionSwComponentType.Compatible(this, other);
         }
 
-        internal void RaiseSwConnectorAttached() => SwConnectorAttached?.Invoke(this, EventArgs.Empty);
+        internal void RaiseSwConnectorAttached(ISwConnector connector) => SwConnectorAttached?.Invoke(this, new PropagatePropertyChangedEventArgs(connector, "SwConnector"));
 
         protected override BaseElement Clone()
         {

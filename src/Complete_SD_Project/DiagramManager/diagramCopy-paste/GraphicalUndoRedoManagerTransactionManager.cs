@@ -24,7 +24,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager
         /// <param name="transactionName">Transaction name</param>
         /// <param name="diagram">The diagram.</param>
         /// <returns>Undo name for the new undo step</returns>
-        public static string CreateTransactionName(string transactionName, IDiagram diagram)
+        public static string CreateTransactionName(string transactionName, IDiagram diagram = null)
         {
             if (diagram != null && transactionName != null && diagram.GraphicalDiagram != null && diagram.DiagramName != null)
             {

@@ -179,7 +179,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram {
                         }
                     }
                 }
-                using (UserTransactionManager.CreateTransaction(GenerateTransactionName(nameof(ComponentDiagramViewOnDragOver)), Resource.DragOverTransaction))
+                using (UserTransactionManager.CreateTransaction(UserTransactionManagerExtensions.GenerateTransactionName(nameof(ComponentDiagramViewOnDragOver)), Resource.DragOverTransaction))
                 {
                     var portInterfaceVm = (PortInterfaceViewModel)null;
                     var swComponentTypeViewModel = (SwComponentTypeViewModel)null;
@@ -441,7 +441,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram {
 
                 this.componentDiagramView.StartTransaction("DropOperation");
 
-                using (UserTransactionManager.CreateTransaction(GenerateTransactionName("ComponentDiagramViewOnDrop"),
+                using (UserTransactionManager.CreateTransaction(UserTransactionManagerExtensions.GenerateTransactionName("ComponentDiagramViewOnDrop"),
                            GraphicalUndoRedoManagerTransactionManager.CreateTransactionName(Resource.AddingElementsToDiagramTransaction, this), UserTransactionType.Modifying, redoable: true))
                 {
                     using (GraphicalUndoRedoManagerTransactionManager.CreateTransaction(this, nameof(ComponentDiagramViewOnDrop)))

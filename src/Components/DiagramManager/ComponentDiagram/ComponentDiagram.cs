@@ -435,7 +435,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram
                            GraphicalUndoRedoManagerTransactionManager.CreateTransactionName(
                                Properties.Resource.AutoLayoutTransaction, this), UserTransactionType.Normal, true))
                 {
-                    using (new GraphicalUndoRedoManagerTransactionManager(this, nameof(ExecuteAutolayout)))
+                    using (GraphicalUndoRedoManagerTransactionManager.CreateTransaction(this, nameof(ExecuteAutolayout)))
                     {
                         var swComponentTypeViewModel = componentDiagramView.NodesSource
                             .OfType<SwComponentTypeViewModel>().FirstOrDefault();

@@ -123,13 +123,13 @@ internal partial class ComponentDiagram : UserControl, ICleanup, IDiagram {
                 var expandableViewModel = node.Data as IExpandable;
                 if (expandableViewModel != null) {
                     if (expandableViewModel.IsExpanded) {
-                        using (UserTransactionManager.CreateTransaction(UserTransactionManagerExtensions.GenerateTransactionName("OnPortInterfaceExpanderMouseLeftButtonUp"), GraphicalUndoRedoManagerTransactionManager.CreateTransactionName(Resource.CollapsingPortInterfaceElementsTransaction, this), Enumerations.UserTransactionType.UiAction, false, false)) {
+                        using (UserTransactionManager.CreateTransaction(UserTransactionManagerExtensions.GenerateTransactionName("OnPortInterfaceExpanderMouseLeftButtonUp"), GraphicalUndoRedoManagerTransactionManager.CreateTransactionName(Resource.CollapsingPortInterfaceElementsTransaction, this), Core.Enumerations.UserTransactionType.UiAction, false, false)) {
                             using (GraphicalUndoRedoManagerTransactionManager.CreateTransaction(this, "OnPortInterfaceExpanderMouseLeftButtonUp")) {
                                 expandableViewModel.Collapse();
                             }
                         }
                     } else {
-                        using (UserTransactionManager.CreateTransaction(UserTransactionManagerExtensions.GenerateTransactionName("OnPortInterfaceExpanderMouseLeftButtonUp"), GraphicalUndoRedoManagerTransactionManager.CreateTransactionName(Resource.ExpandingPortInterfaceElementsTransaction, this), Enumerations.UserTransactionType.UiAction, false, false)) {
+                        using (UserTransactionManager.CreateTransaction(UserTransactionManagerExtensions.GenerateTransactionName("OnPortInterfaceExpanderMouseLeftButtonUp"), GraphicalUndoRedoManagerTransactionManager.CreateTransactionName(Resource.ExpandingPortInterfaceElementsTransaction, this), Core.Enumerations.UserTransactionType.UiAction, false, false)) {
                             using (GraphicalUndoRedoManagerTransactionManager.CreateTransaction(this, "OnPortInterfaceExpanderMouseLeftButtonUp")) {
                                 expandableViewModel.Expand();
                             }

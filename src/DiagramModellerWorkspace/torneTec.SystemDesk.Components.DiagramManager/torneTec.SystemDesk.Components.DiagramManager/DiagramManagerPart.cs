@@ -31,7 +31,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager
 			{
 				if (swComponentType.ComponentDiagram.Value == null)
 				{
-					swComponentType.ComponentDiagram.SetNew(isNew: true);
+					swComponentType.ComponentDiagram.SetNew(true);
 				}
 				IWindow window = FindBarKeeperWindow(swComponentType.ComponentDiagram.Value);
 				if (window == null)
@@ -48,7 +48,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager
 					ComponentDiagram.ComponentDiagram componentDiagram = new ComponentDiagram.ComponentDiagram(graphicalComponentDiagram, swComponentType, contextObject, mdiWindow);
 					ManualResetEventSlim manualResetEventSlimOnInitialLayoutCompleted = componentDiagram.CreateNewManualResetEventSlimInstance();
 					componentDiagram.InitializeDiagram();
-					componentDiagram.LoadDiagram(forceLoad: true);
+					componentDiagram.LoadDiagram(true);
 					mdiWindow.Content = componentDiagram;
 					componentDiagram.RegisterNewInitialLayoutCompletedEvent(delegate
 					{
@@ -80,7 +80,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager
 			mdiWindow.MdiWindowClosing += CompositionDiagramWindowClosing;
 			CompositionDiagram.CompositionDiagram compositionDiagram = new CompositionDiagram.CompositionDiagram(graphicalCompositionDiagram, contextObject, mdiWindow);
 			ManualResetEventSlim manualResetEventSlimOnInitialLayoutCompleted = compositionDiagram.RegisterNewInitialLayoutWaitHandler();
-			compositionDiagram.LoadDiagram(forceLoad: true);
+			compositionDiagram.LoadDiagram(true);
 			mdiWindow.Content = compositionDiagram;
 			CompositionDiagramWindowGotFocus(mdiWindow, null);
 			return manualResetEventSlimOnInitialLayoutCompleted;
@@ -308,7 +308,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager
 						mdiWindow.MdiWindowClosing += CompositionDiagramWindowClosing;
 						ServiceConnectionDiagram serviceConnectionDiagram = new ServiceConnectionDiagram(graphicalServiceConnectionDiagram, ecuConfiguration, contextObject, mdiWindow);
 						ManualResetEventSlim manualResetEventSlimOnInitialLayoutCompleted = serviceConnectionDiagram.RegisterNewInitialLayoutWaitHandler();
-						serviceConnectionDiagram.LoadDiagram(forceLoad: true);
+						serviceConnectionDiagram.LoadDiagram(true);
 						mdiWindow.Content = serviceConnectionDiagram;
 						CompositionDiagramWindowGotFocus(mdiWindow, null);
 						return manualResetEventSlimOnInitialLayoutCompleted;
@@ -330,7 +330,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager
 					{
 						using (GraphicalUndoRedoManagerTransactionManager.CreateTransaction(pushableNode.Diagram, "PushToBottomSide"))
 						{
-							pushableNode.PushToBottomSide(flushModel: true);
+							pushableNode.PushToBottomSide(true);
 						}
 					}
 				}
@@ -348,7 +348,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager
 					{
 						using (GraphicalUndoRedoManagerTransactionManager.CreateTransaction(pushableNode.Diagram, "PushToLeftSide"))
 						{
-							pushableNode.PushToLeftSide(flushModel: true);
+							pushableNode.PushToLeftSide(true);
 						}
 					}
 				}
@@ -366,7 +366,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager
 					{
 						using (GraphicalUndoRedoManagerTransactionManager.CreateTransaction(pushableNode.Diagram, "PushToRightSide"))
 						{
-							pushableNode.PushToRightSide(flushModel: true);
+							pushableNode.PushToRightSide(true);
 						}
 					}
 				}
@@ -384,7 +384,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager
 					{
 						using (GraphicalUndoRedoManagerTransactionManager.CreateTransaction(pushableNode.Diagram, "PushToTopSide"))
 						{
-							pushableNode.PushToTopSide(flushModel: true);
+							pushableNode.PushToTopSide(true);
 						}
 					}
 				}

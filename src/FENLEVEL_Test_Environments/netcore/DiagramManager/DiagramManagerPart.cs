@@ -539,7 +539,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager
                 compositionDiagram.Role = Enum.GetName(typeof(CompositionDiagramRole),
                                                        graphicalCompositionDiagram is IGraphicalServiceConnectionDiagram ?
                                                            CompositionDiagramRole.ServiceConnectionDiagram :
-                                                               CompositionDiagramRole.None);
+                                                               CompositionDiagramRole.CompositionDiagram);
             }
 
             element.Id = portPrototype.SdId.ToString();

@@ -21,6 +21,7 @@ using DevExpress.Xpf.NavBar;
 
 using Northwoods.GoXam;
 using Northwoods.GoXam.Model;
+using static Northwoods.GoXam.PartManager;
 
 namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 {

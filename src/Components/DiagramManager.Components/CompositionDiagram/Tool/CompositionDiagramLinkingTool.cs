@@ -36,7 +36,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Tool
 
         public override bool CanStart()
         {
-            return base.CanStart() && LicenceManager.AllowOperation(compositionDiagram.DiagramKind) && (compositionDiagram.ActionMode == DiagramActionMode.NORMAL || this.IsShiftKeyDown());
+            return base.CanStart() && LicenceManager.AllowOperation(compositionDiagram.DiagramKind) && (compositionDiagram.ActionMode == ActionMode.Link || this.IsShiftKeyDown());
         }
 
         public override void DoStart()

@@ -46,7 +46,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
         private Spot spot;
         private TextSide textSide;
 
-        public DelegationPortPrototypeViewModel(CompositionDiagramModel model, IPortPrototype portPrototype) : base(model, ElementType.DelegationPortPrototype, DefaultLayoutFactory.GetDefaultPortPrototypeWidth())
+        public DelegationPortPrototypeViewModel(CompositionDiagramModel model, IPortPrototype portPrototype) : base(model, DefaultLayoutFactory.GetDefaultPortPrototypeWidth(), DefaultLayoutFactory.GetDefaultPortPrototypeWidth())
         {
             this.model = model;
 

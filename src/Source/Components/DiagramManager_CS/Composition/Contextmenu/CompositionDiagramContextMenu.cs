@@ -131,7 +131,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 
                         var configuration = new SelectionDialogConfiguration<IIdentifiable>
                         {
-                            SelectionMode = SelectionMode.HierarchicalSelectionMode,
+                            SelectionMode = torneTec.SystemDesk.GuiFoundation.Controls.FilteredTreeControl.SelectionMode.HierarchicalSelectionMode,
                             ElementFilter = x => { return addedListOfElements.Contains(x); },
                             ContextElement = this.diagramModel.ContextObject,
                             ShowPropertyView = false,
