@@ -683,6 +683,10 @@ namespace torneTec.SystemDesk.Components.DiagramManager
             window?.Close();
         }
 
+        private IWindow overviewWindow;
+        private DiagramOverview diagramOverview;
+        private Toolbox toolbox;
+
         /// <summary>
         /// Creates the overview.
         /// </summary>

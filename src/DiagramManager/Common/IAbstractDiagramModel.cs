@@ -21,6 +21,13 @@ namespace torneTec.SystemDesk.Components.DiagramManager
 		IDiagram? GetDiagram();
 
 		/// <summary>
+		/// Finds the node viewmodel of the given key.
+		/// </summary>
+		/// <param name="key">The node key.</param>
+		/// <returns>The node viewmodel if there is one; otherwise null.</returns>
+		DiagramBaseNodeViewModel FindNodeByKey(string key);
+
+		/// <summary>
 		/// Model name.
 		/// </summary>
 		string DiagramName { get; }

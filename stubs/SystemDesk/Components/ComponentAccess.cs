@@ -77,7 +77,7 @@ namespace torneTec.SystemDesk.DomainModel.EntityFoundation.Core
 
     public interface INavigationManager
     {
-        void AddToNavigationHistory(INavigationElement element, Action<INavigationElement> navigate = null);
+        void AddToNavigationHistory(INavigationElement element, Func<object, bool> navigate = null);
 
         void ActivateUndoRedoNavigationTracking(object view);
 
@@ -95,7 +95,7 @@ namespace torneTec.SystemDesk.DomainModel.EntityFoundation.Core
 
         public IList<INavigationElement> NavigationHistory { get; } = new List<INavigationElement>();
 
-        public void AddToNavigationHistory(INavigationElement element, Action<INavigationElement> navigate = null)
+        public void AddToNavigationHistory(INavigationElement element, Func<object, bool> navigate = null)
         {
             if (!NavigationHistory.Contains(element))
             {

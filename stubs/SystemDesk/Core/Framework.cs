@@ -38,7 +38,7 @@ namespace torneTec.SystemDesk.Core
         public static IList<string> CommittedTransactions { get; } = new List<string>();
 
         public static IUserTransaction CreateTransaction(string name, string undoRedoName = null, UserTransactionType type = UserTransactionType.Undoable,
-            bool showDialogWhenAborted = true, bool asynchronousTransaction = false, bool GetOnlyTransaction = false, bool affectsHistoryAndModifiedState = true, bool updateUserModified = false)
+            bool showDialogWhenAborted = true, bool asynchronousTransaction = false, bool GetOnlyTransaction = false, bool affectsHistoryAndModifiedState = true, bool updateUserModified = false, bool redoable = true)
         {
             var transaction = new Transaction(name);
             Open.Push(transaction);
