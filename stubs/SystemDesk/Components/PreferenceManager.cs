@@ -45,7 +45,6 @@ namespace torneTec.SystemDesk.Components.PreferenceManager.Exceptions
 
     public class PropertyNotFoundException : BaseException { public PropertyNotFoundException(string name) : base(name) { } }
 
-    public class PreferenceValueCannotBeSetException : BaseException { public PreferenceValueCannotBeSetException(string message) : base(message) { } }
 }
 
 namespace torneTec.SystemDesk.Core
