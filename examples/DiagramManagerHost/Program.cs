@@ -1,0 +1,63 @@
+using System;
+using System.Windows;
+using torneTec.SystemDesk.ComponentFoundation;
+using torneTec.SystemDesk.Components.DiagramManager;
+using torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Composition;
+using torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Components;
+using torneTec.SystemDesk.DomainModel.EntityFoundation.Core;
+using torneTec.SystemDesk.DomainModel.Implementation;
+
+namespace DiagramManagerHost
+{
+    /// <summary>
+    /// Does what SystemDesk does for the DiagramManager plug-in: creates and starts the component, opens a project,
+    /// tells the component about the project's events, and drives the diagram API that other components call.
+    /// </summary>
+    internal static class Program
+    {
+        [STAThread]
+        private static void Main()
+        {
+            var application = new Application();
+
+            // The host creates every component, then starts them.
+            var component = new DiagramManagerComponent();
+            component.Create();
+            component.PrepareToStart();
+
+            // A project with a composition of two components and its diagram.
+            var project = new Project("Example");
+            ((ProjectManager)ProjectManagerComponentAccess.ProjectManager).ActiveProject = project;
+            component.ProjectCreating("Example.sdp");
+            var speed = new SenderReceiverInterface("SpeedIf");
+            var sensorType = new ApplicationSwComponentType("SensorType");
+            sensorType.Ports.Add(new PPortPrototype("Speed", speed));
+            var composition = new CompositionSwComponentType("Vehicle");
+            project.Elements.Add(composition);
+            composition.Components.Add(new SwComponentPrototype("Sensor", sensorType));
+            var diagram = composition.CompositionDiagrams.AddNew();
+            component.ProjectCreated("Example.sdp");
+
+            // Lifecycle, add, query, appearance, layout and export through the plug-in's provided port.
+            var diagramManager = (DiagramManagerPart)DiagramManagerComponentAccess.DiagramManager;
+            diagramManager.OpenGraphicalCompositionDiagram(diagram, null, false).Wait();
+            var display = diagramManager.AddGraphicalElement<ISwComponentPrototype>(diagram, composition, "Display");
+            foreach (var element in diagramManager.GetAtomicSoftwareComponents(diagram))
+            {
+                Console.WriteLine("{0} at {1}", element.Key.ShortName.Value, diagramManager.GetPosition(diagram, element.Value));
+            }
+
+            diagramManager.SetBackgroundColor(display.Value, 255, 230, 240, 255);
+            diagramManager.SetShowGrid(diagram, true);
+            diagramManager.AutoLayoutGraphicalDiagram(diagram).Wait();
+            Console.WriteLine("Exported: {0}", diagramManager.ExportDiagram(diagram, "Vehicle.diagram", false));
+
+            // The host saves and closes the project.
+            component.ProjectSaving("Example.sdp");
+            diagramManager.CloseDiagram(diagram);
+            component.ProjectClosing("Example.sdp");
+            component.ProjectClosed("Example.sdp");
+            application.Shutdown();
+        }
+    }
+}
