@@ -2,7 +2,7 @@ using System;
 using System.Windows;
 using torneTec.SystemDesk.ComponentFoundation;
 using torneTec.SystemDesk.Components.DiagramManager;
-using torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Composition;
+using torneTec.SystemDesk.DomainModel.AUTOSAR.AdaptivePlatform.ApplicationDesign.ApplicationStructure;
 using torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Components;
 using torneTec.SystemDesk.DomainModel.EntityFoundation.Core;
 using torneTec.SystemDesk.DomainModel.Implementation;
@@ -25,7 +25,7 @@ namespace DiagramManagerHost
             component.Create();
             component.PrepareToStart();
 
-            // A project with a composition of two components and its diagram.
+            // A project with a composition of one component and its diagram.
             var project = new Project("Example");
             ((ProjectManager)ProjectManagerComponentAccess.ProjectManager).ActiveProject = project;
             component.ProjectCreating("Example.sdp");
@@ -41,7 +41,8 @@ namespace DiagramManagerHost
             // Lifecycle, add, query, appearance, layout and export through the plug-in's provided port.
             var diagramManager = (DiagramManagerPart)DiagramManagerComponentAccess.DiagramManager;
             diagramManager.OpenGraphicalCompositionDiagram(diagram, null, false).Wait();
-            var display = diagramManager.AddGraphicalElement<ISwComponentPrototype>(diagram, composition, "Display");
+            var display = diagramManager.AddGraphicalElement<IApplicationSwComponentType>(diagram, diagram, "Display");
+            diagramManager.AddGraphicalElement<IPPortPrototype>(diagram, diagram, "VehicleSpeed");
             foreach (var element in diagramManager.GetAtomicSoftwareComponents(diagram))
             {
                 Console.WriteLine("{0} at {1}", element.Key.ShortName.Value, diagramManager.GetPosition(diagram, element.Value));
