@@ -1,12 +1,9 @@
 using System.Collections.Generic;
 using torneTec.SystemDesk.Core;
-using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Datatype;
 using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.PortInterface;
 using torneTec.SystemDesk.Entities.AUTOSAR403.CommonStructure.ModeDeclaration;
-using torneTec.SystemDesk.Entities.AUTOSAR403.CommonStructure.TriggerDeclaration;
 using torneTec.SystemDesk.Entities.EntityFoundation.Core;
 using torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram.DiagramElements;
-using torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram.XmlIO;
 using torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.Diagram;
 using torneTec.SystemDesk.Entities.Diagram;
 

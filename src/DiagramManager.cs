@@ -29,7 +29,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.Interfaces {
         
         torneTec.SystemDesk.Components.DiagramManager.Interfaces.ICalibrationElementInDiagramBasics AddNewCalibrationElementArray();
         
-        torneTec.SystemDesk.Components.DiagramManager.DiagramCheckResult CheckAddNewCalibrationElementArray();
+        torneTec.SystemDesk.Components.DiagramManager.Interfaces.DiagramCheckResult CheckAddNewCalibrationElementArray();
     }
     
     
@@ -37,7 +37,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.Interfaces {
         
         torneTec.SystemDesk.Components.DiagramManager.Interfaces.IOperationInDiagramBasics AddNewOperation();
         
-        torneTec.SystemDesk.Components.DiagramManager.DiagramCheckResult CheckAddNewOperation();
+        torneTec.SystemDesk.Components.DiagramManager.Interfaces.DiagramCheckResult CheckAddNewOperation();
     }
     
     
@@ -126,7 +126,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.Interfaces {
     
     public interface IInterfaceElementInDiagramBasics : torneTec.SystemDesk.Components.DiagramManager.Interfaces.IWrappedEntityInDiagramBasics {
         
-        torneTec.SystemDesk.Components.DiagramManager.DiagramCheckResult CheckSetName(string text);
+        torneTec.SystemDesk.Components.DiagramManager.Interfaces.DiagramCheckResult CheckSetName(string text);
     }
     
     
@@ -137,7 +137,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.Interfaces {
             set;
         }
 
-        torneTec.SystemDesk.Components.DiagramManager.DiagramCheckResult CheckRemoveInterfaceElement(torneTec.SystemDesk.Components.DiagramManager.Interfaces.IInterfaceElementInDiagramBasics graphicalInterfaceElement);
+        torneTec.SystemDesk.Components.DiagramManager.Interfaces.DiagramCheckResult CheckRemoveInterfaceElement(torneTec.SystemDesk.Components.DiagramManager.Interfaces.IInterfaceElementInDiagramBasics graphicalInterfaceElement);
         
         void RemoveInterfaceElement(torneTec.SystemDesk.Components.DiagramManager.Interfaces.IInterfaceElementInDiagramBasics graphicalInterfaceElement);
         
@@ -145,7 +145,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.Interfaces {
             get;
         }
         
-        torneTec.SystemDesk.Components.DiagramManager.DiagramCheckResult CheckSetName(string text);
+        torneTec.SystemDesk.Components.DiagramManager.Interfaces.DiagramCheckResult CheckSetName(string text);
     }
     
     
@@ -155,9 +155,9 @@ namespace torneTec.SystemDesk.Components.DiagramManager.Interfaces {
         
         torneTec.SystemDesk.Components.DiagramManager.Interfaces.IModeDeclarationGroupInDiagramBasics AddNewModeDeclarationGroup(torneTec.SystemDesk.Components.DiagramManager.Interfaces.IModeDeclarationGroupTypeInDiagramBasics modeDeclarationGroupType);
         
-        torneTec.SystemDesk.Components.DiagramManager.DiagramCheckResult CheckAddNewModeDeclarationGroup();
+        torneTec.SystemDesk.Components.DiagramManager.Interfaces.DiagramCheckResult CheckAddNewModeDeclarationGroup();
         
-        torneTec.SystemDesk.Components.DiagramManager.DiagramCheckResult CheckAddNewModeDeclarationGroup(torneTec.SystemDesk.Components.DiagramManager.Interfaces.IModeDeclarationGroupTypeInDiagramBasics modeDeclarationGroupType);
+        torneTec.SystemDesk.Components.DiagramManager.Interfaces.DiagramCheckResult CheckAddNewModeDeclarationGroup(torneTec.SystemDesk.Components.DiagramManager.Interfaces.IModeDeclarationGroupTypeInDiagramBasics modeDeclarationGroupType);
     }
     
     
@@ -184,41 +184,41 @@ namespace torneTec.SystemDesk.Components.DiagramManager.Interfaces {
         
         bool IsConnected(torneTec.SystemDesk.Components.DiagramManager.Interfaces.ISoftwareComponentInDiagramBasics componentPart);
         
-        torneTec.SystemDesk.Components.DiagramManager.DiagramCheckResult CheckSetName(string text);
+        torneTec.SystemDesk.Components.DiagramManager.Interfaces.DiagramCheckResult CheckSetName(string text);
         
-        torneTec.SystemDesk.Components.DiagramManager.DiagramCheckResult CheckIsNameWriteable();
+        torneTec.SystemDesk.Components.DiagramManager.Interfaces.DiagramCheckResult CheckIsNameWriteable();
 
-        torneTec.SystemDesk.Components.DiagramManager.DiagramCheckResult CheckSetNewSenderInterface();
+        torneTec.SystemDesk.Components.DiagramManager.Interfaces.DiagramCheckResult CheckSetNewSenderInterface();
 
-        torneTec.SystemDesk.Components.DiagramManager.DiagramCheckResult CheckSetNewReceiverInterface();
+        torneTec.SystemDesk.Components.DiagramManager.Interfaces.DiagramCheckResult CheckSetNewReceiverInterface();
 
-        torneTec.SystemDesk.Components.DiagramManager.DiagramCheckResult CheckSetNewServerInterface();
+        torneTec.SystemDesk.Components.DiagramManager.Interfaces.DiagramCheckResult CheckSetNewServerInterface();
 
-        torneTec.SystemDesk.Components.DiagramManager.DiagramCheckResult CheckSetNewClientInterface();
+        torneTec.SystemDesk.Components.DiagramManager.Interfaces.DiagramCheckResult CheckSetNewClientInterface();
 
-        torneTec.SystemDesk.Components.DiagramManager.DiagramCheckResult CheckSetNewModeSenderInterface();
+        torneTec.SystemDesk.Components.DiagramManager.Interfaces.DiagramCheckResult CheckSetNewModeSenderInterface();
 
-        torneTec.SystemDesk.Components.DiagramManager.DiagramCheckResult CheckSetNewModeReceiverInterface();
+        torneTec.SystemDesk.Components.DiagramManager.Interfaces.DiagramCheckResult CheckSetNewModeReceiverInterface();
 
-        torneTec.SystemDesk.Components.DiagramManager.DiagramCheckResult CheckSetNewCalibrationSenderInterface();
+        torneTec.SystemDesk.Components.DiagramManager.Interfaces.DiagramCheckResult CheckSetNewCalibrationSenderInterface();
 
-        torneTec.SystemDesk.Components.DiagramManager.DiagramCheckResult CheckSetNewCalibrationReceiverInterface();
+        torneTec.SystemDesk.Components.DiagramManager.Interfaces.DiagramCheckResult CheckSetNewCalibrationReceiverInterface();
 
-        torneTec.SystemDesk.Components.DiagramManager.DiagramCheckResult CheckSetNewSenderInterface(torneTec.SystemDesk.Components.DiagramManager.Interfaces.ISenderReceiverInterfaceTypeInDiagramBasics senderReceiverInterfaceType);
+        torneTec.SystemDesk.Components.DiagramManager.Interfaces.DiagramCheckResult CheckSetNewSenderInterface(torneTec.SystemDesk.Components.DiagramManager.Interfaces.ISenderReceiverInterfaceTypeInDiagramBasics senderReceiverInterfaceType);
         
-        torneTec.SystemDesk.Components.DiagramManager.DiagramCheckResult CheckSetNewReceiverInterface(torneTec.SystemDesk.Components.DiagramManager.Interfaces.ISenderReceiverInterfaceTypeInDiagramBasics senderReceiverInterfaceType);
+        torneTec.SystemDesk.Components.DiagramManager.Interfaces.DiagramCheckResult CheckSetNewReceiverInterface(torneTec.SystemDesk.Components.DiagramManager.Interfaces.ISenderReceiverInterfaceTypeInDiagramBasics senderReceiverInterfaceType);
         
-        torneTec.SystemDesk.Components.DiagramManager.DiagramCheckResult CheckSetNewServerInterface(torneTec.SystemDesk.Components.DiagramManager.Interfaces.IClientServerInterfaceTypeInDiagramBasics clientServerInterfaceType);
+        torneTec.SystemDesk.Components.DiagramManager.Interfaces.DiagramCheckResult CheckSetNewServerInterface(torneTec.SystemDesk.Components.DiagramManager.Interfaces.IClientServerInterfaceTypeInDiagramBasics clientServerInterfaceType);
         
-        torneTec.SystemDesk.Components.DiagramManager.DiagramCheckResult CheckSetNewClientInterface(torneTec.SystemDesk.Components.DiagramManager.Interfaces.IClientServerInterfaceTypeInDiagramBasics clientServerInterfaceType);
+        torneTec.SystemDesk.Components.DiagramManager.Interfaces.DiagramCheckResult CheckSetNewClientInterface(torneTec.SystemDesk.Components.DiagramManager.Interfaces.IClientServerInterfaceTypeInDiagramBasics clientServerInterfaceType);
         
-        torneTec.SystemDesk.Components.DiagramManager.DiagramCheckResult CheckSetNewModeSenderInterface(torneTec.SystemDesk.Components.DiagramManager.Interfaces.IModeSwitchInterfaceTypeInDiagramBasics modeSwitchInterfaceType);
+        torneTec.SystemDesk.Components.DiagramManager.Interfaces.DiagramCheckResult CheckSetNewModeSenderInterface(torneTec.SystemDesk.Components.DiagramManager.Interfaces.IModeSwitchInterfaceTypeInDiagramBasics modeSwitchInterfaceType);
         
-        torneTec.SystemDesk.Components.DiagramManager.DiagramCheckResult CheckSetNewModeReceiverInterface(torneTec.SystemDesk.Components.DiagramManager.Interfaces.IModeSwitchInterfaceTypeInDiagramBasics modeSwitchInterfaceType);
+        torneTec.SystemDesk.Components.DiagramManager.Interfaces.DiagramCheckResult CheckSetNewModeReceiverInterface(torneTec.SystemDesk.Components.DiagramManager.Interfaces.IModeSwitchInterfaceTypeInDiagramBasics modeSwitchInterfaceType);
         
-        torneTec.SystemDesk.Components.DiagramManager.DiagramCheckResult CheckSetNewCalibrationSenderInterface(torneTec.SystemDesk.Components.DiagramManager.Interfaces.ICalibrationInterfaceTypeInDiagramBasics calibrationInterfaceType);
+        torneTec.SystemDesk.Components.DiagramManager.Interfaces.DiagramCheckResult CheckSetNewCalibrationSenderInterface(torneTec.SystemDesk.Components.DiagramManager.Interfaces.ICalibrationInterfaceTypeInDiagramBasics calibrationInterfaceType);
 
-        torneTec.SystemDesk.Components.DiagramManager.DiagramCheckResult CheckSetNewCalibrationReceiverInterface(torneTec.SystemDesk.Components.DiagramManager.Interfaces.ICalibrationInterfaceTypeInDiagramBasics calibrationInterfaceType);
+        torneTec.SystemDesk.Components.DiagramManager.Interfaces.DiagramCheckResult CheckSetNewCalibrationReceiverInterface(torneTec.SystemDesk.Components.DiagramManager.Interfaces.ICalibrationInterfaceTypeInDiagramBasics calibrationInterfaceType);
         
         torneTec.SystemDesk.Components.DiagramManager.Interfaces.IInterfaceInDiagramBasics SetNewSenderInterface();
         
@@ -276,9 +276,9 @@ namespace torneTec.SystemDesk.Components.DiagramManager.Interfaces {
         
         torneTec.SystemDesk.Components.DiagramManager.Interfaces.IEventMessageInDiagramBasics AddNewEventMessage();
         
-        torneTec.SystemDesk.Components.DiagramManager.DiagramCheckResult CheckAddNewDataElement();
+        torneTec.SystemDesk.Components.DiagramManager.Interfaces.DiagramCheckResult CheckAddNewDataElement();
         
-        torneTec.SystemDesk.Components.DiagramManager.DiagramCheckResult CheckAddNewEventMessage();
+        torneTec.SystemDesk.Components.DiagramManager.Interfaces.DiagramCheckResult CheckAddNewEventMessage();
     }
     
     
@@ -286,19 +286,19 @@ namespace torneTec.SystemDesk.Components.DiagramManager.Interfaces {
         
         void GetDiagramLibraryLinkStatus(out bool visibleReference, out bool activeReference);
         
-        torneTec.SystemDesk.Components.DiagramManager.DiagramCheckResult CheckAddNewAssemblyPort();
+        torneTec.SystemDesk.Components.DiagramManager.Interfaces.DiagramCheckResult CheckAddNewAssemblyPort();
         
         torneTec.SystemDesk.Components.DiagramManager.Interfaces.IPortInDiagramBasics AddNewAssemblyPort();
         
-        torneTec.SystemDesk.Components.DiagramManager.DiagramCheckResult CheckSetName(string text);
+        torneTec.SystemDesk.Components.DiagramManager.Interfaces.DiagramCheckResult CheckSetName(string text);
         
-        torneTec.SystemDesk.Components.DiagramManager.DiagramCheckResult CheckIsNameWriteable();
+        torneTec.SystemDesk.Components.DiagramManager.Interfaces.DiagramCheckResult CheckIsNameWriteable();
     }
     
     
     public interface IWrappedEntityInDiagramBasics {
         
-        torneTec.SystemDesk.Components.DiagramManager.DiagramCheckResult CheckDelete();
+        torneTec.SystemDesk.Components.DiagramManager.Interfaces.DiagramCheckResult CheckDelete();
         
         void Delete();
         

@@ -10,6 +10,10 @@ namespace torneTec.SystemDesk.Components
   using torneTec.SystemDesk.Components.DiagramManager.Properties;
   using torneTec.SystemDesk.Core;
   using torneTec.SystemDesk.Entities.Enums;
+  using torneTec.SystemDesk.Components.BarKeeper.ExportedTypes;
+  using torneTec.SystemDesk.Components.DialogManager;
+  using torneTec.SystemDesk.Components.PreferenceManager;
+  using torneTec.SystemDesk.Components.ProjectManager;
 
   #endregion
 

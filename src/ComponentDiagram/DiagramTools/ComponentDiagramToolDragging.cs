@@ -1,6 +1,5 @@
 using System.Linq;
 using Northwoods.Go;
-using torneTec.SystemDesk.DomainModel.InterfaceLayer;
 using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.PortInterface;
 using System.Windows.Forms;
 using torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.Diagram;

@@ -1,7 +1,6 @@
 using System.Drawing;
 using torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.DiagramElements;
 using Northwoods.Go;
-using torneTec.SystemDesk.Entities.AUTOSAR;
 using torneTec.SystemDesk.Entities.AUTOSAR403.GenericStructure.GeneralTemplateClasses;
 using torneTec.SystemDesk.Entities.EntityFoundation.Core;
 using torneTec.SystemDesk.Components.DiagramManager.DiagramManager.Diagram;

@@ -8,13 +8,10 @@ using Northwoods.Go.Xml;
 using torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.Diagram;
 using torneTec.SystemDesk.Components.DiagramManager.DiagramManager.Diagram;
 using torneTec.SystemDesk.Components.DiagramManager.Enums;
-using torneTec.SystemDesk.Core.EntityExtensions;
 using torneTec.SystemDesk.Entities.AUTOSAR403.CommonStructure.ModeDeclaration;
 using torneTec.SystemDesk.Entities.AUTOSAR403.GenericStructure.GeneralTemplateClasses;
 using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.PortInterface;
 using torneTec.SystemDesk.Entities.EntityFoundation.Core;
-using torneTec.SystemDesk.Entities.EntityFoundation.EntityDescriptors;
-using Context = torneTec.SystemDesk.Core.EntityExtensions.Context;
 
 namespace torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.DiagramElements
 {

@@ -5,6 +5,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.Dialogs
     using System.Diagnostics.CodeAnalysis;
     using System.Windows.Forms;
     using torneTec.SystemDesk.Components.DiagramManager.DiagramManager.Diagram;
+    using torneTec.SystemDesk.Components.PreferenceManager;
 
     /// <summary>
     /// Composition diagram preference control.

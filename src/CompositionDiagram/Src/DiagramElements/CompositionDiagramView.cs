@@ -1,26 +1,17 @@
 using System;
 using System.Drawing;
-using torneTec.SystemDesk.Components.BarKeeper.ActionBarKeeper.ExportedTypes;
-using torneTec.SystemDesk.Components.BarKeeper.BarKeeper.ExportedTypes;
 using torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.Diagram;
-using torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.DiagramAdorner;
 using torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.DiagramElements;
 using torneTec.SystemDesk.Components.DiagramManager.DiagramManager.DiagramElements;
 using torneTec.SystemDesk.Components.DiagramManager.Exceptions;
 using torneTec.SystemDesk.Components.DiagramManager.Interfaces;
 using torneTec.SystemDesk.Components.DiagramManager.Messages;
 using torneTec.SystemDesk.Core;
-using torneTec.SystemDesk.Core.Commands;
 using torneTec.SystemDesk.Core.Enumerations;
-using torneTec.SystemDesk.Core.Models.Menu;
 using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Composition;
 using torneTec.SystemDesk.Entities.EntityFoundation.Core;
-using torneTec.SystemDesk.Entities.EntityFoundation.EntityDescriptors;
 using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Components;
-using torneTec.SystemDesk.DomainModel.InterfaceLayer;
 using Northwoods.Go;
-using torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Dialogs;
-using torneTec.SystemDesk.Core.Dialogs;
 using torneTec.SystemDesk.Entities.AUTOSAR403.GenericStructure.GeneralTemplateClasses;
 
 namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.DiagramElements {
@@ -103,7 +94,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Diagr
     internal void AddBoundary_Click(object sender, EventArgs e) {
       using (UserTransactionManager.CreateTransaction(UserTransactionType.Add)) {
         if (LastInput != null && CheckAddNewBoundary(LastInput.DocPoint)) {
-          AddNewBoundary(LastInput.DocPoint);
+          AddNewBoundary(LastInput.DocPoint, null);
         }
       }
     }

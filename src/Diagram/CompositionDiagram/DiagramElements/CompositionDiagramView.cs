@@ -1,68 +1,21 @@
 using System;
 using System.Collections.Generic;
 using torneTec.SystemDesk.Entities.EntityFoundation.Core;
-using torneTec.SystemDesk.Entities.EntityFoundation.EntityProperties;
-using torneTec.SystemDesk.Entities.EntityFoundation.EntityDescriptors;
 using torneTec.SystemDesk.Entities.AUTOSAR403;
 using torneTec.SystemDesk.Entities.AUTOSAR403.GenericStructure;
 using torneTec.SystemDesk.Entities.AUTOSAR403.GenericStructure.GeneralTemplateClasses;
-using torneTec.SystemDesk.Entities.AUTOSAR403.GenericStructure.AbstractStructure;
-using torneTec.SystemDesk.Entities.AUTOSAR403.GenericStructure.ImplementationDataTemplate;
-using torneTec.SystemDesk.Entities.AUTOSAR403.GenericStructure.ValuesSpecification;
-using torneTec.SystemDesk.Entities.AUTOSAR403.GenericStructure.ValueSpecification;
-using torneTec.SystemDesk.Entities.AUTOSAR403.GenericStructure.ValueSpecification.ValueSpecificationSubtypes;
-using torneTec.SystemDesk.Entities.AUTOSAR403.GenericStructure.ValueSpecification.LiteralSpecificationSubtypes;
-using torneTec.SystemDesk.Entities.AUTOSAR403.GenericStructure.ValueSpecification.TimeOutTypes;
 using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate;
-using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Services;
-using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Services.QueryServices;
 using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Components;
 using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Composition;
-using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Composition.SoftwareComponentDataSubtypes.AtomicSoftwareComponentSubtypes;
-using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Composition.SwComponentPrototypeSubtypes;
-using torneTec.SystemDesk.Entities.AUTOSAR403.BSWModuleTemplate;
-using torneTec.SystemDesk.Entities.AUTOSAR403.BSWModuleTemplate.BSWModuleDescription;
-using torneTec.SystemDesk.Entities.AUTOSAR403.BSWModuleTemplate.BSWModuleDescription.BSWBehaviorDataSubtypes;
-using torneTec.SystemDesk.Entities.AUTOSAR403.GenericStructure.SoftwareSystems;
-using torneTec.SystemDesk.Entities.AUTOSAR403.GenericStructure.SoftwareSystems.SoftwareProcesses;
-using torneTec.SystemDesk.Entities.AUTOSAR403.GenericStructure.SoftwareSystems.SoftwareProcesses.MulticorePartitionsSubtypes;
 using torneTec.SystemDesk.Entities.Enums;
-using torneTec.SystemDesk.Entities.Langauge;
-using torneTec.SystemDesk.Entities.Messages;
 using torneTec.SystemDesk.Components.DiagramManager.DiagramManager.DiagramElements;
 using torneTec.SystemDesk.Components.DiagramManager.Messages;
-using torneTec.SystemDesk.Components.DiagramManager.MetaElements;
 using torneTec.SystemDesk.Components.DiagramManager.Enums;
 using torneTec.SystemDesk.Components.DiagramManager.Exceptions;
-using AR = torneTec.SystemDesk.Entities.AUTOSAR403.GenericStructure.AbstractStructure;
-using CM = torneTec.SystemDesk.Entities.AUTOSAR403.GenericStructure.ImplementationDataTemplate;
-using VSSE = torneTec.SystemDesk.Entities.AUTOSAR403.GenericStructure.ValuesSpecification;
-using VS = torneTec.SystemDesk.Entities.AUTOSAR403.GenericStructure.ValueSpecification;
-using VSSubtypes = torneTec.SystemDesk.Entities.AUTOSAR403.GenericStructure.ValueSpecification.ValueSpecificationSubtypes;
-using LitSpecSubtypes = torneTec.SystemDesk.Entities.AUTOSAR403.GenericStructure.ValueSpecification.LiteralSpecificationSubtypes;
-using TimeOutTypes = torneTec.SystemDesk.Entities.AUTOSAR403.GenericStructure.ValueSpecification.TimeOutTypes;
-using VersionsSubtypes = torneTec.SystemDesk.Entities.AUTOSAR403.GenericStructure.VersionData.VersionsSubtypes;
 using SWC = torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate;
 using SWCD = torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Composition;
-using SWCDSub = torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Composition.SoftwareComponentDataSubtypes;
-using SWCDSubAtomic = torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Composition.SoftwareComponentDataSubtypes.AtomicSoftwareComponentSubtypes;
-using SWCDSubComposition = torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Composition.SoftwareComponentDataSubtypes.CompositionSubtypes;
-using SWCDSubSwComponentPrototypeComponent = torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Composition.SwComponentPrototypeSubtypes;
-using BCT = torneTec.SystemDesk.Entities.AUTOSAR403.BSWModuleTemplate;
-using BMD = torneTec.SystemDesk.Entities.AUTOSAR403.BSWModuleTemplate.BSWModuleDescription;
-using BBD = torneTec.SystemDesk.Entities.AUTOSAR403.BSWModuleTemplate.BSWModuleDescription.BSWBehaviorDataSubtypes;
-using BPDesc = torneTec.SystemDesk.Entities.AUTOSAR403.BSWModuleTemplate.BSWModuleDescription.BSWProcessDescriptionSubtypes;
-using Ecuconftmpl = torneTec.SystemDesk.Entities.AUTOSAR403.ECUConfigurationTemplate;
-using BSWConfig = torneTec.SystemDesk.Entities.AUTOSAR403.ECUConfigurationTemplate.ECUConfiguration.ECUConfigurationSubtypes.BSWModuleDescriptionSubtypes;
-using SWSystem = torneTec.SystemDesk.Entities.AUTOSAR403.GenericStructure.SoftwareSystems;
-using SWP = torneTec.SystemDesk.Entities.AUTOSAR403.GenericStructure.SoftwareSystems.SoftwareProcesses;
-using MCP = torneTec.SystemDesk.Entities.AUTOSAR403.GenericStructure.SoftwareSystems.SoftwareProcesses.MulticorePartitionsSubtypes;
 using EntityEnums = torneTec.SystemDesk.Entities.Enums;
 using EntityFoundation = torneTec.SystemDesk.Entities.EntityFoundation;
-using torneTec.SystemDesk.Entities.EntityFoundation.EntityPropertyValue;
-using torneTec.SystemDesk.Components.DiagramManager.DiagramManager.Events;
-using CompDefMs=torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.DiagramElements.CompositionDiagramEvents.CompositionDiagramElementModification;
-using GoLayout = torneTec.SystemDesk.Components.DiagramManager.GoLayouters.AdditionalGoLayouters.SortLayout;
 
 namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.DiagramElements
 {
@@ -456,7 +409,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Diagr
 			if (CompositionSwComponentType != null)
 			{
 				SWC.Components.IPortPrototype newElement;
-				if (direction == PortDirection.PProvided)
+				if (direction == PortDirection.Provided)
 					newElement = ((SWC.Components.ISwComponentType)CompositionSwComponentType).Ports.AddNewPPortPrototype();
 				else
 					newElement = ((SWC.Components.ISwComponentType)CompositionSwComponentType).Ports.AddNewRPortPrototype();

@@ -8,7 +8,6 @@ using Northwoods.Go;
 using torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram.DiagramTools;
 using Diag = torneTec.SystemDesk.Entities.Diagram;
 using torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.DiagramElements;
-using torneTec.SystemDesk.DomainModel.EntityInterface;
 using torneTec.SystemDesk.Components.DiagramManager.Enums;
 using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.PortInterface;
 using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Components;
@@ -21,13 +20,10 @@ using torneTec.SystemDesk.Entities.AUTOSAR403.GenericStructure.GeneralTemplateCl
 using torneTec.SystemDesk.Components.DiagramManager.Exceptions;
 using torneTec.SystemDesk.Components.DiagramManager.Messages;
 using torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.Diagram;
-using torneTec.SystemDesk.Entities.AUTOSAR403.CommonStructure.Constants;
-using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.DataMapping;
 using torneTec.SystemDesk.Entities.EntityFoundation.Core;
 using torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.DiagramTools;
 using torneTec.SystemDesk.Components.DiagramManager.DiagramManager.DiagramElements;
 using torneTec.SystemDesk.Components.DiagramManager.Dialogs;
-using torneTec.SystemDesk.DomainExtensions.SoftwareSystems;
 
 namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram.DiagramElements
 {

@@ -5,7 +5,6 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Diagr
     using torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.DiagramElements;
     using torneTec.SystemDesk.Core;
     using torneTec.SystemDesk.Core.Enumerations;
-    using torneTec.SystemDesk.DomainModel.InterfaceLayer;
     using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Composition;
     using torneTec.SystemDesk.Entities.Diagram;
     using Northwoods.Go;

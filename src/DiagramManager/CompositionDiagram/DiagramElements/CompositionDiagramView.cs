@@ -22,7 +22,6 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Diagr
     using torneTec.SystemDesk.Entities.Diagram;
     using torneTec.SystemDesk.Entities.EntityFoundation;
     using torneTec.SystemDesk.Entities.EntityFoundation.Core;
-    using torneTec.SystemDesk.Entities.EntityFoundation.EntityDescriptors;
     using Northwoods.Go;
 
     internal partial class CompositionDiagramView : DiagramView

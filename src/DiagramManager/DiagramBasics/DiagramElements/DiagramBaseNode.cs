@@ -637,7 +637,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.DiagramEle
         internal IPortPrototype AddNewAssemblyPort(PortDirection direction)
         {
             IPortPrototype newPort = null;
-            if (direction == PortDirection.Provision)
+            if (direction == PortDirection.Provided)
             {
                 if (graphicalComponent.Ports.CheckAddNewPPortPrototype())
                 {

@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using Northwoods.Go;
 using torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.Diagram;
-using torneTec.SystemDesk.DomainModel.InterfaceLayer;
 using torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.DiagramElements;
 using torneTec.SystemDesk.Components.DiagramManager.DiagramManager.DiagramElements;
 

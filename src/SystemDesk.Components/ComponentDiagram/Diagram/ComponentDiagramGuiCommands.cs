@@ -4,16 +4,13 @@ using System.Drawing;
 using System.Linq;
 using System.Xml;
 using Northwoods.Go;
-using torneTec.SystemDesk.Components.DiagramManager.CreationWizard.AutoLayout;
 using torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram.DiagramElements;
 using torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.Diagram;
 using torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.DiagramElements;
 using torneTec.SystemDesk.Core;
 using torneTec.SystemDesk.Core.Enumerations;
-using torneTec.SystemDesk.DomainModel.EntityServices;
-using torneTec.SystemDesk.DomainModel.InterfaceLayer.Services.Planning;
-using torneTec.SystemDesk.DomainModel.InterfaceLayer.Services.UserInteraction.GuiCommands;
 using torneTec.SystemDesk.Entities.Diagram;
+using torneTec.SystemDesk.Components.BarKeeper.ExportedTypes;
 
 namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram.Diagram
 {

@@ -6,28 +6,13 @@ using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Components;
 using System.Windows;
 using torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.DiagramElements;
 using torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.DiagramTools;
-using System.Windows.Controls;
 using torneTec.SystemDesk.Entities.AUTOSAR403.GenericStructure.GeneralTemplateClasses;
-using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Components.PPortPrototypeSubtypes;
 using torneTec.SystemDesk.Entities.EntityFoundation.EntityDescriptors;
 using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.PortInterface;
-using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Autosar;
 using System.ComponentModel;
-using torneTec.SystemDesk.Entities.AUTOSAR403.GenericStructure.GeneralStructure;
 using torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.DiagramElements;
-using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Components.RPortPrototypeSubtypes;
 using torneTec.SystemDesk.Core;
-using torneTec.SystemDesk.Entities.AUTOSAR403.CommonStructure.DataDictionary;
-using Northwoods.Go.Layout;
-using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.DataType;
-using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.VariableData.Impl;
-using torneTec.SystemDesk.Entities.AUTOSAR403.CommonStructure.VariableDataPrototype;
 using torneTec.SystemDesk.Entities.AUTOSAR403.CommonStructure.ModeDeclaration;
-using torneTec.SystemDesk.Entities.AUTOSAR403.CommonStructure.Constraints;
-using torneTec.SystemDesk.Entities.AUTOSAR403.CommonStructure.VariableDataPrototype.Impl;
-using torneTec.SystemDesk.Entities.AUTOSAR403.CommonStructure.DataDictionary.Impl;
-using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Autosar.Impl;
-using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Components.Impl;
 
 namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.DiagramElements
 {

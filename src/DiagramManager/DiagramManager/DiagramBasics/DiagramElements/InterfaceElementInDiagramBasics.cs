@@ -1,21 +1,15 @@
 using Northwoods.Go;
 using torneTec.SystemDesk.Entities.AUTOSAR403.GenericStructure.GeneralTemplateClasses;
-using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Interface;
 using System.ComponentModel;
 using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Components;
-using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.DataTypes;
-using torneTec.SystemDesk.Entities.AUTOSAR403.Constants;
 using torneTec.SystemDesk.Entities.EntityFoundation.Core;
-using torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.Connections;
 using torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.Diagram;
 using System.Drawing;
 using torneTec.SystemDesk.Core;
 using torneTec.SystemDesk.Core.Enumerations;
-using torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.Segments;
 using torneTec.SystemDesk.Components.DiagramManager.DiagramManager.Diagram;
 using torneTec.SystemDesk.Components.DiagramManager.Properties;
 using torneTec.SystemDesk.Components.DiagramManager.DiagramManager.DiagramElements;
-using torneTec.SystemDesk.Components.DiagramManager.Diagram.ViewBase;
 
 namespace torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.DiagramElements
 {

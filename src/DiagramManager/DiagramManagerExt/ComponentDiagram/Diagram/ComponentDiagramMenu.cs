@@ -1,4 +1,5 @@
 using torneTec.SystemDesk.Components.DiagramManager.Properties;
+using torneTec.SystemDesk.Components.BarKeeper.ExportedTypes;
 
 namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram.Diagram
 {

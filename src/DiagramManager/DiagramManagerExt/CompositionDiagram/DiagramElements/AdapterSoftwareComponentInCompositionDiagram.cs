@@ -5,14 +5,11 @@ using torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.DiagramElement
 using torneTec.SystemDesk.Components.DiagramManager.DiagramManager.DiagramElements;
 using torneTec.SystemDesk.Components.DiagramManager.Interfaces;
 using torneTec.SystemDesk.Components.DiagramManager.Wrapper;
-using torneTec.SystemDesk.Entities.SoftwareSystems.SoftwareComponent;
 using Northwoods.Go;
 using System.ComponentModel;
 using System.Drawing;
 using torneTec.SystemDesk.Components.DiagramManager.Properties;
-using torneTec.SystemDesk.Entities.EntityFoundation.Collections;
 using torneTec.SystemDesk.Entities.EntityFoundation.Core;
-using torneTec.SystemDesk.Entities.SoftwareSystems.TreeNodes;
 
 
 namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.DiagramElements

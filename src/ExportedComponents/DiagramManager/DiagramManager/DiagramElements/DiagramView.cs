@@ -5,10 +5,8 @@ namespace torneTec.SystemDesk.Components.DiagramManager.DiagramManager.DiagramEl
     using System.Drawing;
     using System.Linq;
     using System.Windows.Forms;
-    using Dialogs           = torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.Dialogs;     
     using DiagramElements   = torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.DiagramElements;
     using Diagram           = torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.Diagram;
-    using torneTec.SystemDesk.Core.Utils;
     using torneTec.SystemDesk.Components;
     using torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.DiagramElements;
     using torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram.DiagramElements;
@@ -17,19 +15,15 @@ namespace torneTec.SystemDesk.Components.DiagramManager.DiagramManager.DiagramEl
     using torneTec.SystemDesk.Entities.Diagram;
     using torneTec.SystemDesk.Entities.Diagrams;
     using torneTec.SystemDesk.Entities.EntityFoundation.Core;
-    using torneTec.SystemDesk.Entities.EntityFoundation.EntityDescriptors;
     using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Composition;
     using torneTec.SystemDesk.Entities.Enums;
-    using torneTec.SystemDesk.Entities.Properties;
 
     using Northwoods.Go;
     using torneTec.SystemDesk.Entities.AUTOSAR403.GenericStructure.GeneralTemplateClasses;
     using torneTec.SystemDesk.Core;
-    using torneTec.SystemDesk.Entities.Commons;
     using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Components;
-    using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Composition.SwComponentPrototypeSubtypes;
-    using torneTec.SystemDesk.Entities.AUTOSAR403.AtomicSoftwareComponentTemplate.Behavior;
-    using torneTec.SystemDesk.Entities.AUTOSAR403.AtomicSoftwareComponentTemplate.Behavior.InternalBehaviorSubtypes;
+    using torneTec.SystemDesk.Entities.Properties;
+    using torneTec.SystemDesk.Components.BarKeeper.ExportedTypes;
 
     internal abstract class DiagramView : DiagramElements.DiagramBaseView
     {
@@ -344,7 +338,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.DiagramManager.DiagramEl
             ElementCheckResult check = CheckAddNewBoundary(position);
             EvaluateResultForException(check);
 
-            Diagram.Boundary boundary = Diagram.Boundary.CreateNew(base.Doc, position);
+            Diagram.Boundary boundary = Diagram::Boundary.CreateNew(base.Doc, position);
 
             if (!string.IsNullOrEmpty(name) && !boundary.Caption.Text.Equals(name))
                 boundary.Caption.Text = name;
@@ -377,7 +371,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.DiagramManager.DiagramEl
             ElementCheckResult check = CheckAddNewTextNoticeNode(position);
             EvaluateResultForException(check);
 
-            Diagram.NoticeTextNode textNode = Diagram.NoticeTextNode.CreateNew(base.Doc, this, position);
+            Diagram.NoticeTextNode textNode = Diagram::NoticeTextNode.CreateNew(base.Doc, this, position);
 
             if (!string.IsNullOrEmpty(name) && !textNode.Text.Equals(name))
                 textNode.Text = name;
@@ -401,7 +395,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.DiagramManager.DiagramEl
             ElementCheckResult check = CheckAddNewFreeTextNode(position);
             EvaluateResultForException(check);
 
-            Diagram.FreeTextNode freetextNode = Diagram.FreeTextNode.CreateNew(base.Doc, position);
+            Diagram.FreeTextNode freetextNode = Diagram::FreeTextNode.CreateNew(base.Doc, position);
 
             if (!string.IsNullOrEmpty(name) && !freetextNode.Text.Equals(name))
                 freetextNode.Text = name;

@@ -18,6 +18,7 @@ using torneTec.SystemDesk.Components.DiagramManager.Interfaces;
 using torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.DiagramElements;
 using torneTec.SystemDesk.Entities.AUTOSAR403.GenericStructure.GeneralTemplateClasses;
 using torneTec.SystemDesk.Entities.Diagrams;
+using IGraphicalDiagram = torneTec.SystemDesk.Entities.Diagrams.IGraphicalDiagram;
 
 namespace torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.DiagramElements
 {

@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using torneTec.SystemDesk.DialogFoundationWPF.Wizards;
 using Northwoods.Go;
 
 namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.DiagramElements
@@ -9,22 +8,15 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Diagr
   using System.Collections.Specialized;
   using System.Drawing;
   using System.Windows.Forms;
-  using DialogFoundationWPF;
   using Diagram;
   using DiagramBasics.DiagramElements;
   using DiagramManager.DiagramElements;
-  using DiagramCommon;
-  using DiagramUserInterface;
   using DiagramBasics.Diagram;
   using torneTec.SystemDesk.Components.PreferenceManager;
-  using torneTec.SystemDesk.DomainExtensions.SoftwareStructures;
   using torneTec.SystemDesk.Entities;
   using torneTec.SystemDesk.Entities.AUTOSAR403.GenericStructure.GeneralTemplateClasses;
   using torneTec.SystemDesk.Entities.EntityFoundation.Core;
   using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Components;
-  using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Common;
-  using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Interfaces;
-  using torneTec.SystemDesk.Entities.EntityFoundation.Core.Collections;
   using torneTec.SystemDesk.Entities.Diagram;
   using torneTec.SystemDesk.Components.DiagramManager.Enums;
   using torneTec.SystemDesk.Components.DiagramManager;
@@ -129,7 +121,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Diagr
           }
           break;
         case ToolboxItemType.Boundary:
-          AddNewBoundary(position);
+          AddNewBoundary(position, null);
           break;
         case ToolboxItemType.Composition:
           {
@@ -181,7 +173,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Diagr
           }
           break;
         case ToolboxItemType.Text:
-          AddNewFreeTextNode(position);
+          AddNewFreeTextNode(position, null);
           break;
         case ToolboxItemType.TextNote:
           pickedObject = PickObject(true, true, position, true);
@@ -197,7 +189,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Diagr
             }
           }
           else {
-            AddNewNoticeTextNode(position);
+            AddNewNoticeTextNode(position, null);
           }
           break;
         case ToolboxItemType.DataElement:

@@ -6,22 +6,16 @@ using Northwoods.Go;
 using torneTec.SystemDesk.Entities.AUTOSAR403.GenericStructure.GeneralTemplateClasses;
 using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Components;
 using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Composition;
-using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.ComponentArchitecture;
 using torneTec.SystemDesk.Entities.EntityFoundation.Core;
-using torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.Connections;
 using torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.Diagram;
 using torneTec.SystemDesk.Core;
 using torneTec.SystemDesk.Core.Enumerations;
-using torneTec.SystemDesk.Core.Native;
-using torneTec.SystemDesk.Components.DiagramManager.Diagram.Filter;
 using torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.DiagramElements;
 using torneTec.SystemDesk.Components.DiagramManager.DiagramManager.Diagram;
-using torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.Adapter;
 using torneTec.SystemDesk.Components.DiagramManager.Properties;
 using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.SwcInternalBehavior;
-using torneTec.SystemDesk.Entities.EntityFoundation.EntityDescriptors;
-using torneTec.SystemDesk.Entities.Properties;
 using torneTec.SystemDesk.Components.DiagramManager.DiagramManager.DiagramElements;
+using torneTec.SystemDesk.Entities.Properties;
 
 namespace torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.DiagramElements
 {

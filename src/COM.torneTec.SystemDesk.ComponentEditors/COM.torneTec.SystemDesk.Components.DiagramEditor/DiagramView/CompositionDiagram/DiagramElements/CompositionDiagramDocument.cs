@@ -6,9 +6,6 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Diagr
     using System.Linq;
     using Northwoods.Go;
     using Northwoods.Go.Xml;
-    using torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Connections;
-    using torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Nodes;
-    using torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Ports;
     using torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.DiagramElements;
     using torneTec.SystemDesk.Components.DiagramManager.DiagramManager.DiagramElements;
     using torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.Diagram;
@@ -17,12 +14,10 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Diagr
     using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Components;
     using torneTec.SystemDesk.Entities.Diagram;
     using torneTec.SystemDesk.Entities.AUTOSAR403.GenericStructure.GeneralTemplateClasses;
-    using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.ApplicationComponent;
     using torneTec.SystemDesk.Entities.EntityFoundation.Core;
     using torneTec.SystemDesk.Entities.Diagrams;
     using System.Xml;
-    using torneTec.SystemDesk.Entities.EntityFoundation.EntityDescriptors;
-    using torneTec.SystemDesk.Entities.SoftwareSystems.Transform.HED010561;
+    using IGraphicalCompositionDiagram = torneTec.SystemDesk.Entities.Diagram.IGraphicalCompositionDiagram;
 
     /// <summary>
     /// The composition-diagram document used as a document for Northwoods.Go.GoView.

@@ -6,8 +6,6 @@ using torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.DiagramElement
 using torneTec.SystemDesk.Core;
 using torneTec.SystemDesk.Core.Enumerations;
 using Northwoods.Go;
-using Northwoods.Go.Serialization;
-using torneTec.SystemDesk.Entities.EntityFoundation.Composition;
 using torneTec.SystemDesk.Entities.EntityFoundation.Core;
 using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Components;
 using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.PortInterface;

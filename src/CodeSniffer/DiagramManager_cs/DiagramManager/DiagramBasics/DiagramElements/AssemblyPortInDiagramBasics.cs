@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using Northwoods.Go;
-using Northwoods.Go.Serialization;
 using System;
 using Diag = torneTec.SystemDesk.Components.DiagramManager.Properties.DiagramBasicsResources;
 

@@ -8,16 +8,10 @@ using torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.Diagram;
 using torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.DiagramElements;
 using torneTec.SystemDesk.Components.DiagramManager.DiagramManager.DiagramElements;
 using torneTec.SystemDesk.DomainModel;
-using torneTec.SystemDesk.DomainModel.Attributes;
-using torneTec.SystemDesk.Entities.AUTOSAR403.CompositionComponent.Components;
 using torneTec.SystemDesk.Entities.AUTOSAR403.GenericStructure.GeneralTemplateClasses;
 using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Components;
-using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.PortInterfaces;
 using torneTec.SystemDesk.Entities.Diagram;
-using torneTec.SystemDesk.Entities.EntityFoundation.Containers;
 using torneTec.SystemDesk.Entities.EntityFoundation.Core;
-using torneTec.SystemDesk.Entities.MAPort.MAPortInterface.Components;
-using torneTec.SystemDesk.Language.DomainLanguage;
 using Northwoods.Go;
 using Northwoods.Go.Xml;
 
@@ -113,7 +107,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram.Diagram
             // get all current nodes that represent a component (SwCompositionType.Components)
             Dictionary<IIdentifiable, DiagramBaseNode> currentNodes =
                 GetEntityToDiagramElementDictionary<IIdentifiable, DiagramBaseNode>(
-                    GetDiagramElements<DiagramBaseNode>(this));
+                    GetDiagramElements<DiagramBaseNode>(this, true));
 
             foreach (KeyValuePair<IIdentifiable, DiagramBaseNode> entity2NodePair in currentNodes)
             {
@@ -123,7 +117,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram.Diagram
                 // get the current ports of this component
                 Dictionary<IPortPrototype, DiagramBasePort> currentPorts =
                     GetEntityToDiagramElementDictionary<IPortPrototype, DiagramBasePort>(
-                        GetDiagramElements<DiagramBasePort>(componentNode));
+                        GetDiagramElements<DiagramBasePort>(componentNode, true));
 
                 ISwComponentType swComponent = componentEntity as ISwComponentType;
                 if (swComponent != null)

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
-using System.Windows.Controls;
 using Northwoods.Go;
 using torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.Diagram;
 using torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.DiagramElements;
@@ -10,20 +9,13 @@ using torneTec.SystemDesk.Components.DiagramManager.Properties;
 using torneTec.SystemDesk.Core;
 using torneTec.SystemDesk.Core.Enumerations;
 using torneTec.SystemDesk.Core.Exceptions;
-using torneTec.SystemDesk.Core.Utility;
-using torneTec.SystemDesk.DialogFoundation.DialogFacility;
 using torneTec.SystemDesk.Entities.AUTOSAR403.GenericStructure.GeneralTemplateClasses;
 using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Components;
 using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Composition;
 using torneTec.SystemDesk.Entities.Diagram;
 using torneTec.SystemDesk.Entities.EntityFoundation.Core;
-using torneTec.SystemDesk.Entities.EntityFoundation.EntityDescriptors;
 using torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram;
-using torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.DiagramElements.GoTransfer;
 using torneTec.SystemDesk.Components.DiagramManager.DiagramManager.DiagramElements;
-using torneTec.SystemDesk.Components.DiagramManager.DomainSpecific;
-using torneTec.SystemDesk.Components.DiagramManager.FunctionalBehaviorDiagram.DiagramElements;
-using ApplicationSoftwareDiagramView = torneTec.SystemDesk.Components.DiagramManager.SoftwareApplicationDiagram.DiagramElements.ApplicationSoftwareDiagramView;
 
 namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.DiagramElements
 {

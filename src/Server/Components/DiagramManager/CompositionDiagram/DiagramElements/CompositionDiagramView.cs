@@ -12,7 +12,6 @@ using torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.DiagramElement
 using torneTec.SystemDesk.Components.DiagramManager.Dialogs;
 using torneTec.SystemDesk.Components.DiagramManager.Properties;
 using torneTec.SystemDesk.Components.DiagramManager.Messages;
-using torneTec.SystemDesk.Components.DiagramManager.Utils;
 using torneTec.SystemDesk.Entities.AUTOSAR403.GenericStructure.GeneralTemplateClasses;
 using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Components;
 using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Composition;

@@ -1,17 +1,13 @@
 using System;
 using System.ComponentModel;
 using System.Linq;
-using torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.DiagramView;
 using torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.Diagram;
-using torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.Diagram.Properties;
 using torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.DiagramElements;
 using torneTec.SystemDesk.Core;
 using torneTec.SystemDesk.Core.Enumerations;
 using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Composition;
-using torneTec.SystemDesk.Entities.EntityFoundation.Core.Interfaces;
 using Northwoods.Go;
 using EntityInBasics = torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Composition.ISwConnector;
-using EntitiesPort = torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Core.IRPortPrototype;
 
 namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.DiagramElements
 {

@@ -5,16 +5,13 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Linq;
 using torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.Diagram;
-using torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.Diagram.Properties;
 using torneTec.SystemDesk.Components.DiagramManager.Enums;
 using torneTec.SystemDesk.Core;
 using torneTec.SystemDesk.Entities.AUTOSAR403.GenericStructure.GeneralTemplateClasses;
 using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Composition;
 using torneTec.SystemDesk.Entities.EntityFoundation.Core;
-using torneTec.SystemDesk.Entities.EntityFoundation.Core.Interfaces;
 using Northwoods.Go;
 using Northwoods.Go.Xml;
-using EntitiesPort = torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Core.IRPortPrototype;
 
 namespace torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.DiagramElements
 {

@@ -4,7 +4,6 @@ using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
-using torneTec.SystemDesk.Components.DiagramManager.Commands;
 using torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.Diagram;
 using torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.DiagramElements;
 using torneTec.SystemDesk.Components.DiagramManager.DiagramManager.DiagramElements;
@@ -12,12 +11,9 @@ using torneTec.SystemDesk.Components.DiagramManager.Interfaces;
 using torneTec.SystemDesk.Core;
 using torneTec.SystemDesk.Core.Enumerations;
 using torneTec.SystemDesk.Entities.AUTOSAR403.CommonStructure.ModeDeclaration;
-using torneTec.SystemDesk.Entities.AUTOSAR403.CommonStructure.TriggerDeclaration;
 using torneTec.SystemDesk.Entities.AUTOSAR403.GenericStructure.GeneralTemplateClasses;
-using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Datatype;
 using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.PortInterface;
 using torneTec.SystemDesk.Entities.EntityFoundation.Core;
-using torneTec.SystemDesk.Entities.EntityFoundation.EntityDescriptors;
 using Northwoods.Go;
 
 namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram.DiagramElements

@@ -7,35 +7,18 @@ using System.Security.AccessControl;
 using torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.Diagram;
 using torneTec.SystemDesk.Components.DiagramManager.Interfaces;
 using torneTec.SystemDesk.Components.DiagramManager.Messages;
-using torneTec.SystemDesk.Components.DiagramManager.Helper;
 using torneTec.SystemDesk.Core;
 using torneTec.SystemDesk.Core.Enumerations;
-using torneTec.SystemDesk.Entities.AUTOSAR403.CommonStructure.TriggerDeclaration;
 using torneTec.SystemDesk.Entities.AUTOSAR403.GenericStructure.GeneralTemplateClasses;
-using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Datatype;
 using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.PortInterface;
 using torneTec.SystemDesk.Entities.Diagrams;
 using torneTec.SystemDesk.Entities.EntityFoundation.Core;
-using torneTec.SystemDesk.Entities.EntityFoundation.EntityDescriptors;
-using torneTec.SystemDesk.Entities.EntityFoundation.Exceptions;
 using Northwoods.Go;
 using Northwoods.Go.Xml;
 using System.Xml;
 
-using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.InternalBehavior;
-using torneTec.SystemDesk.Entities.AUTOSAR403.SystemTemplate.RootSystem;
-using torneTec.SystemDesk.Entities.ARMetaModel.GenericStructureGenericStructureTemplate.TechnologyLevels;
-using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.CompuMethod;
 using torneTec.SystemDesk.Entities.AUTOSAR403.CommonStructure.ModeDeclaration;
-using torneTec.SystemDesk.Entities.AUTOSAR403.CommonStructure.SwDataDefProps;
-using torneTec.SystemDesk.Entities.ARMetaModel;
-using torneTec.SystemDesk.Entities.AUTOSAR403.System.SoftwareClusterDesign;
-using torneTec.SystemDesk.Entities.AUTOSAR403.System;
-using torneTec.SystemDesk.Entities.AUTOSAR403.CommonStructure.PortGroups;
-using torneTec.SystemDesk.Entities.AUTOSAR403.GenericStructure.ServiceNeeds;
-using torneTec.SystemDesk.Entities.AUTOSAR403.CompuConstants;
-using torneTec.SystemDesk.Entities.AUTOSAR403.Constraints;
-using torneTec.SystemDesk.Entities.AUTOSAR403.SystemTemplate;
+using IGraphicalDiagram = torneTec.SystemDesk.Entities.Diagrams.IGraphicalDiagram;
 
 namespace torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.DiagramElements
 {

@@ -246,7 +246,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Diagr
         {
             if (port != null)
             {
-                port.SetNewNvDataInterface(dataType, needPortEvaluation: false);
+                port.SetNewNvDataInterface(dataType, false);
             }
         }
 

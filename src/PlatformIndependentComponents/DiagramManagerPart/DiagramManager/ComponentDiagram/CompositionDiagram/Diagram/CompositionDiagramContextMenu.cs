@@ -12,17 +12,12 @@ using torneTec.SystemDesk.Components.DiagramManager.Messages;
 using torneTec.SystemDesk.Components.DiagramManager.Properties;
 using torneTec.SystemDesk.Core;
 using torneTec.SystemDesk.Core.Enumerations;
-using torneTec.SystemDesk.DialogFoundationWPF.ViewModelBase;
-using torneTec.SystemDesk.DomainDialogs.EntityFoundation.Controls.FilteredTreeControl;
-using torneTec.SystemDesk.DomainDialogs.EntityFoundation.Dialogs.SelectionDialog;
 using torneTec.SystemDesk.Entities.AUTOSAR403.GenericStructure.GeneralTemplateClasses;
 using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Components;
 using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Composition;
 using torneTec.SystemDesk.Entities.Diagram;
 using torneTec.SystemDesk.Entities.Diagrams;
-using torneTec.SystemDesk.Entities.EntityFoundation.EntityDescriptors;
 using torneTec.SystemDesk.Entities.Enums;
-using torneTec.SystemDesk.Entities.Properties;
 using Northwoods.Go;
 using System.Linq;
 using ClientServerInterface = torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.PortInterface.IClientServerInterface;
@@ -31,6 +26,12 @@ using NvDataInterface = torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTempl
 using ParameterInterface = torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.PortInterface.IParameterInterface;
 using SenderReceiverInterface = torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.PortInterface.ISenderReceiverInterface;
 using TriggerInterface = torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.PortInterface.ITriggerInterface;
+using torneTec.SystemDesk.Entities.Properties;
+using torneTec.SystemDesk.DomainDialogs.EntityFoundation.Dialogs.SelectionDialog;
+using torneTec.SystemDesk.DomainDialogs.EntityFoundation.Controls.FilteredTreeControl;
+using torneTec.SystemDesk.DialogFoundationWPF.ViewModelBase;
+using SelectionMode = torneTec.SystemDesk.DomainDialogs.EntityFoundation.Controls.FilteredTreeControl.SelectionMode;
+using IGraphicalCompositionDiagram = torneTec.SystemDesk.Entities.Diagram.IGraphicalCompositionDiagram;
 
 namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Diagram
 {
@@ -1701,7 +1702,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Diagr
                                              ContainedElements.CompositionDiagram, ContainedElements.AssemblyPort, ContainedElements.DelegationPortOfCompositionInDiagram
                                          }))
             {
-                if (!view.CheckSelectionContainsOnly(typeof(ConnectionInDiagramBasics)))
+                if (!view.CheckSelectionContainsOnly(new[] { typeof(ConnectionInDiagramBasics) }))
                 {
                     if (diagramManagerPart.CompositionDiagramGuiCommands.CutGuiCommand != null)
                     {

@@ -12,7 +12,7 @@ using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Components;
 using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Composition;
 using torneTec.SystemDesk.Entities.EntityFoundation.Core;
 using torneTec.SystemDesk.Entities.Diagrams;
-using torneTec.SystemDesk.Entities.EntityFoundation.EntityDescriptors;
+using IGraphicalDiagram = torneTec.SystemDesk.Entities.Diagrams.IGraphicalDiagram;
 
 namespace torneTec.SystemDesk.Components.DiagramManager.DiagramManager.DiagramElements
 {

@@ -1,0 +1,9 @@
+namespace torneTec.SystemDesk.Components.DiagramManager.Interfaces
+{
+	/// <summary>
+	/// An adapter software component shown in a diagram.
+	/// </summary>
+	public interface IAdapterSoftwareComponentInDiagramBasics : ISoftwareComponentInDiagramBasics
+	{
+	}
+}

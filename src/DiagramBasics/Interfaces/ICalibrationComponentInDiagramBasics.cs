@@ -1,0 +1,9 @@
+namespace torneTec.SystemDesk.Components.DiagramManager.Interfaces
+{
+	/// <summary>
+	/// A calibration component shown in a diagram.
+	/// </summary>
+	public interface ICalibrationComponentInDiagramBasics : ISoftwareComponentInDiagramBasics
+	{
+	}
+}

@@ -1,0 +1,63 @@
+using System;
+
+using torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.DiagramElements;
+
+namespace torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.Diagram
+{
+  ///-------------------------------------------------------------
+  /// <summary>
+  ///   Utility class that keeps a diagram document from passing on its
+  ///   changed events while an element changes itself, and brings the
+  ///   suspension back to what it was afterwards.
+  /// </summary>
+  ///-------------------------------------------------------------
+  internal class SuspendChangedEventHelper : IDisposable
+  {
+    #region Constructor
+
+    ///-------------------------------------------------------------
+    /// <summary>   Suspends the changed events of the given document.</summary>
+    /// <param name="document">   the diagram document</param>
+    /// <param name="element">   the element that changes (may be null)</param>
+    ///-------------------------------------------------------------
+    internal SuspendChangedEventHelper (DiagramBaseDocument document, Object element)
+    {
+      this.document = document;
+      this.element = element;
+      if (document != null)
+      {
+        wasSuspended = document.SuspendChangedEvent;
+        document.SuspendChangedEvent = true;
+      }
+    }
+
+    #endregion Constructor
+
+    ///-------------------------------------------------------------
+    /// <summary>   The element that changes while the events are suspended.</summary>
+    ///-------------------------------------------------------------
+    internal Object Element
+    {
+      get { return element; }
+    }
+
+    #region IDisposable Members
+
+    ///-------------------------------------------------------------
+    /// <summary>   Ends the suspension.</summary>
+    ///-------------------------------------------------------------
+    public void Dispose ()
+    {
+      if (document != null)
+      {
+        document.SuspendChangedEvent = wasSuspended;
+      }
+    }
+
+    #endregion
+
+    private readonly DiagramBaseDocument document;
+    private readonly Object element;
+    private readonly Boolean wasSuspended;
+  }
+}

@@ -1,0 +1,341 @@
+// Stand-in for the SystemDesk host framework (the older component API: component foundation, help, BarKeeper menus
+// and GUI commands, dialog manager, project manager, validation, AR view), not the real one. The host's menus and
+// commands are plain objects that keep what is set and raise their events when invoked.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using torneTec.SystemDesk.Components.BarKeeper.ExportedTypes;
+using torneTec.SystemDesk.Entities.AUTOSAR403.GenericStructure.GeneralTemplateClasses;
+using torneTec.SystemDesk.Entities.EntityFoundation.Core;
+
+namespace torneTec.SystemDesk.ComponentFoundation
+{
+    /// <summary>The interface a diagram manager part provides to the host.</summary>
+    public interface IDiagramManager { }
+
+    /// <summary>Base of a host component: the host creates it, connects its ports and starts it.</summary>
+    public abstract class ComponentBase
+    {
+        private readonly List<object> parts = new List<object>();
+
+        /// <summary>The parts this component made; the host publishes them under their interfaces.</summary>
+        public IEnumerable<object> Parts => parts;
+
+        /// <summary>The host's start sequence: parts, ports, connections, then the start itself.</summary>
+        public void Start()
+        {
+            CreateParts();
+            CreateMultiPorts();
+            ConnectProvidedInternal();
+            ConnectRequiredInternal();
+            PrepareToStart();
+        }
+
+        public virtual void PrepareToStart() { }
+
+        public virtual void ProjectSaving(string path) { }
+
+        public virtual void ProjectOpened(string path) { }
+
+        protected abstract void ConnectProvidedInternal();
+
+        protected abstract void ConnectRequiredInternal();
+
+        protected abstract void CreateMultiPorts();
+
+        protected abstract void CreateParts();
+
+        /// <summary>Creates a part of this component that provides the given interface.</summary>
+        protected TPart CreateIncludedComponentPart<TPart, TInterface>() where TPart : TInterface, new()
+        {
+            var part = new TPart();
+            if (part is ComponentPartBase componentPart) componentPart.ComponentBase = this;
+            parts.Add(part);
+            return part;
+        }
+    }
+
+    /// <summary>Base of a part of a component: it knows the component that made it.</summary>
+    public abstract class ComponentPartBase
+    {
+        public ComponentBase ComponentBase { get; internal set; }
+    }
+
+    public abstract class ComponentPartBase<TComponent> : ComponentPartBase where TComponent : ComponentBase
+    {
+        public TComponent Component => (TComponent)ComponentBase;
+    }
+
+    /// <summary>A port of a component: the interface another component provides to it.</summary>
+    public class MultiPort<T0>
+    {
+        public T0 Interface0 { get; set; }
+    }
+
+    public class MultiPort<T0, T1>
+    {
+        public T0 Interface0 { get; set; }
+
+        public T1 Interface1 { get; set; }
+    }
+}
+
+namespace torneTec.SystemDesk.Core
+{
+    /// <summary>A command of the host's menus and toolbars; invoking it raises its primary event.</summary>
+    public interface IGuiCommand
+    {
+        string Name { get; }
+
+        string Caption { get; }
+
+        bool Enabled { get; set; }
+
+        bool EventHasHandler { get; }
+
+        event EventHandler PrimaryEventHandler;
+
+        /// <summary>Does what the command's menu item or button does: raises its primary event.</summary>
+        void CallPrimaryEventHandler(EventArgs e);
+    }
+
+    /// <summary>A page of the host's online help.</summary>
+    public interface IHelpContext
+    {
+        int ContextId { get; }
+
+        void Show();
+    }
+
+    /// <summary>Opens the host's online help; here it notes which pages were asked for.</summary>
+    public static class HelpManager
+    {
+        private class HelpContext : IHelpContext
+        {
+            public int ContextId { get; set; }
+
+            public void Show() => Shown.Add(ContextId);
+        }
+
+        /// <summary>The help pages shown so far.</summary>
+        public static IList<int> Shown { get; } = new List<int>();
+
+        public static IHelpContext CreateHelpContext(int mainModule, int subModule, int contextId) =>
+            new HelpContext { ContextId = mainModule * 1000000 + subModule * 1000 + contextId };
+    }
+
+    /// <summary>What the host gives a diagram's context menu; the older views take it and keep it.</summary>
+    public interface IContextMenuHelper { }
+}
+
+namespace torneTec.SystemDesk.Components.BarKeeper.ExportedTypes
+{
+    using torneTec.SystemDesk.Core;
+
+    public interface IMenuItem
+    {
+        string Name { get; }
+        bool BeginGroup { get; set; }
+    }
+
+    public interface IStandardMenuItem : IMenuItem
+    {
+        bool Checked { get; set; }
+        IGuiCommand GuiCommand { get; }
+    }
+
+    public interface IDropDownMenuItem : IMenuItem { }
+
+    public interface IMenuItems
+    {
+        IMenuItem CreateOrGetMainMenuItem(string name, string caption, int position);
+        IDropDownMenuItem CreateOrGetDropDownMenuItem(string name, string caption, int position);
+        IStandardMenuItem CreateOrGetStandardMenuItem(string name, int position, IGuiCommand guiCommand);
+        IStandardMenuItem GetStandardMenuItem(string name);
+    }
+
+    public interface IMenu
+    {
+        IMenuItems MenuItems { get; }
+    }
+
+    public interface IStandardButton
+    {
+        IGuiCommand GuiCommand { get; set; }
+    }
+
+    public interface IButtons
+    {
+        IStandardButton GetStandardButton(string name);
+    }
+
+    public interface IToolbar
+    {
+        IButtons Buttons { get; }
+    }
+
+    public interface IToolbars
+    {
+        IToolbar GetToolbar(string name);
+    }
+
+    public interface IGuiCommands
+    {
+        IGuiCommand GetGuiCommand(string name);
+    }
+
+    /// <summary>A window of the host's main frame.</summary>
+    public interface IWindow
+    {
+        string Name { get; }
+        System.Drawing.Icon WindowIcon { get; set; }
+    }
+
+    /// <summary>The host's menus, toolbars, GUI commands and windows.</summary>
+    public interface IBarKeeper
+    {
+        IGuiCommands GuiCommands { get; }
+        IMenu Menu { get; }
+        IToolbars Toolbars { get; }
+        IDictionary<string, IWindow> Windows { get; }
+    }
+}
+
+namespace torneTec.SystemDesk.DialogFoundationWPF.ViewModelBase
+{
+    using torneTec.SystemDesk.Components.DialogManager;
+
+    /// <summary>The view model of an element's dialog.</summary>
+    public interface IBaseViewModel
+    {
+        IBaseElement Element { get; }
+        IDialogManager DialogManager { get; set; }
+    }
+
+    public interface IDialogManagerWPF : IDialogManager { }
+}
+
+namespace torneTec.SystemDesk.Components.DialogManager
+{
+    using torneTec.SystemDesk.DialogFoundationWPF.ViewModelBase;
+
+    /// <summary>Shows the host's property dialogs of elements.</summary>
+    public interface IDialogManager
+    {
+        void ShowDialog(object element);
+        IBaseViewModel GetViewModelForBaseElement(IBaseElement element);
+    }
+}
+
+namespace torneTec.SystemDesk.DomainDialogs.EntityFoundation.Controls.FilteredTreeControl
+{
+    using torneTec.SystemDesk.DomainDialogs.EntityFoundation.Controls.FilteredTreeControl.ViewModels;
+
+    public enum SelectionMode { Single, Multiple, OnlySelectable }
+
+    /// <summary>A tree of elements to choose from; what was chosen.</summary>
+    public class FilteredTreeViewModel
+    {
+        public SelectionMode SelectionMode { get; set; }
+
+        public IList<ReferrableTreeElementViewModel> SelectedTreeElements { get; } = new List<ReferrableTreeElementViewModel>();
+    }
+}
+
+namespace torneTec.SystemDesk.DomainDialogs.EntityFoundation.Controls.FilteredTreeControl.ViewModels
+{
+    public class ReferrableTreeElementViewModel
+    {
+        public object Element { get; set; }
+    }
+}
+
+namespace torneTec.SystemDesk.DomainDialogs.EntityFoundation.Dialogs.SelectionDialog
+{
+    using torneTec.SystemDesk.DialogFoundationWPF.ViewModelBase;
+    using torneTec.SystemDesk.DomainDialogs.EntityFoundation.Controls.FilteredTreeControl;
+
+    /// <summary>The host's dialog that lets the user pick elements of a type below a root. No user is here: it is closed unanswered.</summary>
+    public class ComplexSelectionViewModel : FilteredTreeViewModel
+    {
+        public bool? ShowDialog<T>(IBaseViewModel context, IARPackage root) => null;
+    }
+}
+
+namespace torneTec.SystemDesk.Components.ProjectManager
+{
+    /// <summary>The open projects.</summary>
+    public interface IProjects
+    {
+        Project Active { get; }
+    }
+
+    /// <summary>The host's project manager: the open project, the drag and clipboard data, the global selection.</summary>
+    public interface IProjectManager
+    {
+        IProjects Projects { get; }
+        Project ActiveProject { get; }
+        object GloballySelectedObject { get; set; }
+        IDictionary<string, IBaseElement> GetDragData();
+        IDictionary<Guid, IBaseElement> GetClipboardData();
+        void SetClipboardData(IEnumerable<IBaseElement> elements);
+    }
+}
+
+namespace torneTec.SystemDesk.Components.Pool
+{
+    /// <summary>The host's store of all elements, searchable by type.</summary>
+    public interface IPoolGetObject
+    {
+        IEnumerable<T> GetObjects<T>(bool includeDerived);
+    }
+}
+
+namespace torneTec.SystemDesk.Components.ValidationManager
+{
+    public interface IValidationManager
+    {
+        void ValidateUserDriven(IEnumerable<IBaseElement> elements);
+    }
+}
+
+namespace torneTec.SystemDesk.Components.ARView
+{
+    /// <summary>The host's model tree view.</summary>
+    public interface IArView
+    {
+        void Locate(object element, bool select = false);
+    }
+}
+
+namespace torneTec.SystemDesk.Components.PreferenceManager
+{
+    /// <summary>The host's preference manager: the pages of its preferences dialog.</summary>
+    public interface IPreference
+    {
+        bool PreferencesModified { get; set; }
+
+        /// <summary>Adds a page to the preferences dialog; the dialog makes the page's control when it is shown.</summary>
+        void RegisterPreferenceControl(string caption, string description, Func<System.ComponentModel.IComponent> createControl);
+    }
+}
+
+namespace torneTec.SystemDesk.Core
+{
+    /// <summary>What the host tells about its version.</summary>
+    public static class EnvironmentManager
+    {
+        public static string ApplicationVersionNumber { get; set; } = "0.0";
+
+        public static string ApplicationBuildVersion { get; set; } = "0";
+    }
+}
+
+namespace torneTec.SystemDesk.DomainModel.InterfaceLayer
+{
+    /// <summary>The help page numbers of the host's dialogs.</summary>
+    public static class HelpIDConfigDlg
+    {
+        public const int FindElementsWithoutDiagramDlg = 4110;
+    }
+}
