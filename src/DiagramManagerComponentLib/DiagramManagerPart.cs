@@ -19,6 +19,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager
   using torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.DiagramElements;
   using torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.Diagram;
   using torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.DiagramElements;
+  using torneTec.SystemDesk.Components.DiagramManager.DiagramManager.Diagram;
   using torneTec.SystemDesk.Components.DiagramManager.DiagramManager.DiagramElements;
   using torneTec.SystemDesk.Components.DiagramManager.Dialogs;
   using torneTec.SystemDesk.Components.DialogManager;
@@ -144,6 +145,77 @@ namespace torneTec.SystemDesk.Components.DiagramManager
       this.componentDiagramMenu = new ComponentDiagramMenu(this);
       this.componentDiagramMenu.Create();
       this.componentDiagramToolBar = new ComponentDiagramToolBar(this);
+
+      // The diagram commands that no command set wires: they work on the active composition diagram.
+      this.CreateDiagramCommand(
+        CompositionDiagramConstants.DiagramEdgeRoutingGuiCommand,
+        CompositionDiagramConstants.DiagramEdgeRoutingMenuItem,
+        CompositionDiagramConstants.DiagramEdgeRoutingMenuID,
+        (sender, e) => this.CompositionDiagramGuiCommands.EdgeRoutingGuiCommand_PrimaryEventHandler(sender, e));
+      this.CreateDiagramCommand(
+        CommonDiagramConstants.FindPortsGuiCommandName,
+        CommonDiagramConstants.FindPortsMenuItemName,
+        CommonDiagramConstants.FindPortsContextMenuItemID,
+        (sender, e) => this.ShowDialogOfActiveComposition(composition => new FindPortsForm(composition, this)));
+      this.CreateDiagramCommand(
+        CommonDiagramConstants.FindElementsGuiCommandName,
+        CommonDiagramConstants.FindElementsMenuItemName,
+        CommonDiagramConstants.FindElementsContextMenuItemID,
+        (sender, e) => this.ShowDialogOfActiveComposition(composition => new FindElementsWithoutDiagramForm(composition, this)));
+      this.CreateDiagramCommand(
+        ConvertComponentsToCompositionGuiCommand,
+        "DiagramConvertComponentsToCompositionMenuItem",
+        206200,
+        (sender, e) => this.CompositionDiagramView?.ConvertComponentsToComposition_PrimaryEventHandler(sender, e));
+      this.CreateDiagramCommand(
+        ConvertAtomicComponentToCompositionGuiCommand,
+        "DiagramConvertAtomicComponentToCompositionMenuItem",
+        206300,
+        (sender, e) => this.CompositionDiagramView?.ConvertAtomicComponentToCompositionGuiCommand_PrimaryEventHandler(sender, e));
+    }
+
+    /// <summary>
+    /// The host command that converts the selected components of the active composition diagram into a composition.
+    /// </summary>
+    internal const string ConvertComponentsToCompositionGuiCommand = "ConvertComponentsToCompositionGuiCommand";
+
+    /// <summary>
+    /// The host command that converts the selected atomic component of the active composition diagram into a composition.
+    /// </summary>
+    internal const string ConvertAtomicComponentToCompositionGuiCommand = "ConvertAtomicComponentToCompositionGuiCommand";
+
+    /// <summary>
+    /// Wires a host command to a handler and puts it into the "Diagram" menu.
+    /// </summary>
+    private void CreateDiagramCommand(string commandName, string menuItemName, int menuPosition, EventHandler handler)
+    {
+      IGuiCommand command = this.RpBarKeeper != null && this.RpBarKeeper.GuiCommands != null
+        ? this.RpBarKeeper.GuiCommands.GetGuiCommand(commandName)
+        : null;
+      if (command == null)
+      {
+        return;
+      }
+
+      command.PrimaryEventHandler -= handler;
+      command.PrimaryEventHandler += handler;
+      command.Enabled = true;
+      if (this.RpBarKeeper.Menu != null && this.RpBarKeeper.Menu.MenuItems != null)
+      {
+        this.RpBarKeeper.Menu.MenuItems.CreateOrGetStandardMenuItem(menuItemName, menuPosition, command);
+      }
+    }
+
+    /// <summary>
+    /// Shows a dialog (not modal) about the composition of the active composition diagram.
+    /// </summary>
+    private void ShowDialogOfActiveComposition(Func<ICompositionSwComponentType, Form> createDialog)
+    {
+      CompositionDiagramView view = this.CompositionDiagramView;
+      if (view != null && view.CompositionSwComponentType != null)
+      {
+        createDialog(view.CompositionSwComponentType).Show(view.FindForm());
+      }
     }
 
     internal void CreateComponentDiagramGuiCommandEvents()
@@ -352,6 +424,11 @@ namespace torneTec.SystemDesk.Components.DiagramManager
 
         this.views[diagram] = view;
         this.ShowInWindow(view, diagram);
+        DiagramView diagramView = view as DiagramView;
+        if (diagramView != null)
+        {
+          diagramView.CreateDiagram();
+        }
       }
 
       Form window = view.FindForm();
@@ -455,6 +532,25 @@ namespace torneTec.SystemDesk.Components.DiagramManager
           view.Dispose();
         }
       }
+    }
+
+    #endregion
+
+    #region IDiagramManager
+
+    IGraphicalCompositionDiagram IDiagramManager.OpenCompositionDiagram(ICompositionSwComponentType composition)
+    {
+      CompositionDiagramView view = this.OpenCompositionDiagram(composition);
+      return view != null ? view.CompositionDiagram : null;
+    }
+
+    KeyValuePair<IIdentifiable, object> IDiagramManager.AddGraphicalElement(IGraphicalDiagram diagram, IIdentifiable element)
+    {
+      DiagramBaseView view;
+      CompositionDiagramView compositionView = this.views.TryGetValue(diagram, out view) ? view as CompositionDiagramView : null;
+      return compositionView != null
+        ? compositionView.AddDiagramElementFromExistingEntity(element, compositionView.CompositionSwComponentType)
+        : default(KeyValuePair<IIdentifiable, object>);
     }
 
     #endregion

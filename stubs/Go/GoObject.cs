@@ -226,6 +226,7 @@ namespace Northwoods.Go
     {
         private readonly List<GoObject> children = new List<GoObject>();
         private bool moving;
+        private bool childMovedMeanwhile;
 
         public int Count => children.Count;
         public bool IsEmpty => children.Count == 0;
@@ -263,6 +264,7 @@ namespace Northwoods.Go
         {
             if (obj == null || !children.Remove(obj)) return false;
             obj.Parent = null;
+            if (!moving) UpdateBounds();
             return true;
         }
 
@@ -296,15 +298,30 @@ namespace Northwoods.Go
 
         internal void OnChildBoundsChanged(GoObject child)
         {
-            if (moving) return;
-            RectangleF union = ComputeBounds();
-            if (union != Bounds && !union.IsEmpty)
+            if (moving)
             {
-                moving = true;
-                base.Bounds = union;
-                moving = false;
+                childMovedMeanwhile = true;
+                return;
             }
+            UpdateBounds();
             if (!Initializing) LayoutChildren(child);
+        }
+
+        /// <summary>Makes the bounds those of the children (children that move meanwhile are taken into account).</summary>
+        private void UpdateBounds()
+        {
+            for (int i = 0; i < 10; i++)
+            {
+                childMovedMeanwhile = false;
+                RectangleF union = ComputeBounds();
+                if (union != Bounds && children.Count > 0)
+                {
+                    moving = true;
+                    base.Bounds = union;
+                    moving = false;
+                }
+                if (!childMovedMeanwhile) return;
+            }
         }
 
         public RectangleF ComputeBounds()

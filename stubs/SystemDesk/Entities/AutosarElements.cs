@@ -68,7 +68,7 @@ namespace torneTec.SystemDesk.Entities.AUTOSAR403.GenericStructure.GeneralTempla
     {
         public PackageElements(ARPackage owner) : base(owner) { }
 
-        public T Add<T>(T element) where T : IIdentifiable { Add((IIdentifiable)element); return element; }
+        public T Add<T>(T element) where T : IIdentifiable { base.Add(element); return element; }
 
         public IModeDeclarationGroup AddNewModeDeclarationGroup() =>
             Add(new ModeDeclarationGroup(Identifiable.NewName("ModeDeclarationGroup", this)));

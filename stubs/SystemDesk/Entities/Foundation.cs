@@ -197,11 +197,13 @@ namespace torneTec.SystemDesk.Entities.EntityFoundation.Core
 
         public BaseElement Owner { get; }
 
-        public ElementCheckResult CheckAddNew() =>
-            create == null ? ElementCheckResult.Refused("no new element of this kind") : Owner.CheckIsWriteable();
+        /// <summary>Whether elements may be added to the collection (its owner can be changed).</summary>
+        public ElementCheckResult CheckAddNew() => Owner.CheckIsWriteable();
 
+        /// <summary>Makes a new element of the collection's kind and adds it (for collections whose owner can make one).</summary>
         public T AddNew()
         {
+            if (create == null) throw new NotSupportedException("The owner makes the elements of this collection itself.");
             T element = create();
             Add(element);
             return element;

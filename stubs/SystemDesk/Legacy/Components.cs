@@ -10,8 +10,15 @@ using torneTec.SystemDesk.Entities.EntityFoundation.Core;
 
 namespace torneTec.SystemDesk.ComponentFoundation
 {
-    /// <summary>The interface a diagram manager part provides to the host.</summary>
-    public interface IDiagramManager { }
+    /// <summary>The interface the older diagram manager provides to the host and to other components.</summary>
+    public interface IDiagramManager
+    {
+        /// <summary>Opens (making it if needed) the default composition diagram of a composition.</summary>
+        Entities.Diagram.IGraphicalCompositionDiagram OpenCompositionDiagram(Entities.AUTOSAR403.SWComponentTemplate.Composition.ICompositionSwComponentType composition);
+
+        /// <summary>Shows an existing element (a component prototype or a port of the composition) in an open diagram.</summary>
+        KeyValuePair<IIdentifiable, object> AddGraphicalElement(Entities.Diagrams.IGraphicalDiagram diagram, IIdentifiable element);
+    }
 
     /// <summary>Base of a host component: the host creates it, connects its ports and starts it.</summary>
     public abstract class ComponentBase

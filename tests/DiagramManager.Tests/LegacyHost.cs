@@ -1,0 +1,114 @@
+extern alias legacy;
+
+using System;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using legacy::torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.DiagramElements;
+using legacy::torneTec.SystemDesk.Components.DiagramManager.Interfaces;
+using Northwoods.Go;
+using torneTec.SystemDesk.ComponentFoundation;
+using legacy::torneTec.SystemDesk.Components.DiagramManager;
+using legacy::torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.DiagramElements;
+using torneTec.SystemDesk.Components.BarKeeper;
+using torneTec.SystemDesk.Components.DialogManager;
+using torneTec.SystemDesk.Components.PreferenceManager;
+using torneTec.SystemDesk.Components.ProjectManager;
+using torneTec.SystemDesk.Entities.AUTOSAR403.GenericStructure.GeneralTemplateClasses;
+using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Components;
+using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Composition;
+using OlderComponent = legacy::torneTec.SystemDesk.Components.DiagramManagerComponent;
+
+namespace DiagramManager.Tests
+{
+    /// <summary>
+    /// Plays the host for the older generation: a project with a composition of two connected components, the host
+    /// services, and the older component started as the host starts it.
+    /// </summary>
+    internal sealed class LegacyHost : IDisposable
+    {
+        public LegacyHost()
+        {
+            Project = new Project("Project");
+            Package = (ARPackage)Project.RootAUTOSAR.Value;
+            Composition = Package.Elements.Add(new CompositionSwComponentType("Top"));
+            Sender = Composition.AddNewApplicationSwComponentType();
+            Receiver = Composition.AddNewApplicationSwComponentType();
+            SenderOut = ((SwComponentType)Sender.TypeTref.Value).Ports.AddNewPPortPrototype();
+            ReceiverIn = ((SwComponentType)Receiver.TypeTref.Value).Ports.AddNewRPortPrototype();
+            SenderOut.SetNewSenderReceiverInterface();
+            ReceiverIn.SetNewSenderReceiverInterface(((IPPortPrototype)SenderOut).ProvidedInterfaceTref.Value);
+            Assembly = Composition.AddNewAssemblySwConnector(Sender, (IPPortPrototype)SenderOut, Receiver, (IRPortPrototype)ReceiverIn);
+            OuterOut = Composition.AddPortPrototypeCopy(SenderOut);
+            ICompositionSwComponentTypeExtension.AddNewDelegationConnection(Composition, OuterOut, SenderOut, Sender);
+            OuterIn = Composition.Ports.AddNewRPortPrototype();
+            OuterIn.SetNewClientServerInterface();
+            OuterSpare = Composition.Ports.AddNewPPortPrototype();
+
+            Component = new OlderComponent();
+            Component.RpGuiServices.Interface0 = DialogManager;
+            Component.RpGuiServices.Interface1 = BarKeeper;
+            Component.RpProjectServices.Interface0 = new ProjectManager(Project);
+            Component.RpBasicServices.Interface0 = Preference;
+            Component.Start();
+            Part = Component.Parts.OfType<DiagramManagerPart>().Single();
+        }
+
+        public Project Project { get; }
+        public ARPackage Package { get; }
+        public CompositionSwComponentType Composition { get; }
+        public ISwComponentPrototype Sender { get; }
+        public ISwComponentPrototype Receiver { get; }
+        public IPortPrototype SenderOut { get; }
+        public IPortPrototype ReceiverIn { get; }
+        public IAssemblySwConnector Assembly { get; }
+        public IPortPrototype OuterOut { get; }
+        public IPortPrototype OuterIn { get; }
+        public IPortPrototype OuterSpare { get; }
+        public BarKeeper BarKeeper { get; } = new BarKeeper();
+        public DialogManager DialogManager { get; } = new DialogManager();
+        public Preference Preference { get; } = new Preference();
+        public OlderComponent Component { get; }
+        public DiagramManagerPart Part { get; }
+
+        /// <summary>
+        /// Opens the composition's diagram through the diagram manager's interface, as the host does, and shows the given
+        /// components in it at the given places.
+        /// </summary>
+        public CompositionDiagramView OpenCompositionDiagram(params (ISwComponentPrototype Prototype, float X, float Y)[] shown)
+        {
+            IDiagramManager diagramManager = Part;
+            var diagram = diagramManager.OpenCompositionDiagram(Composition);
+            foreach (var (prototype, x, y) in shown)
+            {
+                var node = (GoObject)diagramManager.AddGraphicalElement(diagram, prototype).Value;
+                node.Position = new PointF(x, y);
+            }
+
+            var view = Part.CompositionDiagramView;
+            view.Doc.UpdateDiagram();
+            return view;
+        }
+
+        /// <summary>The node that shows a component prototype in a view.</summary>
+        public static DiagramBaseNode NodeOf(CompositionDiagramView view, ISwComponentPrototype prototype) =>
+            view.Doc.GetDiagramElements<DiagramBaseNode>(view.Doc, false).SingleOrDefault(n => ((IPrototypeable)n).Prototype == prototype);
+
+        /// <summary>Does what the host does when the user picks a menu item: calls the GUI command's handler.</summary>
+        public void Invoke(string guiCommand) => BarKeeper.GetGuiCommand(guiCommand).CallPrimaryEventHandler(EventArgs.Empty);
+
+        /// <summary>The open form of a type, as the program showed it.</summary>
+        public static T OpenForm<T>() where T : Form => Application.OpenForms.OfType<T>().Last();
+
+        /// <summary>A control of a form, found by its name.</summary>
+        public static T ControlOf<T>(Control form, string name) where T : Control => (T)form.Controls.Find(name, true).Single();
+
+        public void Dispose()
+        {
+            foreach (var form in Application.OpenForms.OfType<Form>().ToList())
+            {
+                form.Close();
+            }
+        }
+    }
+}
