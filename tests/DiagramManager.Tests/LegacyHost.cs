@@ -65,7 +65,7 @@ namespace DiagramManager.Tests
         public IPortPrototype OuterOut { get; }
         public IPortPrototype OuterIn { get; }
         public IPortPrototype OuterSpare { get; }
-        public BarKeeper BarKeeper { get; } = new BarKeeper();
+        public MenuBarKeeper BarKeeper { get; } = new MenuBarKeeper();
         public DialogManager DialogManager { get; } = new DialogManager();
         public Preference Preference { get; } = new Preference();
         public OlderComponent Component { get; }

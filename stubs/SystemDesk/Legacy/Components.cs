@@ -109,26 +109,27 @@ namespace torneTec.SystemDesk.Core
     /// <summary>A page of the host's online help.</summary>
     public interface IHelpContext
     {
-        int ContextId { get; }
+        string Topic { get; }
 
         void Show();
     }
 
-    /// <summary>Opens the host's online help; here it notes which pages were asked for.</summary>
+    public class HelpContext : IHelpContext
+    {
+        public HelpContext(string topic) { Topic = topic; }
+
+        public string Topic { get; }
+
+        /// <summary>Opens the help at the topic; the stand-in has no help viewer and records the topic.</summary>
+        public void Show() => HelpManager.ShownTopics.Add(Topic);
+    }
+
     public static class HelpManager
     {
-        private class HelpContext : IHelpContext
-        {
-            public int ContextId { get; set; }
+        public static IList<string> ShownTopics { get; } = new List<string>();
 
-            public void Show() => Shown.Add(ContextId);
-        }
-
-        /// <summary>The help pages shown so far.</summary>
-        public static IList<int> Shown { get; } = new List<int>();
-
-        public static IHelpContext CreateHelpContext(int mainModule, int subModule, int contextId) =>
-            new HelpContext { ContextId = mainModule * 1000000 + subModule * 1000 + contextId };
+        public static IHelpContext CreateHelpContext(int mainModuleNumber, int subModuleNumber, int topicNumber) =>
+            new HelpContext($"{mainModuleNumber}.{subModuleNumber}.{topicNumber}");
     }
 
     /// <summary>What the host gives a diagram's context menu; the older views take it and keep it.</summary>

@@ -84,8 +84,8 @@ namespace torneTec.SystemDesk.Components.BarKeeper
         }
     }
 
-    /// <summary>The host's menus, toolbars, GUI commands and windows.</summary>
-    public class BarKeeper : IBarKeeper, IGuiCommands, IToolbars
+    /// <summary>The older host's menus, toolbars, GUI commands and windows.</summary>
+    public class MenuBarKeeper : IBarKeeper, IGuiCommands, IToolbars
     {
         private readonly Dictionary<string, GuiCommand> commands = new Dictionary<string, GuiCommand>();
         private readonly Menu menu = new Menu();
