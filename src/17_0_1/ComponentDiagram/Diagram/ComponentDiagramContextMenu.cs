@@ -12,19 +12,19 @@ using torneTec.SystemDesk.Components.DiagramManager.Messages;
 using torneTec.SystemDesk.Components.DiagramManager.Properties;
 using torneTec.SystemDesk.Core;
 using torneTec.SystemDesk.Core.Enumerations;
+using torneTec.SystemDesk.DialogFoundationWPF.ViewModelBase;
+using torneTec.SystemDesk.DomainDialogs.EntityFoundation.Controls.FilteredTreeControl;
+using torneTec.SystemDesk.DomainDialogs.EntityFoundation.Controls.FilteredTreeControl.ViewModels;
+using torneTec.SystemDesk.DomainDialogs.EntityFoundation.Dialogs.SelectionDialog;
 using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Components;
 using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.PortInterface;
 using torneTec.SystemDesk.Entities.EntityFoundation.Core;
 using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Composition;
 using torneTec.SystemDesk.Entities.Diagram;
 using torneTec.SystemDesk.Entities.Diagrams;
-using torneTec.SystemDesk.Components.BarKeeper.ExportedTypes;
-using SelectionMode = torneTec.SystemDesk.DomainDialogs.EntityFoundation.Controls.FilteredTreeControl.SelectionMode;
 using torneTec.SystemDesk.Entities.Properties;
-using torneTec.SystemDesk.DomainDialogs.EntityFoundation.Dialogs.SelectionDialog;
-using torneTec.SystemDesk.DomainDialogs.EntityFoundation.Controls.FilteredTreeControl.ViewModels;
-using torneTec.SystemDesk.DomainDialogs.EntityFoundation.Controls.FilteredTreeControl;
-using torneTec.SystemDesk.DialogFoundationWPF.ViewModelBase;
+using SelectionMode = torneTec.SystemDesk.DomainDialogs.EntityFoundation.Controls.FilteredTreeControl.SelectionMode;
+using torneTec.SystemDesk.Components.BarKeeper.ExportedTypes;
 
 namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram.Diagram
 {

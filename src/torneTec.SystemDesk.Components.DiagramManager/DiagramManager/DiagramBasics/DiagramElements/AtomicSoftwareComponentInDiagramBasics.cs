@@ -14,8 +14,8 @@ using torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.DiagramElement
 using torneTec.SystemDesk.Components.DiagramManager.DiagramManager.Diagram;
 using torneTec.SystemDesk.Components.DiagramManager.Properties;
 using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.SwcInternalBehavior;
-using torneTec.SystemDesk.Components.DiagramManager.DiagramManager.DiagramElements;
 using torneTec.SystemDesk.Entities.Properties;
+using torneTec.SystemDesk.Components.DiagramManager.DiagramManager.DiagramElements;
 
 namespace torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.DiagramElements
 {

@@ -12,12 +12,16 @@ using torneTec.SystemDesk.Components.DiagramManager.Messages;
 using torneTec.SystemDesk.Components.DiagramManager.Properties;
 using torneTec.SystemDesk.Core;
 using torneTec.SystemDesk.Core.Enumerations;
+using torneTec.SystemDesk.DialogFoundationWPF.ViewModelBase;
+using torneTec.SystemDesk.DomainDialogs.EntityFoundation.Controls.FilteredTreeControl;
+using torneTec.SystemDesk.DomainDialogs.EntityFoundation.Dialogs.SelectionDialog;
 using torneTec.SystemDesk.Entities.AUTOSAR403.GenericStructure.GeneralTemplateClasses;
 using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Components;
 using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Composition;
 using torneTec.SystemDesk.Entities.Diagram;
 using torneTec.SystemDesk.Entities.Diagrams;
 using torneTec.SystemDesk.Entities.Enums;
+using torneTec.SystemDesk.Entities.Properties;
 using Northwoods.Go;
 using System.Linq;
 using ClientServerInterface = torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.PortInterface.IClientServerInterface;
@@ -26,10 +30,6 @@ using NvDataInterface = torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTempl
 using ParameterInterface = torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.PortInterface.IParameterInterface;
 using SenderReceiverInterface = torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.PortInterface.ISenderReceiverInterface;
 using TriggerInterface = torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.PortInterface.ITriggerInterface;
-using torneTec.SystemDesk.Entities.Properties;
-using torneTec.SystemDesk.DomainDialogs.EntityFoundation.Dialogs.SelectionDialog;
-using torneTec.SystemDesk.DomainDialogs.EntityFoundation.Controls.FilteredTreeControl;
-using torneTec.SystemDesk.DialogFoundationWPF.ViewModelBase;
 using SelectionMode = torneTec.SystemDesk.DomainDialogs.EntityFoundation.Controls.FilteredTreeControl.SelectionMode;
 using IGraphicalCompositionDiagram = torneTec.SystemDesk.Entities.Diagram.IGraphicalCompositionDiagram;
 
