@@ -20,15 +20,15 @@ namespace torneTec.SystemDesk.ComponentFoundation
         KeyValuePair<IIdentifiable, object> AddGraphicalElement(Entities.Diagrams.IGraphicalDiagram diagram, IIdentifiable element);
     }
 
-    /// <summary>Base of a host component: the host creates it, connects its ports and starts it.</summary>
-    public abstract class ComponentBase
+    /// <summary>The older host's side of a component: it starts it, connects its ports and tells it about projects.</summary>
+    public abstract partial class ComponentBase
     {
         private readonly List<object> parts = new List<object>();
 
         /// <summary>The parts this component made; the host publishes them under their interfaces.</summary>
         public IEnumerable<object> Parts => parts;
 
-        /// <summary>The host's start sequence: parts, ports, connections, then the start itself.</summary>
+        /// <summary>The older host's start sequence: parts, ports, connections, then the start itself.</summary>
         public void Start()
         {
             CreateParts();
@@ -38,27 +38,22 @@ namespace torneTec.SystemDesk.ComponentFoundation
             PrepareToStart();
         }
 
-        public virtual void PrepareToStart() { }
-
         public virtual void ProjectSaving(string path) { }
 
         public virtual void ProjectOpened(string path) { }
 
-        protected abstract void ConnectProvidedInternal();
+        protected virtual void ConnectProvidedInternal() { }
 
-        protected abstract void ConnectRequiredInternal();
+        protected virtual void ConnectRequiredInternal() { }
 
-        protected abstract void CreateMultiPorts();
+        protected virtual void CreateMultiPorts() { }
 
-        protected abstract void CreateParts();
+        protected virtual void CreateParts() { }
 
-        /// <summary>Creates a part of this component that provides the given interface.</summary>
-        protected TPart CreateIncludedComponentPart<TPart, TInterface>() where TPart : TInterface, new()
+        partial void OnPartCreated(object part)
         {
-            var part = new TPart();
             if (part is ComponentPartBase componentPart) componentPart.ComponentBase = this;
             parts.Add(part);
-            return part;
         }
     }
 
@@ -106,31 +101,6 @@ namespace torneTec.SystemDesk.Core
         void CallPrimaryEventHandler(EventArgs e);
     }
 
-    /// <summary>A page of the host's online help.</summary>
-    public interface IHelpContext
-    {
-        string Topic { get; }
-
-        void Show();
-    }
-
-    public class HelpContext : IHelpContext
-    {
-        public HelpContext(string topic) { Topic = topic; }
-
-        public string Topic { get; }
-
-        /// <summary>Opens the help at the topic; the stand-in has no help viewer and records the topic.</summary>
-        public void Show() => HelpManager.ShownTopics.Add(Topic);
-    }
-
-    public static class HelpManager
-    {
-        public static IList<string> ShownTopics { get; } = new List<string>();
-
-        public static IHelpContext CreateHelpContext(int mainModuleNumber, int subModuleNumber, int topicNumber) =>
-            new HelpContext($"{mainModuleNumber}.{subModuleNumber}.{topicNumber}");
-    }
 
     /// <summary>What the host gives a diagram's context menu; the older views take it and keep it.</summary>
     public interface IContextMenuHelper { }
@@ -241,12 +211,12 @@ namespace torneTec.SystemDesk.DomainDialogs.EntityFoundation.Controls.FilteredTr
 
     public enum SelectionMode { Single, Multiple, OnlySelectable }
 
-    /// <summary>A tree of elements to choose from; what was chosen.</summary>
-    public class FilteredTreeViewModel
+    /// <summary>A tree of elements to choose from; what was chosen. (The older code casts the selection dialog to it.)</summary>
+    public interface FilteredTreeViewModel
     {
-        public SelectionMode SelectionMode { get; set; }
+        SelectionMode SelectionMode { get; set; }
 
-        public IList<ReferrableTreeElementViewModel> SelectedTreeElements { get; } = new List<ReferrableTreeElementViewModel>();
+        IList<ReferrableTreeElementViewModel> SelectedTreeElements { get; }
     }
 }
 
@@ -262,10 +232,15 @@ namespace torneTec.SystemDesk.DomainDialogs.EntityFoundation.Dialogs.SelectionDi
 {
     using torneTec.SystemDesk.DialogFoundationWPF.ViewModelBase;
     using torneTec.SystemDesk.DomainDialogs.EntityFoundation.Controls.FilteredTreeControl;
+    using torneTec.SystemDesk.DomainDialogs.EntityFoundation.Controls.FilteredTreeControl.ViewModels;
 
     /// <summary>The host's dialog that lets the user pick elements of a type below a root. No user is here: it is closed unanswered.</summary>
-    public class ComplexSelectionViewModel : FilteredTreeViewModel
+    public partial class ComplexSelectionViewModel : FilteredTreeViewModel
     {
+        public SelectionMode SelectionMode { get; set; }
+
+        public IList<ReferrableTreeElementViewModel> SelectedTreeElements { get; } = new List<ReferrableTreeElementViewModel>();
+
         public bool? ShowDialog<T>(IBaseViewModel context, IARPackage root) => null;
     }
 }

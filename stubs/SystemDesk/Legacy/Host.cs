@@ -85,7 +85,7 @@ namespace torneTec.SystemDesk.Components.BarKeeper
     }
 
     /// <summary>The older host's menus, toolbars, GUI commands and windows.</summary>
-    public class MenuBarKeeper : IBarKeeper, IGuiCommands, IToolbars
+    public class MenuBarKeeper : ExportedTypes.IBarKeeper, IGuiCommands, IToolbars
     {
         private readonly Dictionary<string, GuiCommand> commands = new Dictionary<string, GuiCommand>();
         private readonly Menu menu = new Menu();
@@ -99,7 +99,7 @@ namespace torneTec.SystemDesk.Components.BarKeeper
         public IMenu Menu => menu;
         public Menu MenuItemsByName => menu;
         public IToolbars Toolbars => this;
-        public IDictionary<string, IWindow> Windows { get; } = new Dictionary<string, IWindow>();
+        public IDictionary<string, ExportedTypes.IWindow> Windows { get; } = new Dictionary<string, ExportedTypes.IWindow>();
 
         /// <summary>The host's command of that name (the host has one of every name it is asked for).</summary>
         public IGuiCommand GetGuiCommand(string name)

@@ -2,17 +2,6 @@
 // only marks a stretch of work; there is no undo stack here.
 using System;
 
-namespace torneTec.SystemDesk.Core.Enumerations
-{
-    public enum UserTransactionType
-    {
-        Default_None, Undefined, Normal, Local, System, Action, Add, Edit, EditLabel, EditLayout, Update, Write, Execute,
-        Macro, Undoable, IndependentUndoable, AtomicNotUndoable, CommandTransaction, ChangingTransaction,
-        NonChangingTransaction, NoTransaction, NoCommand, WorkingStep, InteractivelyReading, InteractivelyWriting,
-        OfflineWork, SuppressEvents, SharedLink, NotDisplayed, DataTransaction, SystemSyncCalledByServer
-    }
-}
-
 namespace torneTec.SystemDesk.Core
 {
     using torneTec.SystemDesk.Core.Enumerations;
@@ -26,7 +15,8 @@ namespace torneTec.SystemDesk.Core
         public void Dispose() { }
     }
 
-    public static class UserTransactionManager
+    /// <summary>The older API's calls: a transaction of a kind, without a name.</summary>
+    public static partial class UserTransactionManager
     {
         public static UserTransaction CreateTransaction() => new UserTransaction(UserTransactionType.Normal);
 
