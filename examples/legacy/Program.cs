@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Northwoods.Go;
 using torneTec.SystemDesk.ComponentFoundation;
+using torneTec.SystemDesk.ComponentFoundation.Legacy;
 using torneTec.SystemDesk.Components;
 using torneTec.SystemDesk.Components.BarKeeper;
 using torneTec.SystemDesk.Components.DialogManager;

@@ -118,7 +118,7 @@ namespace torneTec.SystemDesk.Components
     /// </summary>
     protected override void CreateParts()
     {
-      this.diagramManagerPart = base.CreateIncludedComponentPart<DiagramManagerPart, ComponentFoundation.IDiagramManager>(); 
+      this.diagramManagerPart = base.CreateIncludedComponentPart<DiagramManagerPart, ComponentFoundation.Legacy.IDiagramManager>(); 
     }
 
     #endregion Abstract Members
@@ -216,7 +216,7 @@ namespace torneTec.SystemDesk.Components
     /// <summary>
     /// Port for providing own IDiagramManager interface.
     /// </summary>
-    public class DiagramManagerPort : MultiPort<ComponentFoundation.IDiagramManager>
+    public class DiagramManagerPort : MultiPort<ComponentFoundation.Legacy.IDiagramManager>
     {
       /// <summary>
       /// The instance of the diagram manager port.
@@ -234,7 +234,7 @@ namespace torneTec.SystemDesk.Components
       /// Gets the DiagramManager.
       /// </summary>
       /// <value>The DiagramManager.</value>
-      public ComponentFoundation.IDiagramManager DiagramManager
+      public ComponentFoundation.Legacy.IDiagramManager DiagramManager
       {
         get
         {

@@ -11,6 +11,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager
   using System.Xml;
 
   using torneTec.SystemDesk.ComponentFoundation;
+  using torneTec.SystemDesk.ComponentFoundation.Legacy;
   using torneTec.SystemDesk.Components.ARView;
   using torneTec.SystemDesk.Components.BarKeeper.ExportedTypes;
   using torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram.Diagram;

@@ -8,6 +8,7 @@ using legacy::torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.Diagra
 using legacy::torneTec.SystemDesk.Components.DiagramManager.Interfaces;
 using Northwoods.Go;
 using torneTec.SystemDesk.ComponentFoundation;
+using torneTec.SystemDesk.ComponentFoundation.Legacy;
 using legacy::torneTec.SystemDesk.Components.DiagramManager;
 using legacy::torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.DiagramElements;
 using torneTec.SystemDesk.Components.BarKeeper;

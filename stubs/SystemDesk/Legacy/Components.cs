@@ -10,16 +10,6 @@ using torneTec.SystemDesk.Entities.EntityFoundation.Core;
 
 namespace torneTec.SystemDesk.ComponentFoundation
 {
-    /// <summary>The interface the older diagram manager provides to the host and to other components.</summary>
-    public interface IDiagramManager
-    {
-        /// <summary>Opens (making it if needed) the default composition diagram of a composition.</summary>
-        Entities.Diagram.IGraphicalCompositionDiagram OpenCompositionDiagram(Entities.AUTOSAR403.SWComponentTemplate.Composition.ICompositionSwComponentType composition);
-
-        /// <summary>Shows an existing element (a component prototype or a port of the composition) in an open diagram.</summary>
-        KeyValuePair<IIdentifiable, object> AddGraphicalElement(Entities.Diagrams.IGraphicalDiagram diagram, IIdentifiable element);
-    }
-
     /// <summary>The older host's side of a component: it starts it, connects its ports and tells it about projects.</summary>
     public abstract partial class ComponentBase
     {
@@ -52,20 +42,9 @@ namespace torneTec.SystemDesk.ComponentFoundation
 
         partial void OnPartCreated(object part)
         {
-            if (part is ComponentPartBase componentPart) componentPart.ComponentBase = this;
+            if (part is Legacy.ComponentPartBase componentPart) componentPart.ComponentBase = this;
             parts.Add(part);
         }
-    }
-
-    /// <summary>Base of a part of a component: it knows the component that made it.</summary>
-    public abstract class ComponentPartBase
-    {
-        public ComponentBase ComponentBase { get; internal set; }
-    }
-
-    public abstract class ComponentPartBase<TComponent> : ComponentPartBase where TComponent : ComponentBase
-    {
-        public TComponent Component => (TComponent)ComponentBase;
     }
 
     /// <summary>A port of a component: the interface another component provides to it.</summary>
@@ -79,6 +58,32 @@ namespace torneTec.SystemDesk.ComponentFoundation
         public T0 Interface0 { get; set; }
 
         public T1 Interface1 { get; set; }
+    }
+}
+
+// The older API's names that the newer API (main's stubs) gives to other types: IDiagramManager is the newer
+// torneTec.SystemDesk.Components.IDiagramManager, and the newer parts' base is DomainModel.Diagram.ComponentPartBase.
+namespace torneTec.SystemDesk.ComponentFoundation.Legacy
+{
+    /// <summary>The interface the older diagram manager provides to the host and to other components.</summary>
+    public interface IDiagramManager
+    {
+        /// <summary>Opens (making it if needed) the default composition diagram of a composition.</summary>
+        Entities.Diagram.IGraphicalCompositionDiagram OpenCompositionDiagram(Entities.AUTOSAR403.SWComponentTemplate.Composition.ICompositionSwComponentType composition);
+
+        /// <summary>Shows an existing element (a component prototype or a port of the composition) in an open diagram.</summary>
+        KeyValuePair<IIdentifiable, object> AddGraphicalElement(Entities.Diagrams.IGraphicalDiagram diagram, IIdentifiable element);
+    }
+
+    /// <summary>Base of a part of a component: it knows the component that made it.</summary>
+    public abstract class ComponentPartBase
+    {
+        public ComponentFoundation.ComponentBase ComponentBase { get; internal set; }
+    }
+
+    public abstract class ComponentPartBase<TComponent> : ComponentPartBase where TComponent : ComponentFoundation.ComponentBase
+    {
+        public TComponent Component => (TComponent)ComponentBase;
     }
 }
 
