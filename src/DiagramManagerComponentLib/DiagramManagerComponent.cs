@@ -11,8 +11,8 @@ namespace torneTec.SystemDesk.Components
   using torneTec.SystemDesk.Core;
   using torneTec.SystemDesk.Entities.Enums;
   using torneTec.SystemDesk.Components.BarKeeper.ExportedTypes;
-  using torneTec.SystemDesk.Components.DialogManager;
-  using torneTec.SystemDesk.Components.PreferenceManager;
+  using IDialogManager = torneTec.SystemDesk.Components.DialogManager.IDialogManager;
+  using IPreference = torneTec.SystemDesk.Components.PreferenceManager.IPreference;
   using torneTec.SystemDesk.Components.ProjectManager;
 
   #endregion

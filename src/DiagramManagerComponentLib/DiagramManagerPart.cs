@@ -34,6 +34,8 @@ namespace torneTec.SystemDesk.Components.DiagramManager
   using torneTec.SystemDesk.Entities.Diagram;
   using torneTec.SystemDesk.Entities.Diagrams;
 
+  using IDialogManager = torneTec.SystemDesk.Components.DialogManager.IDialogManager;
+  using IPreference = torneTec.SystemDesk.Components.PreferenceManager.IPreference;
   using OlderDiagramManagerComponent = torneTec.SystemDesk.Components.DiagramManagerComponent;
 
   #endregion

@@ -21,6 +21,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Diagr
   using torneTec.SystemDesk.Components.DiagramManager.Enums;
   using torneTec.SystemDesk.Components.DiagramManager;
   using torneTec.SystemDesk.Components.DiagramManager.DiagramManager.DiagramElements;
+  using ToolboxItemType = torneTec.SystemDesk.Components.DiagramManager.Enums.ToolboxItemType;
 
   internal partial class CompositionDiagramView : DiagramManager.DiagramElements.DiagramView {
 
