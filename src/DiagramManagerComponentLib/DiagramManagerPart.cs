@@ -85,7 +85,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager
     private DiagramBaseView activeView;
     private ComponentDiagramMenu componentDiagramMenu;
     private ComponentDiagramToolBar componentDiagramToolBar;
-    private DiagramOverview diagramOverview;
+    private Dialogs.DiagramOverview diagramOverview;
     private ListBox toolbox;
 
     #endregion
@@ -244,7 +244,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager
     /// <summary>
     /// The overview that shows the active diagram at a small scale.
     /// </summary>
-    internal DiagramOverview Overview
+    internal Dialogs.DiagramOverview Overview
     {
       get { return this.diagramOverview; }
     }
@@ -254,7 +254,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager
     /// </summary>
     internal void CreateOverviewControl()
     {
-      this.diagramOverview = DiagramOverview.CreateNew();
+      this.diagramOverview = Dialogs.DiagramOverview.CreateNew();
     }
 
     /// <summary>

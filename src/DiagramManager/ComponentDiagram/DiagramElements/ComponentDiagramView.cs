@@ -27,6 +27,7 @@ using torneTec.SystemDesk.Components.DiagramManager.Dialogs;
 
 namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram.DiagramElements
 {
+    using ToolboxItemType = torneTec.SystemDesk.Components.DiagramManager.Enums.ToolboxItemType;
     #region Classes
 
     /// <summary>
