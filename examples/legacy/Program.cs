@@ -4,7 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Northwoods.Go;
 using torneTec.SystemDesk.ComponentFoundation;
-using torneTec.SystemDesk.ComponentFoundation.Legacy;
+using IDiagramManager = torneTec.SystemDesk.ComponentFoundation.Legacy.IDiagramManager;
 using torneTec.SystemDesk.Components;
 using torneTec.SystemDesk.Components.BarKeeper;
 using torneTec.SystemDesk.Components.DialogManager;
