@@ -106,7 +106,6 @@ namespace torneTec.SystemDesk.Core
         void CallPrimaryEventHandler(EventArgs e);
     }
 
-
     /// <summary>What the host gives a diagram's context menu; the older views take it and keep it.</summary>
     public interface IContextMenuHelper { }
 }
