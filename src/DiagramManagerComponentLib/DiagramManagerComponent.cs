@@ -10,6 +10,10 @@ namespace torneTec.SystemDesk.Components
   using torneTec.SystemDesk.Components.DiagramManager.Properties;
   using torneTec.SystemDesk.Core;
   using torneTec.SystemDesk.Entities.Enums;
+  using torneTec.SystemDesk.Components.BarKeeper.ExportedTypes;
+  using IDialogManager = torneTec.SystemDesk.Components.DialogManager.IDialogManager;
+  using IPreference = torneTec.SystemDesk.Components.PreferenceManager.IPreference;
+  using torneTec.SystemDesk.Components.ProjectManager;
 
   #endregion
 
@@ -114,7 +118,7 @@ namespace torneTec.SystemDesk.Components
     /// </summary>
     protected override void CreateParts()
     {
-      this.diagramManagerPart = base.CreateIncludedComponentPart<DiagramManagerPart, IDiagramManager>(); 
+      this.diagramManagerPart = base.CreateIncludedComponentPart<DiagramManagerPart, ComponentFoundation.Legacy.IDiagramManager>(); 
     }
 
     #endregion Abstract Members
@@ -212,7 +216,7 @@ namespace torneTec.SystemDesk.Components
     /// <summary>
     /// Port for providing own IDiagramManager interface.
     /// </summary>
-    public class DiagramManagerPort : MultiPort<IDiagramManager>
+    public class DiagramManagerPort : MultiPort<ComponentFoundation.Legacy.IDiagramManager>
     {
       /// <summary>
       /// The instance of the diagram manager port.
@@ -230,7 +234,7 @@ namespace torneTec.SystemDesk.Components
       /// Gets the DiagramManager.
       /// </summary>
       /// <value>The DiagramManager.</value>
-      public IDiagramManager DiagramManager
+      public ComponentFoundation.Legacy.IDiagramManager DiagramManager
       {
         get
         {

@@ -42,14 +42,16 @@ namespace torneTec.SystemDesk.ComponentFoundation
     using torneTec.SystemDesk.Core.Exceptions;
 
     /// <summary>A component of the host. The host creates it, lets it create and publish its parts, then starts it.</summary>
-    public abstract class ComponentBase
+    public abstract partial class ComponentBase
     {
         private static readonly Dictionary<Type, object> ProvidedPorts = new Dictionary<Type, object>();
 
         /// <summary>The host's first call: the component creates its parts and publishes their ports.</summary>
         public void Create() => CreateAndPublishParts();
 
-        protected abstract void CreateAndPublishParts();
+        protected virtual void CreateAndPublishParts()
+        {
+        }
 
         /// <summary>The host's second call, once every component is created.</summary>
         public virtual void PrepareToStart()
@@ -61,8 +63,11 @@ namespace torneTec.SystemDesk.ComponentFoundation
         {
             var part = new TPart();
             ProvidedPorts[typeof(TPort)] = part;
+            OnPartCreated(part);
             return part;
         }
+
+        partial void OnPartCreated(object part);
 
         internal static T GetProvidedPort<T>() where T : class => ProvidedPorts.TryGetValue(typeof(T), out var port) ? (T)port : null;
     }

@@ -30,7 +30,7 @@ namespace torneTec.SystemDesk.DomainDialogs.EntityFoundation.Dialogs.SelectionDi
     }
 
     /// <summary>The host's selection dialog over the elements its configuration names; the user picks from them.</summary>
-    public class ComplexSelectionViewModel : CustomSelectionViewModel
+    public partial class ComplexSelectionViewModel : CustomSelectionViewModel
     {
         protected override void CreateTree(IBaseElement owner)
         {

@@ -12,7 +12,10 @@ namespace torneTec.SystemDesk.Core.Enumerations
         Default, DialogOk, DomainModel, ExecuteAndIgnore, Explicit, Generic, Graphical, Halting, Hidden, Implicit, Insert, Intern, Invisible,
         Layout, Major, Modification, ModifyModel, ModifyModelUndoAble, NoModifyModelUndoAble, NonUndoable, None, Normal, NotUndoable,
         NullUndoRedoGroupWithUndoableParts, Optimization, OwnDataChange, Read, ReadOnly, ReadOnlyTransaction, ReadWrite, Redoable, Regular,
-        Standard, StronglyConnected, TransactionAndRollback, UiAction, Undo, UndoRedo, Write, Modifying, Unterminated
+        Standard, StronglyConnected, TransactionAndRollback, UiAction, Undo, UndoRedo, Write, Modifying, Unterminated,
+        Default_None, Undefined, Local, System, Action, Add, Edit, EditLabel, EditLayout, Update, Execute, Macro, IndependentUndoable,
+        AtomicNotUndoable, CommandTransaction, ChangingTransaction, NonChangingTransaction, NoTransaction, NoCommand, WorkingStep,
+        InteractivelyReading, InteractivelyWriting, OfflineWork, SuppressEvents, SharedLink, NotDisplayed, DataTransaction, SystemSyncCalledByServer
     }
 
     /// <summary>A change of the model that the user can undo as one step.</summary>
@@ -30,7 +33,7 @@ namespace torneTec.SystemDesk.Core
 {
     using torneTec.SystemDesk.Core.Enumerations;
 
-    public static class UserTransactionManager
+    public static partial class UserTransactionManager
     {
         private static readonly Stack<Transaction> Open = new Stack<Transaction>();
 

@@ -24,6 +24,7 @@ using torneTec.SystemDesk.Entities.Diagram;
 using torneTec.SystemDesk.Entities.Diagrams;
 using torneTec.SystemDesk.Entities.Properties;
 using SelectionMode = torneTec.SystemDesk.DomainDialogs.EntityFoundation.Controls.FilteredTreeControl.SelectionMode;
+using torneTec.SystemDesk.Components.BarKeeper.ExportedTypes;
 
 namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram.Diagram
 {

@@ -20,7 +20,6 @@ using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Components;
 using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Composition;
 using torneTec.SystemDesk.Entities.Diagram;
 using torneTec.SystemDesk.Entities.Diagrams;
-using torneTec.SystemDesk.Entities.EntityFoundation.EntityDescriptors;
 using torneTec.SystemDesk.Entities.Enums;
 using torneTec.SystemDesk.Entities.Properties;
 using Northwoods.Go;
@@ -31,6 +30,8 @@ using NvDataInterface = torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTempl
 using ParameterInterface = torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.PortInterface.IParameterInterface;
 using SenderReceiverInterface = torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.PortInterface.ISenderReceiverInterface;
 using TriggerInterface = torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.PortInterface.ITriggerInterface;
+using SelectionMode = torneTec.SystemDesk.DomainDialogs.EntityFoundation.Controls.FilteredTreeControl.SelectionMode;
+using IGraphicalCompositionDiagram = torneTec.SystemDesk.Entities.Diagram.IGraphicalCompositionDiagram;
 
 namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Diagram
 {
@@ -1701,7 +1702,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Diagr
                                              ContainedElements.CompositionDiagram, ContainedElements.AssemblyPort, ContainedElements.DelegationPortOfCompositionInDiagram
                                          }))
             {
-                if (!view.CheckSelectionContainsOnly(typeof(ConnectionInDiagramBasics)))
+                if (!view.CheckSelectionContainsOnly(new[] { typeof(ConnectionInDiagramBasics) }))
                 {
                     if (diagramManagerPart.CompositionDiagramGuiCommands.CutGuiCommand != null)
                     {
