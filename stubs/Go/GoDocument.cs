@@ -185,7 +185,6 @@ namespace Northwoods.Go
         public int Count => layers.Count;
 
         public GoLayer CreateNewLayerBefore(GoLayer dest) => Insert(dest == null ? 0 : layers.IndexOf(dest));
-        public GoLayer CreateNewLayerAfter(GoLayer dest) => Insert(dest == null ? layers.Count : layers.IndexOf(dest) + 1);
 
         private GoLayer Insert(int index)
         {
@@ -221,7 +220,6 @@ namespace Northwoods.Go
         public object OldValue { get; }
         public object NewValue { get; }
         public GoDocument Document { get; internal set; }
-        public bool IsBeforeChanging { get; set; }
     }
 
     public delegate void GoChangedEventHandler(object sender, GoChangedEventArgs e);
@@ -322,8 +320,6 @@ namespace Northwoods.Go
         }
 
         public bool StartTransaction() => true;
-        public void FinishTransaction(string name) { }
-        public void AbortTransaction() { }
 
         internal void RaiseChanged(GoChangedEventArgs e)
         {

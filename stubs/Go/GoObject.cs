@@ -57,8 +57,6 @@ namespace Northwoods.Go
 
         public GoObject TopLevelObject => Parent == null ? this : Parent.TopLevelObject;
 
-        public bool IsTopLevel => Parent == null;
-
         public bool IsChildOf(GoObject group) => Parent != null && (Parent == group || Parent.IsChildOf(group));
 
         public virtual RectangleF Bounds
@@ -118,7 +116,6 @@ namespace Northwoods.Go
         public bool DragsNode { get; set; }
         public bool Shadowed { get; set; }
         public bool Initializing { get; set; }
-        public bool SkipsUndoManager { get; set; }
 
         public bool CanSelect() => Selectable && (Layer == null || Layer.AllowSelect);
         public bool CanMove() => Movable;
@@ -183,7 +180,6 @@ namespace Northwoods.Go
 
         public virtual string GetToolTip(GoView view) => null;
 
-        public virtual bool OnSingleClick(GoInputEventArgs evt, GoView view) => false;
         public virtual bool OnDoubleClick(GoInputEventArgs evt, GoView view) => false;
         public virtual bool OnContextClick(GoInputEventArgs evt, GoView view) => false;
         public virtual bool OnEnterLeave(GoObject from, GoObject to, GoView view) => false;
@@ -242,14 +238,6 @@ namespace Northwoods.Go
             obj.Parent = this;
             children.Add(obj);
             OnChildBoundsChanged(obj);
-        }
-
-        public void InsertBefore(GoObject child, GoObject obj)
-        {
-            Add(obj);
-            children.Remove(obj);
-            int i = child == null ? 0 : children.IndexOf(child);
-            children.Insert(i < 0 ? 0 : i, obj);
         }
 
         public void InsertAfter(GoObject child, GoObject obj)
@@ -373,7 +361,6 @@ namespace Northwoods.Go
         public Brush Brush { get; set; }
         public SizeF BottomRightMargin { get; set; }
         public Orientation Orientation { get; set; }
-        public Color BorderPenColor { get; set; }
         public Color BrushColor { get; set; }
         public SizeF TopLeftMargin { get; set; }
 

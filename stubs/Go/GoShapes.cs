@@ -39,7 +39,6 @@ namespace Northwoods.Go
 
     public class GoRoundedRectangle : GoRectangle
     {
-        public SizeF Corner { get; set; }
     }
 
     public class GoEllipse : GoShape { }
@@ -84,8 +83,6 @@ namespace Northwoods.Go
         public virtual void RemovePoint(int i) { points.RemoveAt(i); PointsChanged(); }
         public virtual void ClearPoints() { points.Clear(); PointsChanged(); }
         public void SetPoints(PointF[] pts) { points = new List<PointF>(pts); PointsChanged(); }
-        public PointF FirstPoint => points.FirstOrDefault();
-        public PointF LastPoint => points.LastOrDefault();
 
         private void PointsChanged()
         {
@@ -222,8 +219,6 @@ namespace Northwoods.Go
         public GoObject GoObject => this;
         public GoNode Node => ParentNode;
         public IEnumerable<IGoLink> Links => links.ToList();
-        public IEnumerable<IGoLink> SourceLinks => links.Where(l => l.ToPort == this).ToList();
-        public IEnumerable<IGoLink> DestinationLinks => links.Where(l => l.FromPort == this).ToList();
         public int LinksCount => links.Count;
         public GoPortStyle Style { get; set; }
         public GoObject PortObject { get; set; }
@@ -232,7 +227,6 @@ namespace Northwoods.Go
         public bool IsValidFrom { get; set; } = true;
         public bool IsValidTo { get; set; } = true;
         public bool IsValidSelfNode { get; set; }
-        public bool IsValidDuplicateLinks { get; set; }
         public float EndSegmentLength { get; set; } = 10;
         public bool ClearsLinksWhenRemoved { get; set; } = true;
 
@@ -289,8 +283,6 @@ namespace Northwoods.Go
         public bool AvoidsNodes { get; set; }
         public bool Relinkable { get; set; } = true;
         public GoLinkAdjustingStyle AdjustingStyle { get; set; }
-        public int ToArrowShaftLength { get; set; }
-        public bool ToArrow { get; set; }
         public float Curviness { get; set; }
 
         public IGoPort FromPort { get => fromPort; set => SetPort(ref fromPort, value); }
@@ -341,10 +333,7 @@ namespace Northwoods.Go
 
         public GoLink RealLink => realLink;
         public GoObject GoObject => this;
-        public GoObject FromLabel { get; set; }
-        public GoObject MidLabel { get; set; }
         public bool Relinkable { get => realLink.Relinkable; set => realLink.Relinkable = value; }
-        public GoObject ToLabel { get; set; }
         public object UserObject { get => realLink.UserObject; set => realLink.UserObject = value; }
         public IGoPort FromPort { get => realLink.FromPort; set => realLink.FromPort = value; }
         public IGoPort ToPort { get => realLink.ToPort; set => realLink.ToPort = value; }
@@ -374,7 +363,6 @@ namespace Northwoods.Go
     {
         public bool Bordered { get; set; }
         public GoCollapsibleHandleStyle Style { get; set; }
-        public IGoCollapsible FindCollapsible() => Parent as IGoCollapsible;
     }
 
     public class GoGrid : GoRectangle

@@ -38,7 +38,6 @@ namespace Northwoods.Go
         public bool Control => (Modifiers & Keys.Control) != 0;
         public bool Shift => (Modifiers & Keys.Shift) != 0;
         public bool Alt => (Modifiers & Keys.Alt) != 0;
-        public bool IsContextButton => Buttons == MouseButtons.Right;
     }
 
     /// <summary>A mode of the view that handles input.</summary>
@@ -50,7 +49,6 @@ namespace Northwoods.Go
         public GoSelection Selection => View.Selection;
         public GoInputEventArgs LastInput => View.LastInput;
         public GoInputEventArgs FirstInput => View.FirstInput;
-        public GoObject CurrentObject { get; set; }
         public string TransactionResult { get; set; }
 
         public virtual bool CanStart() => true;
@@ -59,15 +57,12 @@ namespace Northwoods.Go
         public virtual void DoMouseDown() { }
         public virtual void DoMouseMove() { }
         public virtual void DoMouseUp() { }
-        public virtual void DoMouseWheel() { }
-        public virtual void DoMouseHover() { }
         public virtual void DoCancelMouse() => StopTool();
         public virtual void DoKeyDown() { }
         public void StopTool() { if (View.Tool == this) View.Tool = null; }
         public static SizeF SubtractPoints(PointF a, PointF b) => new SizeF(a.X - b.X, a.Y - b.Y);
         public GoObject PickObject(bool selectableOnly) => View.PickObject(true, false, LastInput.DocPoint, selectableOnly);
         public void StartTransaction() { }
-        public void StopTransaction() { }
     }
 
     /// <summary>The view's default tool: hands the input to the first mouse tool that can start.</summary>
@@ -99,7 +94,6 @@ namespace Northwoods.Go
 
         public SizeF MoveOffset { get; set; }
         public IGoCollection EffectiveSelection => View.Selection;
-        public bool CopiesEffectiveSelection { get; set; }
 
         public virtual bool MayBeCopying() => View.AllowCopy && LastInput.Control;
         public virtual bool MayBeMoving() => View.AllowMove && !Selection.IsEmpty;
@@ -124,9 +118,7 @@ namespace Northwoods.Go
         public GoToolLinking(GoView view) : base(view) { }
 
         public IGoPort OriginalStartPort { get; set; }
-        public IGoPort OriginalEndPort { get; set; }
         public IGoLink Link { get; set; }
-        public bool Forwards { get; set; } = true;
 
         public virtual IGoPort PickNearestPort(PointF dc) =>
             View.Document.OfType<GoGroup>().SelectMany(g => g).OfType<IGoPort>()
@@ -138,11 +130,6 @@ namespace Northwoods.Go
             if (link != null) View.RaiseLinkCreated(link.GoObject);
         }
 
-        public virtual void DoRelink(IGoLink link, IGoPort fromPort, IGoPort toPort)
-        {
-            link.FromPort = fromPort;
-            link.ToPort = toPort;
-        }
     }
 
     public class GoToolLinkingNew : GoToolLinking

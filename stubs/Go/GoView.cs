@@ -91,11 +91,8 @@ namespace Northwoods.Go
         public GoViewSheetStyle SheetStyle { get; set; }
         public PointF DocPosition { get; set; }
         public SizeF DocExtentSize => new SizeF(Width / DocScale, Height / DocScale);
-        public RectangleF DocExtent => new RectangleF(DocPosition, DocExtentSize);
-        public Color NoFocusSelectionColor { get; set; }
         public Color PrimarySelectionColor { get; set; }
         public Color SecondarySelectionColor { get; set; }
-        public bool AllowDragOut { get; set; }
         public bool AllowLink { get; set; } = true;
         public bool AllowEdit { get; set; } = true;
         public bool AllowMove { get; set; } = true;
@@ -104,15 +101,9 @@ namespace Northwoods.Go
         public bool AllowResize { get; set; } = true;
         public bool AllowCopy { get; set; } = true;
         public bool AllowReshape { get; set; } = true;
-        public bool AllowKey { get; set; } = true;
-        public bool AllowMouse { get; set; } = true;
         public bool AllowInsert { get; set; } = true;
         public bool ShowsNegativeCoordinates { get; set; }
         public bool DragsRealtime { get; set; }
-        public bool DragRoutesRealtime { get; set; }
-        public Size ScrollSmallChange { get; set; }
-        public bool ShowHorizontalScrollBar { get; set; }
-        public bool ShowVerticalScrollBar { get; set; }
         public GoInputEventArgs LastInput { get; } = new GoInputEventArgs();
         public GoInputEventArgs FirstInput { get; } = new GoInputEventArgs();
         public PrinterSettings PrinterSettings { get; set; }
@@ -260,12 +251,9 @@ namespace Northwoods.Go
         public virtual void EditCopy() { }
         public virtual void EditCut() { EditCopy(); DeleteSelection(Selection); }
         public virtual void EditPaste() { }
-        public virtual void EditEdit(GoObject obj) { if (obj is GoText t && t.CanEdit()) t.DoBeginEdit(this); }
 
         public virtual bool CanLinkObjects() => AllowLink && document.AllowLink;
         public bool CanDeleteObjects() => AllowDelete && document.AllowDelete;
-        public bool CanEditObjects() => AllowEdit && document.AllowEdit;
-        public bool CanMoveObjects() => AllowMove && document.AllowMove;
 
         /// <summary>Makes a link between two ports and adds it to the document.</summary>
         public virtual IGoLink CreateLink(IGoPort fromPort, IGoPort toPort)
@@ -285,46 +273,13 @@ namespace Northwoods.Go
 
         protected virtual void PrintPreviewShowDialog(PrintDocument pd) { }
 
-        public virtual void ShowPrintPreviewDialog() => PrintPreviewShowDialog(new PrintDocument());
-
         public void RescaleToFit() { }
 
         public void ScrollRectangleToVisible(RectangleF r) => DocPosition = r.Location;
 
         public void UpdateView() { }
 
-        public void LayoutScrollBars(bool update) { }
-
         public virtual void DoCancelMouse() => Tool = null;
-
-        /// <summary>Lets a context click reach the object under the point, or the background.</summary>
-        public void DoContextClick(GoInputEventArgs evt)
-        {
-            GoObject obj = PickObject(true, false, evt.DocPoint, true);
-            if (obj != null)
-            {
-                for (GoObject o = obj; o != null; o = o.Parent) if (o.OnContextClick(evt, this)) return;
-                OnObjectContextClicked(new GoObjectEventArgs(obj, evt));
-            }
-            else
-            {
-                OnBackgroundContextClicked(evt);
-            }
-        }
-
-        public void DoDoubleClick(GoInputEventArgs evt)
-        {
-            GoObject obj = PickObject(true, false, evt.DocPoint, false);
-            if (obj != null)
-            {
-                for (GoObject o = obj; o != null; o = o.Parent) if (o.OnDoubleClick(evt, this)) return;
-                OnObjectDoubleClicked(new GoObjectEventArgs(obj, evt));
-            }
-            else
-            {
-                OnBackgroundDoubleClicked(evt);
-            }
-        }
 
         protected override void Dispose(bool disposing)
         {

@@ -162,8 +162,6 @@ namespace Northwoods.GoXam
 
         public static string GetPortId(DependencyObject element) => (string)element?.GetValue(PortIdProperty);
 
-        public static void SetPortId(DependencyObject element, string value) => element.SetValue(PortIdProperty, value);
-
         public static Spot GetFromSpot(DependencyObject element) => element == null ? Spot.None : (Spot)element.GetValue(FromSpotProperty);
 
         public static Spot GetToSpot(DependencyObject element) => element == null ? Spot.None : (Spot)element.GetValue(ToSpotProperty);

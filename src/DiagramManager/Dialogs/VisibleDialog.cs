@@ -91,14 +91,6 @@ namespace torneTec.SystemDesk.Components.DiagramManager.Dialogs
             get { return this.elements; }
         }
 
-        /// <summary>
-        /// The list of the elements with their check boxes.
-        /// </summary>
-        internal CheckedListBox ElementsList
-        {
-            get { return this.elements_CheckedListBox; }
-        }
-
         private void SetElements(IEnumerable<GoObject> items, Func<GoObject, string> name)
         {
             this.elements.Clear();

@@ -28,6 +28,5 @@ namespace torneTec.SystemDesk.GuiFoundation.ComponentGui
             }
         }
 
-        public void RaiseCanExecuteChanged() => CanExecuteChanged?.Invoke(this, EventArgs.Empty);
     }
 }

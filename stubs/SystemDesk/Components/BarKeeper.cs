@@ -182,9 +182,6 @@ namespace torneTec.SystemDesk.Components.BarKeeper
             owner.Remove(this);
         }
 
-        /// <summary>The user asked for help (F1) in this window.</summary>
-        public void RequestHelp() => HelpRequested?.Invoke(this, EventArgs.Empty);
-
         internal void RaiseFocus(bool got) => (got ? GotFocus : LostFocus)?.Invoke(this, EventArgs.Empty);
     }
 

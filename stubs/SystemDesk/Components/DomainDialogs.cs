@@ -21,9 +21,6 @@ namespace torneTec.SystemDesk.DomainDialogs.EntityFoundation.Dialogs.SelectionDi
 
         protected abstract void CreateTree(IBaseElement owner);
 
-        /// <summary>The user pressed the dialog's help button.</summary>
-        public void HelpButtonClicked() => OnHelpButtonClicked();
-
         protected virtual void OnHelpButtonClicked()
         {
         }

@@ -23,7 +23,6 @@ namespace torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.Diagram
     internal SuspendChangedEventHelper (DiagramBaseDocument document, Object element)
     {
       this.document = document;
-      this.element = element;
       if (document != null)
       {
         wasSuspended = document.SuspendChangedEvent;
@@ -32,14 +31,6 @@ namespace torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.Diagram
     }
 
     #endregion Constructor
-
-    ///-------------------------------------------------------------
-    /// <summary>   The element that changes while the events are suspended.</summary>
-    ///-------------------------------------------------------------
-    internal Object Element
-    {
-      get { return element; }
-    }
 
     #region IDisposable Members
 
@@ -57,7 +48,6 @@ namespace torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.Diagram
     #endregion
 
     private readonly DiagramBaseDocument document;
-    private readonly Object element;
     private readonly Boolean wasSuspended;
   }
 }
