@@ -104,6 +104,30 @@ namespace DiagramManager.Tests
         /// <summary>A control of a form, found by its name.</summary>
         public static T ControlOf<T>(Control form, string name) where T : Control => (T)form.Controls.Find(name, true).Single();
 
+        /// <summary>Plays the user in the next modal dialog the program shows: a timer acts while the dialog runs.</summary>
+        public static void AnswerNextDialog(Action<Form> user)
+        {
+            var before = Application.OpenForms.Cast<Form>().ToList();
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (sender, e) =>
+            {
+                var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && !before.Contains(f));
+                if (dialog != null)
+                {
+                    timer.Dispose();
+                    user(dialog);
+                }
+            };
+            timer.Start();
+        }
+
+        /// <summary>Types a file name into a file dialog and presses its Save button.</summary>
+        public static void SaveAs(Form fileDialog, string fileName)
+        {
+            fileDialog.Controls.OfType<ComboBox>().Single(c => c.DropDownStyle == ComboBoxStyle.DropDown && c.GetType() == typeof(ComboBox)).Text = fileName;
+            fileDialog.Controls.OfType<Button>().Single(b => b.Text == "Save").PerformClick();
+        }
+
         public void Dispose()
         {
             foreach (var form in Application.OpenForms.OfType<Form>().ToList())

@@ -2,8 +2,10 @@ extern alias legacy;
 
 using System;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using legacy::torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.DiagramElements;
 using legacy::torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.DiagramElements;
 using legacy::torneTec.SystemDesk.Components.DiagramManager.Dialogs;
@@ -150,6 +152,47 @@ namespace DiagramManager.Tests
                 Assert.NotNull(LegacyHost.NodeOf(view, host.Sender));
                 Assert.DoesNotContain(host.Receiver, host.Composition.Components);
                 Assert.Empty(view.Doc.OfType<ConnectionInDiagramBasics>());
+            }
+        }
+
+        [Fact]
+        public void SavedPositionsComeBackWhenTheDiagramIsOpenedAgain()
+        {
+            using (var host = new LegacyHost())
+            {
+                var third = host.Composition.AddNewApplicationSwComponentType();
+                var view = host.OpenCompositionDiagram((host.Sender, 40, 40), (host.Receiver, 300, 40), (third, 500, 160));
+                var placed = new[] { host.Sender, host.Receiver, third }.Select(p => LegacyHost.NodeOf(view, p).Position).ToArray();
+
+                host.Component.ProjectSaving("Project.sdp");
+                view.FindForm().Close();
+                view = host.OpenCompositionDiagram();
+
+                Assert.Equal(placed, new[] { host.Sender, host.Receiver, third }.Select(p => LegacyHost.NodeOf(view, p).Position));
+            }
+        }
+
+        [Fact]
+        public void SavingTheDiagramAsBitmapAndAsSvgWritesTheFilesTheUserNames()
+        {
+            using (var host = new LegacyHost())
+            {
+                var view = host.OpenCompositionDiagram((host.Sender, 40, 40), (host.Receiver, 300, 60));
+                view.Selection.Select(LegacyHost.NodeOf(view, host.Sender));
+                var png = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".png");
+                var svg = Path.ChangeExtension(png, ".svg");
+
+                LegacyHost.AnswerNextDialog(dialog => LegacyHost.SaveAs(dialog, png));
+                host.Invoke("DiagramSaveDiagramAsBitmapGuiCommand");
+                LegacyHost.AnswerNextDialog(dialog => LegacyHost.SaveAs(dialog, svg));
+                host.Invoke("DiagramSaveDiagramAsSVGGuiCommand");
+
+                Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, File.ReadAllBytes(png).Take(4));
+                var root = XDocument.Load(svg).Root;
+                Assert.StartsWith("20 20 ", root.Attribute("viewBox").Value);
+                Assert.Equal(root.Attribute("viewBox").Value.Split(' ')[2], root.Attribute("width").Value);
+                File.Delete(png);
+                File.Delete(svg);
             }
         }
 
