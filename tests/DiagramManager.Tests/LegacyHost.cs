@@ -3,6 +3,7 @@ extern alias legacy;
 using System;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using legacy::torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.DiagramElements;
 using legacy::torneTec.SystemDesk.Components.DiagramManager.Interfaces;
@@ -103,6 +104,25 @@ namespace DiagramManager.Tests
 
         /// <summary>A control of a form, found by its name.</summary>
         public static T ControlOf<T>(Control form, string name) where T : Control => (T)form.Controls.Find(name, true).Single();
+
+        /// <summary>
+        /// Right-clicks the view as the user does and clicks the item of its context menu that has the caption.
+        /// </summary>
+        public static void ClickContextMenuItem(CompositionDiagramView view, string caption)
+        {
+            view.OnContextClick(new GoInputEventArgs());
+            var menu = (ContextMenuStrip)typeof(CompositionDiagramView).GetField("contextMenuStrip", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view);
+            try
+            {
+                // Mono leaves SourceControl null where .NET sets it to the control the menu was shown on.
+                typeof(ContextMenuStrip).GetField("source_control", BindingFlags.NonPublic | BindingFlags.Instance)?.SetValue(menu, view);
+            }
+            catch (ArgumentException)
+            {
+            }
+
+            menu.Items.OfType<ToolStripMenuItem>().Single(item => item.Text == caption).PerformClick();
+        }
 
         /// <summary>Plays the user in the next modal dialog the program shows: a timer acts while the dialog runs.</summary>
         public static void AnswerNextDialog(Action<Form> user)

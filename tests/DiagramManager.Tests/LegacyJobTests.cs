@@ -9,6 +9,7 @@ using System.Xml.Linq;
 using legacy::torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.DiagramElements;
 using legacy::torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.DiagramElements;
 using legacy::torneTec.SystemDesk.Components.DiagramManager.Dialogs;
+using torneTec.SystemDesk.Components.DiagramManager.Properties;
 using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Composition;
 using Xunit;
 
@@ -193,6 +194,29 @@ namespace DiagramManager.Tests
                 Assert.Equal(root.Attribute("viewBox").Value.Split(' ')[2], root.Attribute("width").Value);
                 File.Delete(png);
                 File.Delete(svg);
+            }
+        }
+
+        [Fact]
+        public void TheAppearanceDialogOfTheBackgroundSetsGridAndZoomOfTheDiagram()
+        {
+            using (var host = new LegacyHost())
+            {
+                var view = host.OpenCompositionDiagram((host.Sender, 40, 40));
+                LegacyHost.AnswerNextDialog(dialog =>
+                {
+                    LegacyHost.ControlOf<CheckBox>(dialog, "showGrid_CheckBox").Checked = true;
+                    LegacyHost.ControlOf<NumericUpDown>(dialog, "gridSize_NumericUpDown").Value = 20;
+                    LegacyHost.ControlOf<NumericUpDown>(dialog, "zoomFactor_NumericUpDown").Value = 150;
+                    LegacyHost.ControlOf<Button>(dialog, "ok_Button").PerformClick();
+                });
+
+                LegacyHost.ClickContextMenuItem(view, DiagramManagerResources.AppearanceMenuItemCaption);
+
+                Assert.True(view.CompositionDiagram.ShowGrid.Value);
+                Assert.Equal(20f, view.CompositionDiagram.GridSize.Value);
+                Assert.Equal(1.5f, view.CompositionDiagram.ZoomFactor.Value);
+                Assert.Equal(new SizeF(20, 20), view.GridCellSize);
             }
         }
 
