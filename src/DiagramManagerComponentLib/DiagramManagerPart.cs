@@ -250,11 +250,15 @@ namespace torneTec.SystemDesk.Components.DiagramManager
     }
 
     /// <summary>
-    /// Creates the overview window's control.
+    /// Creates the overview window's control and hands it to the host's overview window.
     /// </summary>
     internal void CreateOverviewControl()
     {
       this.diagramOverview = Dialogs.DiagramOverview.CreateNew();
+      if (this.RpBarKeeper != null)
+      {
+        this.RpBarKeeper.CreatePanel(Properties.Resource.OverviewCaption, Properties.Resource.OverviewCaption, this.diagramOverview);
+      }
     }
 
     /// <summary>
@@ -266,7 +270,8 @@ namespace torneTec.SystemDesk.Components.DiagramManager
     }
 
     /// <summary>
-    /// Creates the toolbox: a list of the element kinds of the older toolbox that starts a drag of the kind picked.
+    /// Creates the toolbox: a list of the element kinds of the older toolbox that starts a drag of the kind picked;
+    /// the host's toolbox window shows it.
     /// </summary>
     internal void CreateToolbox()
     {
@@ -287,6 +292,10 @@ namespace torneTec.SystemDesk.Components.DiagramManager
           this.toolbox.DoDragDrop(new DataObject("CF_Toolbox", this.toolbox.Items[index]), DragDropEffects.All);
         }
       };
+      if (this.RpBarKeeper != null)
+      {
+        this.RpBarKeeper.CreatePanel(Properties.Resource.ToolboxCaption, Properties.Resource.ToolboxCaption, this.toolbox);
+      }
     }
 
     /// <summary>

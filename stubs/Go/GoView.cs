@@ -46,6 +46,7 @@ namespace Northwoods.Go
             MouseDownTools.Add(new GoToolLinkingNew(this));
             MouseMoveTools.Add(new GoToolDragging(this));
             MouseMoveTools.Add(new GoToolRelinking(this));
+            AllowDrop = true;
         }
 
         public GoDocument Document
@@ -266,6 +267,13 @@ namespace Northwoods.Go
         }
 
         protected virtual IGoCollection DoExternalDrop(DragEventArgs evt) => null;
+
+        /// <summary>A drop that did not start in this view (e.g. from a toolbox) is handled by <see cref="DoExternalDrop"/>.</summary>
+        protected override void OnDragDrop(DragEventArgs evt)
+        {
+            base.OnDragDrop(evt);
+            if (!IsInternalDragDrop(evt)) DoExternalDrop(evt);
+        }
 
         public virtual void DoWheel(GoInputEventArgs evt) { }
 

@@ -124,6 +124,17 @@ namespace DiagramManager.Tests
             menu.Items.OfType<ToolStripMenuItem>().Single(item => item.Text == caption).PerformClick();
         }
 
+        /// <summary>Drops data on a control at a point of it, as WinForms does when the user lets go of a drag there.</summary>
+        public static void Drop(Control target, IDataObject data, Point at)
+        {
+            var screen = target.PointToScreen(at);
+            var e = new DragEventArgs(data, 0, screen.X, screen.Y, DragDropEffects.All, DragDropEffects.None);
+            foreach (var step in new[] { "OnDragEnter", "OnDragOver", "OnDragDrop" })
+            {
+                typeof(Control).GetMethod(step, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, new object[] { e });
+            }
+        }
+
         /// <summary>Plays the user in the next modal dialog the program shows: a timer acts while the dialog runs.</summary>
         public static void AnswerNextDialog(Action<Form> user)
         {

@@ -11,6 +11,8 @@ using legacy::torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.Diagra
 using legacy::torneTec.SystemDesk.Components.DiagramManager.Dialogs;
 using torneTec.SystemDesk.Components.DiagramManager.Properties;
 using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Composition;
+using Northwoods.Go;
+using torneTec.SystemDesk.Components.BarKeeper;
 using Xunit;
 
 namespace DiagramManager.Tests
@@ -217,6 +219,24 @@ namespace DiagramManager.Tests
                 Assert.Equal(20f, view.CompositionDiagram.GridSize.Value);
                 Assert.Equal(1.5f, view.CompositionDiagram.ZoomFactor.Value);
                 Assert.Equal(new SizeF(20, 20), view.GridCellSize);
+            }
+        }
+
+        [Fact]
+        public void TheHostsWindowsShowToolboxAndOverviewAndAKindDroppedFromTheToolboxIsAdded()
+        {
+            using (var host = new LegacyHost())
+            {
+                var view = host.OpenCompositionDiagram((host.Sender, 40, 40));
+                var windows = host.BarKeeper.Windows.Values.Cast<DockingWindow>().ToDictionary(w => w.Caption, w => w.Content);
+                Assert.Same(view, Assert.IsAssignableFrom<GoOverview>(windows["Overview"]).Observed);
+                var toolbox = Assert.IsType<ListBox>(windows["Toolbox"]);
+                var kind = toolbox.Items.Cast<object>().Single(item => item.ToString() == "ApplicationSwComponentType");
+
+                LegacyHost.Drop(view, new DataObject("CF_Toolbox", kind), new Point(400, 200));
+
+                var added = Assert.Single(host.Composition.Components.Except(new[] { host.Sender, host.Receiver }));
+                Assert.True(LegacyHost.NodeOf(view, added).Bounds.Contains(400, 200));
             }
         }
 

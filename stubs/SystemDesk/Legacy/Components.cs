@@ -180,6 +180,9 @@ namespace torneTec.SystemDesk.Components.BarKeeper.ExportedTypes
         IMenu Menu { get; }
         IToolbars Toolbars { get; }
         IDictionary<string, IWindow> Windows { get; }
+
+        /// <summary>Makes a docking window of the main frame (e.g. a toolbox or an overview) that shows a control.</summary>
+        IWindow CreatePanel(string name, string caption, System.Windows.Forms.Control content);
     }
 }
 

@@ -84,6 +84,17 @@ namespace torneTec.SystemDesk.Components.BarKeeper
         }
     }
 
+    /// <summary>A docking window of the older host's main frame: the control it shows.</summary>
+    public class DockingWindow : ExportedTypes.IWindow
+    {
+        public DockingWindow(string name, string caption, System.Windows.Forms.Control content) { Name = name; Caption = caption; Content = content; }
+
+        public string Name { get; }
+        public string Caption { get; }
+        public System.Drawing.Icon WindowIcon { get; set; }
+        public System.Windows.Forms.Control Content { get; }
+    }
+
     /// <summary>The older host's menus, toolbars, GUI commands and windows.</summary>
     public class MenuBarKeeper : ExportedTypes.IBarKeeper, IGuiCommands, IToolbars
     {
@@ -109,6 +120,9 @@ namespace torneTec.SystemDesk.Components.BarKeeper
         }
 
         public IToolbar GetToolbar(string name) => ToolbarsByName.TryGetValue(name, out Toolbar toolbar) ? toolbar : null;
+
+        public ExportedTypes.IWindow CreatePanel(string name, string caption, System.Windows.Forms.Control content) =>
+            Windows[name] = new DockingWindow(name, caption, content);
     }
 }
 
