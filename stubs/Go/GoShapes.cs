@@ -183,9 +183,25 @@ namespace Northwoods.Go
             }
         }
 
-        public override void DoBeginEdit(GoView view) => Editing = true;
+        /// <summary>Starts editing: the view shows an editor with the text.</summary>
+        public override void DoBeginEdit(GoView view)
+        {
+            Editing = true;
+            if (view == null) return;
+            view.EditControl = new GoControl { EditedObject = this, Bounds = Bounds };
+            view.EditControl.GetControl(view);
+        }
 
-        public virtual void DoEndEdit(GoView view) => Editing = false;
+        /// <summary>Ends editing: the text becomes what the editor holds, the editor goes.</summary>
+        public virtual void DoEndEdit(GoView view)
+        {
+            Editing = false;
+            GoControl editor = view?.EditControl;
+            if (editor == null || editor.EditedObject != this) return;
+            view.EditControl = null;
+            Text = editor.FindControl(view)?.Text;
+            editor.RemoveControls();
+        }
     }
 
     public class GoImage : GoObject

@@ -139,10 +139,44 @@ namespace Northwoods.Go
         public override bool CanStart() => View.CanLinkObjects() && PickObject(false) is IGoPort;
     }
 
+    /// <summary>Moves an end of a selected link to another port.</summary>
     public class GoToolRelinking : GoToolLinking
     {
+        private GoLink link;
+        private bool fromEnd;
+
         public GoToolRelinking(GoView view) : base(view) { }
 
-        public override bool CanStart() => false;
+        /// <summary>Starts when the mouse went down on an end of a selected link that may be relinked.</summary>
+        public override bool CanStart()
+        {
+            link = null;
+            if (!View.CanLinkObjects()) return false;
+            foreach (GoLink l in Selection.Select(o => o as GoLink ?? (o as GoLabeledLink)?.RealLink).Where(l => l != null && l.Relinkable && l.PointsCount > 1))
+            {
+                foreach (bool from in new[] { true, false })
+                {
+                    PointF end = l.GetPoint(from ? 0 : l.PointsCount - 1);
+                    if (Math.Abs(end.X - FirstInput.DocPoint.X) <= View.PortGravity && Math.Abs(end.Y - FirstInput.DocPoint.Y) <= View.PortGravity)
+                    {
+                        link = l;
+                        fromEnd = from;
+                        return true;
+                    }
+                }
+            }
+            return false;
+        }
+
+        /// <summary>Connects the end to the port where the mouse was let go, if the link may go there.</summary>
+        public override void DoMouseUp()
+        {
+            IGoPort port = link == null ? null : PickNearestPort(LastInput.DocPoint);
+            if (port != null && (fromEnd ? port.IsValidLink(link.ToPort) : link.FromPort.IsValidLink(port)))
+            {
+                if (fromEnd) link.FromPort = port; else link.ToPort = port;
+            }
+            StopTool();
+        }
     }
 }

@@ -156,11 +156,14 @@ namespace Northwoods.Go
         public void ScrollPage(float dx, float dy) => DocPosition = new PointF(DocPosition.X + dx * DocExtentSize.Width, DocPosition.Y + dy * DocExtentSize.Height);
         public void ScrollLine(float dx, float dy) => DocPosition = new PointF(DocPosition.X + dx * 10, DocPosition.Y + dy * 10);
         public void DoAutoScroll(Point viewPoint) { }
-        public bool DoSelectionDropReject(GoInputEventArgs evt) => false;
+        /// <summary>Whether the selection may not be dropped at the input's point: moving is not allowed, or the point lies
+        /// at negative coordinates that the view does not show.</summary>
+        public bool DoSelectionDropReject(GoInputEventArgs evt) =>
+            !AllowMove || !document.AllowMove || !ShowsNegativeCoordinates && (evt.DocPoint.X < 0 || evt.DocPoint.Y < 0);
         public void DoMouseOver(GoInputEventArgs evt) { }
         public void UpdateScrollBars() { }
         public void UpdateExtent() { }
-        public void DoEndEdit() { foreach (GoText t in Selection.OfType<GoText>()) t.DoEndEdit(this); }
+        public void DoEndEdit() => EditControl?.EditedObject?.DoEndEdit(this);
         public void PrintPreview() => PrintPreviewShowDialog(new PrintDocument());
         protected virtual DialogResult PrintShowDialog(PrintDocument pd) => DialogResult.Cancel;
         protected virtual void PrintDocumentPage(object sender, PrintPageEventArgs e) => e.HasMorePages = false;
@@ -281,7 +284,14 @@ namespace Northwoods.Go
 
         protected virtual void PrintPreviewShowDialog(PrintDocument pd) { }
 
-        public void RescaleToFit() { }
+        /// <summary>Scales the view (not beyond 1) so that the whole document fits in it, and shows its top left.</summary>
+        public void RescaleToFit()
+        {
+            RectangleF bounds = ComputeDocumentBounds();
+            if (bounds.Width > 0 && bounds.Height > 0 && Width > 0 && Height > 0)
+                DocScale = Math.Min(1, Math.Min(Width / bounds.Width, Height / bounds.Height));
+            DocPosition = bounds.Location;
+        }
 
         public void ScrollRectangleToVisible(RectangleF r) => DocPosition = r.Location;
 
@@ -296,10 +306,34 @@ namespace Northwoods.Go
         }
     }
 
-    /// <summary>A WinForms control shown inside a view, e.g. the text editor.</summary>
+    /// <summary>A WinForms control shown inside a view: the editor of a text, a text box in each view it is shown in.</summary>
     public class GoControl : GoObject
     {
-        public Control FindControl(GoView view) => view.Controls.Count > 0 ? view.Controls[0] : null;
+        private readonly Dictionary<GoView, Control> controls = new Dictionary<GoView, Control>();
+
+        /// <summary>The text this control edits.</summary>
+        public GoText EditedObject { get; set; }
+
+        /// <summary>The control shown in a view, made (holding the edited text) when first asked for.</summary>
+        public Control GetControl(GoView view)
+        {
+            if (!controls.TryGetValue(view, out Control control))
+            {
+                controls[view] = control = new TextBox { Text = EditedObject?.Text, Bounds = Rectangle.Round(Bounds) };
+                view.Controls.Add(control);
+            }
+            return control;
+        }
+
+        /// <summary>The control made for a view, if any.</summary>
+        public Control FindControl(GoView view) => controls.TryGetValue(view, out Control control) ? control : null;
+
+        /// <summary>Takes the controls out of the views.</summary>
+        internal void RemoveControls()
+        {
+            foreach (KeyValuePair<GoView, Control> shown in controls) shown.Key.Controls.Remove(shown.Value);
+            controls.Clear();
+        }
     }
 
     /// <summary>A small view that shows another view's document.</summary>

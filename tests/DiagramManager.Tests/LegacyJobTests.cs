@@ -240,6 +240,46 @@ namespace DiagramManager.Tests
             }
         }
 
+        [Fact]
+        public void ZoomFitToWindowScalesTheWholeDiagramIntoTheWindow()
+        {
+            using (var host = new LegacyHost())
+            {
+                var view = host.OpenCompositionDiagram((host.Sender, 40, 40), (host.Receiver, 1500, 900));
+                view.Selection.Select(LegacyHost.NodeOf(view, host.Sender));
+
+                host.Invoke("ViewZoomFitToWindowGuiCommand");
+
+                var bounds = view.ComputeDocumentBounds();
+                Assert.InRange(view.DocScale, 0.25f, 0.99f);
+                Assert.InRange(bounds.Width * view.DocScale, view.Width - 1, view.Width + 0.01f);
+                Assert.InRange(bounds.Height * view.DocScale, 0, view.Height);
+                Assert.Equal(view.DocScale, view.CompositionDiagram.ZoomFactor.Value);
+            }
+        }
+
+        [Fact]
+        public void RenameEditsTheNameInABoxThatDeleteEmptiesInsteadOfDeletingTheComponent()
+        {
+            using (var host = new LegacyHost())
+            {
+                var view = host.OpenCompositionDiagram((host.Sender, 40, 40));
+                view.Selection.Select(LegacyHost.NodeOf(view, host.Sender));
+                LegacyHost.ClickContextMenuItem(view, CompositionDiagramResources.RenameCaption);
+                var box = Assert.IsType<TextBox>(view.EditControl.FindControl(view));
+                Assert.Equal(host.Sender.ShortName.Value, box.Text);
+
+                host.Invoke("EditDeleteGuiCommand");
+                Assert.Equal(string.Empty, box.Text);
+                Assert.Contains(host.Sender, host.Composition.Components);
+
+                box.Text = "Engine";
+                view.DoEndEdit();
+                Assert.Equal("Engine", host.Sender.ShortName.Value);
+                Assert.Null(view.EditControl);
+            }
+        }
+
         private static bool Crosses(PointF[] route, RectangleF rectangle)
         {
             for (int i = 1; i < route.Length; i++)
