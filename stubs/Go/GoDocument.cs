@@ -60,8 +60,6 @@ namespace Northwoods.Go
             foreach (GoObject o in CopyArray()) if (o != obj) Remove(o);
             Add(obj);
         }
-
-        public void Toggle(GoObject obj) { if (!Remove(obj)) Add(obj); }
     }
 
     /// <summary>A layer of a document: holds top-level objects.</summary>
@@ -73,10 +71,7 @@ namespace Northwoods.Go
 
         public GoDocument Document { get; }
         public GoView View { get; internal set; }
-        public object Identifier { get; set; }
         public bool AllowSelect { get; set; } = true;
-        public bool AllowMove { get; set; } = true;
-        public bool AllowDelete { get; set; } = true;
         public bool Visible { get; set; } = true;
         public bool IsInDocument => Document != null;
         public int Count => items.Count;
@@ -157,7 +152,7 @@ namespace Northwoods.Go
         }
     }
 
-    public enum GoPickInRectangleStyle { SelectableOnlyContained, SelectableOnlyIntersectsBounds }
+    public enum GoPickInRectangleStyle { SelectableOnlyIntersectsBounds = 1 }
 
     /// <summary>The objects of all layers, top layer and topmost object first.</summary>
     public class GoLayerCollectionObjectEnumerator : IEnumerable<GoObject>
@@ -182,7 +177,6 @@ namespace Northwoods.Go
         }
 
         public GoLayer Default { get; }
-        public int Count => layers.Count;
 
         public GoLayer CreateNewLayerBefore(GoLayer dest) => Insert(dest == null ? 0 : layers.IndexOf(dest));
 
@@ -192,8 +186,6 @@ namespace Northwoods.Go
             layers.Insert(Math.Max(0, index), layer);
             return layer;
         }
-
-        public GoLayer Find(object identifier) => layers.FirstOrDefault(l => Equals(l.Identifier, identifier));
 
         public IEnumerator<GoLayer> GetEnumerator() => layers.ToList().GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
@@ -241,18 +233,12 @@ namespace Northwoods.Go
         public GoLayerCollection Layers { get; }
         public GoLayer DefaultLayer => Layers.Default;
         public GoLayer LinksLayer { get; set; }
-        public string Name { get; set; }
         public bool IsModified { get; set; }
         public bool SuspendsUpdates { get; set; }
         public bool AllowLink { get; set; } = true;
-        public bool AllowEdit { get; set; } = true;
         public bool AllowMove { get; set; } = true;
         public bool AllowDelete { get; set; } = true;
         public bool AllowSelect { get; set; } = true;
-        public bool AllowResize { get; set; } = true;
-        public bool AllowCopy { get; set; } = true;
-        public bool AllowInsert { get; set; } = true;
-        public bool AllowReshape { get; set; } = true;
         public SizeF Size { get; set; }
         public bool Initializing { get; set; }
         public bool MaintainsPartID { get; set; }
@@ -318,8 +304,6 @@ namespace Northwoods.Go
             }
             return coll;
         }
-
-        public bool StartTransaction() => true;
 
         internal void RaiseChanged(GoChangedEventArgs e)
         {

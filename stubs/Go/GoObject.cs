@@ -41,8 +41,6 @@ namespace Northwoods.Go
 
         public GoDocument Document => Layer?.Document;
 
-        public GoView View => Layer?.View;
-
         public GoNode ParentNode
         {
             get
@@ -54,8 +52,6 @@ namespace Northwoods.Go
                 return null;
             }
         }
-
-        public GoObject TopLevelObject => Parent == null ? this : Parent.TopLevelObject;
 
         public bool IsChildOf(GoObject group) => Parent != null && (Parent == group || Parent.IsChildOf(group));
 
@@ -121,8 +117,6 @@ namespace Northwoods.Go
         public bool CanMove() => Movable;
         public bool CanResize() => Resizable;
         public bool CanDelete() => Deletable;
-        public bool CanCopy() => Copyable;
-        public bool CanEdit() => Editable;
 
         public virtual GoObject SelectionObject => this;
 
@@ -156,8 +150,6 @@ namespace Northwoods.Go
             PointF now = GetSpotLocation(spot);
             Position = new PointF(Left + point.X - now.X, Top + point.Y - now.Y);
         }
-
-        public void SetSpotLocation(int spot, GoObject obj, int otherSpot) => SetSpotLocation(spot, obj.GetSpotLocation(otherSpot));
 
         public virtual bool ContainsPoint(PointF p) => Bounds.Contains(p);
 
@@ -226,9 +218,6 @@ namespace Northwoods.Go
 
         public int Count => children.Count;
         public bool IsEmpty => children.Count == 0;
-        public GoObject First => children.FirstOrDefault();
-        public GoObject Last => children.LastOrDefault();
-        public GoObject this[int index] => children[index];
         public IEnumerable<GoObject> Backwards => Enumerable.Reverse(children);
 
         public virtual void Add(GoObject obj)
@@ -347,8 +336,6 @@ namespace Northwoods.Go
             if (o is GoGroup g && !(o is GoNode)) foreach (IGoPort p in g.SelectMany(AllPorts)) yield return p;
         }
 
-        public IEnumerable<IGoLink> Links => Ports.SelectMany(p => p.Links).Distinct();
-
         public string ToolTipText { get; set; }
 
         public override string GetToolTip(GoView view) => ToolTipText;
@@ -377,7 +364,7 @@ namespace Northwoods.Go
         }
     }
 
-    public enum Orientation { Horizontal, Vertical }
+    public enum Orientation { Vertical = 1 }
 }
 
 namespace Northwoods.Go
@@ -433,7 +420,6 @@ namespace Northwoods.Go
     {
         private readonly List<IGoPort> ports;
         internal GoNodePortEnumerator(List<IGoPort> ports) { this.ports = ports; }
-        public int Count => ports.Count;
         public IEnumerator<IGoPort> GetEnumerator() => ports.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }

@@ -19,7 +19,6 @@ namespace Northwoods.Go
             get => (Brush as SolidBrush)?.Color ?? Color.Empty;
             set => Brush = new SolidBrush(value);
         }
-        public DashStyle DashStyle { get => Pen?.DashStyle ?? DashStyle.Solid; set { if (Pen != null) Pen.DashStyle = value; } }
         public GoBrushStyle BrushStyle { get; set; }
         public Color BrushForeColor { get; set; }
 
@@ -33,7 +32,7 @@ namespace Northwoods.Go
         }
     }
 
-    public enum GoBrushStyle { None, Solid, LinearGradient, LinearGradientVertical, EllipseGradient, RectangleGradient }
+    public enum GoBrushStyle { }
 
     public class GoRectangle : GoShape { }
 
@@ -41,19 +40,13 @@ namespace Northwoods.Go
     {
     }
 
-    public class GoEllipse : GoShape { }
-
-    public enum GoPolygonStyle { Line, Bezier }
+    public enum GoPolygonStyle { Line }
 
     public class GoPolygon : GoShape
     {
         private readonly List<PointF> points = new List<PointF>();
         public GoPolygonStyle Style { get; set; }
-        public int PointsCount => points.Count;
         public void AddPoint(PointF p) { points.Add(p); Bounds = PointsBounds(points, Bounds); }
-        public void AddPoint(float x, float y) => AddPoint(new PointF(x, y));
-        public PointF GetPoint(int i) => points[i];
-        public void SetPoint(int i, PointF p) { points[i] = p; Bounds = PointsBounds(points, Bounds); }
         public void ClearPoints() => points.Clear();
 
         internal static RectangleF PointsBounds(IList<PointF> pts, RectangleF fallback)
@@ -64,7 +57,7 @@ namespace Northwoods.Go
         }
     }
 
-    public enum GoStrokeStyle { Line, Bezier, RoundedLine }
+    public enum GoStrokeStyle { Bezier = 1 }
 
     /// <summary>A line through points.</summary>
     public class GoStroke : GoShape
@@ -77,10 +70,8 @@ namespace Northwoods.Go
         public PointF GetPoint(int i) => points[i];
         public PointF[] CopyPointsArray() => points.ToArray();
         public virtual void AddPoint(PointF p) { points.Add(p); PointsChanged(); }
-        public void AddPoint(float x, float y) => AddPoint(new PointF(x, y));
         public virtual void InsertPoint(int i, PointF p) { points.Insert(i, p); PointsChanged(); }
         public virtual void SetPoint(int i, PointF p) { points[i] = p; PointsChanged(); }
-        public virtual void RemovePoint(int i) { points.RemoveAt(i); PointsChanged(); }
         public virtual void ClearPoints() { points.Clear(); PointsChanged(); }
         public void SetPoints(PointF[] pts) { points = new List<PointF>(pts); PointsChanged(); }
 
@@ -138,7 +129,7 @@ namespace Northwoods.Go
         }
     }
 
-    public enum GoTextEditorStyle { TextBox, NumericUpDown, ComboBox }
+    public enum GoTextEditorStyle { TextBox }
 
     public class GoText : GoObject
     {
@@ -151,7 +142,6 @@ namespace Northwoods.Go
         }
 
         public Color TextColor { get; set; } = Color.Black;
-        public Color BackgroundColor { get; set; } = Color.White;
         public bool TransparentBackground { get; set; } = true;
         public string FamilyName { get; set; } = "Microsoft Sans Serif";
         public float FontSize { get; set; } = 8.25f;
@@ -210,18 +200,16 @@ namespace Northwoods.Go
         public bool AutoResizes { get; set; } = true;
     }
 
-    public enum GoPortStyle { None, Object, Ellipse, Rectangle }
+    public enum GoPortStyle { None, Object }
 
     public interface IGoPort
     {
         GoObject GoObject { get; }
         GoNode Node { get; }
         IEnumerable<IGoLink> Links { get; }
-        int LinksCount { get; }
         void AddLink(IGoLink link);
         void RemoveLink(IGoLink link);
         bool ContainsLink(IGoLink link);
-        void OnLinkChanged(IGoLink link, int subhint, int oldI, object oldVal, RectangleF oldRect, int newI, object newVal, RectangleF newRect);
         bool IsValidLink(IGoPort toPort);
         bool CanLinkFrom();
         bool CanLinkTo();
@@ -235,7 +223,6 @@ namespace Northwoods.Go
         public GoObject GoObject => this;
         public GoNode Node => ParentNode;
         public IEnumerable<IGoLink> Links => links.ToList();
-        public int LinksCount => links.Count;
         public GoPortStyle Style { get; set; }
         public GoObject PortObject { get; set; }
         public int FromSpot { get; set; } = NoSpot;
@@ -256,8 +243,6 @@ namespace Northwoods.Go
         public void RemoveLink(IGoLink link) => links.Remove(link);
         public void ClearLinks() { foreach (IGoLink l in links.ToList()) l.Unlink(); }
         public bool ContainsLink(IGoLink link) => links.Contains(link);
-
-        public virtual void OnLinkChanged(IGoLink link, int subhint, int oldI, object oldVal, RectangleF oldRect, int newI, object newVal, RectangleF newRect) { }
 
         public virtual bool CanLinkFrom() => IsValidFrom;
         public virtual bool CanLinkTo() => IsValidTo;
@@ -285,7 +270,7 @@ namespace Northwoods.Go
         void CalculateStroke();
     }
 
-    public enum GoLinkAdjustingStyle { Calculate, Scale, Stretch, End }
+    public enum GoLinkAdjustingStyle { Stretch = 2 }
 
     /// <summary>A line from one port to another.</summary>
     public class GoLink : GoStroke, IGoLink
@@ -299,7 +284,6 @@ namespace Northwoods.Go
         public bool AvoidsNodes { get; set; }
         public bool Relinkable { get; set; } = true;
         public GoLinkAdjustingStyle AdjustingStyle { get; set; }
-        public float Curviness { get; set; }
 
         public IGoPort FromPort { get => fromPort; set => SetPort(ref fromPort, value); }
         public IGoPort ToPort { get => toPort; set => SetPort(ref toPort, value); }
@@ -358,15 +342,13 @@ namespace Northwoods.Go
         public bool Orthogonal { get => realLink.Orthogonal; set => realLink.Orthogonal = value; }
         public bool AvoidsNodes { get => realLink.AvoidsNodes; set => realLink.AvoidsNodes = value; }
         public GoLinkAdjustingStyle AdjustingStyle { get => realLink.AdjustingStyle; set => realLink.AdjustingStyle = value; }
-        public GoStrokeStyle Style { get => realLink.Style; set => realLink.Style = value; }
         public Pen Pen { get => realLink.Pen; set => realLink.Pen = value; }
         public Color PenColor { get => realLink.PenColor; set => realLink.PenColor = value; }
-        public float PenWidth { get => realLink.PenWidth; set => realLink.PenWidth = value; }
         public void Unlink() => realLink.Unlink();
         public void CalculateStroke() => realLink.CalculateStroke();
     }
 
-    public enum GoCollapsibleHandleStyle { PlusMinus, TriangleRight }
+    public enum GoCollapsibleHandleStyle { PlusMinus }
 
     public interface IGoCollapsible
     {

@@ -8,7 +8,7 @@ using System.Windows.Forms;
 
 namespace Northwoods.Go
 {
-    public enum GoInputState { Start, Continue, Finish, Cancel }
+    public enum GoInputState { Continue = 1, Finish, Cancel }
 
     /// <summary>What the user did: points, keys, buttons.</summary>
     public class GoInputEventArgs : EventArgs
@@ -34,7 +34,6 @@ namespace Northwoods.Go
         public MouseEventArgs MouseEventArgs { get; set; }
         public DragEventArgs DragEventArgs { get; set; }
         public KeyEventArgs KeyEventArgs { get; set; }
-        public bool Handled { get; set; }
         public bool Control => (Modifiers & Keys.Control) != 0;
         public bool Shift => (Modifiers & Keys.Shift) != 0;
         public bool Alt => (Modifiers & Keys.Alt) != 0;
@@ -62,7 +61,6 @@ namespace Northwoods.Go
         public void StopTool() { if (View.Tool == this) View.Tool = null; }
         public static SizeF SubtractPoints(PointF a, PointF b) => new SizeF(a.X - b.X, a.Y - b.Y);
         public GoObject PickObject(bool selectableOnly) => View.PickObject(true, false, LastInput.DocPoint, selectableOnly);
-        public void StartTransaction() { }
     }
 
     /// <summary>The view's default tool: hands the input to the first mouse tool that can start.</summary>
@@ -118,7 +116,6 @@ namespace Northwoods.Go
         public GoToolLinking(GoView view) : base(view) { }
 
         public IGoPort OriginalStartPort { get; set; }
-        public IGoLink Link { get; set; }
 
         public virtual IGoPort PickNearestPort(PointF dc) =>
             View.Document.OfType<GoGroup>().SelectMany(g => g).OfType<IGoPort>()

@@ -9,9 +9,9 @@ using System.Windows.Forms;
 
 namespace Northwoods.Go
 {
-    public enum GoViewSnapStyle { None, Jump, After }
-    public enum GoViewGridStyle { None, Dot, Cross, Line }
-    public enum GoViewSheetStyle { None, Sheet, WholeSheet }
+    public enum GoViewSnapStyle { None, Jump }
+    public enum GoViewGridStyle { None, Dot }
+    public enum GoViewSheetStyle { Sheet = 1 }
 
     public class GoSelectionEventArgs : EventArgs
     {
@@ -95,24 +95,17 @@ namespace Northwoods.Go
         public Color PrimarySelectionColor { get; set; }
         public Color SecondarySelectionColor { get; set; }
         public bool AllowLink { get; set; } = true;
-        public bool AllowEdit { get; set; } = true;
         public bool AllowMove { get; set; } = true;
         public bool AllowDelete { get; set; } = true;
         public bool AllowSelect { get; set; } = true;
-        public bool AllowResize { get; set; } = true;
         public bool AllowCopy { get; set; } = true;
-        public bool AllowReshape { get; set; } = true;
-        public bool AllowInsert { get; set; } = true;
         public bool ShowsNegativeCoordinates { get; set; }
         public bool DragsRealtime { get; set; }
         public GoInputEventArgs LastInput { get; } = new GoInputEventArgs();
         public GoInputEventArgs FirstInput { get; } = new GoInputEventArgs();
-        public PrinterSettings PrinterSettings { get; set; }
-        public PageSettings PageSettings { get; set; }
         public float PrintScale { get; set; } = 1;
         public System.Drawing.Drawing2D.CompositingQuality CompositingQuality { get; set; }
         public System.Drawing.Drawing2D.PixelOffsetMode PixelOffsetMode { get; set; }
-        public System.Drawing.Drawing2D.SmoothingMode SmoothingMode { get; set; }
         public float ArrowMoveSmall { get; set; } = 1;
         public float PortGravity { get; set; } = 10;
         public int MaximumSelectionCount { get; set; } = int.MaxValue;
@@ -201,9 +194,6 @@ namespace Northwoods.Go
 
         public GoObject PickObject(bool doc, bool view, PointF p, bool selectableOnly) => doc ? document.PickObject(p, selectableOnly) : null;
 
-        public IGoCollection PickObjects(bool doc, bool view, PointF p, bool selectableOnly, IGoCollection coll, int max) =>
-            doc ? document.PickObjects(p, selectableOnly, coll, max) : coll ?? new GoCollection();
-
         /// <summary>Replaces the first tool of the given type in the mouse tool lists by another tool.</summary>
         public GoTool ReplaceMouseTool(Type type, GoTool newTool)
         {
@@ -222,9 +212,6 @@ namespace Northwoods.Go
             if (newTool != null) MouseDownTools.Add(newTool);
             return null;
         }
-
-        public T FindMouseTool<T>() where T : GoTool =>
-            MouseDownTools.Concat(MouseMoveTools).Concat(MouseUpTools).OfType<T>().FirstOrDefault();
 
         public virtual void SelectAll()
         {
