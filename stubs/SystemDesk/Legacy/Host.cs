@@ -100,8 +100,7 @@ namespace torneTec.SystemDesk.Components.BarKeeper
     {
         private readonly Dictionary<string, GuiCommand> commands = new Dictionary<string, GuiCommand>();
         private readonly Menu menu = new Menu();
-
-        public Dictionary<string, Toolbar> ToolbarsByName { get; } = new Dictionary<string, Toolbar>
+        private readonly Dictionary<string, Toolbar> toolbars = new Dictionary<string, Toolbar>
         {
             ["FileToolbar"] = new Toolbar(), ["EditToolbar"] = new Toolbar(), ["ViewToolbar"] = new Toolbar(), ["DiagramToolbar"] = new Toolbar(),
         };
@@ -119,7 +118,7 @@ namespace torneTec.SystemDesk.Components.BarKeeper
             return command;
         }
 
-        public IToolbar GetToolbar(string name) => ToolbarsByName.TryGetValue(name, out Toolbar toolbar) ? toolbar : null;
+        public IToolbar GetToolbar(string name) => toolbars.TryGetValue(name, out Toolbar toolbar) ? toolbar : null;
 
         public ExportedTypes.IWindow CreatePanel(string name, string caption, System.Windows.Forms.Control content) =>
             Windows[name] = new DockingWindow(name, caption, content);
@@ -151,6 +150,7 @@ namespace torneTec.SystemDesk.Components.ProjectManager
     public class ProjectManager : IProjectManager, IProjects
     {
         private readonly Dictionary<Guid, IBaseElement> clipboard = new Dictionary<Guid, IBaseElement>();
+        private readonly Dictionary<string, IBaseElement> dragData = new Dictionary<string, IBaseElement>();
 
         public ProjectManager(Project project) { ActiveProject = project; }
 
@@ -158,9 +158,8 @@ namespace torneTec.SystemDesk.Components.ProjectManager
         public Project Active => ActiveProject;
         public Project ActiveProject { get; set; }
         public object GloballySelectedObject { get; set; }
-        public IDictionary<string, IBaseElement> DragData { get; } = new Dictionary<string, IBaseElement>();
 
-        public IDictionary<string, IBaseElement> GetDragData() => DragData;
+        public IDictionary<string, IBaseElement> GetDragData() => dragData;
 
         public IDictionary<Guid, IBaseElement> GetClipboardData() => clipboard;
 
