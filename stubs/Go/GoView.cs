@@ -306,7 +306,7 @@ namespace Northwoods.Go
         {
             if (!controls.TryGetValue(view, out Control control))
             {
-                controls[view] = control = new TextBox { Text = EditedObject?.Text, Bounds = Rectangle.Round(Bounds) };
+                controls[view] = control = new TextBox { Text = EditedObject?.Text, Location = view.ConvertDocToView(Position), Size = System.Drawing.Size.Round(Size) };
                 view.Controls.Add(control);
             }
             return control;
