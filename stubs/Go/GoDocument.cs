@@ -70,7 +70,6 @@ namespace Northwoods.Go
         internal GoLayer(GoDocument document) { Document = document; }
 
         public GoDocument Document { get; }
-        public GoView View { get; internal set; }
         public bool AllowSelect { get; set; } = true;
         public bool Visible { get; set; } = true;
         public bool IsInDocument => Document != null;
@@ -253,7 +252,6 @@ namespace Northwoods.Go
         internal void Attach(GoView view)
         {
             if (!views.Contains(view)) views.Add(view);
-            foreach (GoLayer l in Layers) l.View = view;
         }
 
         internal void Detach(GoView view) => views.Remove(view);
