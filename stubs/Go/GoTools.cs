@@ -169,7 +169,7 @@ namespace Northwoods.Go
         public override void DoMouseUp()
         {
             IGoPort port = link == null ? null : PickNearestPort(LastInput.DocPoint);
-            if (port != null && (fromEnd ? port.IsValidLink(link.ToPort) : link.FromPort.IsValidLink(port)))
+            if (port != null && (fromEnd ? port.IsValidLink(link.ToPort) : link.FromPort?.IsValidLink(port) == true))
             {
                 if (fromEnd) link.FromPort = port; else link.ToPort = port;
             }

@@ -135,11 +135,14 @@ namespace DiagramManager.Tests
             }
         }
 
+        /// <summary>The timer of an answer whose dialog has not come yet.</summary>
+        private static Timer pendingAnswer;
+
         /// <summary>Plays the user in the next modal dialog the program shows: a timer acts while the dialog runs.</summary>
         public static void AnswerNextDialog(Action<Form> user)
         {
             var before = Application.OpenForms.Cast<Form>().ToList();
-            var timer = new Timer { Interval = 50 };
+            var timer = pendingAnswer = new Timer { Interval = 50 };
             timer.Tick += (sender, e) =>
             {
                 var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && !before.Contains(f));
@@ -161,6 +164,7 @@ namespace DiagramManager.Tests
 
         public void Dispose()
         {
+            pendingAnswer?.Dispose();
             foreach (var form in Application.OpenForms.OfType<Form>().ToList())
             {
                 form.Close();
