@@ -1,5 +1,7 @@
 using System;
+using System.Threading;
 using System.Windows;
+using System.Windows.Threading;
 using torneTec.SystemDesk.ComponentFoundation;
 using torneTec.SystemDesk.Components.DiagramManager;
 using torneTec.SystemDesk.DomainModel.AUTOSAR.AdaptivePlatform.ApplicationDesign.ApplicationStructure;
@@ -40,7 +42,7 @@ namespace DiagramManagerHost
 
             // Lifecycle, add, query, appearance, layout and export through the plug-in's provided port.
             var diagramManager = (DiagramManagerPart)DiagramManagerComponentAccess.DiagramManager;
-            diagramManager.OpenGraphicalCompositionDiagram(diagram, null, false).Wait();
+            WaitFor(diagramManager.OpenGraphicalCompositionDiagram(diagram, null, false));
             var display = diagramManager.AddGraphicalElement<IApplicationSwComponentType>(diagram, diagram, "Display");
             diagramManager.AddGraphicalElement<IPPortPrototype>(diagram, diagram, "VehicleSpeed");
             foreach (var element in diagramManager.GetAtomicSoftwareComponents(diagram))
@@ -50,7 +52,7 @@ namespace DiagramManagerHost
 
             diagramManager.SetBackgroundColor(display.Value, 255, 230, 240, 255);
             diagramManager.SetShowGrid(diagram, true);
-            diagramManager.AutoLayoutGraphicalDiagram(diagram).Wait();
+            WaitFor(diagramManager.AutoLayoutGraphicalDiagram(diagram));
             Console.WriteLine("Exported: {0}", diagramManager.ExportDiagram(diagram, "Vehicle.diagram", false));
 
             // The host saves and closes the project.
@@ -59,6 +61,20 @@ namespace DiagramManagerHost
             component.ProjectClosing("Example.sdp");
             component.ProjectClosed("Example.sdp");
             application.Shutdown();
+        }
+
+        /// <summary>
+        /// Waits for a handle of the plug-in on the UI thread and lets the dispatcher run meanwhile: the diagram sets the
+        /// handle when its layout has run, and the layout runs from the dispatcher.
+        /// </summary>
+        private static void WaitFor(ManualResetEventSlim handle)
+        {
+            while (!handle.IsSet)
+            {
+                var frame = new DispatcherFrame();
+                Dispatcher.CurrentDispatcher.BeginInvoke(DispatcherPriority.Background, new Action(() => frame.Continue = false));
+                Dispatcher.PushFrame(frame);
+            }
         }
     }
 }

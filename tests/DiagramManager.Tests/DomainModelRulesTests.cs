@@ -63,12 +63,11 @@ namespace DiagramManager.Tests
         {
             var empty = model.Composition.CompositionDiagrams.Add(new GraphicalCompositionDiagram("Empty"));
             var filled = model.Composition.CompositionDiagrams.Add(new GraphicalCompositionDiagram("Filled"));
-            empty.DiagramXmlDocument.Set(Load(new T_CompositionDiagram { Version = "7.1.0" }));
+            empty.DiagramXmlDocument.Set(Load(new T_CompositionDiagram { Version = ServiceProvider.TryGetService<IEnvironmentManager>().BuildVersionString }));
             var diagram = new T_CompositionDiagram { Version = "6.0" };
             diagram.Element.Add(new T_Element { Id = model.Sender.SdId.ToString(), Name = "Sender", ElementType = "SwComponentPrototype" });
             diagram.Element.Add(new T_Element { Id = Guid.NewGuid().ToString(), Name = "OuterIn", ElementType = "DelegationPortPrototype" });
             filled.DiagramXmlDocument.Set(Load(diagram));
-            ServiceProvider.Register<IEnvironmentManager>(new Environment("7.1"));
 
             Assert.True(DirectAccess.IsDiagramEmpty(empty));
             Assert.False(DirectAccess.IsDiagramEmpty(filled));
@@ -122,13 +121,6 @@ namespace DiagramManager.Tests
         {
             var validator = new DiagramXmlSchemaValidator(new MemoryStream(Encoding.UTF8.GetBytes(xml)));
             validator.ValidateDocument();
-        }
-
-        private class Environment : IEnvironmentManager
-        {
-            public Environment(string version) { ShortTechnicalVersion = version; }
-            public string ShortTechnicalVersion { get; }
-            public string BuildVersionString => ShortTechnicalVersion + ".0";
         }
     }
 }

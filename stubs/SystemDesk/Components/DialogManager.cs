@@ -1,6 +1,7 @@
-// Stand-in for the SystemDesk host framework (the dialog manager), not the real one. It has no user to ask:
-// every dialog ends as if the user cancelled it, unless the host (a test or the example, playing the user)
-// answers through UserAnswer. Queries for model elements search the active project for real.
+// Stand-in for the SystemDesk host framework (the dialog manager), not the real one. A dialog view model's own
+// dialog is shown; the host's own dialogs (selection, files, element properties) have no user to ask here and end
+// as if the user cancelled them, unless the host (a test or the example, playing the user) answers through
+// UserAnswer. Queries for model elements search the active project for real.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -31,8 +32,20 @@ namespace torneTec.SystemDesk.Core
         /// name or the selected elements); null cancels.</summary>
         public Func<object, object> UserAnswer { get; set; }
 
-        public bool? ShowDialog(object viewModelOrElement, object contextObject = null, object parameter = null) =>
-            UserAnswer?.Invoke(viewModelOrElement) as bool? ?? false;
+        /// <summary>
+        /// Shows the dialog of a dialog view model (its own <c>ShowDialog</c>), as the host does; an element's property
+        /// dialog is not here, so that ends as cancelled. A test that set <see cref="UserAnswer"/> answers instead.
+        /// </summary>
+        public bool? ShowDialog(object viewModelOrElement, object contextObject = null, object parameter = null)
+        {
+            if (UserAnswer != null)
+            {
+                return UserAnswer(viewModelOrElement) as bool? ?? false;
+            }
+
+            var showDialog = viewModelOrElement?.GetType().GetMethod("ShowDialog", Type.EmptyTypes);
+            return showDialog != null ? (bool?)showDialog.Invoke(viewModelOrElement, null) : false;
+        }
 
         public SelectionDialogResult ShowSelectionDialog(SelectionDialogConfiguration configuration) => ShowSelectionDialog(null, configuration);
 

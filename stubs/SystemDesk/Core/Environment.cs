@@ -8,4 +8,12 @@ namespace torneTec.SystemDesk.Core.Special
 
         string BuildVersionString { get; }
     }
+
+    /// <summary>The host's environment: the version of the SystemDesk that writes the diagrams.</summary>
+    public class EnvironmentManager : IEnvironmentManager
+    {
+        public string ShortTechnicalVersion => "7.1";
+
+        public string BuildVersionString => ShortTechnicalVersion + ".0";
+    }
 }

@@ -311,12 +311,14 @@ namespace torneTec.SystemDesk.DomainModel.EntityFoundation.Core
         bool DeleteElementsForComfortableAccess(IEnumerable<IBaseElement> elements, DeletionConfirmationMode mode = DeletionConfirmationMode.None);
     }
 
-    /// <summary>The host's services, looked up by their interface.</summary>
+    /// <summary>The host's services, looked up by their interface; the host provides them from its start.</summary>
     public static class ServiceProvider
     {
-        private static readonly Dictionary<Type, object> Services = new Dictionary<Type, object>();
-
-        public static void Register<T>(T service) where T : class => Services[typeof(T)] = service;
+        private static readonly Dictionary<Type, object> Services = new Dictionary<Type, object>
+        {
+            [typeof(torneTec.SystemDesk.Core.Special.IEnvironmentManager)] = new torneTec.SystemDesk.Core.Special.EnvironmentManager(),
+            [typeof(torneTec.SystemDesk.DomainModel.Services.IProjectClipboardService)] = new torneTec.SystemDesk.DomainModel.Services.ProjectClipboardService(),
+        };
 
         public static T TryGetService<T>() where T : class => Services.TryGetValue(typeof(T), out var service) ? (T)service : null;
     }

@@ -41,10 +41,19 @@ namespace torneTec.SystemDesk.GuiFoundation.ViewModels.Dialogs
         public ICommand CancelCommand { get; }
         public ICommand HelpCommand { get; }
 
-        /// <summary>Creates the dialog window, lets <see cref="BeforeOpeningDialog"/> adjust it and shows it modally.</summary>
+        /// <summary>
+        /// Creates the dialog window, gives it this view model (as its data context, and in its <c>ViewModel</c>
+        /// property where the view has one), lets <see cref="BeforeOpeningDialog"/> adjust it and shows it modally.
+        /// </summary>
         public bool? ShowDialog()
         {
             Dialog = new T { DataContext = this, Title = DialogTitle };
+            var viewModelProperty = typeof(T).GetProperty("ViewModel");
+            if (viewModelProperty != null && viewModelProperty.PropertyType.IsInstanceOfType(this))
+            {
+                viewModelProperty.SetValue(Dialog, this);
+            }
+
             Dialog.Closed += (s, e) => closed = true;
             BeforeOpeningDialog();
             Dialog.ShowDialog();
