@@ -6,6 +6,5 @@ namespace torneTec.SystemDesk.GuiFoundation.Navigation
     /// <summary>A place the user can navigate back to (kept in the host's navigation history).</summary>
     public interface INavigationElement : ICloneable, IDisposable
     {
-        bool CanNavigate();
     }
 }

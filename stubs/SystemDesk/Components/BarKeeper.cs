@@ -197,8 +197,6 @@ namespace torneTec.SystemDesk.Components.BarKeeper
 
         public IEnumerable<IWindow> MdiWindows => mdiWindows;
 
-        public IList<IWindow> Panels { get; } = new List<IWindow>();
-
         public BarKeeperWindow ActiveWindow { get; private set; }
 
         public void AddCommand(AbstractCommand command, string key)
@@ -245,12 +243,7 @@ namespace torneTec.SystemDesk.Components.BarKeeper
             return window;
         }
 
-        public IWindow CreatePanel(string name, string caption, object icon)
-        {
-            var panel = new BarKeeperWindow(this, name, caption) { WindowIcon = icon };
-            Panels.Add(panel);
-            return panel;
-        }
+        public IWindow CreatePanel(string name, string caption, object icon) => new BarKeeperWindow(this, name, caption) { WindowIcon = icon };
 
         internal void Activate(BarKeeperWindow window)
         {
@@ -264,7 +257,6 @@ namespace torneTec.SystemDesk.Components.BarKeeper
         internal void Remove(BarKeeperWindow window)
         {
             mdiWindows.Remove(window);
-            Panels.Remove(window);
             if (ActiveWindow == window) ActiveWindow = null;
         }
     }

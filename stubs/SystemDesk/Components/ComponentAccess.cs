@@ -84,7 +84,7 @@ namespace torneTec.SystemDesk.DomainModel.EntityFoundation.Core
         void DeactivateUndoRedoNavigationTracking(object view);
     }
 
-    /// <summary>The host's project manager: the open project, the global selection and the navigation history.</summary>
+    /// <summary>The host's project manager: the open project and the global selection.</summary>
     public class ProjectManager : IProjectManager, INavigationManager
     {
         private readonly HashSet<object> untrackedViews = new HashSet<object>();
@@ -93,14 +93,9 @@ namespace torneTec.SystemDesk.DomainModel.EntityFoundation.Core
 
         public object[] GloballySelectedObjects { get; set; }
 
-        public IList<INavigationElement> NavigationHistory { get; } = new List<INavigationElement>();
-
+        /// <summary>Adds a place to the host's back and forward navigation, which the stand-in does not have.</summary>
         public void AddToNavigationHistory(INavigationElement element, Func<object, bool> navigate = null)
         {
-            if (!NavigationHistory.Contains(element))
-            {
-                NavigationHistory.Add(element);
-            }
         }
 
         public void ActivateUndoRedoNavigationTracking(object view) => untrackedViews.Remove(view);

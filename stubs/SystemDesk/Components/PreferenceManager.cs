@@ -61,15 +61,17 @@ namespace torneTec.SystemDesk.Core
 
     public class PreferenceRegistry : IPreference
     {
-        public IDictionary<string, Func<PreferenceControlBase>> Pages { get; } = new Dictionary<string, Func<PreferenceControlBase>>();
-
-        public IList<IPreferenceTab> Tabs { get; } = new List<IPreferenceTab>();
-
         public bool PreferencesModified { get; set; }
 
-        public void RegisterPreferenceControl(string caption, string description, Func<PreferenceControlBase> createControl) => Pages[caption] = createControl;
+        /// <summary>Adds a page to the host's preferences dialog, which the stand-in does not have.</summary>
+        public void RegisterPreferenceControl(string caption, string description, Func<PreferenceControlBase> createControl)
+        {
+        }
 
-        public void RegisterPreferenceTab(IPreferenceTab tab) => Tabs.Add(tab);
+        /// <summary>Adds a tab to the host's preferences dialog, which the stand-in does not have.</summary>
+        public void RegisterPreferenceTab(IPreferenceTab tab)
+        {
+        }
     }
 }
 

@@ -22,10 +22,6 @@ namespace torneTec.SystemDesk.Core.Enumerations
     public interface IUserTransaction : IDisposable
     {
         string Name { get; }
-
-        bool IsAborted { get; }
-
-        void Abort();
     }
 }
 
@@ -35,17 +31,10 @@ namespace torneTec.SystemDesk.Core
 
     public static partial class UserTransactionManager
     {
-        private static readonly Stack<Transaction> Open = new Stack<Transaction>();
-
-        /// <summary>The names of the transactions that ended without being aborted, oldest first.</summary>
-        public static IList<string> CommittedTransactions { get; } = new List<string>();
-
         public static IUserTransaction CreateTransaction(string name, string undoRedoName = null, UserTransactionType type = UserTransactionType.Undoable,
             bool showDialogWhenAborted = true, bool asynchronousTransaction = false, bool GetOnlyTransaction = false, bool affectsHistoryAndModifiedState = true, bool updateUserModified = false, bool redoable = true)
         {
-            var transaction = new Transaction(name);
-            Open.Push(transaction);
-            return transaction;
+            return new Transaction(name);
         }
 
         private class Transaction : IUserTransaction
@@ -54,20 +43,8 @@ namespace torneTec.SystemDesk.Core
 
             public string Name { get; }
 
-            public bool IsAborted { get; private set; }
-
-            public void Abort() => IsAborted = true;
-
             public void Dispose()
             {
-                if (Open.Count > 0 && Open.Peek() == this)
-                {
-                    Open.Pop();
-                    if (!IsAborted)
-                    {
-                        CommittedTransactions.Add(Name);
-                    }
-                }
             }
         }
     }
@@ -86,14 +63,14 @@ namespace torneTec.SystemDesk.Core
 
         public string Topic { get; }
 
-        /// <summary>Opens the help at the topic; the stand-in has no help viewer and records the topic.</summary>
-        public void Show() => HelpManager.ShownTopics.Add(Topic);
+        /// <summary>Opens the help at the topic; the stand-in has no help viewer.</summary>
+        public void Show()
+        {
+        }
     }
 
     public static class HelpManager
     {
-        public static IList<string> ShownTopics { get; } = new List<string>();
-
         public static IHelpContext CreateHelpContext(int mainModuleNumber, int subModuleNumber, int topicNumber) =>
             new HelpContext($"{mainModuleNumber}.{subModuleNumber}.{topicNumber}");
     }
@@ -180,8 +157,6 @@ namespace torneTec.SystemDesk.Core.Progress
         public int Value { get; internal set; }
 
         public string Text { get; internal set; }
-
-        public bool IsClosed { get; internal set; }
     }
 
     public static class ProgressDialogManager
@@ -192,12 +167,9 @@ namespace torneTec.SystemDesk.Core.Progress
 
         public static void ReportProgress(ProgressBarSet progressBarSet, string text) => progressBarSet.Text = text;
 
+        /// <summary>Closes the bar; the stand-in draws none.</summary>
         public static void CloseProgressBar(ProgressBarSet progressBarSet)
         {
-            if (progressBarSet != null)
-            {
-                progressBarSet.IsClosed = true;
-            }
         }
     }
 }
@@ -229,24 +201,12 @@ namespace torneTec.SystemDesk.Core.UndoRedo
         }
 
         public void AddRedoAction(IUndoOrRedoCommand redoAction) => redoActions.Add(redoAction);
-
-        internal void Undo()
-        {
-            redoActions.Clear();
-            foreach (var action in Enumerable.Reverse(undoActions)) action.Run(this);
-        }
-
-        internal void Redo()
-        {
-            foreach (var action in redoActions) action.Run(null);
-        }
     }
 
-    /// <summary>The host's undo history.</summary>
+    /// <summary>The host's undo history. The stand-in host has no Undo or Redo button: it only keeps the steps.</summary>
     public class UndoRedoManager
     {
         private readonly Stack<UndoRedoCommand> undoStack = new Stack<UndoRedoCommand>();
-        private readonly Stack<UndoRedoCommand> redoStack = new Stack<UndoRedoCommand>();
         private static int ignoring;
 
         public static UndoRedoManager Instance { get; } = new UndoRedoManager();
@@ -263,28 +223,7 @@ namespace torneTec.SystemDesk.Core.UndoRedo
             if (ignoring == 0)
             {
                 undoStack.Push(command);
-                redoStack.Clear();
             }
-        }
-
-        /// <summary>Undoes the last step (the host's Undo button).</summary>
-        public bool Undo()
-        {
-            if (undoStack.Count == 0) return false;
-            var command = undoStack.Pop();
-            command.Undo();
-            redoStack.Push(command);
-            return true;
-        }
-
-        /// <summary>Redoes the last undone step (the host's Redo button).</summary>
-        public bool Redo()
-        {
-            if (redoStack.Count == 0) return false;
-            var command = redoStack.Pop();
-            command.Redo();
-            undoStack.Push(command);
-            return true;
         }
 
         private class Scope : IDisposable

@@ -10,7 +10,7 @@ namespace torneTec.SystemDesk.Core
 
     public enum DialogFormat { Simple, OnlyMessage, OkButton, OkDialog, OkCancelDialog, YesNoDialog, ShowStackTrace }
 
-    public enum DialogResultCode { None, Ok, Cancel, Yes, No }
+    public enum DialogResultCode { None, Cancel, Yes }
 
     public interface IRawMessage
     {
@@ -28,9 +28,6 @@ namespace torneTec.SystemDesk.Core
     public class RawMessage : IRawMessage
     {
         private readonly List<string> parameters = new List<string>();
-
-        /// <summary>The messages that the host's message window holds, in the order they were submitted.</summary>
-        public static IList<RawMessage> SubmittedMessages { get; } = new List<RawMessage>();
 
         public RawMessage() { }
 
@@ -54,11 +51,8 @@ namespace torneTec.SystemDesk.Core
         public string GetMessageText() =>
             parameters.Count == 0 ? MessageIdentifier : MessageIdentifier + ": " + string.Join(", ", parameters);
 
-        public RawMessage Submit()
-        {
-            SubmittedMessages.Add(this);
-            return this;
-        }
+        /// <summary>Puts the message into the host's message window; the stand-in has none.</summary>
+        public RawMessage Submit() => this;
 
         /// <summary>Lets the message dialog open with the child messages shown.</summary>
         public RawMessage ShowDetails() => this;

@@ -98,7 +98,7 @@ namespace torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.PortInterf
 {
     public enum ORTargetAccessErrorKind { NONE, None = NONE, NAMESPACE_NOT_ALLOWED, MissingInterfaceDescription, RefResolveLoop }
 
-    public enum ServiceProviderEnum { AnyStandardized, ComManager, EcuManager, NonVolatileRamManager, OperatingSystem, VendorSpecific }
+    public enum ServiceProviderEnum { AnyStandardized }
 
     /// <summary>A value that may vary between variants; here it has one value.</summary>
     public class BooleanValueVariationPoint

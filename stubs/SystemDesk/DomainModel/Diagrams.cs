@@ -68,7 +68,7 @@ namespace torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Components
     using torneTec.SystemDesk.DomainModel.Implementation;
 
     /// <summary>Why the ECU's software is not in step with the system.</summary>
-    public enum AsyncReasonEnum { None, SystemChanged, EcuChanged }
+    public enum AsyncReasonEnum { None }
 
     public static class EcuSystemGenerator
     {

@@ -20,8 +20,6 @@ namespace torneTec.SystemDesk.DomainModel.EntityFoundation.Core
 
         public RawMessage Message { get; }
 
-        public string MessageText => Message?.GetMessageText() ?? string.Empty;
-
         public static implicit operator bool(ElementCheckResult result) => result != null && result.Message == null;
 
         internal static ElementCheckResult Refused(int code) =>
@@ -299,7 +297,7 @@ namespace torneTec.SystemDesk.DomainModel.EntityFoundation.Core
         public static implicit operator System.Windows.Controls.Image(ElementIcon icon) => new System.Windows.Controls.Image { Source = icon?.Source };
     }
 
-    public enum DeletionConfirmationMode { None, ByName, ByList, ElementShortName, PromptUser, WithoutConfirmationDialog }
+    public enum DeletionConfirmationMode { None, ByName, ElementShortName, PromptUser, WithoutConfirmationDialog }
 
     /// <summary>The open project: the root of the model.</summary>
     public interface IProject : IBaseElement

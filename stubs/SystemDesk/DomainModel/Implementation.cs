@@ -541,28 +541,3 @@ namespace torneTec.SystemDesk.DomainModel.Implementation
         }
     }
 }
-
-namespace torneTec.SystemDesk.DomainModel.Implementation
-{
-    using torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Components.SwComponentTypeSubtypes;
-
-    /// <summary>An ECU configuration: the flat view of its software and what of it came from the system.</summary>
-    public class EcuConfiguration : Identifiable, IEcuConfiguration
-    {
-        private readonly ICompositionSwComponentType flatView;
-
-        public EcuConfiguration(string shortName, ICompositionSwComponentType flatView) : base(shortName)
-        {
-            this.flatView = flatView;
-            AsyncReason = new Property<AsyncReasonEnum>(this, nameof(AsyncReason));
-        }
-
-        public Property<AsyncReasonEnum> AsyncReason { get; }
-
-        public ISet<IIdentifiable> DerivedFromSourceSystem { get; } = new HashSet<IIdentifiable>();
-
-        public ICompositionSwComponentType GetEcuFlatViewType() => flatView;
-
-        public bool IsDerivedFromSourceSystem(IIdentifiable element) => DerivedFromSourceSystem.Contains(element);
-    }
-}

@@ -11,7 +11,6 @@ namespace torneTec.SystemDesk.GuiFoundation.Controls.FilteredTreeControl.ViewMod
     /// <summary>A node of a filtered tree.</summary>
     public interface ITreeElementViewModel : INotifyPropertyChanged
     {
-        string DisplayName { get; }
         bool? IsSelected { get; set; }
         ObservableCollection<ITreeElementViewModel> Children { get; }
     }
@@ -27,15 +26,11 @@ namespace torneTec.SystemDesk.GuiFoundation.Controls.FilteredTreeControl.ViewMod
 
         public event PropertyChangedEventHandler PropertyChanged;
 
-        public abstract string DisplayName { get; }
         public TreeElementViewModel Owner { get; set; }
         public ObservableCollection<ITreeElementViewModel> Children { get; } = new ObservableCollection<ITreeElementViewModel>();
 
-        /// <summary>The filter of the selected category; the node is shown when it and no child passes.</summary>
+        /// <summary>The filter of the selected category, by which the host's tree shows or hides the node.</summary>
         public Func<object, bool> CategoryFilter { get; set; }
-
-        /// <summary>Whether the node passes <see cref="CategoryFilter"/> itself or through a child.</summary>
-        public bool IsVisible => CategoryFilter == null || CategoryFilter(this) || Children.OfType<TreeElementViewModel>().Any(c => c.IsVisible);
 
         public virtual bool? IsSelected
         {
@@ -82,15 +77,11 @@ namespace torneTec.SystemDesk.GuiFoundation.Controls.FilteredTreeControl.ViewMod
     /// <summary>A tree node with a name and an icon (an image source; kept as object so the node needs no WPF).</summary>
     public class CustomTreeElementViewModel : TreeElementViewModel
     {
-        private readonly string displayName;
-
         public CustomTreeElementViewModel(string displayName, object icon)
         {
-            this.displayName = displayName;
             Icon = icon;
         }
 
-        public override string DisplayName => displayName;
         public object Icon { get; }
     }
 }
