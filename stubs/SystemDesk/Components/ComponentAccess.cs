@@ -1,6 +1,6 @@
 // Stand-in for the SystemDesk host framework: the other host components the plug-in calls (AR view, AUTOSAR
 // serializer, system configurator, validation manager, project manager) and the project clipboard, not the real
-// ones. They have no user interface here: each keeps what it was asked so that the host's answer can be read.
+// ones. They have no user interface here.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -34,27 +34,21 @@ namespace torneTec.SystemDesk.Components
         void ValidateUserDriven(IEnumerable<IBaseElement> elements, IBaseElement contextObject);
     }
 
-    /// <summary>The host's components as the plug-in reaches them; each records the elements it was handed.</summary>
+    /// <summary>The host's components as the plug-in reaches them; their windows and results are not here.</summary>
     public class HostComponent : IARView, IAutosarSerializer, ISystemConfigurator, IValidationManager
     {
-        public IList<object> Requests { get; } = new List<object>();
+        public void Locate(IBaseElement element, bool activate) { }
 
-        public void Locate(IBaseElement element, bool activate) => Requests.Add(element);
+        public void ShowReferenceInformation(object element) { }
 
-        public void ShowReferenceInformation(object element) => Requests.Add(element);
-
-        public void LocateInAutosarProjectFiles(IBaseElement element, bool activate) => Requests.Add(element);
+        public void LocateInAutosarProjectFiles(IBaseElement element, bool activate) { }
 
         public bool MayOpenPortConnector(IBaseElement composition) => composition?.CheckIsWriteable() == true;
 
         /// <summary>The wizard needs a user; none is here, so it ends without connecting anything.</summary>
-        public bool? OpenPortConnectorWizard(object elements)
-        {
-            Requests.Add(elements);
-            return false;
-        }
+        public bool? OpenPortConnectorWizard(object elements) => false;
 
-        public void ValidateUserDriven(IEnumerable<IBaseElement> elements, IBaseElement contextObject) => Requests.Add(elements.ToList());
+        public void ValidateUserDriven(IEnumerable<IBaseElement> elements, IBaseElement contextObject) { }
     }
 
     public static class ARViewComponentAccess { public static IARView ARView { get; set; } = new HostComponent(); }

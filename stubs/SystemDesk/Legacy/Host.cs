@@ -160,14 +160,12 @@ namespace torneTec.SystemDesk.Components.ProjectManager
 
 namespace torneTec.SystemDesk.Components.PreferenceManager
 {
-    /// <summary>The host's preference manager: the pages it was given.</summary>
+    /// <summary>The host's preference manager; its dialog, which would show the pages, is not here.</summary>
     public class Preference : IPreference
     {
         public bool PreferencesModified { get; set; }
 
-        public IDictionary<string, Func<System.ComponentModel.IComponent>> Pages { get; } = new Dictionary<string, Func<System.ComponentModel.IComponent>>();
-
-        public void RegisterPreferenceControl(string caption, string description, Func<System.ComponentModel.IComponent> createControl) => Pages[caption] = createControl;
+        public void RegisterPreferenceControl(string caption, string description, Func<System.ComponentModel.IComponent> createControl) { }
     }
 }
 
