@@ -6,10 +6,13 @@ using Northwoods.Go;
 using torneTec.SystemDesk.ComponentFoundation;
 using IDiagramManager = torneTec.SystemDesk.ComponentFoundation.Legacy.IDiagramManager;
 using torneTec.SystemDesk.Components;
+using torneTec.SystemDesk.Components.ARView;
 using torneTec.SystemDesk.Components.BarKeeper;
 using torneTec.SystemDesk.Components.DialogManager;
+using torneTec.SystemDesk.Components.Pool;
 using torneTec.SystemDesk.Components.PreferenceManager;
 using torneTec.SystemDesk.Components.ProjectManager;
+using torneTec.SystemDesk.Components.ValidationManager;
 using torneTec.SystemDesk.Entities.AUTOSAR403.GenericStructure.GeneralTemplateClasses;
 using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Components;
 using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Composition;
@@ -46,10 +49,15 @@ namespace LegacyExample
             var component = new DiagramManagerComponent();
             component.RpGuiServices.Interface0 = new DialogManager();
             component.RpGuiServices.Interface1 = barKeeper;
-            component.RpProjectServices.Interface0 = new ProjectManager(project);
+            var projectManager = new ProjectManager(project);
+            component.RpProjectServices.Interface0 = projectManager;
             component.RpBasicServices.Interface0 = new Preference();
             component.Start();
             var diagramManager = component.Parts.OfType<IDiagramManager>().Single();
+            var part = (torneTec.SystemDesk.Components.DiagramManager.DiagramManagerPart)diagramManager;
+            part.RpValidationServices.Interface0 = new ValidationManager();
+            part.RpValidationServices.Interface1 = new ArView();
+            part.RpPoolServices.Interface0 = new Pool(projectManager);
             Console.WriteLine("Started the older DiagramManager component; the host's menus now hold {0} items.", barKeeper.MenuItemsByName.Items.Count);
 
             // Open the composition's diagram and show the three components in it.

@@ -113,19 +113,33 @@ namespace torneTec.SystemDesk.Components.DiagramManager
     }
 
     /// <summary>
-    /// The host's validation; the older component has no port for it, the host hands it to the part.
+    /// The host's validation and model tree. The older component has no port for them: the host connects this port
+    /// of the part at start, as it connects the component's required ports.
     /// </summary>
-    internal IValidationManager RpValidationManager { get; set; }
+    public MultiPort<IValidationManager, IArView> RpValidationServices { get; } = new MultiPort<IValidationManager, IArView>();
 
     /// <summary>
-    /// The host's model tree; the older component has no port for it, the host hands it to the part.
+    /// The host's element store, connected by the host at start like <see cref="RpValidationServices"/>.
     /// </summary>
-    internal IArView RpArView { get; set; }
+    public MultiPort<IPoolGetObject> RpPoolServices { get; } = new MultiPort<IPoolGetObject>();
+
+    internal IValidationManager RpValidationManager
+    {
+      get { return this.RpValidationServices.Interface0; }
+    }
+
+    internal IArView RpArView
+    {
+      get { return this.RpValidationServices.Interface1; }
+    }
 
     /// <summary>
     /// The host's element store, used to migrate old diagrams when a project is opened.
     /// </summary>
-    internal IPoolGetObject RpPool { get; set; }
+    internal IPoolGetObject RpPool
+    {
+      get { return this.RpPoolServices.Interface0; }
+    }
 
     #endregion
 

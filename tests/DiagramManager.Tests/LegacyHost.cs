@@ -3,6 +3,7 @@ extern alias legacy;
 using System;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using legacy::torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.DiagramElements;
 using legacy::torneTec.SystemDesk.Components.DiagramManager.Interfaces;
@@ -11,10 +12,13 @@ using torneTec.SystemDesk.ComponentFoundation;
 using torneTec.SystemDesk.ComponentFoundation.Legacy;
 using legacy::torneTec.SystemDesk.Components.DiagramManager;
 using legacy::torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.DiagramElements;
+using torneTec.SystemDesk.Components.ARView;
 using torneTec.SystemDesk.Components.BarKeeper;
 using torneTec.SystemDesk.Components.DialogManager;
+using torneTec.SystemDesk.Components.Pool;
 using torneTec.SystemDesk.Components.PreferenceManager;
 using torneTec.SystemDesk.Components.ProjectManager;
+using torneTec.SystemDesk.Components.ValidationManager;
 using torneTec.SystemDesk.Entities.AUTOSAR403.GenericStructure.GeneralTemplateClasses;
 using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Components;
 using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Composition;
@@ -49,10 +53,14 @@ namespace DiagramManager.Tests
             Component = new OlderComponent();
             Component.RpGuiServices.Interface0 = DialogManager;
             Component.RpGuiServices.Interface1 = BarKeeper;
-            Component.RpProjectServices.Interface0 = new ProjectManager(Project);
+            var projectManager = new ProjectManager(Project);
+            Component.RpProjectServices.Interface0 = projectManager;
             Component.RpBasicServices.Interface0 = Preference;
             Component.Start();
             Part = Component.Parts.OfType<DiagramManagerPart>().Single();
+            Part.RpValidationServices.Interface0 = Validation;
+            Part.RpValidationServices.Interface1 = ArView;
+            Part.RpPoolServices.Interface0 = new Pool(projectManager);
         }
 
         public Project Project { get; }
@@ -69,6 +77,8 @@ namespace DiagramManager.Tests
         public MenuBarKeeper BarKeeper { get; } = new MenuBarKeeper();
         public DialogManager DialogManager { get; } = new DialogManager();
         public Preference Preference { get; } = new Preference();
+        public ValidationManager Validation { get; } = new ValidationManager();
+        public ArView ArView { get; } = new ArView();
         public OlderComponent Component { get; }
         public DiagramManagerPart Part { get; }
 
@@ -97,6 +107,25 @@ namespace DiagramManager.Tests
 
         /// <summary>Does what the host does when the user picks a menu item: calls the GUI command's handler.</summary>
         public void Invoke(string guiCommand) => BarKeeper.GetGuiCommand(guiCommand).CallPrimaryEventHandler(EventArgs.Empty);
+
+        /// <summary>
+        /// Does what the user does by right-clicking an element of a view and picking an item of its context menu by caption.
+        /// </summary>
+        public static void ClickContextMenuItem(CompositionDiagramView view, GoObject element, string caption)
+        {
+            element.OnContextClick(new GoInputEventArgs(), view);
+            var menu = (ContextMenuStrip)typeof(CompositionDiagramView).GetField("contextMenuStrip", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view);
+            try
+            {
+                // Mono's Show leaves SourceControl unset where .NET sets it to the control the menu was shown on.
+                typeof(ContextMenuStrip).GetField("source_control", BindingFlags.NonPublic | BindingFlags.Instance)?.SetValue(menu, view);
+            }
+            catch (FieldAccessException)
+            {
+            }
+
+            menu.Items.OfType<ToolStripMenuItem>().Single(item => item.Text == caption).PerformClick();
+        }
 
         /// <summary>The open form of a type, as the program showed it.</summary>
         public static T OpenForm<T>() where T : Form => Application.OpenForms.OfType<T>().Last();

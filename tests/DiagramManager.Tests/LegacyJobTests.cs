@@ -7,6 +7,9 @@ using System.Windows.Forms;
 using legacy::torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.DiagramElements;
 using legacy::torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.DiagramElements;
 using legacy::torneTec.SystemDesk.Components.DiagramManager.Dialogs;
+using torneTec.SystemDesk.Components.DiagramManager.Properties;
+using torneTec.SystemDesk.Entities.Diagrams;
+using torneTec.SystemDesk.Entities.EntityFoundation.CustomAttributes;
 using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Composition;
 using Xunit;
 
@@ -173,5 +176,38 @@ namespace DiagramManager.Tests
 
         private static System.Collections.Generic.IEnumerable<TreeNode> Flatten(TreeNodeCollection nodes) =>
             nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(Flatten(n.Nodes)));
+
+        [Fact]
+        public void ValidationAndLocateOfASelectedComponentReachTheHost()
+        {
+            using (var host = new LegacyHost())
+            {
+                var view = host.OpenCompositionDiagram((host.Sender, 50, 100), (host.Receiver, 350, 100));
+                var node = LegacyHost.NodeOf(view, host.Sender);
+                view.Selection.Select(node);
+
+                LegacyHost.ClickContextMenuItem(view, node, DiagramManagerResources.ValidationCaption);
+                LegacyHost.ClickContextMenuItem(view, node, DiagramManagerResources.LocateCaption);
+
+                Assert.Equal(new[] { host.Sender }, host.Validation.Validated);
+                Assert.Same(host.Sender, host.ArView.Located);
+            }
+        }
+
+        [Fact]
+        public void OpeningAProjectToMigrateMovesTheOldLayoutIntoTheDiagram()
+        {
+            using (var host = new LegacyHost())
+            {
+                var diagram = (GraphicalCompositionDiagram)host.Composition.CompositionDiagrams.AddNew();
+                diagram.AddCustomStringAttribute(new StringAttribute { Name = "SDMig_CompositionDiagram", StringAttributeValue = "<CompositionDiagram/>" });
+                host.Project.MigrateProject = true;
+
+                host.Component.ProjectOpened("Project.sdp");
+
+                Assert.Equal("CompositionDiagram", diagram.DiagramXmlDocument.DocumentElement.Name);
+                Assert.Empty(diagram.CustomStringAttributes);
+            }
+        }
     }
 }

@@ -59,6 +59,8 @@ namespace torneTec.SystemDesk.Entities.Diagrams
             set => base.DiagramXmlDocument.Set(value);
         }
 
+        public void AddCustomStringAttribute(StringAttribute attribute) => customStringAttributes.Add(attribute);
+
         public void RemoveCustomStringAttribute(StringAttribute attribute) => customStringAttributes.Remove(attribute);
     }
 

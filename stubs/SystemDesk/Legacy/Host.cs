@@ -1,5 +1,6 @@
 // Stand-in for the SystemDesk host framework (the older host's services: BarKeeper, dialog manager, project manager,
-// preference manager, validation, AR view), not the real one. Plain in-memory services that keep what they are given.
+// preference manager, validation, element pool, AR view), not the real one. Plain in-memory services that keep what
+// they are given.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -177,6 +178,22 @@ namespace torneTec.SystemDesk.Components.ValidationManager
         public IList<IBaseElement> Validated { get; } = new List<IBaseElement>();
 
         public void ValidateUserDriven(IEnumerable<IBaseElement> elements) { foreach (IBaseElement e in elements) Validated.Add(e); }
+    }
+}
+
+namespace torneTec.SystemDesk.Components.Pool
+{
+    /// <summary>The host's element store: the elements of the active project, searched by type.</summary>
+    public class Pool : IPoolGetObject
+    {
+        private readonly IProjectManager projectManager;
+
+        public Pool(IProjectManager projectManager) { this.projectManager = projectManager; }
+
+        public IEnumerable<T> GetObjects<T>(bool includeDerived) =>
+            All(projectManager.ActiveProject.RootAUTOSAR.Value).Where(e => includeDerived ? e is T : e.GetType() == typeof(T)).Cast<T>();
+
+        private static IEnumerable<IIdentifiable> All(IIdentifiable element) => new[] { element }.Concat(element.OwnedMembers.SelectMany(All));
     }
 }
 
