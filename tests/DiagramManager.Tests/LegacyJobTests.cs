@@ -8,6 +8,7 @@ using legacy::torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.D
 using legacy::torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.DiagramElements;
 using legacy::torneTec.SystemDesk.Components.DiagramManager.Dialogs;
 using torneTec.SystemDesk.Components.DiagramManager.Properties;
+using Northwoods.Go;
 using torneTec.SystemDesk.Entities.Diagrams;
 using torneTec.SystemDesk.Entities.EntityFoundation.CustomAttributes;
 using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Composition;
@@ -130,6 +131,8 @@ namespace DiagramManager.Tests
                 var inner = Assert.IsAssignableFrom<ICompositionSwComponentType>(nested.TypeTref.Value);
                 Assert.Equal(new[] { host.Sender, host.Receiver }, inner.Components);
                 Assert.Contains(host.Assembly, inner.Connectors);
+                var outerDelegation = host.Composition.Connectors.OfType<IDelegationSwConnector>().Single();
+                Assert.Same(nested, outerDelegation.InnerPortIref.Value.ContextComponentRef.Value);
                 Assert.Null(LegacyHost.NodeOf(view, host.Sender));
                 Assert.IsType<CompositionInCompositionDiagram>(LegacyHost.NodeOf(view, nested));
                 var innerView = host.Part.Views.OfType<CompositionDiagramView>().Single(v => v.CompositionSwComponentType == inner);
@@ -152,6 +155,7 @@ namespace DiagramManager.Tests
                 Assert.Null(LegacyHost.NodeOf(view, host.Receiver));
                 Assert.NotNull(LegacyHost.NodeOf(view, host.Sender));
                 Assert.DoesNotContain(host.Receiver, host.Composition.Components);
+                Assert.DoesNotContain(host.Assembly, host.Composition.Connectors);
                 Assert.Empty(view.Doc.OfType<ConnectionInDiagramBasics>());
             }
         }
@@ -207,6 +211,30 @@ namespace DiagramManager.Tests
 
                 Assert.Equal("CompositionDiagram", diagram.DiagramXmlDocument.DocumentElement.Name);
                 Assert.Empty(diagram.CustomStringAttributes);
+            }
+        }
+
+        [Fact]
+        public void ConvertingAnAtomicComponentReplacesItsNodeAndRoutesItsConnectorThroughTheNewComposition()
+        {
+            using (var host = new LegacyHost())
+            {
+                var view = host.OpenCompositionDiagram((host.Sender, 50, 100), (host.Receiver, 350, 100));
+                view.Selection.Select(LegacyHost.NodeOf(view, host.Sender));
+
+                host.Invoke("ConvertAtomicComponentToCompositionGuiCommand");
+
+                var nested = host.Composition.Components.Single(p => p != host.Receiver);
+                var inner = (ICompositionSwComponentType)nested.TypeTref.Value;
+                Assert.Null(LegacyHost.NodeOf(view, host.Sender));
+                Assert.Equal(2, view.Doc.GetDiagramElements<DiagramBaseNode>(view.Doc, false).Count());
+                var newPort = Assert.Single(inner.Ports);
+                Assert.Same(nested, host.Assembly.ProviderIref.Value.ContextComponentRef.Value);
+                Assert.Same(newPort, host.Assembly.ProviderIref.Value.TargetPPortRef.Value);
+                var delegation = inner.Connectors.OfType<IDelegationSwConnector>().Single(d => d.OuterPortRef.Value == newPort);
+                Assert.Same(host.SenderOut, ((IPPortInCompositionInstanceRef)delegation.InnerPortIref.Value).TargetPPortRef.Value);
+                var link = view.Doc.OfType<ConnectionInDiagramBasics>().Single(c => c.Entity == host.Assembly);
+                Assert.Same(LegacyHost.NodeOf(view, nested), ((GoObject)link.FromPort).Parent);
             }
         }
     }

@@ -21,6 +21,19 @@ namespace torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Compositio
         }
 
         public Reference<ISwComponentType> TypeTref { get; }
+
+        /// <summary>Deletes the prototype and, as the host does, the connectors of its composition that reference it.</summary>
+        public override void Delete()
+        {
+            if (Owner is CompositionSwComponentType composition)
+            {
+                foreach (ISwConnector connector in composition.Connectors.Where(c => CompositionSwComponentType.Ends(c).Any(end => end.ContextComponentRef.Value == this)).ToList())
+                {
+                    connector.Delete();
+                }
+            }
+            base.Delete();
+        }
     }
 
     public abstract class PortInCompositionInstanceRef : BaseElement, IPortInCompositionInstanceRef
@@ -190,24 +203,57 @@ namespace torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Compositio
         public ISwComponentPrototype ConvertAtomicSoftwareComponentPartToComposition(ISwComponentPrototype component) =>
             ConvertSubsetToComposition(new List<ISwComponentPrototype> { component });
 
+        /// <summary>The ends of a connector that are ports of components of the composition.</summary>
+        internal static IEnumerable<PortInCompositionInstanceRef> Ends(ISwConnector connector) =>
+            (connector is IAssemblySwConnector a ? new IBaseElement[] { a.ProviderIref.Value, a.RequesterIref.Value }
+                : new IBaseElement[] { (connector as IDelegationSwConnector)?.InnerPortIref.Value }).OfType<PortInCompositionInstanceRef>();
+
+        private static IPortInCompositionInstanceRef Iref(ISwComponentPrototype context, IPortPrototype port) =>
+            port is IPPortPrototype p ? new PPortInCompositionInstanceRef(context, p) : (IPortInCompositionInstanceRef)new RPortInCompositionInstanceRef(context, (IRPortPrototype)port);
+
         /// <summary>
         /// Moves the given components, and the connectors among them, into a new composition type, and puts a prototype
-        /// of that composition here in their place.
+        /// of that composition here in their place. A connector that leaves the moved components goes through a new
+        /// port of the new composition: a delegation connector inside, the connector here ends at that port. The
+        /// moved prototypes tell their listeners here that they are gone.
         /// </summary>
         public ISwComponentPrototype ConvertSubsetToComposition(List<ISwComponentPrototype> components)
         {
             List<ISwComponentPrototype> moved = components.Select(Resolve).Where(p => p != null).Distinct().ToList();
             var inner = new CompositionSwComponentType(NewName("Composition", PackageSiblings));
             (Owner as ARPackage)?.Elements.Add(inner);
+            ISwComponentPrototype result = Add(inner);
+            var outerPorts = new Dictionary<Tuple<ISwComponentPrototype, IPortPrototype>, IPortPrototype>();
             foreach (ISwConnector connector in Connectors.ToList())
             {
-                if (connector is IAssemblySwConnector a && moved.Contains(a.ProviderIref.Value?.ContextComponentRef.Value) && moved.Contains(a.RequesterIref.Value?.ContextComponentRef.Value))
+                List<PortInCompositionInstanceRef> inside = Ends(connector).Where(end => moved.Contains(end.ContextComponentRef.Value)).ToList();
+                if (inside.Count == 2)
                 {
                     inner.Connectors.Add(connector);
                 }
+                else if (inside.Count == 1)
+                {
+                    var key = Tuple.Create(inside[0].ContextComponentRef.Value, inside[0].Port);
+                    if (!outerPorts.TryGetValue(key, out IPortPrototype port))
+                    {
+                        outerPorts[key] = port = inner.AddPortPrototypeCopy(key.Item2);
+                        inner.AddNewDelegationSwConnector(port, key.Item1, key.Item2);
+                    }
+                    IPortInCompositionInstanceRef iref = Iref(result, port);
+                    switch (connector)
+                    {
+                        case AssemblySwConnector a when iref is IPPortInCompositionInstanceRef provider: a.ProviderIref.Set(provider); break;
+                        case AssemblySwConnector a: a.RequesterIref.Set((IRPortInCompositionInstanceRef)iref); break;
+                        case DelegationSwConnector d: d.InnerPortIref.Set(iref); break;
+                    }
+                }
             }
-            foreach (ISwComponentPrototype prototype in moved) inner.Components.Add(prototype);
-            return Add(inner);
+            foreach (ISwComponentPrototype prototype in moved)
+            {
+                inner.Components.Add(prototype);
+                ((BaseElement)prototype).RaiseNotifyDeleted();
+            }
+            return result;
         }
 
         /// <summary>Connects a provided port of one component to a required port of another.</summary>
@@ -222,9 +268,7 @@ namespace torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Compositio
         /// <summary>Connects a port of this composition to a port of one of its components.</summary>
         public IDelegationSwConnector AddNewDelegationSwConnector(IPortPrototype outer, ISwComponentPrototype inner, IPortPrototype innerPort)
         {
-            IPortInCompositionInstanceRef iref = innerPort is IPPortPrototype p
-                ? new PPortInCompositionInstanceRef(inner, p) : (IPortInCompositionInstanceRef)new RPortInCompositionInstanceRef(inner, (IRPortPrototype)innerPort);
-            var connector = new DelegationSwConnector(NewName("DelegationSwConnector", Connectors), iref, outer);
+            var connector = new DelegationSwConnector(NewName("DelegationSwConnector", Connectors), Iref(inner, innerPort), outer);
             Connectors.Add(connector);
             return connector;
         }

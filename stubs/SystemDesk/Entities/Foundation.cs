@@ -170,8 +170,11 @@ namespace torneTec.SystemDesk.Entities.EntityFoundation.Core
                 collection.Detach(this);
             }
             IsDeleted = true;
-            NotifyDeleted?.Invoke(this, EventArgs.Empty);
+            RaiseNotifyDeleted();
         }
+
+        /// <summary>Tells who listens that the element is gone from where they showed it.</summary>
+        internal void RaiseNotifyDeleted() => NotifyDeleted?.Invoke(this, EventArgs.Empty);
 
         public IHelpContext GetHelpContext() => HelpManager.CreateHelpContext(0, 0, GetType().Name.GetHashCode() & 0xffff);
 
