@@ -83,8 +83,6 @@ namespace torneTec.SystemDesk.Components.DiagramManager
     private readonly Dictionary<IGraphicalDiagram, DiagramBaseView> views = new Dictionary<IGraphicalDiagram, DiagramBaseView>();
 
     private DiagramBaseView activeView;
-    private ComponentDiagramMenu componentDiagramMenu;
-    private ComponentDiagramToolBar componentDiagramToolBar;
     private Dialogs.DiagramOverview diagramOverview;
     private ListBox toolbox;
 
@@ -150,18 +148,16 @@ namespace torneTec.SystemDesk.Components.DiagramManager
     internal ComponentDiagramGuiCommands ComponentDiagramGuiCommands { get; private set; }
 
     /// <summary>
-    /// Creates the GUI command sets of both diagram kinds, fetches the host's GUI commands and creates the
-    /// component diagram's menu (the menu items the command sets look up later).
+    /// Creates the GUI command sets of both diagram kinds and the component diagram's menu (the menu items the
+    /// command sets look up later). The menu puts the component diagram's GUI commands into its items, so they are
+    /// fetched here, before the component's PrepareToStart fetches them again.
     /// </summary>
     internal void CreateGuiCommands()
     {
       this.CompositionDiagramGuiCommands = new CompositionDiagramGuiCommands(this);
       this.ComponentDiagramGuiCommands = new ComponentDiagramGuiCommands(this);
       this.ComponentDiagramGuiCommands.Create();
-      this.CompositionDiagramGuiCommands.CreateGuiCommands();
-      this.componentDiagramMenu = new ComponentDiagramMenu(this);
-      this.componentDiagramMenu.Create();
-      this.componentDiagramToolBar = new ComponentDiagramToolBar(this);
+      new ComponentDiagramMenu(this).Create();
 
       // The diagram commands that no command set wires: they work on the active composition diagram.
       this.CreateDiagramCommand(
@@ -367,8 +363,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager
     }
 
     /// <summary>
-    /// Forgets the active view when it has lost the focus to something else than a menu or toolbar of the host
-    /// (a view calls this when it loses the focus).
+    /// Forgets the active view if it has been closed (a view calls this when it loses the focus).
     /// </summary>
     internal void ClearView()
     {

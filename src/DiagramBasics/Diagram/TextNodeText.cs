@@ -12,19 +12,16 @@ namespace torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.Diagram
 	/// </summary>
 	internal class TextNodeText : GoText
 	{
-		private DiagramBaseDocument diagramBaseDocument;
 		private FontStyle fontStyle;
 
+		/// <summary>
+		/// Makes the text of a notice or free text node. The node holds it, so the document the callers name is not needed.
+		/// </summary>
 		internal static TextNodeText CreateNew(DiagramBaseDocument diagramBaseDocument)
 		{
-			TextNodeText instance = new TextNodeText(diagramBaseDocument);
+			TextNodeText instance = new TextNodeText();
 			instance.Init();
 			return instance;
-		}
-
-		private TextNodeText(DiagramBaseDocument diagramBaseDocument)
-		{
-			this.diagramBaseDocument = diagramBaseDocument;
 		}
 
 		private TextNodeText()

@@ -13,22 +13,16 @@ namespace torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.Diagram
 	/// </summary>
 	public class TextNoticePort : GoPort
 	{
-		private DiagramBaseDocument diagramBaseDocument;
 		private TextNoticePort diagramElementPort;
 		private TextNoticePort noticeTextNodePort;
 		private NoticeTextNode noticeTextNode;
 
 		internal static TextNoticePort CreateNew(DiagramBaseDocument diagramBaseDocument)
 		{
-			TextNoticePort instance = new TextNoticePort(diagramBaseDocument);
+			TextNoticePort instance = new TextNoticePort();
 			instance.Init();
 			diagramBaseDocument.Add(instance);
 			return instance;
-		}
-
-		private TextNoticePort(DiagramBaseDocument diagramBaseDocument)
-		{
-			this.diagramBaseDocument = diagramBaseDocument;
 		}
 
 		private TextNoticePort()

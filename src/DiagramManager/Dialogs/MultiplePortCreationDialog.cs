@@ -77,7 +77,6 @@ namespace torneTec.SystemDesk.Components.DiagramManager.Dialogs
         internal int NumberOfProvidedPorts
         {
             get { return this.EnableProvidedPortOption ? (int)this.providedPorts_NumericUpDown.Value : 0; }
-            set { this.providedPorts_NumericUpDown.Value = value; }
         }
 
         /// <summary>
@@ -86,7 +85,6 @@ namespace torneTec.SystemDesk.Components.DiagramManager.Dialogs
         internal int NumberOfRequiredPorts
         {
             get { return this.EnableRequiredPortOption ? (int)this.requiredPorts_NumericUpDown.Value : 0; }
-            set { this.requiredPorts_NumericUpDown.Value = value; }
         }
 
         #endregion

@@ -83,14 +83,6 @@ namespace torneTec.SystemDesk.Components.DiagramManager.Dialogs
             this.SetElements(interfaces.Cast<GoObject>(), item => ((InterfaceInDiagramBasics)item).Entity?.ShortName.Value);
         }
 
-        /// <summary>
-        /// The listed elements, in the order shown.
-        /// </summary>
-        internal IList<GoObject> Elements
-        {
-            get { return this.elements; }
-        }
-
         private void SetElements(IEnumerable<GoObject> items, Func<GoObject, string> name)
         {
             this.elements.Clear();

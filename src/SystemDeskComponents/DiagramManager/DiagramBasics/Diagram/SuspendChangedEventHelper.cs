@@ -18,7 +18,8 @@ namespace torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.Diagram
     ///-------------------------------------------------------------
     /// <summary>   Suspends the changed events of the given document.</summary>
     /// <param name="document">   the diagram document</param>
-    /// <param name="element">   the element that changes (may be null)</param>
+    /// <param name="element">   the element that changes (may be null); the callers name it, but the
+    ///   document suspends its changed events as a whole, so it is not needed</param>
     ///-------------------------------------------------------------
     internal SuspendChangedEventHelper (DiagramBaseDocument document, Object element)
     {
