@@ -83,8 +83,6 @@ namespace torneTec.SystemDesk.Components.DiagramManager
     private readonly Dictionary<IGraphicalDiagram, DiagramBaseView> views = new Dictionary<IGraphicalDiagram, DiagramBaseView>();
 
     private DiagramBaseView activeView;
-    private ComponentDiagramMenu componentDiagramMenu;
-    private ComponentDiagramToolBar componentDiagramToolBar;
     private Dialogs.DiagramOverview diagramOverview;
     private ListBox toolbox;
 
@@ -113,19 +111,33 @@ namespace torneTec.SystemDesk.Components.DiagramManager
     }
 
     /// <summary>
-    /// The host's validation; the older component has no port for it, the host hands it to the part.
+    /// The host's validation and model tree. The older component has no port for them: the host connects this port
+    /// of the part at start, as it connects the component's required ports.
     /// </summary>
-    internal IValidationManager RpValidationManager { get; set; }
+    public MultiPort<IValidationManager, IArView> RpValidationServices { get; } = new MultiPort<IValidationManager, IArView>();
 
     /// <summary>
-    /// The host's model tree; the older component has no port for it, the host hands it to the part.
+    /// The host's element store, connected by the host at start like <see cref="RpValidationServices"/>.
     /// </summary>
-    internal IArView RpArView { get; set; }
+    public MultiPort<IPoolGetObject> RpPoolServices { get; } = new MultiPort<IPoolGetObject>();
+
+    internal IValidationManager RpValidationManager
+    {
+      get { return this.RpValidationServices.Interface0; }
+    }
+
+    internal IArView RpArView
+    {
+      get { return this.RpValidationServices.Interface1; }
+    }
 
     /// <summary>
     /// The host's element store, used to migrate old diagrams when a project is opened.
     /// </summary>
-    internal IPoolGetObject RpPool { get; set; }
+    internal IPoolGetObject RpPool
+    {
+      get { return this.RpPoolServices.Interface0; }
+    }
 
     #endregion
 
@@ -136,18 +148,16 @@ namespace torneTec.SystemDesk.Components.DiagramManager
     internal ComponentDiagramGuiCommands ComponentDiagramGuiCommands { get; private set; }
 
     /// <summary>
-    /// Creates the GUI command sets of both diagram kinds, fetches the host's GUI commands and creates the
-    /// component diagram's menu (the menu items the command sets look up later).
+    /// Creates the GUI command sets of both diagram kinds and the component diagram's menu (the menu items the
+    /// command sets look up later). The menu puts the component diagram's GUI commands into its items, so they are
+    /// fetched here, before the component's PrepareToStart fetches them again.
     /// </summary>
     internal void CreateGuiCommands()
     {
       this.CompositionDiagramGuiCommands = new CompositionDiagramGuiCommands(this);
       this.ComponentDiagramGuiCommands = new ComponentDiagramGuiCommands(this);
       this.ComponentDiagramGuiCommands.Create();
-      this.CompositionDiagramGuiCommands.CreateGuiCommands();
-      this.componentDiagramMenu = new ComponentDiagramMenu(this);
-      this.componentDiagramMenu.Create();
-      this.componentDiagramToolBar = new ComponentDiagramToolBar(this);
+      new ComponentDiagramMenu(this).Create();
 
       // The diagram commands that no command set wires: they work on the active composition diagram.
       this.CreateDiagramCommand(
@@ -353,8 +363,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager
     }
 
     /// <summary>
-    /// Forgets the active view when it has lost the focus to something else than a menu or toolbar of the host
-    /// (a view calls this when it loses the focus).
+    /// Forgets the active view if it has been closed (a view calls this when it loses the focus).
     /// </summary>
     internal void ClearView()
     {
