@@ -378,7 +378,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
                 }
                 foreach (var graphicalCopyListResultItem in DiagramManagerClipboardStore.Store.ToList())
                 {
-                    if (DiagramManagerClipboardStore.AssociationStore.Any(p => p.Equals(graphicalCopyListResultItem)))
+                    if (DiagramManagerClipboardStore.AssociationStore.Any(p => p.Element == graphicalCopyListResultItem))
                     {
                         DiagramManagerClipboardStore.Store.Remove(graphicalCopyListResultItem);
                     }
