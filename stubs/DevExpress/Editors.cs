@@ -117,7 +117,6 @@ namespace DevExpress.Xpf.Editors
     {
         public decimal Value { get => Convert.ToDecimal(EditValue ?? 0m); set => EditValue = value; }
         public decimal? MinValue { get; set; }
-        public decimal? MaxValue { get; set; }
         public bool IsFloatValue { get; set; } = true;
         public bool AllowSpinOnMouseWheel { get; set; } = true;
     }

@@ -230,15 +230,6 @@ namespace Northwoods.GoXam
 
         public DocumentPaginator DocumentPaginator { get; }
 
-        /// <summary>Whether a printer can be used; may throw when the printing system fails.</summary>
-        public static bool SystemSupportsPrinting()
-        {
-            using (var server = new System.Printing.LocalPrintServer())
-            {
-                return server.GetPrintQueues().Any();
-            }
-        }
-
         public void Paginate(Action<DocumentPaginator> action)
         {
             action(DocumentPaginator);

@@ -37,18 +37,15 @@ namespace Northwoods.GoXam.Model
 
     /// <summary>
     /// Holds node data and link data in observable collections. A node's key is read from the property named by
-    /// <see cref="NodeKeyPath"/>; a link's ends from its From, To, FromPort and ToPort properties. Changes done inside
-    /// a transaction are recorded and undone by <see cref="RollbackTransaction"/>.
+    /// <see cref="NodeKeyPath"/>; a link's ends from its From, To, FromPort and ToPort properties.
     /// </summary>
     public class GraphLinksModel<NodeType, NodeKey, PortKey, LinkType> : IDiagramModel, IPartsSource
         where NodeType : class
         where LinkType : class
     {
-        private readonly List<Action> undo = new List<Action>();
-        private readonly Stack<int> transactions = new Stack<int>();
+        private int transactions;
         private IEnumerable nodesSource;
         private IEnumerable linksSource;
-        private bool undoing;
 
         public GraphLinksModel()
         {
@@ -69,7 +66,7 @@ namespace Northwoods.GoXam.Model
 
         public bool HasUndoManager { get; set; }
 
-        public bool IsInTransaction => transactions.Count > 0;
+        public bool IsInTransaction => transactions > 0;
 
         /// <summary>The node data; setting it to a collection that raises CollectionChanged lets the model follow later changes.</summary>
         public IEnumerable NodesSource
@@ -184,49 +181,18 @@ namespace Northwoods.GoXam.Model
 
         public bool StartTransaction(string name)
         {
-            transactions.Push(undo.Count);
+            transactions++;
             return true;
         }
 
         public bool CommitTransaction(string name)
         {
-            if (transactions.Count == 0)
+            if (transactions == 0)
             {
                 return false;
             }
 
-            transactions.Pop();
-            if (transactions.Count == 0)
-            {
-                undo.Clear();
-            }
-
-            return true;
-        }
-
-        /// <summary>Undoes the changes recorded since the innermost open transaction started.</summary>
-        public bool RollbackTransaction()
-        {
-            if (transactions.Count == 0)
-            {
-                return false;
-            }
-
-            int mark = transactions.Pop();
-            undoing = true;
-            try
-            {
-                for (int i = undo.Count - 1; i >= mark; i--)
-                {
-                    undo[i]();
-                }
-            }
-            finally
-            {
-                undoing = false;
-                undo.RemoveRange(mark, undo.Count - mark);
-            }
-
+            transactions--;
             return true;
         }
 
@@ -244,15 +210,6 @@ namespace Northwoods.GoXam.Model
             root.Add(Nodes.OfType<N>().OfType<IXElementData>().Select(n => n.MakeXElement(nodename)));
             root.Add(Links.OfType<L>().OfType<IXElementData>().Select(l => l.MakeXElement(linkname)));
             return root;
-        }
-
-        /// <summary>Replaces the nodes and links by new N and L data read from the root's node and link elements.</summary>
-        public void Load<N, L>(XElement root, XName nodename, XName linkname)
-            where N : NodeType, new()
-            where L : LinkType, new()
-        {
-            NodesSource = new ObservableCollection<NodeType>(root.Elements(nodename).Select(e => (NodeType)LoadData(new N(), e)));
-            LinksSource = new ObservableCollection<LinkType>(root.Elements(linkname).Select(e => (LinkType)LoadData(new L(), e)));
         }
 
         IEnumerable<object> IDiagramModel.GetFromNodesForNode(object nodedata)
@@ -326,7 +283,7 @@ namespace Northwoods.GoXam.Model
             Collection(linksSource).Remove(linkdata);
         }
 
-        /// <summary>Raises <see cref="Changed"/> for a node data property change and records it for rollback.</summary>
+        /// <summary>Raises <see cref="Changed"/> for a node data property change.</summary>
         protected virtual void HandleNodePropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             OnDataPropertyChanged(sender, e);
@@ -340,12 +297,6 @@ namespace Northwoods.GoXam.Model
         private IEnumerable<NodeType> Nodes => nodesSource?.OfType<NodeType>() ?? Enumerable.Empty<NodeType>();
 
         private IEnumerable<LinkType> Links => linksSource?.OfType<LinkType>() ?? Enumerable.Empty<LinkType>();
-
-        private static object LoadData(object data, XElement e)
-        {
-            ((IXElementData)data).LoadFromXElement(e);
-            return data;
-        }
 
         private static IList Collection(IEnumerable source)
         {
@@ -392,15 +343,15 @@ namespace Northwoods.GoXam.Model
 
         private void OnNodesChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
-            OnCollectionChanged((IList)sender, e, ModelChange.AddedNode, ModelChange.RemovedNode, HandleNodePropertyChanged);
+            OnCollectionChanged(e, ModelChange.AddedNode, ModelChange.RemovedNode, HandleNodePropertyChanged);
         }
 
         private void OnLinksChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
-            OnCollectionChanged((IList)sender, e, ModelChange.AddedLink, ModelChange.RemovedLink, HandleLinkPropertyChanged);
+            OnCollectionChanged(e, ModelChange.AddedLink, ModelChange.RemovedLink, HandleLinkPropertyChanged);
         }
 
-        private void OnCollectionChanged(IList list, NotifyCollectionChangedEventArgs e, ModelChange added, ModelChange removed, PropertyChangedEventHandler onData)
+        private void OnCollectionChanged(NotifyCollectionChangedEventArgs e, ModelChange added, ModelChange removed, PropertyChangedEventHandler onData)
         {
             foreach (object item in e.OldItems ?? new object[0])
             {
@@ -409,7 +360,6 @@ namespace Northwoods.GoXam.Model
                     data.PropertyChanged -= onData;
                 }
 
-                Record(() => list.Add(item));
                 RaiseChanged(new ModelChangedEventArgs { Model = this, Change = removed, Data = item, OldValue = item });
             }
 
@@ -420,7 +370,6 @@ namespace Northwoods.GoXam.Model
                     data.PropertyChanged += onData;
                 }
 
-                Record(() => list.Remove(item));
                 RaiseChanged(new ModelChangedEventArgs { Model = this, Change = added, Data = item, NewValue = item });
             }
         }
@@ -428,21 +377,7 @@ namespace Northwoods.GoXam.Model
         private void OnDataPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
             var change = e as ModelChangedEventArgs;
-            var args = new ModelChangedEventArgs(e.PropertyName, sender, change?.OldValue, change?.NewValue) { Model = this, Change = ModelChange.Property };
-            if (sender is IChangeDataValue data && change != null)
-            {
-                Record(() => data.ChangeDataValue(args, true));
-            }
-
-            RaiseChanged(args);
-        }
-
-        private void Record(Action action)
-        {
-            if (!undoing && transactions.Count > 0)
-            {
-                undo.Add(action);
-            }
+            RaiseChanged(new ModelChangedEventArgs(e.PropertyName, sender, change?.OldValue, change?.NewValue) { Model = this, Change = ModelChange.Property });
         }
     }
 }

@@ -14,8 +14,8 @@ namespace Northwoods.GoXam.Model
         void LoadFromXElement(XElement e);
     }
 
-    /// <summary>Common part of node data and link data: change notification, undo of a change, copying.</summary>
-    public abstract class GraphLinksModelData : INotifyPropertyChanged, IChangeDataValue, ICloneable, IXElementData
+    /// <summary>Common part of node data and link data: change notification, copying.</summary>
+    public abstract class GraphLinksModelData : INotifyPropertyChanged, ICloneable, IXElementData
     {
         public event PropertyChangedEventHandler PropertyChanged;
 
@@ -24,12 +24,6 @@ namespace Northwoods.GoXam.Model
             var copy = (GraphLinksModelData)MemberwiseClone();
             copy.PropertyChanged = null;
             return copy;
-        }
-
-        /// <summary>Sets the changed property back to the old value (undo) or to the new value (redo).</summary>
-        public virtual void ChangeDataValue(ModelChangedEventArgs e, bool undo)
-        {
-            DataProperty.Write(this, e.PropertyName, undo ? e.OldValue : e.NewValue);
         }
 
         public abstract XElement MakeXElement(XName n);
@@ -110,10 +104,6 @@ namespace Northwoods.GoXam.Model
         private string category = string.Empty;
         private string text = string.Empty;
         private IEnumerable<Point> points;
-
-        public GraphLinksModelLinkData()
-        {
-        }
 
         public GraphLinksModelLinkData(NodeKey from, PortKey fromport, NodeKey to, PortKey toport)
         {

@@ -92,8 +92,6 @@ namespace Northwoods.GoXam.Model
 
         bool CommitTransaction(string name);
 
-        bool RollbackTransaction();
-
         IEnumerable<object> GetFromNodesForNode(object nodedata);
 
         void RemoveNode(object nodedata);

@@ -56,10 +56,9 @@ namespace Northwoods.GoXam.Tool
             return new Point(Math.Round(pt.X / cell.Width) * cell.Width, Math.Round(pt.Y / cell.Height) * cell.Height);
         }
 
-        /// <summary>Where a dragged part was when dragging started.</summary>
+        /// <summary>What the tool keeps of a dragged part.</summary>
         public class Info
         {
-            public Point Point { get; set; }
         }
     }
 
