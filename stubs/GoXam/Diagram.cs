@@ -8,6 +8,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
+using System.Windows.Markup;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using System.Windows.Threading;
@@ -35,6 +36,7 @@ namespace Northwoods.GoXam
     /// Shows a model: its <see cref="PartManager"/> makes a <see cref="Node"/> for each node data and a <see cref="Link"/>
     /// for each link data. Selection, tools and settings are kept; a layout runs when the model is set and on request.
     /// </summary>
+    [ContentProperty(nameof(InitialParts))]
     public class Diagram : Control
     {
         public static readonly RoutedEvent LinkReshapedEvent = Event("LinkReshaped");
@@ -127,6 +129,9 @@ namespace Northwoods.GoXam
         /// <summary>A model of parts not bound to data (guidelines, print grid ...).</summary>
         public PartsModel PartsModel { get; set; }
 
+        /// <summary>The unbound parts declared in the diagram's markup: they are the first nodes of <see cref="PartsModel"/>.</summary>
+        public IList InitialParts => (IList)PartsModel.NodesSource;
+
         public DiagramPanel Panel { get; }
 
         public LayoutManager LayoutManager
@@ -205,6 +210,9 @@ namespace Northwoods.GoXam
 
         /// <summary>The node templates by node category; a node shows the template of its data's category.</summary>
         public DataTemplateDictionary NodeTemplateDictionary { get; set; }
+
+        /// <summary>The templates of group nodes (data whose model says it is a group) by category.</summary>
+        public DataTemplateDictionary GroupTemplateDictionary { get; set; }
 
         /// <summary>The running tool; setting it stops the old one and starts and activates the new one.</summary>
         public DiagramTool CurrentTool
@@ -333,6 +341,17 @@ namespace Northwoods.GoXam
             base.OnMouseDown(e);
             ClickCount = e.ClickCount;
             FirstMousePointInModel = LastMousePointInModel = Panel.ToModel(e.GetPosition(this));
+        }
+
+        /// <summary>F2 edits the selected part's text.</summary>
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            base.OnKeyDown(e);
+            if (!e.Handled && e.Key == Key.F2 && CommandHandler?.EditCommand.CanExecute(SelectedPart) == true)
+            {
+                CommandHandler.EditCommand.Execute(SelectedPart);
+                e.Handled = true;
+            }
         }
 
         protected override void OnMouseMove(MouseEventArgs e)

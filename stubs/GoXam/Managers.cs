@@ -113,11 +113,13 @@ namespace Northwoods.GoXam
 
         private void AddNode(object data)
         {
-            Node node = (model as IPartsSource)?.IsGroup(data) == true ? new Group() : new Node();
+            bool isGroup = (model as IPartsSource)?.IsGroup(data) == true;
+            Node node = isGroup ? new Group() : new Node();
             node.Data = data;
             node.Diagram = diagram;
-            node.DataContext = new PartBinding(node, data);
-            if (DataProperty.Read(data, "Category") is string category && diagram.NodeTemplateDictionary != null && diagram.NodeTemplateDictionary.TryGetValue(category, out DataTemplate template))
+            node.Content = node.DataContext = new PartBinding(node, data);
+            DataTemplateDictionary templates = isGroup ? diagram.GroupTemplateDictionary : diagram.NodeTemplateDictionary;
+            if (DataProperty.Read(data, "Category") is string category && templates != null && templates.TryGetValue(category, out DataTemplate template))
             {
                 node.ContentTemplate = template;
             }
@@ -136,8 +138,9 @@ namespace Northwoods.GoXam
             Node from = FindNodeForData(ends?.FromNode(data), model);
             Node to = FindNodeForData(ends?.ToNode(data), model);
             var link = new Link { Data = data, Diagram = diagram, FromNode = from, ToNode = to };
-            link.DataContext = new PartBinding(link, data);
+            link.Content = link.DataContext = new PartBinding(link, data);
             link.ContentTemplate = diagram.LinkTemplate;
+            link.Route = Link.GetRoute(link.VisualElement) ?? link.Route;
             link.FromPort = from?.FindPort(ends?.FromPort(data) as string, true);
             link.ToPort = to?.FindPort(ends?.ToPort(data) as string, true);
             links[data] = link;
@@ -158,7 +161,7 @@ namespace Northwoods.GoXam
         }
     }
 
-    /// <summary>A model of parts that are not bound to data: its nodes are <see cref="Node"/> objects keyed by their Id.</summary>
+    /// <summary>A model of parts that are not bound to data (the diagram's InitialParts, a tool's guidelines): its nodes are <see cref="Node"/> objects keyed by their Id.</summary>
     public class PartsModel : GraphLinksModel<Node, string, string, Link>
     {
         public PartsModel()
@@ -210,7 +213,10 @@ namespace Northwoods.GoXam
         ShowFootersHeaders = 4,
     }
 
-    /// <summary>Prints the diagram's <see cref="Bounds"/> at <see cref="Scale"/>. Pages are blank: there is no rendering engine.</summary>
+    /// <summary>
+    /// Keeps the print settings (<see cref="Bounds"/>, <see cref="Scale"/>, margin, page options) but ignores them: it always
+    /// prints one blank page, as there is no rendering engine and no pagination.
+    /// </summary>
     public class PrintManager
     {
         public PrintManager()
@@ -261,7 +267,7 @@ namespace Northwoods.GoXam
         }
     }
 
-    /// <summary>The diagram's commands: edit starts the text editing tool, print prints.</summary>
+    /// <summary>The diagram's commands: edit (F2) starts the text editing tool, when it can start, on a part with an editable text block; print prints.</summary>
     public class CommandHandler
     {
         private readonly Diagram diagram;
@@ -269,7 +275,7 @@ namespace Northwoods.GoXam
         public CommandHandler(Diagram diagram)
         {
             this.diagram = diagram;
-            EditCommand = new Command(p => p is Part, p =>
+            EditCommand = new Command(p => diagram.TextEditingTool?.CanStart() == true && (p as Part)?.FindDescendant(e => e is TextBlock && Part.GetTextEditable(e)) != null, p =>
             {
                 diagram.Select((Part)p);
                 diagram.CurrentTool = diagram.TextEditingTool;

@@ -1,4 +1,4 @@
-// Stand-in for Northwoods GoXam, not the real one: panels and the tool handle shape.
+// Stand-in for Northwoods GoXam, not the real one: panels, the link shape and the tool handle shape.
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
@@ -34,6 +34,12 @@ namespace Northwoods.GoXam
         public static double GetFraction(DependencyObject d) => (double)d.GetValue(FractionProperty);
 
         public static void SetFraction(DependencyObject d, double value) => d.SetValue(FractionProperty, value);
+    }
+
+    /// <summary>The shape of a link template that draws the link's route; there is no drawing engine, so its geometry is empty.</summary>
+    public class LinkShape : Shape
+    {
+        protected override Geometry DefiningGeometry => Geometry.Empty;
     }
 
     /// <summary>A small rectangle a tool shows for the user to drag.</summary>

@@ -1,5 +1,6 @@
 // Stand-in for Northwoods GoXam, not the real one: the parts of a diagram (nodes, links, adornments).
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
@@ -10,9 +11,16 @@ using Northwoods.GoXam.Model;
 
 namespace Northwoods.GoXam
 {
-    /// <summary>A diagram element showing one data object (<see cref="Data"/>). There is no rendering: bounds come from Position and size.</summary>
+    /// <summary>
+    /// A diagram element showing one data object (<see cref="Data"/>). There is no rendering: bounds come from Position and size.
+    /// The part's settings (resizable, reshapable) are attached properties of its template's root, <see cref="VisualElement"/>.
+    /// </summary>
     public class Part : ContentControl
     {
+        public static readonly DependencyProperty ResizableProperty = DependencyProperty.RegisterAttached("Resizable", typeof(bool), typeof(Part));
+        public static readonly DependencyProperty ReshapableProperty = DependencyProperty.RegisterAttached("Reshapable", typeof(bool), typeof(Part));
+        public static readonly DependencyProperty TextEditableProperty = DependencyProperty.RegisterAttached("TextEditable", typeof(bool), typeof(Part));
+
         private readonly Dictionary<string, Adornment> adornments = new Dictionary<string, Adornment>();
 
         public object Data { get; set; }
@@ -40,6 +48,21 @@ namespace Northwoods.GoXam
 
         public Rect Bounds => new Rect(Position, new Size(Size(Width, ActualWidth), Size(Height, ActualHeight)));
 
+        /// <summary>The root element of the part's template (the part itself when it has none).</summary>
+        public FrameworkElement VisualElement => Descendants(this).OfType<FrameworkElement>().FirstOrDefault(e => !(e is ContentPresenter)) ?? this;
+
+        public static bool GetResizable(DependencyObject d) => (bool)d.GetValue(ResizableProperty);
+
+        public static void SetResizable(DependencyObject d, bool value) => d.SetValue(ResizableProperty, value);
+
+        public static bool GetReshapable(DependencyObject d) => (bool)d.GetValue(ReshapableProperty);
+
+        public static void SetReshapable(DependencyObject d, bool value) => d.SetValue(ReshapableProperty, value);
+
+        public static bool GetTextEditable(DependencyObject d) => (bool)d.GetValue(TextEditableProperty);
+
+        public static void SetTextEditable(DependencyObject d, bool value) => d.SetValue(TextEditableProperty, value);
+
         public static T FindAncestor<T>(DependencyObject element) where T : class
         {
             for (DependencyObject e = element; e != null; e = Parent(e))
@@ -53,9 +76,9 @@ namespace Northwoods.GoXam
             return null;
         }
 
-        public bool CanResize() => true;
+        public bool CanResize() => GetResizable(VisualElement);
 
-        /// <summary>The first element below this part in the logical tree that the predicate accepts.</summary>
+        /// <summary>The first element below this part (its template's elements, else its logical children) that the predicate accepts.</summary>
         public DependencyObject FindDescendant(Predicate<DependencyObject> pred)
         {
             return Descendants(this).FirstOrDefault(d => pred(d));
@@ -107,9 +130,13 @@ namespace Northwoods.GoXam
             return spot.PointInRect(r);
         }
 
+        /// <summary>The elements below the root: its template's elements (visual tree) when it has a template, else its logical children.</summary>
         internal static IEnumerable<DependencyObject> Descendants(DependencyObject root)
         {
-            foreach (object child in LogicalTreeHelper.GetChildren(root))
+            (root as FrameworkElement)?.ApplyTemplate();
+            int count = root is Visual ? VisualTreeHelper.GetChildrenCount(root) : 0;
+            IEnumerable children = count > 0 ? Enumerable.Range(0, count).Select(i => VisualTreeHelper.GetChild(root, i)) : LogicalTreeHelper.GetChildren(root);
+            foreach (object child in children)
             {
                 if (child is DependencyObject d)
                 {
@@ -135,6 +162,9 @@ namespace Northwoods.GoXam
         public static readonly DependencyProperty PortIdProperty = DependencyProperty.RegisterAttached("PortId", typeof(string), typeof(Node));
         public static readonly DependencyProperty FromSpotProperty = DependencyProperty.RegisterAttached("FromSpot", typeof(Spot), typeof(Node), new PropertyMetadata(Spot.None));
         public static readonly DependencyProperty ToSpotProperty = DependencyProperty.RegisterAttached("ToSpot", typeof(Spot), typeof(Node), new PropertyMetadata(Spot.None));
+        public static readonly DependencyProperty LinkableFromProperty = DependencyProperty.RegisterAttached("LinkableFrom", typeof(bool), typeof(Node));
+        public static readonly DependencyProperty LinkableToProperty = DependencyProperty.RegisterAttached("LinkableTo", typeof(bool), typeof(Node));
+        public static readonly DependencyProperty LocationProperty = DependencyProperty.RegisterAttached("Location", typeof(Point), typeof(Node));
 
         public string Id { get; set; }
 
@@ -162,9 +192,28 @@ namespace Northwoods.GoXam
 
         public static string GetPortId(DependencyObject element) => (string)element?.GetValue(PortIdProperty);
 
+        public static void SetPortId(DependencyObject element, string value) => element.SetValue(PortIdProperty, value);
+
         public static Spot GetFromSpot(DependencyObject element) => element == null ? Spot.None : (Spot)element.GetValue(FromSpotProperty);
 
+        public static void SetFromSpot(DependencyObject element, Spot value) => element.SetValue(FromSpotProperty, value);
+
         public static Spot GetToSpot(DependencyObject element) => element == null ? Spot.None : (Spot)element.GetValue(ToSpotProperty);
+
+        public static void SetToSpot(DependencyObject element, Spot value) => element.SetValue(ToSpotProperty, value);
+
+        public static bool GetLinkableFrom(DependencyObject element) => (bool)element.GetValue(LinkableFromProperty);
+
+        public static void SetLinkableFrom(DependencyObject element, bool value) => element.SetValue(LinkableFromProperty, value);
+
+        public static bool GetLinkableTo(DependencyObject element) => (bool)element.GetValue(LinkableToProperty);
+
+        public static void SetLinkableTo(DependencyObject element, bool value) => element.SetValue(LinkableToProperty, value);
+
+        /// <summary>The template root's location setting; the stand-in's part manager keeps node positions from the data's Location itself.</summary>
+        public static Point GetLocation(DependencyObject element) => (Point)element.GetValue(LocationProperty);
+
+        public static void SetLocation(DependencyObject element, Point value) => element.SetValue(LocationProperty, value);
 
         /// <summary>The element in this node whose port id is the given one (the node itself for a null or empty id when <paramref name="orself"/>).</summary>
         public FrameworkElement FindPort(string portid, bool orself = true)
@@ -189,6 +238,9 @@ namespace Northwoods.GoXam
 
     public class Link : Part
     {
+        /// <summary>The route a link template declares on its root.</summary>
+        public static readonly DependencyProperty RouteProperty = DependencyProperty.RegisterAttached("Route", typeof(Route), typeof(Link));
+
         private Route route;
 
         public Link()
@@ -204,7 +256,8 @@ namespace Northwoods.GoXam
 
         public FrameworkElement ToPort { get; set; }
 
-        public Shape Path { get; set; }
+        /// <summary>The shape in the link's template that draws the route.</summary>
+        public Shape Path => Descendants(this).OfType<LinkShape>().FirstOrDefault();
 
         public Route Route
         {
@@ -219,7 +272,11 @@ namespace Northwoods.GoXam
             }
         }
 
-        public bool CanReshape() => true;
+        public static Route GetRoute(DependencyObject d) => (Route)d.GetValue(RouteProperty);
+
+        public static void SetRoute(DependencyObject d, Route value) => d.SetValue(RouteProperty, value);
+
+        public bool CanReshape() => GetReshapable(VisualElement);
 
         public Node GetOtherNode(Node node) => node == FromNode ? ToNode : node == ToNode ? FromNode : null;
 

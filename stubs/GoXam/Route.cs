@@ -7,17 +7,21 @@ using Northwoods.GoXam.Model;
 
 namespace Northwoods.GoXam
 {
-    public class Route
+    /// <summary>A link's route; a link template declares it (Link.Route on its root) and binds Routing and Adjusting to the link data.</summary>
+    public class Route : Freezable
     {
+        public static readonly DependencyProperty RoutingProperty = DependencyProperty.Register("Routing", typeof(LinkRouting), typeof(Route));
+        public static readonly DependencyProperty AdjustingProperty = DependencyProperty.Register("Adjusting", typeof(LinkAdjusting), typeof(Route));
+
         private List<Point> points = new List<Point>();
 
         public Link Link { get; internal set; }
 
-        public LinkRouting Routing { get; set; }
+        public LinkRouting Routing { get => (LinkRouting)GetValue(RoutingProperty); set => SetValue(RoutingProperty, value); }
 
         public LinkCurve Curve { get; set; }
 
-        public LinkAdjusting Adjusting { get; set; }
+        public LinkAdjusting Adjusting { get => (LinkAdjusting)GetValue(AdjustingProperty); set => SetValue(AdjustingProperty, value); }
 
         public double Curviness { get; set; } = double.NaN;
 
@@ -158,5 +162,7 @@ namespace Northwoods.GoXam
         {
             return 10;
         }
+
+        protected override Freezable CreateInstanceCore() => new Route();
     }
 }

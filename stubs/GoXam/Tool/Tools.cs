@@ -184,7 +184,10 @@ namespace Northwoods.GoXam.Tool
         public TextEditingTool TextEditingTool { get; internal set; }
     }
 
-    /// <summary>Edits the text of <see cref="TextBlock"/> in <see cref="TextEditor"/>; accepting copies the text back when it is valid.</summary>
+    /// <summary>
+    /// Edits the text of <see cref="TextBlock"/> (when not set, the selected part's text block marked Part.TextEditable) in
+    /// <see cref="TextEditor"/>; accepting copies the text back when it is valid.
+    /// </summary>
     public class TextEditingTool : DiagramTool
     {
         public TextEditingTool()
@@ -198,8 +201,15 @@ namespace Northwoods.GoXam.Tool
 
         public override void DoActivate()
         {
+            TextBlock = TextBlock ?? Diagram?.SelectedPart?.FindDescendant(e => e is TextBlock && Part.GetTextEditable(e)) as TextBlock;
             base.DoActivate();
             TextEditor.Text = TextBlock?.Text ?? string.Empty;
+        }
+
+        public override void DoStop()
+        {
+            TextBlock = null;
+            base.DoStop();
         }
 
         protected virtual bool IsValidText(string oldstring, string newstring) => newstring != null;
