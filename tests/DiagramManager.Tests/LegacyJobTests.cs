@@ -10,8 +10,10 @@ using legacy::torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.D
 using legacy::torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.DiagramElements;
 using legacy::torneTec.SystemDesk.Components.DiagramManager.Dialogs;
 using torneTec.SystemDesk.Components.DiagramManager.Properties;
-using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Composition;
 using Northwoods.Go;
+using torneTec.SystemDesk.Entities.Diagrams;
+using torneTec.SystemDesk.Entities.EntityFoundation.CustomAttributes;
+using torneTec.SystemDesk.Entities.AUTOSAR403.SWComponentTemplate.Composition;
 using torneTec.SystemDesk.Components.BarKeeper;
 using Xunit;
 
@@ -132,6 +134,8 @@ namespace DiagramManager.Tests
                 var inner = Assert.IsAssignableFrom<ICompositionSwComponentType>(nested.TypeTref.Value);
                 Assert.Equal(new[] { host.Sender, host.Receiver }, inner.Components);
                 Assert.Contains(host.Assembly, inner.Connectors);
+                var outerDelegation = host.Composition.Connectors.OfType<IDelegationSwConnector>().Single();
+                Assert.Same(nested, outerDelegation.InnerPortIref.Value.ContextComponentRef.Value);
                 Assert.Null(LegacyHost.NodeOf(view, host.Sender));
                 Assert.IsType<CompositionInCompositionDiagram>(LegacyHost.NodeOf(view, nested));
                 var innerView = host.Part.Views.OfType<CompositionDiagramView>().Single(v => v.CompositionSwComponentType == inner);
@@ -154,6 +158,7 @@ namespace DiagramManager.Tests
                 Assert.Null(LegacyHost.NodeOf(view, host.Receiver));
                 Assert.NotNull(LegacyHost.NodeOf(view, host.Sender));
                 Assert.DoesNotContain(host.Receiver, host.Composition.Components);
+                Assert.DoesNotContain(host.Assembly, host.Composition.Connectors);
                 Assert.Empty(view.Doc.OfType<ConnectionInDiagramBasics>());
             }
         }
@@ -213,7 +218,7 @@ namespace DiagramManager.Tests
                     LegacyHost.ControlOf<Button>(dialog, "ok_Button").PerformClick();
                 });
 
-                LegacyHost.ClickContextMenuItem(view, DiagramManagerResources.AppearanceMenuItemCaption);
+                LegacyHost.ClickContextMenuItem(view, null, DiagramManagerResources.AppearanceMenuItemCaption);
 
                 Assert.True(view.CompositionDiagram.ShowGrid.Value);
                 Assert.Equal(20f, view.CompositionDiagram.GridSize.Value);
@@ -264,8 +269,9 @@ namespace DiagramManager.Tests
             using (var host = new LegacyHost())
             {
                 var view = host.OpenCompositionDiagram((host.Sender, 40, 40));
-                view.Selection.Select(LegacyHost.NodeOf(view, host.Sender));
-                LegacyHost.ClickContextMenuItem(view, CompositionDiagramResources.RenameCaption);
+                var node = LegacyHost.NodeOf(view, host.Sender);
+                view.Selection.Select(node);
+                LegacyHost.ClickContextMenuItem(view, node, CompositionDiagramResources.RenameCaption);
                 var box = Assert.IsType<TextBox>(view.EditControl.FindControl(view));
                 Assert.Equal(host.Sender.ShortName.Value, box.Text);
 
@@ -300,5 +306,62 @@ namespace DiagramManager.Tests
 
         private static System.Collections.Generic.IEnumerable<TreeNode> Flatten(TreeNodeCollection nodes) =>
             nodes.Cast<TreeNode>().SelectMany(n => new[] { n }.Concat(Flatten(n.Nodes)));
+
+        [Fact]
+        public void ValidationAndLocateOfASelectedComponentReachTheHost()
+        {
+            using (var host = new LegacyHost())
+            {
+                var view = host.OpenCompositionDiagram((host.Sender, 50, 100), (host.Receiver, 350, 100));
+                var node = LegacyHost.NodeOf(view, host.Sender);
+                view.Selection.Select(node);
+
+                LegacyHost.ClickContextMenuItem(view, node, DiagramManagerResources.ValidationCaption);
+                LegacyHost.ClickContextMenuItem(view, node, DiagramManagerResources.LocateCaption);
+
+                Assert.Equal(new[] { host.Sender }, host.Validation.Validated);
+                Assert.Same(host.Sender, host.ArView.Located);
+            }
+        }
+
+        [Fact]
+        public void OpeningAProjectToMigrateMovesTheOldLayoutIntoTheDiagram()
+        {
+            using (var host = new LegacyHost())
+            {
+                var diagram = (GraphicalCompositionDiagram)host.Composition.CompositionDiagrams.AddNew();
+                diagram.AddCustomStringAttribute(new StringAttribute { Name = "SDMig_CompositionDiagram", StringAttributeValue = "<CompositionDiagram/>" });
+                host.Project.MigrateProject = true;
+
+                host.Component.ProjectOpened("Project.sdp");
+
+                Assert.Equal("CompositionDiagram", diagram.DiagramXmlDocument.DocumentElement.Name);
+                Assert.Empty(diagram.CustomStringAttributes);
+            }
+        }
+
+        [Fact]
+        public void ConvertingAnAtomicComponentReplacesItsNodeAndRoutesItsConnectorThroughTheNewComposition()
+        {
+            using (var host = new LegacyHost())
+            {
+                var view = host.OpenCompositionDiagram((host.Sender, 50, 100), (host.Receiver, 350, 100));
+                view.Selection.Select(LegacyHost.NodeOf(view, host.Sender));
+
+                host.Invoke("ConvertAtomicComponentToCompositionGuiCommand");
+
+                var nested = host.Composition.Components.Single(p => p != host.Receiver);
+                var inner = (ICompositionSwComponentType)nested.TypeTref.Value;
+                Assert.Null(LegacyHost.NodeOf(view, host.Sender));
+                Assert.Equal(2, view.Doc.GetDiagramElements<DiagramBaseNode>(view.Doc, false).Count());
+                var newPort = Assert.Single(inner.Ports);
+                Assert.Same(nested, host.Assembly.ProviderIref.Value.ContextComponentRef.Value);
+                Assert.Same(newPort, host.Assembly.ProviderIref.Value.TargetPPortRef.Value);
+                var delegation = inner.Connectors.OfType<IDelegationSwConnector>().Single(d => d.OuterPortRef.Value == newPort);
+                Assert.Same(host.SenderOut, ((IPPortInCompositionInstanceRef)delegation.InnerPortIref.Value).TargetPPortRef.Value);
+                var link = view.Doc.OfType<ConnectionInDiagramBasics>().Single(c => c.Entity == host.Assembly);
+                Assert.Same(LegacyHost.NodeOf(view, nested), ((GoObject)link.FromPort).Parent);
+            }
+        }
     }
 }

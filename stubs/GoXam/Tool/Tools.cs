@@ -56,10 +56,9 @@ namespace Northwoods.GoXam.Tool
             return new Point(Math.Round(pt.X / cell.Width) * cell.Width, Math.Round(pt.Y / cell.Height) * cell.Height);
         }
 
-        /// <summary>Where a dragged part was when dragging started.</summary>
+        /// <summary>What the tool keeps of a dragged part.</summary>
         public class Info
         {
-            public Point Point { get; set; }
         }
     }
 
@@ -185,7 +184,10 @@ namespace Northwoods.GoXam.Tool
         public TextEditingTool TextEditingTool { get; internal set; }
     }
 
-    /// <summary>Edits the text of <see cref="TextBlock"/> in <see cref="TextEditor"/>; accepting copies the text back when it is valid.</summary>
+    /// <summary>
+    /// Edits the text of <see cref="TextBlock"/> (when not set, the selected part's text block marked Part.TextEditable) in
+    /// <see cref="TextEditor"/>; accepting copies the text back when it is valid.
+    /// </summary>
     public class TextEditingTool : DiagramTool
     {
         public TextEditingTool()
@@ -199,8 +201,15 @@ namespace Northwoods.GoXam.Tool
 
         public override void DoActivate()
         {
+            TextBlock = TextBlock ?? Diagram?.SelectedPart?.FindDescendant(e => e is TextBlock && Part.GetTextEditable(e)) as TextBlock;
             base.DoActivate();
             TextEditor.Text = TextBlock?.Text ?? string.Empty;
+        }
+
+        public override void DoStop()
+        {
+            TextBlock = null;
+            base.DoStop();
         }
 
         protected virtual bool IsValidText(string oldstring, string newstring) => newstring != null;

@@ -20,8 +20,6 @@ namespace torneTec.SystemDesk.DomainModel.EntityFoundation.Core
 
         public RawMessage Message { get; }
 
-        public string MessageText => Message?.GetMessageText() ?? string.Empty;
-
         public static implicit operator bool(ElementCheckResult result) => result != null && result.Message == null;
 
         internal static ElementCheckResult Refused(int code) =>
@@ -299,7 +297,7 @@ namespace torneTec.SystemDesk.DomainModel.EntityFoundation.Core
         public static implicit operator System.Windows.Controls.Image(ElementIcon icon) => new System.Windows.Controls.Image { Source = icon?.Source };
     }
 
-    public enum DeletionConfirmationMode { None, ByName, ByList, ElementShortName, PromptUser, WithoutConfirmationDialog }
+    public enum DeletionConfirmationMode { None, ByName, ElementShortName, PromptUser, WithoutConfirmationDialog }
 
     /// <summary>The open project: the root of the model.</summary>
     public interface IProject : IBaseElement
@@ -311,12 +309,14 @@ namespace torneTec.SystemDesk.DomainModel.EntityFoundation.Core
         bool DeleteElementsForComfortableAccess(IEnumerable<IBaseElement> elements, DeletionConfirmationMode mode = DeletionConfirmationMode.None);
     }
 
-    /// <summary>The host's services, looked up by their interface.</summary>
+    /// <summary>The host's services, looked up by their interface; the host provides them from its start.</summary>
     public static class ServiceProvider
     {
-        private static readonly Dictionary<Type, object> Services = new Dictionary<Type, object>();
-
-        public static void Register<T>(T service) where T : class => Services[typeof(T)] = service;
+        private static readonly Dictionary<Type, object> Services = new Dictionary<Type, object>
+        {
+            [typeof(torneTec.SystemDesk.Core.Special.IEnvironmentManager)] = new torneTec.SystemDesk.Core.Special.EnvironmentManager(),
+            [typeof(torneTec.SystemDesk.DomainModel.Services.IProjectClipboardService)] = new torneTec.SystemDesk.DomainModel.Services.ProjectClipboardService(),
+        };
 
         public static T TryGetService<T>() where T : class => Services.TryGetValue(typeof(T), out var service) ? (T)service : null;
     }
