@@ -299,10 +299,10 @@ namespace Northwoods.Go
         private readonly Dictionary<GoView, Control> controls = new Dictionary<GoView, Control>();
 
         /// <summary>The text this control edits.</summary>
-        public GoText EditedObject { get; set; }
+        internal GoText EditedObject { get; set; }
 
         /// <summary>The control shown in a view, made (holding the edited text) when first asked for.</summary>
-        public Control GetControl(GoView view)
+        internal Control GetControl(GoView view)
         {
             if (!controls.TryGetValue(view, out Control control))
             {
