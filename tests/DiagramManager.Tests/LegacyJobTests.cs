@@ -363,5 +363,33 @@ namespace DiagramManager.Tests
                 Assert.Same(LegacyHost.NodeOf(view, nested), ((GoObject)link.FromPort).Parent);
             }
         }
+
+        [Fact]
+        public void TheCompositionDiagramPreferencePageWritesTheRoutingSettingOnOk()
+        {
+            using (var host = new LegacyHost())
+            {
+                var before = CompositionDiagramSettings.Default.ConnectionRouting_PlaceConnectionsTogether;
+                var page = (CompositionDiagramPreferences)host.Preference.Controls.Single(c => c.Caption == "Composition Diagram").CreateControl();
+                try
+                {
+                    page.Initialize();
+                    var box = (CheckBox)page.Controls.Find("placeConnectionsTogether", true).Single();
+                    Assert.Equal(before, box.Checked);
+
+                    box.Checked = !before;
+                    Assert.True(host.Preference.PreferencesModified);
+                    page.Ok();
+
+                    Assert.False(host.Preference.PreferencesModified);
+                    Assert.Equal(!before, CompositionDiagramSettings.Default.ConnectionRouting_PlaceConnectionsTogether);
+                }
+                finally
+                {
+                    CompositionDiagramSettings.Default.ConnectionRouting_PlaceConnectionsTogether = before;
+                    CompositionDiagramSettings.Default.Save();
+                }
+            }
+        }
     }
 }

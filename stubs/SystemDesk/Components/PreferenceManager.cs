@@ -63,15 +63,15 @@ namespace torneTec.SystemDesk.Core
     {
         public bool PreferencesModified { get; set; }
 
-        /// <summary>Adds a page to the host's preferences dialog, which the stand-in does not have.</summary>
-        public void RegisterPreferenceControl(string caption, string description, Func<PreferenceControlBase> createControl)
-        {
-        }
+        /// <summary>The pages of the host's preferences dialog, which makes a page's control when it shows the page.</summary>
+        public IList<(string Caption, string Description, Func<PreferenceControlBase> CreateControl)> Controls { get; } = new List<(string, string, Func<PreferenceControlBase>)>();
 
-        /// <summary>Adds a tab to the host's preferences dialog, which the stand-in does not have.</summary>
-        public void RegisterPreferenceTab(IPreferenceTab tab)
-        {
-        }
+        /// <summary>The tabs that automation reaches by name.</summary>
+        public IList<IPreferenceTab> Tabs { get; } = new List<IPreferenceTab>();
+
+        public void RegisterPreferenceControl(string caption, string description, Func<PreferenceControlBase> createControl) => Controls.Add((caption, description, createControl));
+
+        public void RegisterPreferenceTab(IPreferenceTab tab) => Tabs.Add(tab);
     }
 }
 

@@ -70,6 +70,10 @@ namespace torneTec.SystemDesk.DomainModel.Implementation
             CompositionDiagrams = new DiagramCollection<IGraphicalCompositionDiagram>(this, () => new GraphicalCompositionDiagram(ShortName.Value + "_Diagram"));
             ServiceConnectionDiagrams = new DiagramCollection<IGraphicalServiceConnectionDiagram>(this, () => new GraphicalServiceConnectionDiagram(ShortName.Value + "_ServiceDiagram"));
             DefaultDiagram = new Property<IGraphicalCompositionDiagram>(this, nameof(DefaultDiagram));
+            CompositionDiagrams.CollectionChanged += (s, e) =>
+            {
+                if (DefaultDiagram.Value == null || !CompositionDiagrams.Contains(DefaultDiagram.Value)) DefaultDiagram.Set(CompositionDiagrams.FirstOrDefault());
+            };
         }
 
         public ElementCollection<ISwComponentPrototype> Components { get; }

@@ -174,12 +174,15 @@ namespace torneTec.SystemDesk.Components.ProjectManager
 
 namespace torneTec.SystemDesk.Components.PreferenceManager
 {
-    /// <summary>The host's preference manager; its dialog, which would show the pages, is not here.</summary>
+    /// <summary>The host's preference manager: the pages its preferences dialog shows.</summary>
     public class Preference : IPreference
     {
         public bool PreferencesModified { get; set; }
 
-        public void RegisterPreferenceControl(string caption, string description, Func<System.ComponentModel.IComponent> createControl) { }
+        /// <summary>The registered pages; the dialog makes a page's control when it shows the page.</summary>
+        public IList<(string Caption, string Description, Func<System.ComponentModel.IComponent> CreateControl)> Controls { get; } = new List<(string, string, Func<System.ComponentModel.IComponent>)>();
+
+        public void RegisterPreferenceControl(string caption, string description, Func<System.ComponentModel.IComponent> createControl) => Controls.Add((caption, description, createControl));
     }
 }
 

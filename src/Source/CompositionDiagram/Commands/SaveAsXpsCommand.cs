@@ -71,7 +71,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Comma
 
                         ProgressBarSet progressBarSet = ProgressDialogManager.OpenProgressBar(settings);
 
-                        xpsExporter.Export(settingDialog.ExportTargetFile, settingDialog.Height, settingDialog.Width);
+                        xpsExporter.Export(settingDialog.ExportTargetFile, settingDialog.Width, settingDialog.Height);
                         ProgressDialogManager.CloseProgressBar(progressBarSet);
                     }
                 }

@@ -50,8 +50,8 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
             BarKeeperComponentAccess.BarKeeper.RemoveCommand(pasteAsLinkCommand, BarItemKeys.PasteAsLinkBarButtonItem);
             BarKeeperComponentAccess.BarKeeper.RemoveCommand(pasteCommand, BarItemKeys.PasteBarButtonItem);
             BarKeeperComponentAccess.BarKeeper.RemoveCommand(saveAsPngCommand, BarItemKeys.ExportDiagramAsPngBarButtonItem);
-            BarKeeperComponentAccess.BarKeeper.RemoveCommand(saveAsXmlCommand, BarItemKeys.ExportDiagramAsXmlBarButtonItem);
-            BarKeeperComponentAccess.BarKeeper.RemoveCommand(saveAsXpsCommand, BarItemKeys.ExportDiagramBarButtonItem);
+            BarKeeperComponentAccess.BarKeeper.RemoveCommand(saveAsXmlCommand, BarItemKeys.ExportDiagramBarButtonItem);
+            BarKeeperComponentAccess.BarKeeper.RemoveCommand(saveAsXpsCommand, BarItemKeys.ExportDiagramAsXmlBarButtonItem);
             BarKeeperComponentAccess.BarKeeper.RemoveCommand(selectAllCommand, BarItemKeys.DiagramSelectAllBarButtonItem);
             BarKeeperComponentAccess.BarKeeper.RemoveCommand(selectByTypeCommand, BarItemKeys.DiagramSelectByTypeBarButtonItem);
             BarKeeperComponentAccess.BarKeeper.RemoveCommand(sendBackCommand, BarItemKeys.DiagramSendBackBarButtonItem);

@@ -54,7 +54,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram.Command
         {
           ProgressBarSettings progressBarSettings = ProgressBarSettings.Create(Resource.ExportingCaption, 0, 100, 1, false, true, null);
           ProgressBarSet progressBar = ProgressDialogManager.OpenProgressBar(progressBarSettings);
-          xpsExport.Export(exportViewModel.ExportTargetFile, exportViewModel.Height, exportViewModel.Width);
+          xpsExport.Export(exportViewModel.ExportTargetFile, exportViewModel.Width, exportViewModel.Height);
           ProgressDialogManager.CloseProgressBar(progressBar);
         }
       }

@@ -325,7 +325,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram
                     var progressBarSettings = ProgressBarSettings.Create(Properties.Resource.ExportingCaption, 0, 100, 1, false);
 
                     var progressBarSet = ProgressDialogManager.OpenProgressBar(progressBarSettings);
-                    xpsExport.Export(exportViewModel.ExportTargetFile, exportViewModel.Height, exportViewModel.Width);
+                    xpsExport.Export(exportViewModel.ExportTargetFile, exportViewModel.Width, exportViewModel.Height);
                     ProgressDialogManager.CloseProgressBar(progressBarSet);
                 }
             }
