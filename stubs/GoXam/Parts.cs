@@ -21,6 +21,11 @@ namespace Northwoods.GoXam
         public static readonly DependencyProperty ReshapableProperty = DependencyProperty.RegisterAttached("Reshapable", typeof(bool), typeof(Part));
         public static readonly DependencyProperty TextEditableProperty = DependencyProperty.RegisterAttached("TextEditable", typeof(bool), typeof(Part));
 
+        /// <summary>Layer, visible and in-bounds settings as markup sets them on a template's root; the stand-in keeps them, its own properties below don't read them.</summary>
+        public static readonly DependencyProperty LayerNameProperty = DependencyProperty.RegisterAttached("LayerName", typeof(string), typeof(Part), new PropertyMetadata(string.Empty));
+        public static readonly DependencyProperty VisibleProperty = DependencyProperty.RegisterAttached("Visible", typeof(bool), typeof(Part), new PropertyMetadata(true));
+        public static readonly DependencyProperty InDiagramBoundsProperty = DependencyProperty.RegisterAttached("InDiagramBounds", typeof(bool), typeof(Part), new PropertyMetadata(true));
+
         private readonly Dictionary<string, Adornment> adornments = new Dictionary<string, Adornment>();
 
         public object Data { get; set; }
@@ -62,6 +67,12 @@ namespace Northwoods.GoXam
         public static bool GetTextEditable(DependencyObject d) => (bool)d.GetValue(TextEditableProperty);
 
         public static void SetTextEditable(DependencyObject d, bool value) => d.SetValue(TextEditableProperty, value);
+
+        public static void SetLayerName(DependencyObject d, string value) => d.SetValue(LayerNameProperty, value);
+
+        public static void SetVisible(DependencyObject d, bool value) => d.SetValue(VisibleProperty, value);
+
+        public static void SetInDiagramBounds(DependencyObject d, bool value) => d.SetValue(InDiagramBoundsProperty, value);
 
         public static T FindAncestor<T>(DependencyObject element) where T : class
         {
