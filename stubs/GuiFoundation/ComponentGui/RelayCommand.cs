@@ -16,7 +16,11 @@ namespace torneTec.SystemDesk.GuiFoundation.ComponentGui
             this.canExecute = canExecute;
         }
 
-        public event EventHandler CanExecuteChanged;
+        public event EventHandler CanExecuteChanged
+        {
+            add => CommandManager.RequerySuggested += value;
+            remove => CommandManager.RequerySuggested -= value;
+        }
 
         public bool CanExecute(object parameter) => canExecute == null || canExecute(parameter);
 

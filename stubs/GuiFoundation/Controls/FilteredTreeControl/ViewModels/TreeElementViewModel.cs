@@ -79,9 +79,11 @@ namespace torneTec.SystemDesk.GuiFoundation.Controls.FilteredTreeControl.ViewMod
     {
         public CustomTreeElementViewModel(string displayName, object icon)
         {
+            DisplayName = displayName;
             Icon = icon;
         }
 
+        public string DisplayName { get; }
         public object Icon { get; }
     }
 }
