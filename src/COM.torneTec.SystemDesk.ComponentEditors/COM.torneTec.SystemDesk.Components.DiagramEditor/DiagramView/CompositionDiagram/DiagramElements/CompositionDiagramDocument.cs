@@ -943,14 +943,14 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Diagr
 
                             foreach (var port in innerComponentType.Ports)
                             {
-                                if (port is IRPortPrototype)
+                                if (port is IRPortPrototype && connection.InnerPortIref.Value is IRPortInCompositionInstanceRef)
                                 {
                                     if (port.SdId == ((IRPortInCompositionInstanceRef)connection.InnerPortIref.Value).TargetRPortRef.Value.SdId)
                                     {
                                         innerPort = port;
                                     }
                                 }
-                                else if (port is IPPortPrototype && port.SdId == ((IPPortInCompositionInstanceRef)connection.InnerPortIref.Value).TargetPPortRef.Value.SdId)
+                                else if (port is IPPortPrototype && connection.InnerPortIref.Value is IPPortInCompositionInstanceRef && port.SdId == ((IPPortInCompositionInstanceRef)connection.InnerPortIref.Value).TargetPPortRef.Value.SdId)
                                 {
                                     innerPort = port;
                                 }
