@@ -41,6 +41,12 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Comma
                 return false;
             }
 
+            if (this.compositionDiagram.compositionDiagramView == null)
+            {
+                this.canExecute = false;
+                return false;
+            }
+
             var selectedElements = new List<object>();
 
             if (this.compositionDiagram.compositionDiagramView.SelectedPorts.Any())
