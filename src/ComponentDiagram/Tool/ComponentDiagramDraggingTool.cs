@@ -85,7 +85,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram.Tool
                                                                                 }
                                                                             }
 
-                                                                            return node.Id == null ||
+                                                                            return node?.Id == null ||
                                                                                    (node.Id != null &&
                                                                                     !node.Id.Equals("PrintGrid"));
                                                                         }, SearchLayers.Nodes);
@@ -298,7 +298,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram.Tool
 
             var node = Part.FindAncestor<Node>(portOrLinkOrNode);
 
-            if (portOrLinkOrNode is not null)
+            if (node is not null)
             {
                 var portId = Node.GetPortId(portOrLinkOrNode);
 

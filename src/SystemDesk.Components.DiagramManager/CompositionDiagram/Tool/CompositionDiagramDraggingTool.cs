@@ -559,7 +559,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Tool
             var node = Part.FindAncestor<Node>(element);
 
             // Disabling of drag and drop on component level which is meant to prevent the dragging of component ports.
-            if (element != null)
+            if (node != null)
             {
                 var portId = Node.GetPortId(element);
 
