@@ -147,8 +147,17 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram.Diagram
             {
                 if (allPorts.Count() != componentType.Ports.Count)
                 {
+                    HashSet<DiagramBasePort> validPorts = new HashSet<DiagramBasePort>(
+                        GetEntityToDiagramElementDictionary<IPortPrototype, DiagramBasePort>(allPorts)
+                            .Where(pair => componentType.Ports.Cast<IPortPrototype>().Contains(pair.Key))
+                            .Select(pair => pair.Value));
                     foreach (DiagramBasePort port in allPorts)
                     {
+                        if (validPorts.Contains(port))
+                        {
+                            continue;
+                        }
+
                         port.RemoveChildsFromDiagram();
                         port.RemoveFromDiagram();
                     }
