@@ -58,9 +58,9 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
         {
             using (UserTransactionManager.CreateTransaction(UserTransactionManagerExtensions.GenerateTransactionName(nameof(UpdateCompositionSwComponentConnections)), GraphicalUndoRedoManagerTransactionManager.CreateTransactionName(Resource.UpdateCompositionSwComponentConnectionsTransaction, GetDiagram()), UserTransactionType.NotUndoable))
             {
-                this.StartTransaction(nameof(UpdateCompositionSwComponentConnections));
                 if (this.graphicalCompositionDiagram?.Composition == null)
                     return;
+                this.StartTransaction(nameof(UpdateCompositionSwComponentConnections));
 
                 HashSet<Guid> existingIds = new HashSet<Guid>();
                 foreach (SwConnectorViewModel item in this.LinksSource.OfType<SwConnectorViewModel>())
@@ -260,7 +260,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
             if (!this.Modified && this.TrackChanges && !e.PropertyName.Equals("Points") && !e.PropertyName.Equals("StrokeDashArray") &&
                 !e.PropertyName.Equals("IncompatibleSymbolVisibility"))
             {
-                IProject myProject = (this.graphicalCompositionDiagram).GetProject();
+                IProject myProject = this.graphicalCompositionDiagram?.GetProject();
                 if (graphicalCompositionDiagram != null && myProject != null)
                 {
                     this.Modified = true;
