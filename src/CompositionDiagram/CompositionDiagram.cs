@@ -62,6 +62,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
                  || e.Data.GetData("CF_DragSource").Equals("AUTOSARImportExportFiles")))
             {
                 e.Effects = DragDropEffects.None;
+                compositionDiagramView.CommitTransaction("DropOperation");
                 return;
             }
             else
