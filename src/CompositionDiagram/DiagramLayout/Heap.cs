@@ -427,6 +427,11 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Diagr
             return node;
         }
 
+        internal DiagramNode PeekNext()
+        {
+            return this.queue.Count == 0 ? null : this.queue[0].v;
+        }
+
         internal void Remove(DiagramNode v)
         {
             this.queue.Remove(new elemNode(0, v));
@@ -502,7 +507,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Diagr
 
         public Content<DiagramNode> Min()
         {
-            return new Content<DiagramNode>(0, this.q.GetNext());
+            return new Content<DiagramNode>(0, this.q.PeekNext());
         }
 
         public void Delete(Content<DiagramNode> p)
