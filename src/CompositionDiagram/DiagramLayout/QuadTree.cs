@@ -132,7 +132,17 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Diagr
 
         internal void DeleteNode(DiagramNode v)
         {
-            this.nodes.Remove(v);
+            if (this.isLeaf())
+            {
+                this.nodes.Remove(v);
+            }
+            else
+            {
+                this.NE.DeleteNode(v);
+                this.NW.DeleteNode(v);
+                this.SE.DeleteNode(v);
+                this.SW.DeleteNode(v);
+            }
         }
 
         internal DiagramNode NodeAtPosition(ushort x, ushort y)
