@@ -338,7 +338,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Diagr
 			ElementCheckResult res = CheckAddElement(position);
 			if (CompositionSwComponentType != null)
 			{
-				ElementCheckResult newCompCheck = CompositionSwComponentType.Components.CheckAddNew();
+				ElementCheckResult newCompCheck = res && CompositionSwComponentType.Components.CheckAddNew();
 				newCompCheck = newCompCheck && CompositionSwComponentType.CheckAddNewComponentPrototype(compositionType);
 				res = newCompCheck;
 			}
@@ -404,7 +404,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Diagr
 		/// <returns>KeyValue pair of the new SWCDSub.CompositionSubtypes.RPortPrototype or PPortPrototype and the NodeOrLinkViewType</returns>
 		private KeyValuePair<IIdentifiable, object> AddNewDelegationPort(System.Drawing.PointF position, PortDirection direction)
 		{
-			ElementCheckResult delegPortCheck = CheckAddNewDelegationPort(position);
+			ElementCheckResult delegPortCheck = CheckAddNewDelegationPort(position, direction);
 			EvaluateResultForException(delegPortCheck);
 			if (CompositionSwComponentType != null)
 			{
@@ -424,12 +424,15 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Diagr
 		/// </summary>
 		/// <param name="position">Position at which to add new delegation port</param>
 		/// <exception cref="EntityAlreadyContainedInEntityUsageListException">thrown if the software component is already contained into any other</exception>
-		internal ElementCheckResult CheckAddNewDelegationPort(System.Drawing.PointF position)
+		internal ElementCheckResult CheckAddNewDelegationPort(System.Drawing.PointF position, PortDirection direction = PortDirection.Provided)
 		{
 			ElementCheckResult res = CheckAddElement(position);
 			if (CompositionSwComponentType != null)
 			{
-				res = ((SWC.Components.ISwComponentType)CompositionSwComponentType).Ports.CheckAddNewPPortPrototype();
+				if (direction == PortDirection.Provided)
+					res = res && ((SWC.Components.ISwComponentType)CompositionSwComponentType).Ports.CheckAddNewPPortPrototype();
+				else
+					res = res && ((SWC.Components.ISwComponentType)CompositionSwComponentType).Ports.CheckAddNewRPortPrototype();
 			}
 			return res;
 		}
