@@ -505,8 +505,11 @@ namespace torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.DiagramEle
             if (modeSwitchInterface != null && modeSwitchInterface.ModeGroup.CheckSetNew())
             {
                 this.isExpanded = true;
-                modeSwitchInterface.ModeGroup.CheckSetNew();
-                modeSwitchInterface.ModeGroup.Value.TypeTref.Set(modeDeclarationGroupType);
+                var modeGroupPrototype = modeSwitchInterface.ModeGroup.SetNew();
+                if (modeGroupPrototype != null)
+                {
+                    modeGroupPrototype.TypeTref.Set(modeDeclarationGroupType);
+                }
             }
         }
         internal ElementCheckResult CheckAddNewModeDeclarationGroup(IModeDeclarationGroupPrototype modeDeclarationGroupType)
