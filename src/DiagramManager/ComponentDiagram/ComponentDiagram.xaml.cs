@@ -288,7 +288,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram
                     Copy();
                     e.Handled = true;
                 }
-                else if (Keyboard.IsKeyUp(Key.LeftShift) || Keyboard.IsKeyUp(Key.RightShift))
+                else if (Keyboard.IsKeyDown(Key.LeftShift) || Keyboard.IsKeyDown(Key.RightShift))
                 {
                     Paste();
                     e.Handled = true;

@@ -243,7 +243,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram {
                         this.Copy();
                         e.Handled = true;
                     }
-                    else if (Keyboard.IsKeyUp(Key.LeftShift) || Keyboard.IsKeyUp(Key.RightShift)) {
+                    else if (Keyboard.IsKeyDown(Key.LeftShift) || Keyboard.IsKeyDown(Key.RightShift)) {
                         this.Paste();
                         e.Handled = true;
                     }
