@@ -1705,31 +1705,41 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram
                 {
                     AssemblyPortPrototypeViewModelInComponentDiagram tmp = new AssemblyPortPrototypeViewModelInComponentDiagram(this, addedPortPrototype, PortPrototypeSidePosition.Left);
                     tmp.Position = (int)distanceTop;
-                    this.portPrototypesLeft.Add(tmp);
+                    this.Add(this.portPrototypesLeft, tmp);
+                    tmp.UpdatePortInterfaceViewModel();
+                    return tmp;
                 }
                 else if (distanceRight < distanceTop && distanceRight < distanceBottom && distanceRight < distanceLeft)
                 {
                     AssemblyPortPrototypeViewModelInComponentDiagram tmp = new AssemblyPortPrototypeViewModelInComponentDiagram(this, addedPortPrototype, PortPrototypeSidePosition.Right);
                     tmp.Position = (int)distanceTop;
-                    this.portPrototypesRight.Add(tmp);
+                    this.Add(this.portPrototypesRight, tmp);
+                    tmp.UpdatePortInterfaceViewModel();
+                    return tmp;
                 }
                 else if (distanceBottom < distanceTop && distanceBottom < distanceRight && distanceBottom < distanceLeft)
                 {
                     AssemblyPortPrototypeViewModelInComponentDiagram tmp = new AssemblyPortPrototypeViewModelInComponentDiagram(this, addedPortPrototype, PortPrototypeSidePosition.Bottom);
                     tmp.Position = (int)distanceLeft;
-                    this.portPrototypesBottom.Add(tmp);
+                    this.Add(this.portPrototypesBottom, tmp);
+                    tmp.UpdatePortInterfaceViewModel();
+                    return tmp;
                 }
                 else if (distanceTop < distanceRight && distanceTop < distanceBottom && distanceTop < distanceLeft)
                 {
                     AssemblyPortPrototypeViewModelInComponentDiagram tmp = new AssemblyPortPrototypeViewModelInComponentDiagram(this, addedPortPrototype, PortPrototypeSidePosition.Top);
                     tmp.Position = (int)distanceRight;
-                    this.portPrototypesTop.Add(tmp);
+                    this.Add(this.portPrototypesTop, tmp);
+                    tmp.UpdatePortInterfaceViewModel();
+                    return tmp;
                 }
                 else
                 {
                     AssemblyPortPrototypeViewModelInComponentDiagram tmp = new AssemblyPortPrototypeViewModelInComponentDiagram(this, addedPortPrototype, PortPrototypeSidePosition.Left);
                     tmp.Position = 14;
-                    this.portPrototypesLeft.Add(tmp);
+                    this.Add(this.portPrototypesLeft, tmp);
+                    tmp.UpdatePortInterfaceViewModel();
+                    return tmp;
                 }
             }
 
