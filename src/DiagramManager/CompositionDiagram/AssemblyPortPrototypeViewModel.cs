@@ -43,7 +43,10 @@ internal class AssemblyPortPrototypeViewModel : INotifyPropertyChanged, ICleanup
     private Visibility collapsedPortVisibility = Visibility.Hidden;
     public AssemblyPortPrototypeViewModel()
     {
-        RegisterPortPrototypeEvents();
+        if (PortPrototype != null)
+        {
+            RegisterPortPrototypeEvents();
+        }
         CreateGraphicalDescriptors();
     }
     public AssemblyPortPrototypeViewModel(SwComponentPrototypeViewModel swComponentPrototypeViewModel, IPortPrototype portPrototype, PortPrototypeSidePosition side)
