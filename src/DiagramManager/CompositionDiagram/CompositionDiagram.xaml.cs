@@ -420,6 +420,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
                             }
                             else
                             {
+                                this.compositionDiagramView.SelectedPorts.Remove(portPrototype);
                                 portPrototype.IsSelected = false;
                             }
                         }
