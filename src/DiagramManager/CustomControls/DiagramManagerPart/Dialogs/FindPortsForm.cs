@@ -126,7 +126,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.Dialogs
                     {
                         IPPortPrototype innerPort = ((IPPortInCompositionInstanceRef)dconnector.InnerPortIref.Value).TargetPPortRef.Value;
                         IPortPrototype outerPort = dconnector.OuterPortRef.Value as IPortPrototype;
-                        if (!(innerPort.SdId.ToString().Equals(port.SdId.ToString()) || outerPort.SdId.ToString().Equals(port.SdId.ToString())))
+                        if (!((innerPort != null && innerPort.SdId.ToString().Equals(port.SdId.ToString())) || (outerPort != null && outerPort.SdId.ToString().Equals(port.SdId.ToString()))))
                         {
                             continue;
                         }
@@ -136,7 +136,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.Dialogs
                     {
                         IRPortPrototype innerPort = ((IRPortInCompositionInstanceRef)dconnector.InnerPortIref.Value).TargetRPortRef.Value;
                         IPortPrototype outerPort = dconnector.OuterPortRef.Value as IPortPrototype;
-                        if (!(innerPort.SdId.ToString().Equals(port.SdId.ToString()) || outerPort.SdId.ToString().Equals(port.SdId.ToString())))
+                        if (!((innerPort != null && innerPort.SdId.ToString().Equals(port.SdId.ToString())) || (outerPort != null && outerPort.SdId.ToString().Equals(port.SdId.ToString()))))
                         {
                             continue;
                         }
