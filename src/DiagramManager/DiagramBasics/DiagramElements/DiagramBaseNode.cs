@@ -275,7 +275,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.DiagramEle
             }
 
             // Handle with prototypeable
-			if (this is IUnresolvableReference && ((IUnresolvableReference)this).IsUnresolved)
+			if (this is IUnresolvableReference)
 			{
 				return ((IPrototypeable)this).Prototype.CheckDelete();
 			}
@@ -357,7 +357,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.DiagramEle
         {
             using (new InitializeHelper(this))
             {
-                foreach (DiagramBasePort port in Ports)
+                foreach (DiagramBasePort port in Ports.ToArray())
                 {
                     port.RemoveFromDiagram();
                 }
@@ -462,7 +462,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.DiagramEle
         {
             if (((IPrototypeable)this).Prototype.TypeTref.Value == null)
             {
-                foreach (IGoPort port in Ports)
+                foreach (IGoPort port in Ports.ToArray())
                 {
                     ((DiagramBasePort) port).RemoveFromDiagram();
                 }
