@@ -117,7 +117,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.DiagramToo
                float yDifference = this.originalPositions[this.port].Y - this.DocPoint.Y;
                float yOffsetForPort;
 
-               foreach (AssemblyPortInDiagramBasics givenPort in this.Selection)
+               foreach (AssemblyPortInDiagramBasics givenPort in this.Selection.Where((GoObject item) => item is AssemblyPortInDiagramBasics))
                {
                   if (givenPort.Alignment != Enums.PortAlignmentInDiagram.Left &&
                       givenPort.Alignment != Enums.PortAlignmentInDiagram.Right)
@@ -143,7 +143,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.DiagramToo
                if (hasToBeSnapped == true)
                {
                   float yCoordinate;
-                  foreach (AssemblyPortInDiagramBasics givenPort in this.Selection)
+                  foreach (AssemblyPortInDiagramBasics givenPort in this.Selection.Where((GoObject item) => item is AssemblyPortInDiagramBasics))
                   {
                      yCoordinate = this.originalPositions[givenPort].Y - yDifference;
                      givenPort.SetPosition(new PointF(givenPort.Position.X, yCoordinate));
@@ -156,7 +156,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.DiagramToo
                float xDifference = this.originalPositions[this.port].X - this.DocPoint.X;
                float xOffsetForPort;
 
-               foreach (AssemblyPortInDiagramBasics givenPort in this.Selection)
+               foreach (AssemblyPortInDiagramBasics givenPort in this.Selection.Where((GoObject item) => item is AssemblyPortInDiagramBasics))
                {
                   if (givenPort.Alignment != Enums.PortAlignmentInDiagram.Top &&
                       givenPort.Alignment != Enums.PortAlignmentInDiagram.Bottom)
@@ -182,7 +182,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.DiagramToo
                if (hasToBeSnapped == true)
                {
                   float xCoordinate;
-                  foreach (AssemblyPortInDiagramBasics givenPort in this.Selection)
+                  foreach (AssemblyPortInDiagramBasics givenPort in this.Selection.Where((GoObject item) => item is AssemblyPortInDiagramBasics))
                   {
                      xCoordinate = this.originalPositions[givenPort].X - xDifference;
                      givenPort.SetPosition(new PointF(xCoordinate, givenPort.Position.Y));
@@ -342,7 +342,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.DiagramToo
 
             foreach (DiagramBasePort itemPort in ports)
             {
-               itemPort.DoMove(this.View, itemPort.Position, itemPort.Position);
+               itemPort.DoMove(this.View, this.originalPositions[itemPort], itemPort.Position);
             }
          }
          else if (this.port != null)
