@@ -675,7 +675,20 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ViewModels
         /// <returns>A new instance of this current type with the same properties</returns>
         public override object Clone()
         {
-            return new DiagramNoteViewModel(this.model) { Text = this.text, Color = this.color };
+            return new DiagramNoteViewModel(this.model)
+            {
+                Text = this.text,
+                Color = this.color,
+                Stroke = this.stroke,
+                StrokeThickness = this.strokeThickness,
+                FontFamily = this.fontFamily,
+                FontSize = this.fontSize,
+                FontStyle = this.fontStyle,
+                ForegroundColor = this.foregroundColor,
+                IsVisible = this.isVisible,
+                CreationAutor = this.creationAutor,
+                CreatedDate = this.createdDate
+            };
         }
 
         /// <summary>
