@@ -107,7 +107,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager
                     var componentDiagram = FindGraphicalComponentDiagram(graphicalComponentDiagram);
                     var componentModel = componentDiagram.componentDiagramView.Model as ComponentDiagramModel;
                     IFreeTextNoticeAddable addable = componentModel;
-                    if (componentModel != null)
+                    if (addable != null && addable.CanAddFreeTextNotice())
                     {
                         using (UserTransactionManager.CreateTransaction(UserTransactionManagerExtensions.GenerateTransactionName("AddFreeTextNotice"), null))
                         {
