@@ -39,6 +39,6 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram.Diagram
 		TriggerElement = 536870912,
 		NvDataSenderInterface = 1073741824,
 		NvDataReceiverInterface = -2147483648,
-		NvDataElement = 1
+		NvDataElement = 4194304
 	}
 }
