@@ -134,6 +134,10 @@ namespace torneTec.SystemDesk.Components.DiagramManager
 			if (graphicalCompositionDiagram != null)
 			{
 				CompositionDiagram.CompositionDiagram diagram = FindGraphicalCompositionDiagram(graphicalCompositionDiagram);
+				if (diagram == null)
+				{
+					return new ManualResetEventSlim(initialState: true);
+				}
 				ManualResetEventSlim manualResetWaitHandle = diagram.RegisterNewLayoutWaitHandler();
 				using (UserTransactionManager.CreateTransaction(UserTransactionManagerExtensions.GenerateTransactionName("AutoLayoutConnectorsOfGraphicalDiagram"), GraphicalUndoRedoManagerTransactionManager.CreateTransactionName(torneTec.SystemDesk.Components.DiagramManager.Properties.Resource.AutoLayoutTransaction, diagram), UserTransactionType.DomainModel, asynchronousTransaction: true))
 				{
@@ -149,6 +153,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager
 							}
 							else
 							{
+								diagram.compositionDiagramView.CommitTransaction("Autolayout");
 								return new ManualResetEventSlim(initialState: true);
 							}
 							diagram.compositionDiagramView.CommitTransaction("Autolayout");
@@ -181,6 +186,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager
 							}
 							else
 							{
+								compositionDiagramModel.CommitTransaction("Autolayout");
 								return new ManualResetEventSlim(initialState: true);
 							}
 							compositionDiagramModel.CommitTransaction("Autolayout");
@@ -213,6 +219,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager
 							}
 							else
 							{
+								compositionDiagramModel.CommitTransaction("Autolayout");
 								return new ManualResetEventSlim(initialState: true);
 							}
 							compositionDiagramModel.CommitTransaction("Autolayout");
@@ -245,6 +252,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager
 							}
 							else
 							{
+								compositionDiagramModel.CommitTransaction("Autolayout");
 								return new ManualResetEventSlim(initialState: true);
 							}
 							compositionDiagramModel.CommitTransaction("Autolayout");
@@ -277,6 +285,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager
 							}
 							else
 							{
+								compositionDiagramModel.CommitTransaction("Autolayout");
 								return new ManualResetEventSlim(initialState: true);
 							}
 							compositionDiagramModel.CommitTransaction("Autolayout");
