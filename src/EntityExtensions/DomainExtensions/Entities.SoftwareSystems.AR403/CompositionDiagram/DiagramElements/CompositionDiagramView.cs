@@ -52,7 +52,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Diagr
                 {
                     var rCon = (IDelegationSwConnector)sconnection;
                     if (connections.ContainsKey(rCon)) continue;
-                    if ((rCon.OuterPortRef.CheckGet() && rCon.InnerPortIref.CheckGet()))
+                    if ((rCon.OuterPortRef.CheckGet() && rCon.InnerPortIref.CheckGet()) && rCon.InnerPortIref.Value != null)
                     {
                         IPortPrototype port21;
                         ISwComponentPrototype softwareComponent2;
