@@ -1060,7 +1060,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 
         public bool CanAddNvDataInterface()
         {
-            return this.PortPrototype.CheckSetNewTriggerInterface() && Model.MayEdit(this.PortPrototype);
+            return this.PortPrototype.CheckSetNewNvDataInterface() && Model.MayEdit(this.PortPrototype);
         }
 
         public bool CanAddParameterInterface()
