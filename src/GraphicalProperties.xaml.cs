@@ -155,6 +155,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.Dialogs
                         if (!cD.ExcludeList.Contains(o))
                             cbo.Items.Add(o);
                     }
+                    cbo.SelectedIndex = cD.Value;
                     this.controlChoiseDescriptiorMap.Add(new KeyValuePair<ComboBoxEdit, GraphicalPropertyDescriptors.ChoiseDescriptor>(cbo, cD));
                     Label lbl = new Label() { Content = cD.Name, VerticalContentAlignment = VerticalAlignment.Center };
                     tbl.RowDefinitions.Add(new RowDefinition() { Height = new GridLength(30.0) });
