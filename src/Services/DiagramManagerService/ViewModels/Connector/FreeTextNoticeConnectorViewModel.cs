@@ -253,6 +253,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ViewModels
         {
             DiagramBaseNodeViewModel toNode = ((IAbstractGoXamDiagramModel<DiagramBaseNodeViewModel, DiagramElementConnectorViewModel>)this.Model).GetToNodeForLink(this);
             DiagramBaseNodeViewModel fromNode = ((IAbstractGoXamDiagramModel<DiagramBaseNodeViewModel, DiagramElementConnectorViewModel>)this.Model).GetFromNodeForLink(this);
+            toNode = toNode ?? fromNode;
 
             if (this.TargetPortPrototypeViewModel != null)
             {
