@@ -439,7 +439,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ViewModels
         {
             return new DiagramTextViewModel(this.model)
             {
-                Text = this.text, Color = this.color
+                Text = this.text, Value = this.text, Color = this.color, Stroke = this.stroke, StrokeThickness = this.strokeThickness
             };
         }
         
