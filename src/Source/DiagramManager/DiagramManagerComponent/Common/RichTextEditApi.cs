@@ -82,7 +82,8 @@ namespace torneTec.SystemDesk.Components.DiagramManager
             {
                 richTextBoxControl.SelectAll();
                 TextSelection selection = richTextBoxControl.Selection;
-                return double.Parse(selection.GetPropertyValue(TextElement.FontSizeProperty).ToString());
+                object fontSizeValue = selection.GetPropertyValue(TextElement.FontSizeProperty);
+                return fontSizeValue is double ? (double)fontSizeValue : richTextBoxControl.Document.FontSize;
             }
 
             set
