@@ -228,9 +228,10 @@ namespace torneTec.SystemDesk.Components.DiagramManager.Dialogs
                 undoState = (bool)this.undoValues["showcategory"];
                 this.showCategory_CheckBox.Checked = undoState;
             }
-            if (this.undoValues.ContainsKey("name"))
+            if (this.undoValues.ContainsKey("font"))
             {
-                this.fontName_TextBox.Text = this.undoValues["name"].ToString();
+                this.textFont = (Font)this.undoValues["font"];
+                SetFontText();
             }
             if (this.undoValues.ContainsKey("style"))
             {
@@ -240,10 +241,10 @@ namespace torneTec.SystemDesk.Components.DiagramManager.Dialogs
             {
                 this.fontSize_TextBox.Text = this.undoValues["size"].ToString();
             }
-            if (this.undoValues.ContainsKey("color"))
+            if (this.undoValues.ContainsKey("fontcolor"))
             {
-                undoColor = (Color)this.undoValues["color"];
-                this.textColor_TextBox.BackColor = undoColor;
+                undoColor = (Color)this.undoValues["fontcolor"];
+                this.textColor_TextBox.BackColor = CreateControlColor(undoColor);
             }          
         }
 
@@ -455,6 +456,10 @@ namespace torneTec.SystemDesk.Components.DiagramManager.Dialogs
                 Color lineColor = CreateTransparentColor(this.lineColor_TextBox.BackColor);
                 this.component.Figure.PenColor = lineColor;
 
+                object selectedLabelItem = this.labelPosition_ComboBox.SelectedItem;
+                SetSelectedLabelAlignmentItemForComponent();
+                StoreUndoValues("labelposition", this.labelPosition_ComboBox.SelectedItem);
+                this.labelPosition_ComboBox.SelectedItem = selectedLabelItem;
                 GetSelectedLabelAlignmentItemForComponent();
 
                 StoreUndoValues("showname", component.Label.Visible);
@@ -511,6 +516,10 @@ namespace torneTec.SystemDesk.Components.DiagramManager.Dialogs
                 StoreUndoValues("font", boundary.Caption.Font);
                 this.boundary.Caption.Font = this.textFont;
 
+                object selectedLineStyleItem = this.lineStyle_ComboBox.SelectedItem;
+                SetSelectedLineStyleItem();
+                StoreUndoValues("linestyle", this.lineStyle_ComboBox.SelectedItem);
+                this.lineStyle_ComboBox.SelectedItem = selectedLineStyleItem;
                 GetSelectedLineStyleItem();
             }
             else if (this.noticeTextNode != null)
