@@ -190,6 +190,11 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
                             return null;
                         }
 
+                        if (fromcomp.GetSwComponentTypeFromPrototype() == null || tocomp.GetSwComponentTypeFromPrototype() == null)
+                        {
+                            return null;
+                        }
+
                         var rport = fromcomp.GetSwComponentTypeFromPrototype().Ports.AddNewRPortPrototype(false);
                         var pport = tocomp.GetSwComponentTypeFromPrototype().Ports.AddNewPPortPrototype(false);
 
