@@ -606,8 +606,10 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ViewModels
     {
       return new FreeTextNoticeViewModel(this.model)
       {
-        Text = this.text,
+        Value = this.text,
         Color = this.color,
+        Stroke = this.stroke,
+        StrokeThickness = this.strokeThickness,
       };
     }
 
