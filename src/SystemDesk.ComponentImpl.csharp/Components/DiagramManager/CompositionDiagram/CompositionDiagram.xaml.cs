@@ -174,7 +174,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram {
             else if (e.Key == Key.V) {
                 if (Keyboard.IsKeyDown(Key.LeftShift) || Keyboard.IsKeyDown(Key.RightShift)) {
                     if (Keyboard.IsKeyDown(Key.LeftCtrl) || Keyboard.IsKeyDown(Key.RightCtrl)) {
-                        if (this.compositionDiagramView.SelectedParts.Select(part => part.Data).OfType<IStyleApplieable>().All(x => x.CanApplyStyleFrom(StyleManager.Element))) {
+                        if (this.compositionDiagramView.SelectedParts.Any() && this.compositionDiagramView.SelectedParts.Select(part => part.Data).OfType<IStyleApplieable>().All(x => x.CanApplyStyleFrom(StyleManager.Element))) {
                             using (UserTransactionManager.CreateTransaction(UserTransactionManagerExtensions.GenerateTransactionName(nameof(this.OnPreviewKeyDown)), GraphicalUndoRedoManagerTransactionManager.CreateTransactionName(Resource.ApplyingStyleToDiagramElementTransaction, this), UserTransactionType.StronglyConnected)) {
                                 using (GraphicalUndoRedoManagerTransactionManager.CreateTransaction(this, nameof(this.OnPreviewKeyDown))) {
                                     foreach (IStyleApplieable styleApplieableElement in this.compositionDiagramView.SelectedParts.Select(part => part.Data).OfType<IStyleApplieable>().ToList()) {
