@@ -315,7 +315,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Tool
                             }
                         }
 
-                        return node.Id == null || (node.Id != null && !node.Id.Equals("PrintGrid"));
+                        return node != null && (node.Id == null || (node.Id != null && !node.Id.Equals("PrintGrid")));
                     },
                 SearchLayers.Nodes);
 
