@@ -34,6 +34,11 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
                                 foreach (ShowHideDialogTreeElementViewModel treeElement in GetTreenodeMappingForElement(assemblyPortPrototype))
                                 {
                                     treeElement.IsSelected = true;
+
+                                    foreach(ShowHideDialogTreeElementViewModel treeElement2 in GetTreenodeMappingForElement(assemblyPortPrototype.SwComponentPrototypeViewModel))
+                                    {
+                                        treeElement2.IsSelected = true;
+                                    }
                                 }
                             }
                             if (swConnector.FromPortPrototypeViewModel is DelegationPortPrototypeViewModel delegationPortPrototype)
