@@ -1000,7 +1000,10 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
             UpdateCompatibilityInformation();
 
             this.Model.ActivateSnapToGrid = true;
-            this.Window.Caption = this.graphicalCompositionDiagram.Name.Value;
+            if (this.Window != null)
+            {
+                this.Window.Caption = this.graphicalCompositionDiagram.Name.Value;
+            }
             RefreshWindowIcon();
 
             ResumeCommands();
