@@ -478,7 +478,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Diagr
                 }
 
                 MultiplePortCreationDialog multiplePortCreationDialog = new MultiplePortCreationDialog();
-                if (!this.Selection.IsEmpty)
+                if (!this.Selection.IsEmpty && this.Selection.First is DiagramBaseNode)
                 {
                     DiagramBaseNode selectedNode = this.Selection.First as DiagramBaseNode;
                     if (selectedNode != null)
@@ -501,7 +501,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Diagr
                     PointF selectedNodePosition = this.LastInput.DocPoint;
                     for (int index = 0; index < multiplePortCreationDialog.NumberOfProvidedPorts; index++)
                     {
-                        if (!this.Selection.IsEmpty)
+                        if (!this.Selection.IsEmpty && this.Selection.First is DiagramBaseNode)
                         {
                             DiagramBaseNode selectedNode = this.Selection.First as DiagramBaseNode;
                             if (selectedNode != null)
@@ -520,7 +520,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Diagr
                     }
                     for (int index = 0; index < multiplePortCreationDialog.NumberOfRequiredPorts; index++)
                     {
-                        if (!this.Selection.IsEmpty)
+                        if (!this.Selection.IsEmpty && this.Selection.First is DiagramBaseNode)
                         {
                             DiagramBaseNode selectedNode = this.Selection.First as DiagramBaseNode;
                             if (selectedNode != null)
