@@ -58,6 +58,8 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram.Tool
                             DiagramManagerMessages.RegexPatternViolationMessage(newString, pattern).Submit().Display();
                             DoCancel();
                         }
+
+                        return isValid;
                     }
                 }
             }

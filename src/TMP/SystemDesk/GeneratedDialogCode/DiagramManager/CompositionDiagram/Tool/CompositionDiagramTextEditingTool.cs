@@ -50,6 +50,8 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Tool
                         DiagramManagerMessages.RegexPatternViolationMessage(s, pattern).Submit().Display();
                         DoCancel();
                     }
+
+                    return result;
                 }
             }
 
