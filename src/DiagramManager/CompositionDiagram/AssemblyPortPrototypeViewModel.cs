@@ -1309,6 +1309,8 @@ internal class AssemblyPortPrototypeViewModel : INotifyPropertyChanged, ICleanup
         xelement.Add(Northwoods.GoXam.Model.XHelper.Attribute("ShowName", NameVisibility == Visibility.Visible, true));
         return xelement;
     }
+    private IPortInterface registeredPortInterface;
+
     public void RegisterPortInterfaceEvents()
     {
         UnregisterPortInterfaceEvents();
@@ -1316,6 +1318,7 @@ internal class AssemblyPortPrototypeViewModel : INotifyPropertyChanged, ICleanup
         if (portInterface != null)
         {
             portInterface.IsService.PropertyChanged += IsServicePropertyChanged;
+            registeredPortInterface = portInterface;
         }
     }
     public void Remove()
@@ -1329,6 +1332,11 @@ internal class AssemblyPortPrototypeViewModel : INotifyPropertyChanged, ICleanup
     }
     public void UnregisterPortInterfaceEvents()
     {
+        if (registeredPortInterface != null)
+        {
+            registeredPortInterface.IsService.PropertyChanged -= IsServicePropertyChanged;
+            registeredPortInterface = null;
+        }
         if (PortPrototype.CheckIsAlive())
         {
             var portInterface = PortPrototype.GetInterface();

@@ -1458,6 +1458,8 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram
             return portPrototypeNode;
         }
 
+        private IPortInterface registeredPortInterface;
+
         /// <summary>
         /// Registers port interface's events.
         /// </summary>
@@ -1468,6 +1470,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram
             if (portInterface != null)
             {
                 portInterface.IsService.PropertyChanged += IsServicePropertyChanged;
+                registeredPortInterface = portInterface;
             }
         }
 
@@ -1501,6 +1504,11 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram
         /// </summary>
         public void UnregisterPortInterfaceEvents()
         {
+            if (registeredPortInterface != null)
+            {
+                registeredPortInterface.IsService.PropertyChanged -= IsServicePropertyChanged;
+                registeredPortInterface = null;
+            }
             if (PortPrototype.CheckIsAlive())
             {
                 IPortInterface iPortInterface = PortPrototype.GetInterface();

@@ -129,8 +129,21 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Diagr
 			}
 		}
 
+		private IPortInterface boundInterface;
+
+		private void ReleaseBoundInterface()
+		{
+			if (boundInterface != null)
+			{
+				boundInterface.IsService.PropertyChanged -= PropertyChangedEventHandler;
+				boundInterface.IsService.PropertyChanged -= NotifyDeletedEventHandler;
+				boundInterface = null;
+			}
+		}
+
 		private void BindInterfaceEvents()
 		{
+			ReleaseBoundInterface();
 			if (Entity is IPPortPrototype)
 			{
 				IPPortPrototype provPort = (IPPortPrototype)Entity;
@@ -140,6 +153,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Diagr
 					provPort.ProvidedInterfaceTref.Value.IsService.PropertyChanged -= NotifyDeletedEventHandler;
 					provPort.ProvidedInterfaceTref.Value.IsService.PropertyChanged += PropertyChangedEventHandler;
 					provPort.ProvidedInterfaceTref.Value.IsService.PropertyChanged += NotifyDeletedEventHandler;
+					boundInterface = provPort.ProvidedInterfaceTref.Value;
 				}
 			}
 			else if (Entity is IRPortPrototype)
@@ -151,12 +165,14 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Diagr
 					reqPort.RequiredInterfaceTref.Value.IsService.PropertyChanged -= NotifyDeletedEventHandler;
 					reqPort.RequiredInterfaceTref.Value.IsService.PropertyChanged += PropertyChangedEventHandler;
 					reqPort.RequiredInterfaceTref.Value.IsService.PropertyChanged += NotifyDeletedEventHandler;
+					boundInterface = reqPort.RequiredInterfaceTref.Value;
 				}
 			}
 		}
 
 		private void UnbindInterfaceEvents()
 		{
+			ReleaseBoundInterface();
 			if (Entity is IPPortPrototype)
 			{
 				IPPortPrototype provPort = (IPPortPrototype)Entity;

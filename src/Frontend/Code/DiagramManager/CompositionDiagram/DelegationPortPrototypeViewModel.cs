@@ -1559,6 +1559,8 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
             return result;
         }
 
+        private torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.PortInterface.IPortInterface registeredPortInterface;
+
         public void RegisterPortInterfaceEvents()
         {
             this.UnregisterPortInterfaceEvents();
@@ -1568,11 +1570,17 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
             if (portInterface != null)
             {
                 portInterface.IsService.PropertyChanged += this.IsServicePropertyChanged;
+                this.registeredPortInterface = portInterface;
             }
         }
 
         public void UnregisterPortInterfaceEvents()
         {
+            if (this.registeredPortInterface != null)
+            {
+                this.registeredPortInterface.IsService.PropertyChanged -= this.IsServicePropertyChanged;
+                this.registeredPortInterface = null;
+            }
             if (this.PortPrototype.CheckIsAlive())
             {
                 var portInterface = this.PortPrototype.GetInterface();

@@ -87,8 +87,20 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Diagr
             }
         }
 
+        private Action releaseBoundInterface;
+
+        private void ReleaseBoundInterface()
+        {
+            if (releaseBoundInterface != null)
+            {
+                releaseBoundInterface();
+                releaseBoundInterface = null;
+            }
+        }
+
         private void BindInterfaceEvents()
         {
+            ReleaseBoundInterface();
             if (Entity is IPPortPrototype)
             {
                 var ppPortPrototype = (IPPortPrototype)Entity;
@@ -103,6 +115,12 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Diagr
                         PropertyChangedEventHandler;
                     ppPortPrototype.ProvidedInterfaceTref.Value.IsService.PropertyChanged +=
                         NotifyDeletedEventHandler;
+                    var boundInterface = ppPortPrototype.ProvidedInterfaceTref.Value;
+                    releaseBoundInterface = () =>
+                    {
+                        boundInterface.IsService.PropertyChanged -= PropertyChangedEventHandler;
+                        boundInterface.IsService.PropertyChanged -= NotifyDeletedEventHandler;
+                    };
                 }
             }
             else if (Entity is IRPortPrototype)
@@ -119,12 +137,19 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Diagr
                         PropertyChangedEventHandler;
                     rpPortPrototype.RequiredInterfaceTref.Value.IsService.PropertyChanged +=
                         NotifyDeletedEventHandler;
+                    var boundInterface = rpPortPrototype.RequiredInterfaceTref.Value;
+                    releaseBoundInterface = () =>
+                    {
+                        boundInterface.IsService.PropertyChanged -= PropertyChangedEventHandler;
+                        boundInterface.IsService.PropertyChanged -= NotifyDeletedEventHandler;
+                    };
                 }
             }
         }
 
         private void UnbindInterfaceEvents()
         {
+            ReleaseBoundInterface();
             if (Entity is IPPortPrototype)
             {
                 var ppPortPrototype = (IPPortPrototype)Entity;

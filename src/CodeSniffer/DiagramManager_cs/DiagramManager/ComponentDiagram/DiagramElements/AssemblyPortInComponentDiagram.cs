@@ -90,8 +90,21 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram.Diagram
             }
         }
 
+        private IPortInterface boundInterface;
+
+        private void ReleaseBoundInterface()
+        {
+            if (boundInterface != null)
+            {
+                boundInterface.IsService.PropertyChanged -= PropertyChangedEventHandler;
+                boundInterface.IsService.PropertyChanged -= NotifyDeletedEventHandler;
+                boundInterface = null;
+            }
+        }
+
         private void BindInterfaceEvents()
         {
+            ReleaseBoundInterface();
             if (Entity is IPPortPrototype)
             {
                 IPPortPrototype prov = (IPPortPrototype)Entity;
@@ -101,6 +114,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram.Diagram
                     prov.ProvidedInterfaceTref.Value.IsService.PropertyChanged -= NotifyDeletedEventHandler;
                     prov.ProvidedInterfaceTref.Value.IsService.PropertyChanged += PropertyChangedEventHandler;
                     prov.ProvidedInterfaceTref.Value.IsService.PropertyChanged += NotifyDeletedEventHandler;
+                    boundInterface = prov.ProvidedInterfaceTref.Value;
                 }
             }
             else if (Entity is IRPortPrototype)
@@ -112,12 +126,14 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram.Diagram
                     req.RequiredInterfaceTref.Value.IsService.PropertyChanged -= NotifyDeletedEventHandler;
                     req.RequiredInterfaceTref.Value.IsService.PropertyChanged += PropertyChangedEventHandler;
                     req.RequiredInterfaceTref.Value.IsService.PropertyChanged += NotifyDeletedEventHandler;
+                    boundInterface = req.RequiredInterfaceTref.Value;
                 }
             }
         }
 
         private void UnbindInterfaceEvents()
         {
+            ReleaseBoundInterface();
             if (Entity is IPPortPrototype)
             {
                 IPPortPrototype prov = (IPPortPrototype)Entity;
