@@ -307,7 +307,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.DiagramEle
             if (elementWithEntity != null)
             {
                 IEnumerable<IDiagramElementWithEntity> mElements = DiagramBaseDocument.GetDiagramElements<IDiagramElementWithEntity>(this);
-                if (mElements.Any(item => item.EntityId.Equals(elementWithEntity.EntityId)))
+                if (mElements.Any(item => item.EntityId != null && item.EntityId.Equals(elementWithEntity.EntityId)))
                 {
                     return false;
                 }

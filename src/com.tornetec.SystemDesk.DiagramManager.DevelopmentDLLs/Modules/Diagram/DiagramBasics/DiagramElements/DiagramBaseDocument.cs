@@ -292,7 +292,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.DiagramEle
             if (element as IDiagramElementWithEntity is IDiagramElementWithEntity newElement && !string.IsNullOrEmpty(newElement.EntityId))
             {
                 var elementWithEntity = this.GetDiagramElements<IDiagramElementWithEntity>(this, false);
-                if (elementWithEntity.Any(item => item.EntityId.Equals(newElement.EntityId)))
+                if (elementWithEntity.Any(item => newElement.EntityId.Equals(item.EntityId)))
                 {
                     return false;
                 }
@@ -497,7 +497,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.DiagramEle
                 {
                     if (o != null)
                     {
-                        if (selectableOnly && o.CanSelect() && o.ContainsPoint(p))
+                        if ((!selectableOnly || o.CanSelect()) && o.ContainsPoint(p))
                         {
                             collection.Add(o);
                             if (collection.Count >= max)
