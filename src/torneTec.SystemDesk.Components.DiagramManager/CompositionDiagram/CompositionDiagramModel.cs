@@ -155,10 +155,13 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 
         public SwComponentPrototypeViewModel AddSwComponentPrototypeWithApplicationSwComponentTypeReference(Point position)
         {
-            ISwComponentPrototype swComponentPrototype =
-                CompositionSwComponentTypeExtension.AddNewApplicationSwComponentType(
-                    graphicalCompositionDiagram.Composition);
-            return AddSwComponentPrototype(swComponentPrototype, position);
+            using (UserTransactionManager.CreateTransaction(UserTransactionManagerExtensions.GenerateTransactionName("AddSwComponentPrototypeWithApplicationSwComponentTypeReference"), GraphicalUndoRedoManagerTransactionManager.CreateTransactionName(Resource.AddSwComponentPrototypeWithSwComponentTypeReferenceTransaction, GetDiagram()), UserTransactionType.Standard, false, false))
+            {
+                ISwComponentPrototype swComponentPrototype =
+                    CompositionSwComponentTypeExtension.AddNewApplicationSwComponentType(
+                        graphicalCompositionDiagram.Composition);
+                return AddSwComponentPrototype(swComponentPrototype, position);
+            }
         }
 
         public SwComponentPrototypeViewModel AddSwComponentPrototypeWithComplexDeviceDriverSwComponentTypeReference(Point position)
