@@ -645,6 +645,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Tool
                     }
 
                     route.SetPoint(index, newPoint);
+                    this.HandleIndex = index;
                 }
             }
             else
