@@ -1388,7 +1388,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram.Diagram
 
                     GoObject pickedObject = PickObject(true, true, position, true);
 
-                    if (pickedObject != null && pickedObject is Boundary == false)
+                    if (pickedObject != null && pickedObject is Boundary == false && pickedObject is GoGrid == false)
                     {
                         var diagramBaseNodePPort = pickedObject as DiagramBaseNode;
                         if (diagramBaseNodePPort != null)

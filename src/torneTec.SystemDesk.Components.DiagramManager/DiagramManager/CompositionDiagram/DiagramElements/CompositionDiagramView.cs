@@ -178,7 +178,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Diagr
           break;
         case ToolboxItemType.TextNote:
           pickedObject = PickObject(true, true, position, true);
-          if ((pickedObject != null) && !(pickedObject is Boundary)) {
+          if ((pickedObject != null) && !(pickedObject is Boundary) && !(pickedObject is GoGrid)) {
             if ((pickedObject as DiagramBaseNode) != null) {
               ((DiagramBaseNode)pickedObject).AddNewNoticeTextNode(position);
             }
@@ -270,6 +270,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Diagr
         this.CompositionDiagram.PropertyChanged -= PropertyChangedEventHandler;
         this.CompositionDiagram.NotifyDeleted -= DiagramDeletedEventHandler;
         if (this.CompositionDiagram.Composition != null) {
+          CompositionDiagram.Composition.CompositionDiagrams.CollectionChanged -= CompositionDiagrams_CollectionChanged;
           this.CompositionDiagram.Composition.NotifyDeleted -= NotifyParentDeletedEventHandler;
           ListChangedEventHelper.DeleteCompositionListChangedEventHandler(this.CompositionDiagram.Composition, Connections_ListChanged);
         }
