@@ -462,7 +462,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ViewModels
         #region ICloneable
         public override object Clone()
         {
-            BoundaryViewModel returnValue = new BoundaryViewModel(this.model, null) { Text = text, Color = color };
+            BoundaryViewModel returnValue = new BoundaryViewModel(this.model, null) { Text = text, Value = text, Color = color, Stroke = stroke, StrokeThickness = strokeThickness, BorderStyle = borderStyle, ForegroundColor = foregroundColor, FontFamily = fontFamily, FontSize = fontSize, FontStyle = fontStyle, Width = Width, Height = Height, IsVisible = isVisible };
             return returnValue;
         }
 
