@@ -387,6 +387,10 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Diagr
                 if (EnableCutGuiCommand(selectedDiagramElements))
                 {
                     CopyElementsToClipboard(selectedDiagramElements);
+                    if (!copyToClipboardSucceeded)
+                    {
+                        return;
+                    }
 
                     foreach (IDiagramElement diagramElement in selectedDiagramElements.ToArray())
                     {
@@ -442,10 +446,16 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Diagr
         }
         
         /// <summary>
+        /// 'true' if the last call of CopyElementsToClipboard put the elements into the clipboard.
+        /// </summary>
+        private bool copyToClipboardSucceeded;
+
+        /// <summary>
         /// Copies elements of current diagram to clipboard.
         /// </summary>
         private void CopyElementsToClipboard(List<IDiagramElement> elements)
         {
+            copyToClipboardSucceeded = false;
             if (CheckSelectionNotEmpty(elements))
             {
                 try
@@ -492,6 +502,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Diagr
                         // To create gui commands for pasting the content like paste as copy and so forth and
                         // for the validation manager to keep the entities which are copied
                         diagramManagerPart.RpProjectManager.SetClipboardData(listOfEntities);
+                        copyToClipboardSucceeded = true;
                     }
                 }
                 catch (Exception)
