@@ -181,7 +181,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Diagr
                                         !outerPort.SdId.ToString().Equals(port.SdId.ToString()))
                                         continue;
 
-                                    innerPortOfDelegationPort = Doc.GetDiagramElements<DiagramBasePort>(Doc, true, outerPort.SdId.ToString());
+                                    innerPortOfDelegationPort = Doc.GetDiagramElements<DiagramBasePort>(Doc, true, targetPort.SdId.ToString());
                                     break;
                                 }
                                 if (delegationSwConnector.InnerPortIref.Value is IRPortInCompositionInstanceRef)
@@ -191,7 +191,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Diagr
                                     if (!targetPort.SdId.ToString().Equals(port.SdId.ToString()) && !outerPort.SdId.ToString().Equals(port.SdId.ToString()))
                                         continue;
 
-                                    innerPortOfDelegationPort = Doc.GetDiagramElements<DiagramBasePort>(Doc, true, outerPort.SdId.ToString());
+                                    innerPortOfDelegationPort = Doc.GetDiagramElements<DiagramBasePort>(Doc, true, targetPort.SdId.ToString());
                                     break;
                                 }
                             }
