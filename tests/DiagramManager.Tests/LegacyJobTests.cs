@@ -9,6 +9,7 @@ using System.Xml.Linq;
 using legacy::torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.DiagramElements;
 using legacy::torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.DiagramElements;
 using legacy::torneTec.SystemDesk.Components.DiagramManager.Dialogs;
+using torneTec.SystemDesk.ComponentFoundation.Legacy;
 using torneTec.SystemDesk.Components.DiagramManager.Properties;
 using Northwoods.Go;
 using torneTec.SystemDesk.Entities.Diagrams;
@@ -389,6 +390,21 @@ namespace DiagramManager.Tests
                     CompositionDiagramSettings.Default.ConnectionRouting_PlaceConnectionsTogether = before;
                     CompositionDiagramSettings.Default.Save();
                 }
+            }
+        }
+
+        [Fact]
+        public void AnExistingDelegatedPortIsPlacedBesideItsInnerPort()
+        {
+            using (var host = new LegacyHost())
+            {
+                var view = host.OpenCompositionDiagram((host.Sender, 200, 100));
+                IDiagramManager diagramManager = host.Part;
+                var inner = view.Doc.GetDiagramElements<DiagramBasePort>(view.Doc, true).Single(p => p.Entity == host.SenderOut);
+
+                var outer = (DelegationPortInCompositionDiagram)diagramManager.AddGraphicalElement(view.CompositionDiagram, host.OuterOut).Value;
+
+                Assert.InRange(Math.Abs(outer.Position.X - inner.Position.X) + Math.Abs(outer.Position.Y - inner.Position.Y), 1f, 100f);
             }
         }
     }
