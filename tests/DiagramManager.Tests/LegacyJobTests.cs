@@ -78,6 +78,23 @@ namespace DiagramManager.Tests
         }
 
         [Fact]
+        public void FindPortsSearchesACompositionWhoseDelegationConnectorLostItsOuterPort()
+        {
+            using (var host = new LegacyHost())
+            {
+                host.Composition.Connectors.OfType<IDelegationSwConnector>().Single().OuterPortRef.Set(null);
+                host.OpenCompositionDiagram((host.Sender, 50, 100), (host.Receiver, 350, 100));
+                host.Invoke("FindPortsGuiCommand");
+                var form = LegacyHost.OpenForm<FindPortsForm>();
+                LegacyHost.ControlOf<CheckBox>(form, "unconnectedPorts_checkBox").Checked = true;
+                LegacyHost.ControlOf<Button>(form, "find_button").PerformClick();
+
+                var tree = LegacyHost.ControlOf<TreeView>(form, "findPorts_treeView");
+                Assert.Equal(new[] { host.OuterOut, host.OuterIn, host.OuterSpare }, tree.Nodes.Cast<TreeNode>().Select(n => n.Tag));
+            }
+        }
+
+        [Fact]
         public void FindElementsWithoutDiagramListsTheComponentsNoDiagramShows()
         {
             using (var host = new LegacyHost())
@@ -117,6 +134,31 @@ namespace DiagramManager.Tests
 
                 Assert.Equal(Color.Orange.ToArgb(), node.Figure.BrushColor.ToArgb());
                 Assert.NotEqual(Color.Orange.ToArgb(), LegacyHost.NodeOf(view, host.Receiver).Figure.BrushColor.ToArgb());
+            }
+        }
+
+        [Fact]
+        public void CancelInTheElementAppearanceFormTakesBackTheAppliedLabelPosition()
+        {
+            using (var host = new LegacyHost())
+            {
+                var view = host.OpenCompositionDiagram((host.Sender, 50, 100), (host.Receiver, 350, 100));
+                var node = LegacyHost.NodeOf(view, host.Sender);
+                var before = node.LabelAlignment;
+                view.Selection.Select(node);
+
+                using (var form = new ElementAppearanceForm())
+                {
+                    form.SelectedElement = view.Selection.Primary;
+                    form.Show();
+                    var labelPosition = LegacyHost.ControlOf<ComboBox>(form, "labelPosition_ComboBox");
+                    labelPosition.SelectedIndex = labelPosition.SelectedIndex == 3 ? 4 : 3;
+                    LegacyHost.ControlOf<Button>(form, "apply_Button").PerformClick();
+                    Assert.NotEqual(before, node.LabelAlignment);
+                    LegacyHost.ControlOf<Button>(form, "cancel_Button").PerformClick();
+                }
+
+                Assert.Equal(before, node.LabelAlignment);
             }
         }
 
