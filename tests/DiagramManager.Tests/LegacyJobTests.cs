@@ -9,6 +9,7 @@ using System.Xml.Linq;
 using legacy::torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.DiagramElements;
 using legacy::torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.DiagramElements;
 using legacy::torneTec.SystemDesk.Components.DiagramManager.Dialogs;
+using torneTec.SystemDesk.ComponentFoundation.Legacy;
 using torneTec.SystemDesk.Components.DiagramManager.Properties;
 using Northwoods.Go;
 using torneTec.SystemDesk.Entities.Diagrams;
@@ -77,6 +78,23 @@ namespace DiagramManager.Tests
         }
 
         [Fact]
+        public void FindPortsSearchesACompositionWhoseDelegationConnectorLostItsOuterPort()
+        {
+            using (var host = new LegacyHost())
+            {
+                host.Composition.Connectors.OfType<IDelegationSwConnector>().Single().OuterPortRef.Set(null);
+                host.OpenCompositionDiagram((host.Sender, 50, 100), (host.Receiver, 350, 100));
+                host.Invoke("FindPortsGuiCommand");
+                var form = LegacyHost.OpenForm<FindPortsForm>();
+                LegacyHost.ControlOf<CheckBox>(form, "unconnectedPorts_checkBox").Checked = true;
+                LegacyHost.ControlOf<Button>(form, "find_button").PerformClick();
+
+                var tree = LegacyHost.ControlOf<TreeView>(form, "findPorts_treeView");
+                Assert.Equal(new[] { host.OuterOut, host.OuterIn, host.OuterSpare }, tree.Nodes.Cast<TreeNode>().Select(n => n.Tag));
+            }
+        }
+
+        [Fact]
         public void FindElementsWithoutDiagramListsTheComponentsNoDiagramShows()
         {
             using (var host = new LegacyHost())
@@ -116,6 +134,31 @@ namespace DiagramManager.Tests
 
                 Assert.Equal(Color.Orange.ToArgb(), node.Figure.BrushColor.ToArgb());
                 Assert.NotEqual(Color.Orange.ToArgb(), LegacyHost.NodeOf(view, host.Receiver).Figure.BrushColor.ToArgb());
+            }
+        }
+
+        [Fact]
+        public void CancelInTheElementAppearanceFormTakesBackTheAppliedLabelPosition()
+        {
+            using (var host = new LegacyHost())
+            {
+                var view = host.OpenCompositionDiagram((host.Sender, 50, 100), (host.Receiver, 350, 100));
+                var node = LegacyHost.NodeOf(view, host.Sender);
+                var before = node.LabelAlignment;
+                view.Selection.Select(node);
+
+                using (var form = new ElementAppearanceForm())
+                {
+                    form.SelectedElement = view.Selection.Primary;
+                    form.Show();
+                    var labelPosition = LegacyHost.ControlOf<ComboBox>(form, "labelPosition_ComboBox");
+                    labelPosition.SelectedIndex = labelPosition.SelectedIndex == 3 ? 4 : 3;
+                    LegacyHost.ControlOf<Button>(form, "apply_Button").PerformClick();
+                    Assert.NotEqual(before, node.LabelAlignment);
+                    LegacyHost.ControlOf<Button>(form, "cancel_Button").PerformClick();
+                }
+
+                Assert.Equal(before, node.LabelAlignment);
             }
         }
 
@@ -389,6 +432,21 @@ namespace DiagramManager.Tests
                     CompositionDiagramSettings.Default.ConnectionRouting_PlaceConnectionsTogether = before;
                     CompositionDiagramSettings.Default.Save();
                 }
+            }
+        }
+
+        [Fact]
+        public void AnExistingDelegatedPortIsPlacedBesideItsInnerPort()
+        {
+            using (var host = new LegacyHost())
+            {
+                var view = host.OpenCompositionDiagram((host.Sender, 200, 100));
+                IDiagramManager diagramManager = host.Part;
+                var inner = view.Doc.GetDiagramElements<DiagramBasePort>(view.Doc, true).Single(p => p.Entity == host.SenderOut);
+
+                var outer = (DelegationPortInCompositionDiagram)diagramManager.AddGraphicalElement(view.CompositionDiagram, host.OuterOut).Value;
+
+                Assert.InRange(Math.Abs(outer.Position.X - inner.Position.X) + Math.Abs(outer.Position.Y - inner.Position.Y), 1f, 100f);
             }
         }
     }

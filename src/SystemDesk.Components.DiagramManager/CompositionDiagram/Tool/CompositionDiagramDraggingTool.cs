@@ -315,7 +315,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Tool
                             }
                         }
 
-                        return node.Id == null || (node.Id != null && !node.Id.Equals("PrintGrid"));
+                        return node != null && (node.Id == null || (node.Id != null && !node.Id.Equals("PrintGrid")));
                     },
                 SearchLayers.Nodes);
 
@@ -559,7 +559,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Tool
             var node = Part.FindAncestor<Node>(element);
 
             // Disabling of drag and drop on component level which is meant to prevent the dragging of component ports.
-            if (element != null)
+            if (node != null)
             {
                 var portId = Node.GetPortId(element);
 

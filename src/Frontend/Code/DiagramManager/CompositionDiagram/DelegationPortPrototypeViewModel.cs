@@ -1060,7 +1060,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 
         public bool CanAddNvDataInterface()
         {
-            return this.PortPrototype.CheckSetNewTriggerInterface() && Model.MayEdit(this.PortPrototype);
+            return this.PortPrototype.CheckSetNewNvDataInterface() && Model.MayEdit(this.PortPrototype);
         }
 
         public bool CanAddParameterInterface()
@@ -1559,6 +1559,8 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
             return result;
         }
 
+        private torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.PortInterface.IPortInterface registeredPortInterface;
+
         public void RegisterPortInterfaceEvents()
         {
             this.UnregisterPortInterfaceEvents();
@@ -1568,11 +1570,17 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
             if (portInterface != null)
             {
                 portInterface.IsService.PropertyChanged += this.IsServicePropertyChanged;
+                this.registeredPortInterface = portInterface;
             }
         }
 
         public void UnregisterPortInterfaceEvents()
         {
+            if (this.registeredPortInterface != null)
+            {
+                this.registeredPortInterface.IsService.PropertyChanged -= this.IsServicePropertyChanged;
+                this.registeredPortInterface = null;
+            }
             if (this.PortPrototype.CheckIsAlive())
             {
                 var portInterface = this.PortPrototype.GetInterface();
