@@ -101,11 +101,11 @@ internal class AssemblyPortPrototypeViewModel : INotifyPropertyChanged, ICleanup
         {
             using (var _ = UserTransactionManager.CreateTransaction(UserTransactionManagerExtensions.GenerateTransactionName("TargetDescription"), GraphicalUndoRedoManagerTransactionManager.CreateTransactionName(Resource.GetDescriptionTransaction, SwComponentPrototypeViewModel.Model.GetDiagram())))
             {
-                var num = 0;
+                var listedCount = 0;
                 var stringBuilder = new StringBuilder();
                 foreach (var GetLocalSwConnectorElement in GetLocalSwConnectorElements())
                 {
-                    if (num > 4)
+                    if (listedCount > 4)
                     {
                         stringBuilder.Append(Environment.NewLine + "- ...");
                         break;
@@ -123,7 +123,7 @@ internal class AssemblyPortPrototypeViewModel : INotifyPropertyChanged, ICleanup
                     {
                         stringBuilder.Append(Environment.NewLine + "- " + graphicalPortPrototypeViewModel.EditorName);
                     }
-                    num++;
+                    listedCount++;
                 }
                 return stringBuilder.ToString();
             }
@@ -135,7 +135,7 @@ internal class AssemblyPortPrototypeViewModel : INotifyPropertyChanged, ICleanup
         {
             using (var _ = UserTransactionManager.CreateTransaction(UserTransactionManagerExtensions.GenerateTransactionName("InterfaceElementsDescription"), GraphicalUndoRedoManagerTransactionManager.CreateTransactionName(Resource.GetDescriptionTransaction, SwComponentPrototypeViewModel.Model.GetDiagram())))
             {
-                var num = 0;
+                var listedCount = 0;
                 var stringBuilder = new StringBuilder();
                 var portInterface = PortPrototype.GetInterface();
                 if (PortPrototype.IsPortInterfaceResolveable() && portInterface != null)
@@ -145,7 +145,7 @@ internal class AssemblyPortPrototypeViewModel : INotifyPropertyChanged, ICleanup
                     {
                         foreach (var iidentifiable in list)
                         {
-                            if (num > 4)
+                            if (listedCount > 4)
                             {
                                 stringBuilder.Append(Environment.NewLine + "- ...");
                                 break;
@@ -158,7 +158,7 @@ internal class AssemblyPortPrototypeViewModel : INotifyPropertyChanged, ICleanup
                             {
                                 stringBuilder.Append(Environment.NewLine + "- " + iidentifiable.ShortName.Value);
                             }
-                            num++;
+                            listedCount++;
                         }
                     }
                 }
@@ -688,8 +688,8 @@ internal class AssemblyPortPrototypeViewModel : INotifyPropertyChanged, ICleanup
     {
         if (CollapsedPortVisibility == Visibility.Visible)
         {
-            var flag = GetLocalSwConnectorElements().Any(x => x.FromPortPrototypeViewModel is DelegationPortPrototypeViewModel || x.ToPortPrototypeViewModel is DelegationPortPrototypeViewModel);
-            if (!flag)
+            var connectedToDelegationPort = GetLocalSwConnectorElements().Any(x => x.FromPortPrototypeViewModel is DelegationPortPrototypeViewModel || x.ToPortPrototypeViewModel is DelegationPortPrototypeViewModel);
+            if (!connectedToDelegationPort)
             {
                 CollapsedPortVisibility = Visibility.Hidden;
             }
@@ -1147,25 +1147,25 @@ internal class AssemblyPortPrototypeViewModel : INotifyPropertyChanged, ICleanup
                 return;
             }
             var rect = new Rect(SwComponentPrototypeViewModel.Location.X, SwComponentPrototypeViewModel.Location.Y, SwComponentPrototypeViewModel.Width, SwComponentPrototypeViewModel.Height);
-            var num1 = localPortPrototype.AbsolutePosition.Y - rect.Top - 15.0;
-            var num2 = rect.Bottom - 15.0 - localPortPrototype.AbsolutePosition.Y;
-            var num3 = localPortPrototype.AbsolutePosition.X - rect.Left - 15.0;
-            var num4 = rect.Right - localPortPrototype.AbsolutePosition.X - 15.0;
-            if (num3 < num1 && num3 < num2 && num3 < num4)
+            var distanceToTop = localPortPrototype.AbsolutePosition.Y - rect.Top - 15.0;
+            var distanceToBottom = rect.Bottom - 15.0 - localPortPrototype.AbsolutePosition.Y;
+            var distanceToLeft = localPortPrototype.AbsolutePosition.X - rect.Left - 15.0;
+            var distanceToRight = rect.Right - localPortPrototype.AbsolutePosition.X - 15.0;
+            if (distanceToLeft < distanceToTop && distanceToLeft < distanceToBottom && distanceToLeft < distanceToRight)
             {
-                PushToLeftSide((int)num1, updatePortLayout);
+                PushToLeftSide((int)distanceToTop, updatePortLayout);
             }
-            else if (num4 < num1 && num4 < num2 && num4 < num3)
+            else if (distanceToRight < distanceToTop && distanceToRight < distanceToBottom && distanceToRight < distanceToLeft)
             {
-                PushToRightSide((int)num1, updatePortLayout);
+                PushToRightSide((int)distanceToTop, updatePortLayout);
             }
-            else if (num2 < num1 && num2 < num4 && num2 < num3)
+            else if (distanceToBottom < distanceToTop && distanceToBottom < distanceToRight && distanceToBottom < distanceToLeft)
             {
-                PushToBottomSide((int)num3, updatePortLayout);
+                PushToBottomSide((int)distanceToLeft, updatePortLayout);
             }
-            else if (num1 < num4 && num1 < num2 && num1 < num3)
+            else if (distanceToTop < distanceToRight && distanceToTop < distanceToBottom && distanceToTop < distanceToLeft)
             {
-                PushToTopSide((int)num4, updatePortLayout);
+                PushToTopSide((int)distanceToRight, updatePortLayout);
             }
         }
     }

@@ -58,9 +58,9 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
                             portsBySdId.TryAdd(assemblyPortPrototypeViewModel.SdId, assemblyPortPrototypeViewModel);
                             portsByShortName.TryAdd(((IReferrable)assemblyPortPrototypeViewModel.PortPrototype).ShortName.Value, assemblyPortPrototypeViewModel);
                         }
-                        foreach (XElement item2 in item.Elements("PortPrototype"))
+                        foreach (XElement portPrototypeElement in item.Elements("PortPrototype"))
                         {
-                            swComponentPrototypeViewModel.LoadFromXElement(item2, portsBySdId, portsByShortName);
+                            swComponentPrototypeViewModel.LoadFromXElement(portPrototypeElement, portsBySdId, portsByShortName);
                         }
                         swComponentPrototypeViewModel.DoUpdatePortLayout();
                         swComponentPrototypeViewModel.Height = XHelper.Read("Height", item, 0);
@@ -87,47 +87,47 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
                     }
                 }
             }
-            foreach (XElement item3 in e.Elements("Element"))
+            foreach (XElement otherElement in e.Elements("Element"))
             {
-                string otherElementType = XHelper.Read("ElementType", item3, string.Empty);
+                string otherElementType = XHelper.Read("ElementType", otherElement, string.Empty);
                 if (otherElementType.Equals("DiagramText", StringComparison.InvariantCultureIgnoreCase))
                 {
-                    DiagramTextViewModel diagramTextViewModel = AddDiagramText(new Point(XHelper.Read("X", item3, 0.0), XHelper.Read("Y", item3, 0.0)));
+                    DiagramTextViewModel diagramTextViewModel = AddDiagramText(new Point(XHelper.Read("X", otherElement, 0.0), XHelper.Read("Y", otherElement, 0.0)));
                     if (diagramTextViewModel != null)
                     {
-                        diagramTextViewModel.SdId = XHelper.Read("Id", item3, Guid.NewGuid().ToString());
-                        diagramTextViewModel.Height = XHelper.Read("Height", item3, 0);
-                        diagramTextViewModel.Width = XHelper.Read("Width", item3, 0);
-                        diagramTextViewModel.StrokeThickness = XHelper.Read("BorderThickness", item3, 0);
-                        diagramTextViewModel.Color = new SolidColorBrush(torneTec.SystemDesk.Components.DiagramManager.ExtensionMethods.General.ColorExtensionMethods.FromHex(XHelper.Read("BackgroundColor", item3, string.Empty)));
-                        diagramTextViewModel.Stroke = new SolidColorBrush(torneTec.SystemDesk.Components.DiagramManager.ExtensionMethods.General.ColorExtensionMethods.FromHex(XHelper.Read("BorderColor", item3, string.Empty)));
+                        diagramTextViewModel.SdId = XHelper.Read("Id", otherElement, Guid.NewGuid().ToString());
+                        diagramTextViewModel.Height = XHelper.Read("Height", otherElement, 0);
+                        diagramTextViewModel.Width = XHelper.Read("Width", otherElement, 0);
+                        diagramTextViewModel.StrokeThickness = XHelper.Read("BorderThickness", otherElement, 0);
+                        diagramTextViewModel.Color = new SolidColorBrush(torneTec.SystemDesk.Components.DiagramManager.ExtensionMethods.General.ColorExtensionMethods.FromHex(XHelper.Read("BackgroundColor", otherElement, string.Empty)));
+                        diagramTextViewModel.Stroke = new SolidColorBrush(torneTec.SystemDesk.Components.DiagramManager.ExtensionMethods.General.ColorExtensionMethods.FromHex(XHelper.Read("BorderColor", otherElement, string.Empty)));
                         if (string.IsNullOrEmpty(XHelper.Read("Version", e, string.Empty)))
                         {
-                            diagramTextViewModel.Value = XHelper.Read("Text", item3, string.Empty).ConvertToRtf(XHelper.Read("FontSize", item3, 12.0), XHelper.Read("FontFamily", item3, "Microsoft Sans Serif"));
+                            diagramTextViewModel.Value = XHelper.Read("Text", otherElement, string.Empty).ConvertToRtf(XHelper.Read("FontSize", otherElement, 12.0), XHelper.Read("FontFamily", otherElement, "Microsoft Sans Serif"));
                         }
                         else
                         {
-                            diagramTextViewModel.Value = XHelper.Read("Text", item3, string.Empty);
+                            diagramTextViewModel.Value = XHelper.Read("Text", otherElement, string.Empty);
                         }
-                        diagramTextViewModel.ZIndex = XHelper.Read("ZIndex", item3, 0);
-                        diagramTextViewModel.IsVisible = (XHelper.Read("Visible", item3, true) ? Visibility.Visible : Visibility.Collapsed);
+                        diagramTextViewModel.ZIndex = XHelper.Read("ZIndex", otherElement, 0);
+                        diagramTextViewModel.IsVisible = (XHelper.Read("Visible", otherElement, true) ? Visibility.Visible : Visibility.Collapsed);
                     }
                 }
                 else if (otherElementType.Equals("FreeTextNotice", StringComparison.InvariantCultureIgnoreCase))
                 {
-                    IDependingFreeTextNoticeElement dependingFreeTextNoticeElement = base.FindNodeByKey(XHelper.Read("ReferencingElementId", item3, string.Empty)) as IDependingFreeTextNoticeElement ?? base.NodesSource.OfType<IDependingFreeTextNoticeElement>().FirstOrDefault(delegate (IDependingFreeTextNoticeElement x)
+                    IDependingFreeTextNoticeElement dependingFreeTextNoticeElement = base.FindNodeByKey(XHelper.Read("ReferencingElementId", otherElement, string.Empty)) as IDependingFreeTextNoticeElement ?? base.NodesSource.OfType<IDependingFreeTextNoticeElement>().FirstOrDefault(delegate (IDependingFreeTextNoticeElement x)
                     {
-                        return x.Name.Equals(XHelper.Read("ReferencingElementName", item3, string.Empty), StringComparison.InvariantCultureIgnoreCase);
+                        return x.Name.Equals(XHelper.Read("ReferencingElementName", otherElement, string.Empty), StringComparison.InvariantCultureIgnoreCase);
                     });
                     AssemblyPortPrototypeViewModel referencedPort = null;
-                    if (!string.IsNullOrEmpty(XHelper.Read("ReferencingPortElementId", item3, string.Empty)) && dependingFreeTextNoticeElement != null)
+                    if (!string.IsNullOrEmpty(XHelper.Read("ReferencingPortElementId", otherElement, string.Empty)) && dependingFreeTextNoticeElement != null)
                     {
                         if (dependingFreeTextNoticeElement is SwComponentPrototypeViewModel swComponentPrototypeViewModel2)
                         {
                             AssemblyPortPrototypeViewModel[] portsById = swComponentPrototypeViewModel2.IterateAllPortPrototypes().ToArray();
                             foreach (AssemblyPortPrototypeViewModel portById in portsById)
                             {
-                                if (portById.SdId.Equals(XHelper.Read("ReferencingPortElementId", item3, string.Empty), StringComparison.InvariantCultureIgnoreCase))
+                                if (portById.SdId.Equals(XHelper.Read("ReferencingPortElementId", otherElement, string.Empty), StringComparison.InvariantCultureIgnoreCase))
                                 {
                                     referencedPort = portById;
                                     break;
@@ -140,7 +140,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
                             AssemblyPortPrototypeViewModel[] portsByName = swComponentPrototypeViewModel3.IterateAllPortPrototypes().ToArray();
                             foreach (AssemblyPortPrototypeViewModel portByName in portsByName)
                             {
-                                if (portByName.Name.Equals(XHelper.Read("ReferencingPortElementName", item3, string.Empty), StringComparison.InvariantCultureIgnoreCase))
+                                if (portByName.Name.Equals(XHelper.Read("ReferencingPortElementName", otherElement, string.Empty), StringComparison.InvariantCultureIgnoreCase))
                                 {
                                     referencedPort = portByName;
                                     break;
@@ -152,7 +152,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
                     FreeTextNoticeViewModel freeTextNoticeViewModel;
                     if (dependingFreeTextNoticeElement == null)
                     {
-                        freeTextNoticeViewModel = AddFreeTextNotice(new Point(XHelper.Read("X", item3, 0.0), XHelper.Read("Y", item3, 0.0)));
+                        freeTextNoticeViewModel = AddFreeTextNotice(new Point(XHelper.Read("X", otherElement, 0.0), XHelper.Read("Y", otherElement, 0.0)));
                     }
                     else if (referencedPort == null)
                     {
@@ -167,47 +167,47 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
                     {
                         if (dependingFreeTextNoticeElement != null)
                         {
-                            freeTextNoticeViewModel.Location = new Point(XHelper.Read("X", item3, 0.0), XHelper.Read("Y", item3, 0.0));
+                            freeTextNoticeViewModel.Location = new Point(XHelper.Read("X", otherElement, 0.0), XHelper.Read("Y", otherElement, 0.0));
                         }
-                        freeTextNoticeViewModel.OriginalSdId = XHelper.Read("Id", item3, Guid.NewGuid().ToString());
-                        freeTextNoticeViewModel.Height = XHelper.Read("Height", item3, 0);
-                        freeTextNoticeViewModel.Width = XHelper.Read("Width", item3, 0);
-                        freeTextNoticeViewModel.StrokeThickness = XHelper.Read("BorderThickness", item3, 0);
-                        freeTextNoticeViewModel.Color = new SolidColorBrush(torneTec.SystemDesk.Components.DiagramManager.ExtensionMethods.General.ColorExtensionMethods.FromHex(XHelper.Read("BackgroundColor", item3, string.Empty)));
-                        freeTextNoticeViewModel.Stroke = new SolidColorBrush(torneTec.SystemDesk.Components.DiagramManager.ExtensionMethods.General.ColorExtensionMethods.FromHex(XHelper.Read("BorderColor", item3, string.Empty)));
+                        freeTextNoticeViewModel.OriginalSdId = XHelper.Read("Id", otherElement, Guid.NewGuid().ToString());
+                        freeTextNoticeViewModel.Height = XHelper.Read("Height", otherElement, 0);
+                        freeTextNoticeViewModel.Width = XHelper.Read("Width", otherElement, 0);
+                        freeTextNoticeViewModel.StrokeThickness = XHelper.Read("BorderThickness", otherElement, 0);
+                        freeTextNoticeViewModel.Color = new SolidColorBrush(torneTec.SystemDesk.Components.DiagramManager.ExtensionMethods.General.ColorExtensionMethods.FromHex(XHelper.Read("BackgroundColor", otherElement, string.Empty)));
+                        freeTextNoticeViewModel.Stroke = new SolidColorBrush(torneTec.SystemDesk.Components.DiagramManager.ExtensionMethods.General.ColorExtensionMethods.FromHex(XHelper.Read("BorderColor", otherElement, string.Empty)));
                         if (string.IsNullOrEmpty(XHelper.Read("Version", e, string.Empty)))
                         {
-                            freeTextNoticeViewModel.Value = XHelper.Read("Text", item3, string.Empty).ConvertToRtf(XHelper.Read("FontSize", item3, 12.0), XHelper.Read("FontFamily", item3, "Microsoft Sans Serif"));
+                            freeTextNoticeViewModel.Value = XHelper.Read("Text", otherElement, string.Empty).ConvertToRtf(XHelper.Read("FontSize", otherElement, 12.0), XHelper.Read("FontFamily", otherElement, "Microsoft Sans Serif"));
                         }
                         else
                         {
-                            freeTextNoticeViewModel.Value = XHelper.Read("Text", item3, string.Empty);
+                            freeTextNoticeViewModel.Value = XHelper.Read("Text", otherElement, string.Empty);
                         }
-                        freeTextNoticeViewModel.ZIndex = XHelper.Read("ZIndex", item3, 0);
-                        freeTextNoticeViewModel.IsVisible = (XHelper.Read("Visible", item3, true) ? Visibility.Visible : Visibility.Collapsed);
+                        freeTextNoticeViewModel.ZIndex = XHelper.Read("ZIndex", otherElement, 0);
+                        freeTextNoticeViewModel.IsVisible = (XHelper.Read("Visible", otherElement, true) ? Visibility.Visible : Visibility.Collapsed);
                     }
                 }
                 else if (otherElementType.Equals("DiagramNote", StringComparison.InvariantCultureIgnoreCase))
                 {
-                    DiagramNoteViewModel diagramNoteViewModel = AddDiagramNote(new Point(XHelper.Read("X", item3, 0.0), XHelper.Read("Y", item3, 0.0)));
+                    DiagramNoteViewModel diagramNoteViewModel = AddDiagramNote(new Point(XHelper.Read("X", otherElement, 0.0), XHelper.Read("Y", otherElement, 0.0)));
                     if (diagramNoteViewModel != null)
                     {
-                        diagramNoteViewModel.SdId = XHelper.Read("Id", item3, Guid.NewGuid().ToString());
-                        diagramNoteViewModel.Height = XHelper.Read("Height", item3, 0);
-                        diagramNoteViewModel.Width = XHelper.Read("Width", item3, 0);
-                        diagramNoteViewModel.CreationAutor = XHelper.Read("CreatedBy", item3, XHelper.Read("Autor", item3, string.Empty));
-                        diagramNoteViewModel.ModificationAutor = XHelper.Read("ModifiedBy", item3, XHelper.Read("Autor", item3, string.Empty));
-                        diagramNoteViewModel.CreatedDate = XHelper.Read("CreatedAt", item3, DateTime.Now.ToShortDateString());
-                        diagramNoteViewModel.LastModifiedDate = XHelper.Read("ModifiedAt", item3, DateTime.Now.ToShortDateString());
-                        diagramNoteViewModel.Name = XHelper.Read("Name", item3, string.Empty);
-                        diagramNoteViewModel.StrokeThickness = XHelper.Read("BorderThickness", item3, 0);
-                        diagramNoteViewModel.FontSize = (float)XHelper.Read("FontSize", item3, 0.0);
-                        diagramNoteViewModel.FontFamily = new FontFamily(XHelper.Read("FontFamily", item3, "Microsoft Sans Serif"));
-                        diagramNoteViewModel.Color = new SolidColorBrush(torneTec.SystemDesk.Components.DiagramManager.ExtensionMethods.General.ColorExtensionMethods.FromHex(XHelper.Read("BackgroundColor", item3, string.Empty)));
-                        diagramNoteViewModel.ForegroundColor = new SolidColorBrush(torneTec.SystemDesk.Components.DiagramManager.ExtensionMethods.General.ColorExtensionMethods.FromHex(XHelper.Read("FontColor", item3, string.Empty)));
-                        diagramNoteViewModel.Stroke = new SolidColorBrush(torneTec.SystemDesk.Components.DiagramManager.ExtensionMethods.General.ColorExtensionMethods.FromHex(XHelper.Read("BorderColor", item3, string.Empty)));
-                        diagramNoteViewModel.ZIndex = XHelper.Read("ZIndex", item3, 0);
-                        diagramNoteViewModel.IsVisible = (XHelper.Read("Visible", item3, true) ? Visibility.Visible : Visibility.Collapsed);
+                        diagramNoteViewModel.SdId = XHelper.Read("Id", otherElement, Guid.NewGuid().ToString());
+                        diagramNoteViewModel.Height = XHelper.Read("Height", otherElement, 0);
+                        diagramNoteViewModel.Width = XHelper.Read("Width", otherElement, 0);
+                        diagramNoteViewModel.CreationAutor = XHelper.Read("CreatedBy", otherElement, XHelper.Read("Autor", otherElement, string.Empty));
+                        diagramNoteViewModel.ModificationAutor = XHelper.Read("ModifiedBy", otherElement, XHelper.Read("Autor", otherElement, string.Empty));
+                        diagramNoteViewModel.CreatedDate = XHelper.Read("CreatedAt", otherElement, DateTime.Now.ToShortDateString());
+                        diagramNoteViewModel.LastModifiedDate = XHelper.Read("ModifiedAt", otherElement, DateTime.Now.ToShortDateString());
+                        diagramNoteViewModel.Name = XHelper.Read("Name", otherElement, string.Empty);
+                        diagramNoteViewModel.StrokeThickness = XHelper.Read("BorderThickness", otherElement, 0);
+                        diagramNoteViewModel.FontSize = (float)XHelper.Read("FontSize", otherElement, 0.0);
+                        diagramNoteViewModel.FontFamily = new FontFamily(XHelper.Read("FontFamily", otherElement, "Microsoft Sans Serif"));
+                        diagramNoteViewModel.Color = new SolidColorBrush(torneTec.SystemDesk.Components.DiagramManager.ExtensionMethods.General.ColorExtensionMethods.FromHex(XHelper.Read("BackgroundColor", otherElement, string.Empty)));
+                        diagramNoteViewModel.ForegroundColor = new SolidColorBrush(torneTec.SystemDesk.Components.DiagramManager.ExtensionMethods.General.ColorExtensionMethods.FromHex(XHelper.Read("FontColor", otherElement, string.Empty)));
+                        diagramNoteViewModel.Stroke = new SolidColorBrush(torneTec.SystemDesk.Components.DiagramManager.ExtensionMethods.General.ColorExtensionMethods.FromHex(XHelper.Read("BorderColor", otherElement, string.Empty)));
+                        diagramNoteViewModel.ZIndex = XHelper.Read("ZIndex", otherElement, 0);
+                        diagramNoteViewModel.IsVisible = (XHelper.Read("Visible", otherElement, true) ? Visibility.Visible : Visibility.Collapsed);
                     }
                 }
                 else
@@ -216,47 +216,47 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
                     {
                         continue;
                     }
-                    string sdId = XHelper.Read("Id", item3, Guid.NewGuid().ToString());
-                    BoundaryViewModel boundaryViewModel = AddBoundary(new Point(XHelper.Read("X", item3, 0.0), XHelper.Read("Y", item3, 0.0)), sdId);
+                    string sdId = XHelper.Read("Id", otherElement, Guid.NewGuid().ToString());
+                    BoundaryViewModel boundaryViewModel = AddBoundary(new Point(XHelper.Read("X", otherElement, 0.0), XHelper.Read("Y", otherElement, 0.0)), sdId);
                     if (boundaryViewModel != null)
                     {
-                        boundaryViewModel.Height = XHelper.Read("Height", item3, 0);
-                        boundaryViewModel.Width = XHelper.Read("Width", item3, 0);
-                        boundaryViewModel.StrokeThickness = XHelper.Read("BorderThickness", item3, 0);
-                        boundaryViewModel.FontSize = (float)XHelper.Read("FontSize", item3, 0.0);
-                        boundaryViewModel.FontFamily = new FontFamily(XHelper.Read("FontFamily", item3, "Microsoft Sans Serif"));
-                        boundaryViewModel.Color = new SolidColorBrush(torneTec.SystemDesk.Components.DiagramManager.ExtensionMethods.General.ColorExtensionMethods.FromHex(XHelper.Read("BackgroundColor", item3, string.Empty)));
-                        boundaryViewModel.ForegroundColor = new SolidColorBrush(torneTec.SystemDesk.Components.DiagramManager.ExtensionMethods.General.ColorExtensionMethods.FromHex(XHelper.Read("FontColor", item3, string.Empty)));
-                        boundaryViewModel.Stroke = new SolidColorBrush(torneTec.SystemDesk.Components.DiagramManager.ExtensionMethods.General.ColorExtensionMethods.FromHex(XHelper.Read("BorderColor", item3, string.Empty)));
-                        boundaryViewModel.Value = XHelper.Read("Name", item3, string.Empty);
-                        boundaryViewModel.BorderStyle = (BorderStyle)Enum.Parse(typeof(BorderStyle), XHelper.Read("BorderStyle", item3, string.Empty));
-                        boundaryViewModel.ZIndex = XHelper.Read("ZIndex", item3, 0);
-                        boundaryViewModel.IsVisible = (XHelper.Read("Visible", item3, true) ? Visibility.Visible : Visibility.Collapsed);
+                        boundaryViewModel.Height = XHelper.Read("Height", otherElement, 0);
+                        boundaryViewModel.Width = XHelper.Read("Width", otherElement, 0);
+                        boundaryViewModel.StrokeThickness = XHelper.Read("BorderThickness", otherElement, 0);
+                        boundaryViewModel.FontSize = (float)XHelper.Read("FontSize", otherElement, 0.0);
+                        boundaryViewModel.FontFamily = new FontFamily(XHelper.Read("FontFamily", otherElement, "Microsoft Sans Serif"));
+                        boundaryViewModel.Color = new SolidColorBrush(torneTec.SystemDesk.Components.DiagramManager.ExtensionMethods.General.ColorExtensionMethods.FromHex(XHelper.Read("BackgroundColor", otherElement, string.Empty)));
+                        boundaryViewModel.ForegroundColor = new SolidColorBrush(torneTec.SystemDesk.Components.DiagramManager.ExtensionMethods.General.ColorExtensionMethods.FromHex(XHelper.Read("FontColor", otherElement, string.Empty)));
+                        boundaryViewModel.Stroke = new SolidColorBrush(torneTec.SystemDesk.Components.DiagramManager.ExtensionMethods.General.ColorExtensionMethods.FromHex(XHelper.Read("BorderColor", otherElement, string.Empty)));
+                        boundaryViewModel.Value = XHelper.Read("Name", otherElement, string.Empty);
+                        boundaryViewModel.BorderStyle = (BorderStyle)Enum.Parse(typeof(BorderStyle), XHelper.Read("BorderStyle", otherElement, string.Empty));
+                        boundaryViewModel.ZIndex = XHelper.Read("ZIndex", otherElement, 0);
+                        boundaryViewModel.IsVisible = (XHelper.Read("Visible", otherElement, true) ? Visibility.Visible : Visibility.Collapsed);
                     }
                 }
             }
             ConcurrentDictionary<string, SwConnectorViewModel> connectorsBySdId = new ConcurrentDictionary<string, SwConnectorViewModel>();
             ConcurrentDictionary<string, SwConnectorViewModel> connectorsByUuid = new ConcurrentDictionary<string, SwConnectorViewModel>();
             ConcurrentDictionary<string, SwConnectorViewModel> connectorsByName = new ConcurrentDictionary<string, SwConnectorViewModel>();
-            foreach (SwConnectorViewModel item4 in base.LinksSource.OfType<SwConnectorViewModel>())
+            foreach (SwConnectorViewModel swConnectorViewModel in base.LinksSource.OfType<SwConnectorViewModel>())
             {
-                connectorsBySdId.TryAdd(item4.SdId, item4);
-                if (item4.Uuid != null)
+                connectorsBySdId.TryAdd(swConnectorViewModel.SdId, swConnectorViewModel);
+                if (swConnectorViewModel.Uuid != null)
                 {
-                    connectorsByUuid.TryAdd(item4.Uuid, item4);
+                    connectorsByUuid.TryAdd(swConnectorViewModel.Uuid, swConnectorViewModel);
                 }
 
-                connectorsByName.TryAdd(item4.Name, item4);
+                connectorsByName.TryAdd(swConnectorViewModel.Name, swConnectorViewModel);
             }
 
-            foreach (XElement item5 in e.Elements("Connection"))
+            foreach (XElement connectionElement in e.Elements("Connection"))
             {
-                string connectionType = XHelper.Read("ElementType", item5, string.Empty);
+                string connectionType = XHelper.Read("ElementType", connectionElement, string.Empty);
                 if (connectionType.Equals("SwConnector", StringComparison.InvariantCultureIgnoreCase))
                 {
-                    string connectorSdId = XHelper.Read("Id", item5, string.Empty);
-                    string connectorUuid = XHelper.Read("UUID", item5, string.Empty);
-                    string connectorName = XHelper.Read("Name", item5, string.Empty);
+                    string connectorSdId = XHelper.Read("Id", connectionElement, string.Empty);
+                    string connectorUuid = XHelper.Read("UUID", connectionElement, string.Empty);
+                    string connectorName = XHelper.Read("Name", connectionElement, string.Empty);
                     if (!connectorsBySdId.TryGetValue(connectorSdId, out var value) && !connectorsByUuid.TryGetValue(connectorUuid, out value))
                     {
                         connectorsByName.TryGetValue(connectorName, out value);
@@ -264,19 +264,19 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 
                     if (value != null)
                     {
-                        value.Thickness = XHelper.Read("Thickness", item5, 0);
-                        value.FillColor = new SolidColorBrush(torneTec.SystemDesk.Components.DiagramManager.ExtensionMethods.General.ColorExtensionMethods.FromHex(XHelper.Read("BackgroundColor", item5, string.Empty)));
-                        value.IsVisible = (XHelper.Read("Visible", item5, true) ? Visibility.Visible : Visibility.Collapsed);
-                        string text = XHelper.Read("SwConnectorRoutingKind", item5, string.Empty);
+                        value.Thickness = XHelper.Read("Thickness", connectionElement, 0);
+                        value.FillColor = new SolidColorBrush(torneTec.SystemDesk.Components.DiagramManager.ExtensionMethods.General.ColorExtensionMethods.FromHex(XHelper.Read("BackgroundColor", connectionElement, string.Empty)));
+                        value.IsVisible = (XHelper.Read("Visible", connectionElement, true) ? Visibility.Visible : Visibility.Collapsed);
+                        string text = XHelper.Read("SwConnectorRoutingKind", connectionElement, string.Empty);
                         if (text.Equals("AvoidsNodes", StringComparison.InvariantCultureIgnoreCase))
                         {
                             text = "AvoidNodes";
                         }
 
                         value.SwConnectorRoutingKind = (SwConnectorRoutingKind)Enum.Parse(typeof(SwConnectorRoutingKind), text);
-                        value.Adjusting = (LinkAdjusting)Enum.Parse(typeof(LinkAdjusting), XHelper.Read("Adjusting", item5, "None"));
+                        value.Adjusting = (LinkAdjusting)Enum.Parse(typeof(LinkAdjusting), XHelper.Read("Adjusting", connectionElement, "None"));
                         if (!string.IsNullOrEmpty(XHelper.Read("Version", e, string.Empty)))
-                            value.Points = XHelper.ToIEnumerableOfPoint(XHelper.Read("Points", item5, string.Empty)).ToList();
+                            value.Points = XHelper.ToIEnumerableOfPoint(XHelper.Read("Points", connectionElement, string.Empty)).ToList();
                     }
                 }
             }
