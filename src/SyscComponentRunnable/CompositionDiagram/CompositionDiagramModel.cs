@@ -301,12 +301,12 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 
                             if (newport is IPPortPrototype)
                             {
-                                IPPortPrototype newdespuerto = tocomp.GetSwComponentTypeFromPrototype().Ports.AddNewPPortPrototype(false);
-                                newdespuerto.SetUniqueName(newport.ShortName.Value);
-                                newdespuerto.TrySetInterface(newportmodel.PortPrototype.GetInterface(), false);
+                                IPPortPrototype newTargetPort = tocomp.GetSwComponentTypeFromPrototype().Ports.AddNewPPortPrototype(false);
+                                newTargetPort.SetUniqueName(newport.ShortName.Value);
+                                newTargetPort.TrySetInterface(newportmodel.PortPrototype.GetInterface(), false);
                                 // Create a delegation connection both from the component prototype (tocomp) and from the port model (newportmodel)
-                                IDelegationSwConnector sw = this.graphicalCompositionDiagram.Composition.AddNewDelegationConnection(newportmodel.PortPrototype, newdespuerto, tocomp.SwComponentPrototype);
-                                SwConnectorViewModel con = new SwConnectorViewModel(tocomp.SdId, newdespuerto.SdId.ToString(), newportmodel.SdId, newportmodel.SdId, sw, this);
+                                IDelegationSwConnector sw = this.graphicalCompositionDiagram.Composition.AddNewDelegationConnection(newportmodel.PortPrototype, newTargetPort, tocomp.SwComponentPrototype);
+                                SwConnectorViewModel con = new SwConnectorViewModel(tocomp.SdId, newTargetPort.SdId.ToString(), newportmodel.SdId, newportmodel.SdId, sw, this);
                                 con.UpdateCompatibilityInformation();
                                 newportmodel.IsConnected = true;
                                 AddLink(con);
@@ -326,12 +326,12 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 
                             if (newport is IRPortPrototype)
                             {
-                                IRPortPrototype newdestino = tocomp.GetSwComponentTypeFromPrototype().Ports.AddNewRPortPrototype(false);
-                                newdestino.SetUniqueName(newport.ShortName.Value);
-                                newdestino.TrySetInterface(newportmodel.PortPrototype.GetInterface(), false);
+                                IRPortPrototype newTargetPort = tocomp.GetSwComponentTypeFromPrototype().Ports.AddNewRPortPrototype(false);
+                                newTargetPort.SetUniqueName(newport.ShortName.Value);
+                                newTargetPort.TrySetInterface(newportmodel.PortPrototype.GetInterface(), false);
                                 // Create a delegation connection both from the component prototype (tocomp) and from the port model (newportmodel)
-                                IDelegationSwConnector sw = this.graphicalCompositionDiagram.Composition.AddNewDelegationConnection(newportmodel.PortPrototype, newdestino, tocomp.SwComponentPrototype);
-                                SwConnectorViewModel con = new SwConnectorViewModel(tocomp.SdId, newdestino.SdId.ToString(), newportmodel.SdId, newportmodel.SdId, sw, this);
+                                IDelegationSwConnector sw = this.graphicalCompositionDiagram.Composition.AddNewDelegationConnection(newportmodel.PortPrototype, newTargetPort, tocomp.SwComponentPrototype);
+                                SwConnectorViewModel con = new SwConnectorViewModel(tocomp.SdId, newTargetPort.SdId.ToString(), newportmodel.SdId, newportmodel.SdId, sw, this);
                                 con.UpdateCompatibilityInformation();
                                 newportmodel.IsConnected = true;
                                 AddLink(con);
@@ -351,12 +351,12 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 
                             if (newport is IPRPortPrototype)
                             {
-                                IPRPortPrototype newdestino = tocomp.GetSwComponentTypeFromPrototype().Ports.AddNewPRPortPrototype(false);
-                                newdestino.SetUniqueName(newport.ShortName.Value);
-                                newdestino.TrySetInterface(newportmodel.PortPrototype.GetInterface(), false);
+                                IPRPortPrototype newTargetPort = tocomp.GetSwComponentTypeFromPrototype().Ports.AddNewPRPortPrototype(false);
+                                newTargetPort.SetUniqueName(newport.ShortName.Value);
+                                newTargetPort.TrySetInterface(newportmodel.PortPrototype.GetInterface(), false);
                                 // Create a delegation connection both from the component prototype (tocomp) and from the port model (newportmodel)
-                                IDelegationSwConnector sw = this.graphicalCompositionDiagram.Composition.AddNewDelegationConnection(newportmodel.PortPrototype, newdestino, tocomp.SwComponentPrototype);
-                                SwConnectorViewModel con = new SwConnectorViewModel(tocomp.SdId, newdestino.SdId.ToString(), newportmodel.SdId, newportmodel.SdId, sw, this);
+                                IDelegationSwConnector sw = this.graphicalCompositionDiagram.Composition.AddNewDelegationConnection(newportmodel.PortPrototype, newTargetPort, tocomp.SwComponentPrototype);
+                                SwConnectorViewModel con = new SwConnectorViewModel(tocomp.SdId, newTargetPort.SdId.ToString(), newportmodel.SdId, newportmodel.SdId, sw, this);
                                 con.UpdateCompatibilityInformation();
                                 newportmodel.IsConnected = true;
                                 AddLink(con);

@@ -169,9 +169,9 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram {
                     }
                     else
                     {
-                        bool termAtModel = DragDropHelper.GetDomainElements(e.Data)
+                        bool onlyPortsOrPortInterfaces = DragDropHelper.GetDomainElements(e.Data)
                             .All(x => x is IPortInterface || x is IPortPrototype);
-                        if (termAtModel)
+                        if (onlyPortsOrPortInterfaces)
                         {
                             e.Effects = DragDropEffects.None;
                             e.Handled = true;
@@ -428,9 +428,9 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram {
                     }
                     else
                     {
-                        bool termAtModel = DragDropHelper.GetDomainElements(e.Data)
+                        bool onlyPortsOrPortInterfaces = DragDropHelper.GetDomainElements(e.Data)
                             .All(x => x is IPortInterface || x is IPortPrototype);
-                        if (termAtModel)
+                        if (onlyPortsOrPortInterfaces)
                         {
                             e.Effects = DragDropEffects.None;
                             e.Handled = true;

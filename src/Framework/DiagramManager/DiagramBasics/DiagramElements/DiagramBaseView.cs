@@ -1532,8 +1532,8 @@ namespace torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.DiagramEle
                 {
                     PointF pos = this.DocPosition;
                     this.DocScale *= 1.0f + ((float)evt.Delta / 2400.0f);
-                    PointF episo = this.ConvertViewToDoc(evt.ViewPoint);
-                    this.DocPosition = new PointF(pos.X + evt.DocPoint.X - episo.X, pos.Y + evt.DocPoint.Y - episo.Y);
+                    PointF zoomedDocPoint = this.ConvertViewToDoc(evt.ViewPoint);
+                    this.DocPosition = new PointF(pos.X + evt.DocPoint.X - zoomedDocPoint.X, pos.Y + evt.DocPoint.Y - zoomedDocPoint.Y);
                 }
                 else
                 {

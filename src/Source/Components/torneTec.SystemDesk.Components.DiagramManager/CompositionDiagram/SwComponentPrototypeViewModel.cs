@@ -1316,11 +1316,11 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
                     {
                         if (clipBoardData != null)
                         {
-                            var ditionary = clipBoardData.ToList();
-                            var count = ditionary.ToList().Count;
+                            var clipBoardEntries = clipBoardData.ToList();
+                            var count = clipBoardEntries.ToList().Count;
                             for (var i = 0; i < count; i++)
                             {
-                                var value = ditionary[i];
+                                var value = clipBoardEntries[i];
                                 if (value.Value is IPortPrototype port)
                                 {
                                     var newPort = this.GetSwComponentTypeFromPrototype().AddPortPrototypeCopy(port);

@@ -173,14 +173,14 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
             {
                 if (e.Delta > 0)
                 {
-                    var iScaleFacot = (int)(compositionDiagramView.Panel.Scale * 20);
-                    iScaleFacot += 2;
-                    compositionDiagramView.Panel.Scale = iScaleFacot / 20.0;
+                    var scaleFactor = (int)(compositionDiagramView.Panel.Scale * 20);
+                    scaleFactor += 2;
+                    compositionDiagramView.Panel.Scale = scaleFactor / 20.0;
                 }
                 else
                 {
-                    var iScaleFacot = (int)((compositionDiagramView.Panel.Scale - 0.02) * 20);
-                    compositionDiagramView.Panel.Scale = iScaleFacot / 20.0;
+                    var scaleFactor = (int)((compositionDiagramView.Panel.Scale - 0.02) * 20);
+                    compositionDiagramView.Panel.Scale = scaleFactor / 20.0;
                 }
                 e.Handled = true;
             }

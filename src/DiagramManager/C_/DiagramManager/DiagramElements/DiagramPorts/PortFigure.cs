@@ -748,27 +748,27 @@ namespace torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.Diagram
 
         private static PointF CalculateRotatedPoint(PortAlignmentInDiagram alignment, float originalX, float originalY)
         {
-            double angel = 0;
+            double angle = 0;
             switch (alignment)
             {
                 case PortAlignmentInDiagram.Left:
-                    angel = 0;
+                    angle = 0;
                     break;
                 case PortAlignmentInDiagram.Right:
-                    angel = System.Math.PI;
+                    angle = System.Math.PI;
                     break;
                 case PortAlignmentInDiagram.Top:
-                    angel = System.Math.PI / 2;
+                    angle = System.Math.PI / 2;
                     break;
                 case PortAlignmentInDiagram.Bottom:
-                    angel = 3 * (System.Math.PI / 2);
+                    angle = 3 * (System.Math.PI / 2);
                     break;
                 default:
                     break;
             }
 
-            float newX = ((float)System.Math.Cos(angel) * originalX) - ((float)System.Math.Sin(angel) * originalY);
-            float newY = ((float)System.Math.Sin(angel) * originalX) + ((float)System.Math.Cos(angel) * originalY);
+            float newX = ((float)System.Math.Cos(angle) * originalX) - ((float)System.Math.Sin(angle) * originalY);
+            float newY = ((float)System.Math.Sin(angle) * originalX) + ((float)System.Math.Cos(angle) * originalY);
             return new PointF(newX, newY);
         }
     }

@@ -61,23 +61,23 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram
                 {
                     foreach (IGraphicalAssemblyPortPrototypeViewModel selectedPort in this.componentDiagramView.SelectedPorts.Where(x => x.Side == PortPrototypeSidePosition.Top || x.Side == PortPrototypeSidePosition.Bottom).ToList())
                     {
-                        AssemblyPortPrototypeViewModelInComponentDiagram assemblyPorty =
+                        AssemblyPortPrototypeViewModelInComponentDiagram assemblyPort =
                                   selectedPort as AssemblyPortPrototypeViewModelInComponentDiagram;
-                        if (assemblyPorty != null)
+                        if (assemblyPort != null)
                         {
-                            if (assemblyPorty.Side == PortPrototypeSidePosition.Bottom)
+                            if (assemblyPort.Side == PortPrototypeSidePosition.Bottom)
                             {
-                                if (assemblyPorty.IsValidPosition(assemblyPorty.Position - movingOffSet))
+                                if (assemblyPort.IsValidPosition(assemblyPort.Position - movingOffSet))
                                 {
-                                    assemblyPorty.Position = assemblyPorty.Position - movingOffSet;
+                                    assemblyPort.Position = assemblyPort.Position - movingOffSet;
                                 }
                             }
 
                             else
                             {
-                                if (assemblyPorty.IsValidPosition(assemblyPorty.Position + movingOffSet))
+                                if (assemblyPort.IsValidPosition(assemblyPort.Position + movingOffSet))
                                 {
-                                    assemblyPorty.Position = assemblyPorty.Position + movingOffSet;
+                                    assemblyPort.Position = assemblyPort.Position + movingOffSet;
                                 }
                             }
                         }
@@ -113,23 +113,23 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram
                 {
                     foreach (IGraphicalAssemblyPortPrototypeViewModel selectedPort in this.componentDiagramView.SelectedPorts.Where(x => x.Side == PortPrototypeSidePosition.Top || x.Side == PortPrototypeSidePosition.Bottom).ToList())
                     {
-                        AssemblyPortPrototypeViewModelInComponentDiagram assemblyPorty =
+                        AssemblyPortPrototypeViewModelInComponentDiagram assemblyPort =
                                  selectedPort as AssemblyPortPrototypeViewModelInComponentDiagram;
-                        if (assemblyPorty != null)
+                        if (assemblyPort != null)
                         {
-                            if (assemblyPorty.Side == PortPrototypeSidePosition.Bottom)
+                            if (assemblyPort.Side == PortPrototypeSidePosition.Bottom)
                             {
-                                if (assemblyPorty.IsValidPosition(assemblyPorty.Position + movingOffSet))
+                                if (assemblyPort.IsValidPosition(assemblyPort.Position + movingOffSet))
                                 {
-                                    assemblyPorty.Position = assemblyPorty.Position + movingOffSet;
+                                    assemblyPort.Position = assemblyPort.Position + movingOffSet;
                                 }
                             }
                                 
                             else
                             {
-                                if (assemblyPorty.IsValidPosition(assemblyPorty.Position - movingOffSet))
+                                if (assemblyPort.IsValidPosition(assemblyPort.Position - movingOffSet))
                                 {                            
-                                    assemblyPorty.Position = assemblyPorty.Position - movingOffSet;
+                                    assemblyPort.Position = assemblyPort.Position - movingOffSet;
                                 }
                             }
                         }
@@ -167,13 +167,13 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram
                 {
                     foreach (IGraphicalAssemblyPortPrototypeViewModel selectedPort in this.componentDiagramView.SelectedPorts.Where(x => x.Side == PortPrototypeSidePosition.Left || x.Side == PortPrototypeSidePosition.Right).ToList())
                     {
-                        AssemblyPortPrototypeViewModelInComponentDiagram assemblyPorty =
+                        AssemblyPortPrototypeViewModelInComponentDiagram assemblyPort =
                                    selectedPort as AssemblyPortPrototypeViewModelInComponentDiagram;
-                        if (assemblyPorty != null)
+                        if (assemblyPort != null)
                         {
-                           if(assemblyPorty.IsValidPosition(assemblyPorty.Position - movingOffSet))
+                           if(assemblyPort.IsValidPosition(assemblyPort.Position - movingOffSet))
                             {
-                                assemblyPorty.Position = assemblyPorty.Position - movingOffSet;
+                                assemblyPort.Position = assemblyPort.Position - movingOffSet;
                             }
                         }
 
@@ -210,13 +210,13 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram
                 {
                     foreach (IGraphicalAssemblyPortPrototypeViewModel selectedPort in this.componentDiagramView.SelectedPorts.Where(x => x.Side == PortPrototypeSidePosition.Left || x.Side == PortPrototypeSidePosition.Right).ToList())
                     {
-                        AssemblyPortPrototypeViewModelInComponentDiagram assemblyPorty =
+                        AssemblyPortPrototypeViewModelInComponentDiagram assemblyPort =
                                    selectedPort as AssemblyPortPrototypeViewModelInComponentDiagram;
-                        if (assemblyPorty != null)
+                        if (assemblyPort != null)
                         {
-                            if (assemblyPorty.IsValidPosition(assemblyPorty.Position + movingOffSet))
+                            if (assemblyPort.IsValidPosition(assemblyPort.Position + movingOffSet))
                             {
-                                assemblyPorty.Position = assemblyPorty.Position + movingOffSet;
+                                assemblyPort.Position = assemblyPort.Position + movingOffSet;
                             }
                         }
 
