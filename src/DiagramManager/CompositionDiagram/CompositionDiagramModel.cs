@@ -472,7 +472,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
                     filename = filename.TrimEnd() + ".diagram";
                 }
                 IRawMessage submittedMessages = DiagramManagerMessages.ExportDiagramMessage(filename);
-                bool flag = false;
+                bool exportFailed = false;
                 try
                 {
                     string fname = filename;
@@ -498,14 +498,14 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
                 }
                 catch (Exception ex)
                 {
-                    flag = true;
+                    exportFailed = true;
                     submittedMessages.AddChild(DiagramManagerMessages.UnspecifiedErrorMessage(ex.Message));
                 }
                 if (showExportingRootMessage)
                 {
                     submittedMessages.Submit();
                 }
-                return !flag;
+                return !exportFailed;
             }
         }
 

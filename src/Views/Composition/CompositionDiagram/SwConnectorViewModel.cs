@@ -565,9 +565,9 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 
 			set
 			{
-				int num = thickness;
+				int oldThickness = thickness;
 				thickness = value;
-				RaisePropertyChanged(nameof(Thickness), num, value);
+				RaisePropertyChanged(nameof(Thickness), oldThickness, value);
 			}
 		}
 
