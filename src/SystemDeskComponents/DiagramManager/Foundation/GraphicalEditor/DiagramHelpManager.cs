@@ -11,118 +11,118 @@ namespace torneTec.SystemDesk.Components.DiagramManager
       switch (helpContextIdentifier)
       {
         case HelpContextIdentifier.ApperiancesDialog:
-          IHelpContext helpContext1 = HelpManager.CreateHelpContext(94, 200, 3);
-          if (helpContext1 == null)
+          IHelpContext appearancesDialogHelp = HelpManager.CreateHelpContext(94, 200, 3);
+          if (appearancesDialogHelp == null)
             break;
-          helpContext1.Show();
+          appearancesDialogHelp.Show();
           break;
         case HelpContextIdentifier.ComponentDiagram:
-          IHelpContext helpContext2 = HelpManager.CreateHelpContext(94, 400, 0);
-          if (helpContext2 == null)
+          IHelpContext componentDiagramHelp = HelpManager.CreateHelpContext(94, 400, 0);
+          if (componentDiagramHelp == null)
             break;
-          helpContext2.Show();
+          componentDiagramHelp.Show();
           break;
         case HelpContextIdentifier.CompositionDiagram:
-          IHelpContext helpContext3 = HelpManager.CreateHelpContext(94, 300, 0);
-          if (helpContext3 == null)
+          IHelpContext compositionDiagramHelp = HelpManager.CreateHelpContext(94, 300, 0);
+          if (compositionDiagramHelp == null)
             break;
-          helpContext3.Show();
+          compositionDiagramHelp.Show();
           break;
         case HelpContextIdentifier.DiagramNote:
-          IHelpContext helpContext4 = HelpManager.CreateHelpContext(101, 420, 183);
-          if (helpContext4 == null)
+          IHelpContext diagramNoteHelp = HelpManager.CreateHelpContext(101, 420, 183);
+          if (diagramNoteHelp == null)
             break;
-          helpContext4.Show();
+          diagramNoteHelp.Show();
           break;
         case HelpContextIdentifier.DiagramText:
-          IHelpContext helpContext5 = HelpManager.CreateHelpContext(101, 420, 182);
-          if (helpContext5 == null)
+          IHelpContext diagramTextHelp = HelpManager.CreateHelpContext(101, 420, 182);
+          if (diagramTextHelp == null)
             break;
-          helpContext5.Show();
+          diagramTextHelp.Show();
           break;
         case HelpContextIdentifier.FreeTextNote:
-          IHelpContext helpContext6 = HelpManager.CreateHelpContext(101, 420, 181);
-          if (helpContext6 == null)
+          IHelpContext freeTextNoteHelp = HelpManager.CreateHelpContext(101, 420, 181);
+          if (freeTextNoteHelp == null)
             break;
-          helpContext6.Show();
+          freeTextNoteHelp.Show();
           break;
         case HelpContextIdentifier.Boundary:
-          IHelpContext helpContext7 = HelpManager.CreateHelpContext(101, 420, 180);
-          if (helpContext7 == null)
+          IHelpContext boundaryHelp = HelpManager.CreateHelpContext(101, 420, 180);
+          if (boundaryHelp == null)
             break;
-          helpContext7.Show();
+          boundaryHelp.Show();
           break;
         case HelpContextIdentifier.Overview:
-          IHelpContext helpContext8 = HelpManager.CreateHelpContext(94, 200, 5);
-          if (helpContext8 == null)
+          IHelpContext overviewHelp = HelpManager.CreateHelpContext(94, 200, 5);
+          if (overviewHelp == null)
             break;
-          helpContext8.Show();
+          overviewHelp.Show();
           break;
         case HelpContextIdentifier.Toolbox:
-          IHelpContext helpContext9 = HelpManager.CreateHelpContext(94, 200, 1);
-          if (helpContext9 == null)
+          IHelpContext toolboxHelp = HelpManager.CreateHelpContext(94, 200, 1);
+          if (toolboxHelp == null)
             break;
-          helpContext9.Show();
+          toolboxHelp.Show();
           break;
         case HelpContextIdentifier.FindDiagrams:
-          IHelpContext helpContext10 = HelpManager.CreateHelpContext(94, 200, 0);
-          if (helpContext10 == null)
+          IHelpContext findDiagramsHelp = HelpManager.CreateHelpContext(94, 200, 0);
+          if (findDiagramsHelp == null)
             break;
-          helpContext10.Show();
+          findDiagramsHelp.Show();
           break;
         case HelpContextIdentifier.ZOrderModificationDialog:
-          IHelpContext helpContext11 = HelpManager.CreateHelpContext(94, 200, 10);
-          if (helpContext11 == null)
+          IHelpContext zOrderModificationDialogHelp = HelpManager.CreateHelpContext(94, 200, 10);
+          if (zOrderModificationDialogHelp == null)
             break;
-          helpContext11.Show();
+          zOrderModificationDialogHelp.Show();
           break;
         case HelpContextIdentifier.SelectByTypeDialog:
-          IHelpContext helpContext12 = HelpManager.CreateHelpContext(94, 200, 11);
-          if (helpContext12 == null)
+          IHelpContext selectByTypeDialogHelp = HelpManager.CreateHelpContext(94, 200, 11);
+          if (selectByTypeDialogHelp == null)
             break;
-          helpContext12.Show();
+          selectByTypeDialogHelp.Show();
           break;
         case HelpContextIdentifier.PortPrototypeHidingToolDialog:
-          IHelpContext helpContext13 = HelpManager.CreateHelpContext(94, 200, 12);
-          if (helpContext13 == null)
+          IHelpContext portPrototypeHidingToolDialogHelp = HelpManager.CreateHelpContext(94, 200, 12);
+          if (portPrototypeHidingToolDialogHelp == null)
             break;
-          helpContext13.Show();
+          portPrototypeHidingToolDialogHelp.Show();
           break;
         case HelpContextIdentifier.SwConnectorHideToolDialog:
-          IHelpContext helpContext14 = HelpManager.CreateHelpContext(94, 200, 13);
-          if (helpContext14 == null)
+          IHelpContext swConnectorHideToolDialogHelp = HelpManager.CreateHelpContext(94, 200, 13);
+          if (swConnectorHideToolDialogHelp == null)
             break;
-          helpContext14.Show();
+          swConnectorHideToolDialogHelp.Show();
           break;
         case HelpContextIdentifier.ConnectPortPrototypesDialog:
-          IHelpContext helpContext15 = HelpManager.CreateHelpContext(94, 200, 14);
-          if (helpContext15 == null)
+          IHelpContext connectPortPrototypesDialogHelp = HelpManager.CreateHelpContext(94, 200, 14);
+          if (connectPortPrototypesDialogHelp == null)
             break;
-          helpContext15.Show();
+          connectPortPrototypesDialogHelp.Show();
           break;
         case HelpContextIdentifier.Preferences:
-          IHelpContext helpContext16 = HelpManager.CreateHelpContext(94, 200, 15);
-          if (helpContext16 == null)
+          IHelpContext preferencesHelp = HelpManager.CreateHelpContext(94, 200, 15);
+          if (preferencesHelp == null)
             break;
-          helpContext16.Show();
+          preferencesHelp.Show();
           break;
         case HelpContextIdentifier.MultiplePortPrototypesDialog:
-          IHelpContext helpContext17 = HelpManager.CreateHelpContext(94, 200, 16);
-          if (helpContext17 == null)
+          IHelpContext multiplePortPrototypesDialogHelp = HelpManager.CreateHelpContext(94, 200, 16);
+          if (multiplePortPrototypesDialogHelp == null)
             break;
-          helpContext17.Show();
+          multiplePortPrototypesDialogHelp.Show();
           break;
         case HelpContextIdentifier.SetLineStyleDialog:
-          IHelpContext helpContext18 = HelpManager.CreateHelpContext(94, 200, 17);
-          if (helpContext18 == null)
+          IHelpContext setLineStyleDialogHelp = HelpManager.CreateHelpContext(94, 200, 17);
+          if (setLineStyleDialogHelp == null)
             break;
-          helpContext18.Show();
+          setLineStyleDialogHelp.Show();
           break;
         case HelpContextIdentifier.ShowHideDialog:
-          IHelpContext helpContext19 = HelpManager.CreateHelpContext(94, 200, 18);
-          if (helpContext19 == null)
+          IHelpContext showHideDialogHelp = HelpManager.CreateHelpContext(94, 200, 18);
+          if (showHideDialogHelp == null)
             break;
-          helpContext19.Show();
+          showHideDialogHelp.Show();
           break;
       }
     }
