@@ -740,20 +740,20 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 		/// </summary>
 		public void Delete()
 		{
-			IGraphicalPortPrototypeViewModel portPrototypeViewModel = ToPortPrototypeViewModel;
-			IGraphicalPortPrototypeViewModel portPrototypeViewModel2 = FromPortPrototypeViewModel;
+			IGraphicalPortPrototypeViewModel toPortPrototypeViewModel = ToPortPrototypeViewModel;
+			IGraphicalPortPrototypeViewModel fromPortPrototypeViewModel = FromPortPrototypeViewModel;
 			UnregisterEvents();
 			Model.RemoveLink(this);
 			Connector.DeleteForComfortableAccess();
 
-			if (portPrototypeViewModel != null)
+			if (toPortPrototypeViewModel != null)
 			{
-				portPrototypeViewModel.IsConnected = portPrototypeViewModel.GetLocalSwConnectorElements().Any();
+				toPortPrototypeViewModel.IsConnected = toPortPrototypeViewModel.GetLocalSwConnectorElements().Any();
 			}
 
-			if (portPrototypeViewModel2 != null)
+			if (fromPortPrototypeViewModel != null)
 			{
-				portPrototypeViewModel2.IsConnected = portPrototypeViewModel2.GetLocalSwConnectorElements().Any();
+				fromPortPrototypeViewModel.IsConnected = fromPortPrototypeViewModel.GetLocalSwConnectorElements().Any();
 			}
 		}
 
@@ -1025,12 +1025,12 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 		public IPortInterface AddClientServerInterface()
 		{
 			IPortInterface portInterface = null;
-			IPortInterfaceAddable portInterfaceAddable = ToPortPrototypeViewModel as IPortInterfaceAddable;
-			IPortInterfaceAddable portInterfaceAddable2 = FromPortPrototypeViewModel as IPortInterfaceAddable;
-			if (portInterfaceAddable2 != null && portInterfaceAddable != null)
+			IPortInterfaceAddable toPortInterfaceAddable = ToPortPrototypeViewModel as IPortInterfaceAddable;
+			IPortInterfaceAddable fromPortInterfaceAddable = FromPortPrototypeViewModel as IPortInterfaceAddable;
+			if (fromPortInterfaceAddable != null && toPortInterfaceAddable != null)
 			{
-				portInterface = portInterfaceAddable2.AddClientServerInterface();
-				portInterfaceAddable.AddExistingPortInterface(portInterface);
+				portInterface = fromPortInterfaceAddable.AddClientServerInterface();
+				toPortInterfaceAddable.AddExistingPortInterface(portInterface);
 			}
 
 			return portInterface;
@@ -1061,12 +1061,12 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 		/// </tr> </table></KeySecondarySupportedEditions>
 		public void AddExistingPortInterface(IPortInterface portInterface)
 		{
-			IPortInterfaceAddable portInterfaceAddable = ToPortPrototypeViewModel as IPortInterfaceAddable;
-			IPortInterfaceAddable portInterfaceAddable2 = FromPortPrototypeViewModel as IPortInterfaceAddable;
-			if (portInterfaceAddable2 != null && portInterfaceAddable != null)
+			IPortInterfaceAddable toPortInterfaceAddable = ToPortPrototypeViewModel as IPortInterfaceAddable;
+			IPortInterfaceAddable fromPortInterfaceAddable = FromPortPrototypeViewModel as IPortInterfaceAddable;
+			if (fromPortInterfaceAddable != null && toPortInterfaceAddable != null)
 			{
-				portInterfaceAddable2.AddExistingPortInterface(portInterface);
-				portInterfaceAddable.AddExistingPortInterface(portInterface);
+				fromPortInterfaceAddable.AddExistingPortInterface(portInterface);
+				toPortInterfaceAddable.AddExistingPortInterface(portInterface);
 			}
 		}
 
@@ -1095,12 +1095,12 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 		public IPortInterface AddModeSwitchInterface()
 		{
 			IPortInterface portInterface = null;
-			IPortInterfaceAddable portInterfaceAddable = ToPortPrototypeViewModel as IPortInterfaceAddable;
-			IPortInterfaceAddable portInterfaceAddable2 = FromPortPrototypeViewModel as IPortInterfaceAddable;
-			if (portInterfaceAddable2 != null && portInterfaceAddable != null)
+			IPortInterfaceAddable toPortInterfaceAddable = ToPortPrototypeViewModel as IPortInterfaceAddable;
+			IPortInterfaceAddable fromPortInterfaceAddable = FromPortPrototypeViewModel as IPortInterfaceAddable;
+			if (fromPortInterfaceAddable != null && toPortInterfaceAddable != null)
 			{
-				portInterface = portInterfaceAddable2.AddModeSwitchInterface();
-				portInterfaceAddable.AddExistingPortInterface(portInterface);
+				portInterface = fromPortInterfaceAddable.AddModeSwitchInterface();
+				toPortInterfaceAddable.AddExistingPortInterface(portInterface);
 			}
 
 			return portInterface;
@@ -1131,12 +1131,12 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 		public IPortInterface AddNvDataInterface()
 		{
 			IPortInterface portInterface = null;
-			IPortInterfaceAddable portInterfaceAddable = ToPortPrototypeViewModel as IPortInterfaceAddable;
-			IPortInterfaceAddable portInterfaceAddable2 = FromPortPrototypeViewModel as IPortInterfaceAddable;
-			if (portInterfaceAddable2 != null && portInterfaceAddable != null)
+			IPortInterfaceAddable toPortInterfaceAddable = ToPortPrototypeViewModel as IPortInterfaceAddable;
+			IPortInterfaceAddable fromPortInterfaceAddable = FromPortPrototypeViewModel as IPortInterfaceAddable;
+			if (fromPortInterfaceAddable != null && toPortInterfaceAddable != null)
 			{
-				portInterface = portInterfaceAddable2.AddNvDataInterface();
-				portInterfaceAddable.AddExistingPortInterface(portInterface);
+				portInterface = fromPortInterfaceAddable.AddNvDataInterface();
+				toPortInterfaceAddable.AddExistingPortInterface(portInterface);
 			}
 
 			return portInterface;
@@ -1167,12 +1167,12 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 		public IPortInterface AddParameterInterface()
 		{
 			IPortInterface portInterface = null;
-			IPortInterfaceAddable portInterfaceAddable = ToPortPrototypeViewModel as IPortInterfaceAddable;
-			IPortInterfaceAddable portInterfaceAddable2 = FromPortPrototypeViewModel as IPortInterfaceAddable;
-			if (portInterfaceAddable2 != null && portInterfaceAddable != null)
+			IPortInterfaceAddable toPortInterfaceAddable = ToPortPrototypeViewModel as IPortInterfaceAddable;
+			IPortInterfaceAddable fromPortInterfaceAddable = FromPortPrototypeViewModel as IPortInterfaceAddable;
+			if (fromPortInterfaceAddable != null && toPortInterfaceAddable != null)
 			{
-				portInterface = portInterfaceAddable2.AddParameterInterface();
-				portInterfaceAddable.AddExistingPortInterface(portInterface);
+				portInterface = fromPortInterfaceAddable.AddParameterInterface();
+				toPortInterfaceAddable.AddExistingPortInterface(portInterface);
 			}
 
 			return portInterface;
@@ -1203,12 +1203,12 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 		public IPortInterface AddSenderReceiverInterface()
 		{
 			IPortInterface portInterface = null;
-			IPortInterfaceAddable portInterfaceAddable = ToPortPrototypeViewModel as IPortInterfaceAddable;
-			IPortInterfaceAddable portInterfaceAddable2 = FromPortPrototypeViewModel as IPortInterfaceAddable;
-			if (portInterfaceAddable2 != null && portInterfaceAddable != null)
+			IPortInterfaceAddable toPortInterfaceAddable = ToPortPrototypeViewModel as IPortInterfaceAddable;
+			IPortInterfaceAddable fromPortInterfaceAddable = FromPortPrototypeViewModel as IPortInterfaceAddable;
+			if (fromPortInterfaceAddable != null && toPortInterfaceAddable != null)
 			{
-				portInterface = portInterfaceAddable2.AddSenderReceiverInterface();
-				portInterfaceAddable.AddExistingPortInterface(portInterface);
+				portInterface = fromPortInterfaceAddable.AddSenderReceiverInterface();
+				toPortInterfaceAddable.AddExistingPortInterface(portInterface);
 			}
 
 			return portInterface;
@@ -1239,12 +1239,12 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 		public IPortInterface AddTriggerInterface()
 		{
 			IPortInterface portInterface = null;
-			IPortInterfaceAddable portInterfaceAddable = ToPortPrototypeViewModel as IPortInterfaceAddable;
-			IPortInterfaceAddable portInterfaceAddable2 = FromPortPrototypeViewModel as IPortInterfaceAddable;
-			if (portInterfaceAddable2 != null && portInterfaceAddable != null)
+			IPortInterfaceAddable toPortInterfaceAddable = ToPortPrototypeViewModel as IPortInterfaceAddable;
+			IPortInterfaceAddable fromPortInterfaceAddable = FromPortPrototypeViewModel as IPortInterfaceAddable;
+			if (fromPortInterfaceAddable != null && toPortInterfaceAddable != null)
 			{
-				portInterface = portInterfaceAddable2.AddTriggerInterface();
-				portInterfaceAddable.AddExistingPortInterface(portInterface);
+				portInterface = fromPortInterfaceAddable.AddTriggerInterface();
+				toPortInterfaceAddable.AddExistingPortInterface(portInterface);
 			}
 
 			return portInterface;
@@ -1275,12 +1275,12 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 		public IPortInterface AddServiceInterface()
 		{
 			IPortInterface portInterface = null;
-			IPortInterfaceAddable portInterfaceAddable = ToPortPrototypeViewModel as IPortInterfaceAddable;
-			IPortInterfaceAddable portInterfaceAddable2 = FromPortPrototypeViewModel as IPortInterfaceAddable;
-			if (portInterfaceAddable2 != null && portInterfaceAddable != null)
+			IPortInterfaceAddable toPortInterfaceAddable = ToPortPrototypeViewModel as IPortInterfaceAddable;
+			IPortInterfaceAddable fromPortInterfaceAddable = FromPortPrototypeViewModel as IPortInterfaceAddable;
+			if (fromPortInterfaceAddable != null && toPortInterfaceAddable != null)
 			{
-				portInterface = portInterfaceAddable2.AddServiceInterface();
-				portInterfaceAddable.AddExistingPortInterface(portInterface);
+				portInterface = fromPortInterfaceAddable.AddServiceInterface();
+				toPortInterfaceAddable.AddExistingPortInterface(portInterface);
 			}
 
 			return portInterface;
@@ -1311,12 +1311,12 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 		public IPortInterface AddPersistencyFileStorageInterface()
 		{
 			IPortInterface portInterface = null;
-			IPortInterfaceAddable portInterfaceAddable = ToPortPrototypeViewModel as IPortInterfaceAddable;
-			IPortInterfaceAddable portInterfaceAddable2 = FromPortPrototypeViewModel as IPortInterfaceAddable;
-			if (portInterfaceAddable2 != null && portInterfaceAddable != null)
+			IPortInterfaceAddable toPortInterfaceAddable = ToPortPrototypeViewModel as IPortInterfaceAddable;
+			IPortInterfaceAddable fromPortInterfaceAddable = FromPortPrototypeViewModel as IPortInterfaceAddable;
+			if (fromPortInterfaceAddable != null && toPortInterfaceAddable != null)
 			{
-				portInterface = portInterfaceAddable2.AddPersistencyFileStorageInterface();
-				portInterfaceAddable.AddExistingPortInterface(portInterface);
+				portInterface = fromPortInterfaceAddable.AddPersistencyFileStorageInterface();
+				toPortInterfaceAddable.AddExistingPortInterface(portInterface);
 			}
 
 			return portInterface;
@@ -1347,12 +1347,12 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 		public IPortInterface AddPersistencyKeyValueStorageInterface()
 		{
 			IPortInterface portInterface = null;
-			IPortInterfaceAddable portInterfaceAddable = ToPortPrototypeViewModel as IPortInterfaceAddable;
-			IPortInterfaceAddable portInterfaceAddable2 = FromPortPrototypeViewModel as IPortInterfaceAddable;
-			if (portInterfaceAddable2 != null && portInterfaceAddable != null)
+			IPortInterfaceAddable toPortInterfaceAddable = ToPortPrototypeViewModel as IPortInterfaceAddable;
+			IPortInterfaceAddable fromPortInterfaceAddable = FromPortPrototypeViewModel as IPortInterfaceAddable;
+			if (fromPortInterfaceAddable != null && toPortInterfaceAddable != null)
 			{
-				portInterface = portInterfaceAddable2.AddPersistencyKeyValueStorageInterface();
-				portInterfaceAddable.AddExistingPortInterface(portInterface);
+				portInterface = fromPortInterfaceAddable.AddPersistencyKeyValueStorageInterface();
+				toPortInterfaceAddable.AddExistingPortInterface(portInterface);
 			}
 
 			return portInterface;
@@ -1383,12 +1383,12 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 		public IPortInterface AddSynchronizedTimeBaseProviderInterface()
 		{
 			IPortInterface portInterface = null;
-			IPortInterfaceAddable portInterfaceAddable = ToPortPrototypeViewModel as IPortInterfaceAddable;
-			IPortInterfaceAddable portInterfaceAddable2 = FromPortPrototypeViewModel as IPortInterfaceAddable;
-			if (portInterfaceAddable2 != null && portInterfaceAddable != null)
+			IPortInterfaceAddable toPortInterfaceAddable = ToPortPrototypeViewModel as IPortInterfaceAddable;
+			IPortInterfaceAddable fromPortInterfaceAddable = FromPortPrototypeViewModel as IPortInterfaceAddable;
+			if (fromPortInterfaceAddable != null && toPortInterfaceAddable != null)
 			{
-				portInterface = portInterfaceAddable2.AddSynchronizedTimeBaseProviderInterface();
-				portInterfaceAddable.AddExistingPortInterface(portInterface);
+				portInterface = fromPortInterfaceAddable.AddSynchronizedTimeBaseProviderInterface();
+				toPortInterfaceAddable.AddExistingPortInterface(portInterface);
 			}
 			return portInterface;
 		}
@@ -1417,12 +1417,12 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 		public IPortInterface AddSynchronizedTimeBaseConsumerInterface()
 		{
 			IPortInterface portInterface = null;
-			IPortInterfaceAddable portInterfaceAddable = ToPortPrototypeViewModel as IPortInterfaceAddable;
-			IPortInterfaceAddable portInterfaceAddable2 = FromPortPrototypeViewModel as IPortInterfaceAddable;
-			if (portInterfaceAddable2 != null && portInterfaceAddable != null)
+			IPortInterfaceAddable toPortInterfaceAddable = ToPortPrototypeViewModel as IPortInterfaceAddable;
+			IPortInterfaceAddable fromPortInterfaceAddable = FromPortPrototypeViewModel as IPortInterfaceAddable;
+			if (fromPortInterfaceAddable != null && toPortInterfaceAddable != null)
 			{
-				portInterface = portInterfaceAddable2.AddSynchronizedTimeBaseConsumerInterface();
-				portInterfaceAddable.AddExistingPortInterface(portInterface);
+				portInterface = fromPortInterfaceAddable.AddSynchronizedTimeBaseConsumerInterface();
+				toPortInterfaceAddable.AddExistingPortInterface(portInterface);
 			}
 			return portInterface;
 		}
@@ -1450,9 +1450,9 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 		/// </tr> </table></KeySupportedEditions>
 		public bool CanAddClientServerInterface()
 		{
-			IPortInterfaceAddable portInterfaceAddable = ToPortPrototypeViewModel as IPortInterfaceAddable;
-			IPortInterfaceAddable portInterfaceAddable2 = FromPortPrototypeViewModel as IPortInterfaceAddable;
-			return portInterfaceAddable2 != null && portInterfaceAddable != null && portInterfaceAddable2.CanAddClientServerInterface() && portInterfaceAddable.CanAddClientServerInterface();
+			IPortInterfaceAddable toPortInterfaceAddable = ToPortPrototypeViewModel as IPortInterfaceAddable;
+			IPortInterfaceAddable fromPortInterfaceAddable = FromPortPrototypeViewModel as IPortInterfaceAddable;
+			return fromPortInterfaceAddable != null && toPortInterfaceAddable != null && fromPortInterfaceAddable.CanAddClientServerInterface() && toPortInterfaceAddable.CanAddClientServerInterface();
 		}
 		/// <summary>
 		/// Gets a value indicating whether a persistency file storage interface can be added to the model.
@@ -1478,9 +1478,9 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 		/// </tr> </table></KeySupportedEditions>
 		public bool CanAddPersistencyFileStorageInterface()
 		{
-			IPortInterfaceAddable portInterfaceAddable = ToPortPrototypeViewModel as IPortInterfaceAddable;
-			IPortInterfaceAddable portInterfaceAddable2 = FromPortPrototypeViewModel as IPortInterfaceAddable;
-			return portInterfaceAddable2 != null && portInterfaceAddable != null && portInterfaceAddable2.CanAddPersistencyFileStorageInterface() && portInterfaceAddable.CanAddPersistencyFileStorageInterface();
+			IPortInterfaceAddable toPortInterfaceAddable = ToPortPrototypeViewModel as IPortInterfaceAddable;
+			IPortInterfaceAddable fromPortInterfaceAddable = FromPortPrototypeViewModel as IPortInterfaceAddable;
+			return fromPortInterfaceAddable != null && toPortInterfaceAddable != null && fromPortInterfaceAddable.CanAddPersistencyFileStorageInterface() && toPortInterfaceAddable.CanAddPersistencyFileStorageInterface();
 		}
 
 		/// <summary>
@@ -1507,9 +1507,9 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 		/// </tr> </table></KeySupportedEditions>
 		public bool CanAddPersistencyKeyValueStorageInterface()
 		{
-			IPortInterfaceAddable portInterfaceAddable = ToPortPrototypeViewModel as IPortInterfaceAddable;
-			IPortInterfaceAddable portInterfaceAddable2 = FromPortPrototypeViewModel as IPortInterfaceAddable;
-			return portInterfaceAddable2 != null && portInterfaceAddable != null && portInterfaceAddable2.CanAddPersistencyKeyValueStorageInterface() && portInterfaceAddable.CanAddPersistencyKeyValueStorageInterface();
+			IPortInterfaceAddable toPortInterfaceAddable = ToPortPrototypeViewModel as IPortInterfaceAddable;
+			IPortInterfaceAddable fromPortInterfaceAddable = FromPortPrototypeViewModel as IPortInterfaceAddable;
+			return fromPortInterfaceAddable != null && toPortInterfaceAddable != null && fromPortInterfaceAddable.CanAddPersistencyKeyValueStorageInterface() && toPortInterfaceAddable.CanAddPersistencyKeyValueStorageInterface();
 		}
 
 		/// <summary>
@@ -1538,9 +1538,9 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 		/// </tr> </table></KeySecondarySupportedEditions>
 		public bool CanAddExistingPortInterface(IPortInterface portInterface)
 		{
-			IPortInterfaceAddable portInterfaceAddable = ToPortPrototypeViewModel as IPortInterfaceAddable;
-			IPortInterfaceAddable portInterfaceAddable2 = FromPortPrototypeViewModel as IPortInterfaceAddable;
-			return portInterfaceAddable2 != null && portInterfaceAddable != null && portInterfaceAddable2.CanAddExistingPortInterface(portInterface) && portInterfaceAddable.CanAddExistingPortInterface(portInterface);
+			IPortInterfaceAddable toPortInterfaceAddable = ToPortPrototypeViewModel as IPortInterfaceAddable;
+			IPortInterfaceAddable fromPortInterfaceAddable = FromPortPrototypeViewModel as IPortInterfaceAddable;
+			return fromPortInterfaceAddable != null && toPortInterfaceAddable != null && fromPortInterfaceAddable.CanAddExistingPortInterface(portInterface) && toPortInterfaceAddable.CanAddExistingPortInterface(portInterface);
 		}
 		/// <summary>
 		/// Gets a value indicating whether an existing port interface can be added to the model.
@@ -1566,9 +1566,9 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 		/// </tr> </table></KeySecondarySupportedEditions>
 		public bool CanAddExistingPortInterface()
 		{
-			IPortInterfaceAddable portInterfaceAddable = ToPortPrototypeViewModel as IPortInterfaceAddable;
-			IPortInterfaceAddable portInterfaceAddable2 = FromPortPrototypeViewModel as IPortInterfaceAddable;
-			return portInterfaceAddable2 != null && portInterfaceAddable != null && portInterfaceAddable2.CanAddExistingPortInterface() && portInterfaceAddable.CanAddExistingPortInterface();
+			IPortInterfaceAddable toPortInterfaceAddable = ToPortPrototypeViewModel as IPortInterfaceAddable;
+			IPortInterfaceAddable fromPortInterfaceAddable = FromPortPrototypeViewModel as IPortInterfaceAddable;
+			return fromPortInterfaceAddable != null && toPortInterfaceAddable != null && fromPortInterfaceAddable.CanAddExistingPortInterface() && toPortInterfaceAddable.CanAddExistingPortInterface();
 		}
 
 		/// <summary>
@@ -1595,9 +1595,9 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 		/// </tr> </table></KeySupportedEditions>
 		public bool CanAddModeSwitchInterface()
 		{
-			IPortInterfaceAddable portInterfaceAddable = ToPortPrototypeViewModel as IPortInterfaceAddable;
-			IPortInterfaceAddable portInterfaceAddable2 = FromPortPrototypeViewModel as IPortInterfaceAddable;
-			return portInterfaceAddable2 != null && portInterfaceAddable != null && portInterfaceAddable2.CanAddModeSwitchInterface() && portInterfaceAddable.CanAddModeSwitchInterface();
+			IPortInterfaceAddable toPortInterfaceAddable = ToPortPrototypeViewModel as IPortInterfaceAddable;
+			IPortInterfaceAddable fromPortInterfaceAddable = FromPortPrototypeViewModel as IPortInterfaceAddable;
+			return fromPortInterfaceAddable != null && toPortInterfaceAddable != null && fromPortInterfaceAddable.CanAddModeSwitchInterface() && toPortInterfaceAddable.CanAddModeSwitchInterface();
 		}
 
 		/// <summary>
@@ -1624,9 +1624,9 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 		/// </tr> </table></KeySupportedEditions>
 		public bool CanAddNvDataInterface()
 		{
-			IPortInterfaceAddable portInterfaceAddable = ToPortPrototypeViewModel as IPortInterfaceAddable;
-			IPortInterfaceAddable portInterfaceAddable2 = FromPortPrototypeViewModel as IPortInterfaceAddable;
-			return portInterfaceAddable2 != null && portInterfaceAddable != null && portInterfaceAddable2.CanAddNvDataInterface() && portInterfaceAddable.CanAddNvDataInterface();
+			IPortInterfaceAddable toPortInterfaceAddable = ToPortPrototypeViewModel as IPortInterfaceAddable;
+			IPortInterfaceAddable fromPortInterfaceAddable = FromPortPrototypeViewModel as IPortInterfaceAddable;
+			return fromPortInterfaceAddable != null && toPortInterfaceAddable != null && fromPortInterfaceAddable.CanAddNvDataInterface() && toPortInterfaceAddable.CanAddNvDataInterface();
 		}
 
 		/// <summary>
@@ -1653,9 +1653,9 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 		/// </tr> </table></KeySupportedEditions>
 		public bool CanAddParameterInterface()
 		{
-			IPortInterfaceAddable portInterfaceAddable = ToPortPrototypeViewModel as IPortInterfaceAddable;
-			IPortInterfaceAddable portInterfaceAddable2 = FromPortPrototypeViewModel as IPortInterfaceAddable;
-			return portInterfaceAddable2 != null && portInterfaceAddable != null && portInterfaceAddable2.CanAddParameterInterface() && portInterfaceAddable.CanAddParameterInterface();
+			IPortInterfaceAddable toPortInterfaceAddable = ToPortPrototypeViewModel as IPortInterfaceAddable;
+			IPortInterfaceAddable fromPortInterfaceAddable = FromPortPrototypeViewModel as IPortInterfaceAddable;
+			return fromPortInterfaceAddable != null && toPortInterfaceAddable != null && fromPortInterfaceAddable.CanAddParameterInterface() && toPortInterfaceAddable.CanAddParameterInterface();
 		}
 
 		/// <summary>
@@ -1682,9 +1682,9 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 		/// </tr> </table></KeySupportedEditions>
 		public bool CanAddSenderReceiverInterface()
 		{
-			IPortInterfaceAddable portInterfaceAddable = ToPortPrototypeViewModel as IPortInterfaceAddable;
-			IPortInterfaceAddable portInterfaceAddable2 = FromPortPrototypeViewModel as IPortInterfaceAddable;
-			return portInterfaceAddable2 != null && portInterfaceAddable != null && portInterfaceAddable2.CanAddSenderReceiverInterface() && portInterfaceAddable.CanAddSenderReceiverInterface();
+			IPortInterfaceAddable toPortInterfaceAddable = ToPortPrototypeViewModel as IPortInterfaceAddable;
+			IPortInterfaceAddable fromPortInterfaceAddable = FromPortPrototypeViewModel as IPortInterfaceAddable;
+			return fromPortInterfaceAddable != null && toPortInterfaceAddable != null && fromPortInterfaceAddable.CanAddSenderReceiverInterface() && toPortInterfaceAddable.CanAddSenderReceiverInterface();
 		}
 
 		/// <summary>
@@ -1711,10 +1711,10 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 		/// </tr> </table></KeySupportedEditions>
 		public bool CanAddSynchronizedTimeBaseProviderInterface()
 		{
-			IPortInterfaceAddable portInterfaceAddable = ToPortPrototypeViewModel as IPortInterfaceAddable;
-			IPortInterfaceAddable portInterfaceAddable2 = FromPortPrototypeViewModel as IPortInterfaceAddable;
-			return portInterfaceAddable2 != null && portInterfaceAddable != null &&
-				portInterfaceAddable2.CanAddSynchronizedTimeBaseProviderInterface() && portInterfaceAddable.CanAddSynchronizedTimeBaseProviderInterface();
+			IPortInterfaceAddable toPortInterfaceAddable = ToPortPrototypeViewModel as IPortInterfaceAddable;
+			IPortInterfaceAddable fromPortInterfaceAddable = FromPortPrototypeViewModel as IPortInterfaceAddable;
+			return fromPortInterfaceAddable != null && toPortInterfaceAddable != null &&
+				fromPortInterfaceAddable.CanAddSynchronizedTimeBaseProviderInterface() && toPortInterfaceAddable.CanAddSynchronizedTimeBaseProviderInterface();
 		}
 		/// <summary>
 		/// Gets a value indicating whether a synchronized time base consumer interface can be added to the model.
@@ -1740,10 +1740,10 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 		/// </tr> </table></KeySupportedEditions>
 		public bool CanAddSynchronizedTimeBaseConsumerInterface()
 		{
-			IPortInterfaceAddable portInterfaceAddable = ToPortPrototypeViewModel as IPortInterfaceAddable;
-			IPortInterfaceAddable portInterfaceAddable2 = FromPortPrototypeViewModel as IPortInterfaceAddable;
-			return portInterfaceAddable2 != null && portInterfaceAddable != null &&
-				portInterfaceAddable2.CanAddSynchronizedTimeBaseConsumerInterface() && portInterfaceAddable.CanAddSynchronizedTimeBaseConsumerInterface();
+			IPortInterfaceAddable toPortInterfaceAddable = ToPortPrototypeViewModel as IPortInterfaceAddable;
+			IPortInterfaceAddable fromPortInterfaceAddable = FromPortPrototypeViewModel as IPortInterfaceAddable;
+			return fromPortInterfaceAddable != null && toPortInterfaceAddable != null &&
+				fromPortInterfaceAddable.CanAddSynchronizedTimeBaseConsumerInterface() && toPortInterfaceAddable.CanAddSynchronizedTimeBaseConsumerInterface();
 		}
 
 		/// <summary>
@@ -1770,9 +1770,9 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 		/// </tr> </table></KeySupportedEditions>
 		public bool CanAddTriggerInterface()
 		{
-			IPortInterfaceAddable portInterfaceAddable = ToPortPrototypeViewModel as IPortInterfaceAddable;
-			IPortInterfaceAddable portInterfaceAddable2 = FromPortPrototypeViewModel as IPortInterfaceAddable;
-			return portInterfaceAddable2 != null && portInterfaceAddable != null && portInterfaceAddable2.CanAddTriggerInterface() && portInterfaceAddable.CanAddTriggerInterface();
+			IPortInterfaceAddable toPortInterfaceAddable = ToPortPrototypeViewModel as IPortInterfaceAddable;
+			IPortInterfaceAddable fromPortInterfaceAddable = FromPortPrototypeViewModel as IPortInterfaceAddable;
+			return fromPortInterfaceAddable != null && toPortInterfaceAddable != null && fromPortInterfaceAddable.CanAddTriggerInterface() && toPortInterfaceAddable.CanAddTriggerInterface();
 		}
 
 		/// <summary>
@@ -1799,9 +1799,9 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 		/// </tr> </table></KeySupportedEditions>
 		public bool CanAddServiceInterface()
 		{
-			IPortInterfaceAddable portInterfaceAddable = ToPortPrototypeViewModel as IPortInterfaceAddable;
-			IPortInterfaceAddable portInterfaceAddable2 = FromPortPrototypeViewModel as IPortInterfaceAddable;
-			return portInterfaceAddable2 != null && portInterfaceAddable != null && portInterfaceAddable2.CanAddServiceInterface() && portInterfaceAddable.CanAddServiceInterface();
+			IPortInterfaceAddable toPortInterfaceAddable = ToPortPrototypeViewModel as IPortInterfaceAddable;
+			IPortInterfaceAddable fromPortInterfaceAddable = FromPortPrototypeViewModel as IPortInterfaceAddable;
+			return fromPortInterfaceAddable != null && toPortInterfaceAddable != null && fromPortInterfaceAddable.CanAddServiceInterface() && toPortInterfaceAddable.CanAddServiceInterface();
 		}
 
 		/// <summary>
@@ -1828,10 +1828,10 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 		/// </tr> </table></KeySupportedEditions>
 		public bool CanRemovePortInterface()
 		{
-			IPortInterfaceAddable portInterfaceAddable = ToPortPrototypeViewModel as IPortInterfaceAddable;
-			IPortInterfaceAddable portInterfaceAddable2 = FromPortPrototypeViewModel as IPortInterfaceAddable;
-			return portInterfaceAddable2 != null && portInterfaceAddable != null && portInterfaceAddable2.CanRemovePortInterface()
-				&& portInterfaceAddable.CanRemovePortInterface();
+			IPortInterfaceAddable toPortInterfaceAddable = ToPortPrototypeViewModel as IPortInterfaceAddable;
+			IPortInterfaceAddable fromPortInterfaceAddable = FromPortPrototypeViewModel as IPortInterfaceAddable;
+			return fromPortInterfaceAddable != null && toPortInterfaceAddable != null && fromPortInterfaceAddable.CanRemovePortInterface()
+				&& toPortInterfaceAddable.CanRemovePortInterface();
 		}
 
 		/// <summary>
@@ -1858,9 +1858,9 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 		/// </tr> </table></KeySupportedEditions>
 		public bool HasPortInterface()
 		{
-			IPortInterfaceAddable portInterfaceAddable = ToPortPrototypeViewModel as IPortInterfaceAddable;
-			IPortInterfaceAddable portInterfaceAddable2 = FromPortPrototypeViewModel as IPortInterfaceAddable;
-			return portInterfaceAddable2 != null && portInterfaceAddable != null && (portInterfaceAddable2.HasPortInterface() || portInterfaceAddable.HasPortInterface());
+			IPortInterfaceAddable toPortInterfaceAddable = ToPortPrototypeViewModel as IPortInterfaceAddable;
+			IPortInterfaceAddable fromPortInterfaceAddable = FromPortPrototypeViewModel as IPortInterfaceAddable;
+			return fromPortInterfaceAddable != null && toPortInterfaceAddable != null && (fromPortInterfaceAddable.HasPortInterface() || toPortInterfaceAddable.HasPortInterface());
 		}
 
 		/// <summary>
@@ -1886,12 +1886,12 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 		/// </tr> </table></KeySupportedEditions>
 		public void RemovePortInterface()
 		{
-			IPortInterfaceAddable portInterfaceAddable = ToPortPrototypeViewModel as IPortInterfaceAddable;
-			IPortInterfaceAddable portInterfaceAddable2 = FromPortPrototypeViewModel as IPortInterfaceAddable;
-			if (portInterfaceAddable2 != null && portInterfaceAddable != null)
+			IPortInterfaceAddable toPortInterfaceAddable = ToPortPrototypeViewModel as IPortInterfaceAddable;
+			IPortInterfaceAddable fromPortInterfaceAddable = FromPortPrototypeViewModel as IPortInterfaceAddable;
+			if (fromPortInterfaceAddable != null && toPortInterfaceAddable != null)
 			{
-				portInterfaceAddable2.RemovePortInterface();
-				portInterfaceAddable.RemovePortInterface();
+				fromPortInterfaceAddable.RemovePortInterface();
+				toPortInterfaceAddable.RemovePortInterface();
 			}
 		}
 		#endregion
@@ -2320,16 +2320,16 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 		/// </summary>
 		public void SetConnectedIndicatorForPortPrototypeViewModels()
 		{
-			IGraphicalPortPrototypeViewModel portPrototypeViewModel = FromPortPrototypeViewModel;
-			IGraphicalPortPrototypeViewModel portPrototypeViewModel2 = ToPortPrototypeViewModel;
-			if (portPrototypeViewModel != null)
+			IGraphicalPortPrototypeViewModel fromPortPrototypeViewModel = FromPortPrototypeViewModel;
+			IGraphicalPortPrototypeViewModel toPortPrototypeViewModel = ToPortPrototypeViewModel;
+			if (fromPortPrototypeViewModel != null)
 			{
-				portPrototypeViewModel.IsConnected = true;
+				fromPortPrototypeViewModel.IsConnected = true;
 			}
 
-			if (portPrototypeViewModel2 != null)
+			if (toPortPrototypeViewModel != null)
 			{
-				portPrototypeViewModel2.IsConnected = true;
+				toPortPrototypeViewModel.IsConnected = true;
 			}
 		}
 
@@ -2418,10 +2418,10 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 
 		private void PrepareCompatibilityErrorMessage(ref StringBuilder stringBuilder, RawMessage rawMessage, int level)
 		{
-			foreach (RawMessage rawMessage2 in rawMessage.ChildMessages)
+			foreach (RawMessage childMessage in rawMessage.ChildMessages)
 			{
-				stringBuilder.AppendLine(GenerateWhitespaces(level + 1) + " - " + rawMessage2.GetMessageText());
-				PrepareCompatibilityErrorMessage(ref stringBuilder, rawMessage2, level + 1);
+				stringBuilder.AppendLine(GenerateWhitespaces(level + 1) + " - " + childMessage.GetMessageText());
+				PrepareCompatibilityErrorMessage(ref stringBuilder, childMessage, level + 1);
 			}
 		}
 
