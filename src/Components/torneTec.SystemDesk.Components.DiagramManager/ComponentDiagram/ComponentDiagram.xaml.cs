@@ -41,8 +41,8 @@ internal partial class ComponentDiagram : UserControl, ICleanup, IDiagram {
                     item.IsChecked = false;
                 }
                 
-                if (e.Item is BarCheckItem item2)
-                    item2.IsChecked = true;
+                if (e.Item is BarCheckItem clickedItem)
+                    clickedItem.IsChecked = true;
             }
         }
 

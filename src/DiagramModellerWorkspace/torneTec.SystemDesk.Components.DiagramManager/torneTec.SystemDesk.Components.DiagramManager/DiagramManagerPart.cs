@@ -105,27 +105,27 @@ namespace torneTec.SystemDesk.Components.DiagramManager
 			}
 			if (graphicalDiagram is IGraphicalComponentDiagram graphicalComponentDiagram)
 			{
-				ManualResetEventSlim manualResetWaitHandle2 = new ManualResetEventSlim();
-				ComponentDiagram.ComponentDiagram diagram2 = FindGraphicalComponentDiagram(graphicalComponentDiagram);
-				using (UserTransactionManager.CreateTransaction(UserTransactionManagerExtensions.GenerateTransactionName("AutoLayoutGraphicalDiagram"), GraphicalUndoRedoManagerTransactionManager.CreateTransactionName(torneTec.SystemDesk.Components.DiagramManager.Properties.Resource.AutoLayoutTransaction, diagram2), UserTransactionType.DomainModel, asynchronousTransaction: true))
+				ManualResetEventSlim manualResetWaitHandle = new ManualResetEventSlim();
+				ComponentDiagram.ComponentDiagram diagram = FindGraphicalComponentDiagram(graphicalComponentDiagram);
+				using (UserTransactionManager.CreateTransaction(UserTransactionManagerExtensions.GenerateTransactionName("AutoLayoutGraphicalDiagram"), GraphicalUndoRedoManagerTransactionManager.CreateTransactionName(torneTec.SystemDesk.Components.DiagramManager.Properties.Resource.AutoLayoutTransaction, diagram), UserTransactionType.DomainModel, asynchronousTransaction: true))
 				{
-					using (GraphicalUndoRedoManagerTransactionManager.CreateTransaction(diagram2, "AutoLayoutGraphicalDiagram"))
+					using (GraphicalUndoRedoManagerTransactionManager.CreateTransaction(diagram, "AutoLayoutGraphicalDiagram"))
 					{
-						if (!diagram2.CanAutoLayout())
+						if (!diagram.CanAutoLayout())
 						{
 							return new ManualResetEventSlim(initialState: true);
 						}
-						diagram2.componentDiagramView.StartTransaction("Autolayout");
-						diagram2.RegisterNewLayoutCompletedEvent(delegate
+						diagram.componentDiagramView.StartTransaction("Autolayout");
+						diagram.RegisterNewLayoutCompletedEvent(delegate
 						{
-							manualResetWaitHandle2.Set();
+							manualResetWaitHandle.Set();
 						});
-						diagram2.ExecuteAutolayout();
-						diagram2.componentDiagramView.CommitTransaction("Autolayout");
-						diagram2.componentDiagramView.LayoutDiagram();
+						diagram.ExecuteAutolayout();
+						diagram.componentDiagramView.CommitTransaction("Autolayout");
+						diagram.componentDiagramView.LayoutDiagram();
 					}
 				}
-				return manualResetWaitHandle2;
+				return manualResetWaitHandle;
 			}
 			throw new RemoteOperationNotSupportedForTheSpecifiedElementException();
 		}

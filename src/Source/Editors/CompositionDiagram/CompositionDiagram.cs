@@ -71,9 +71,9 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
                     item.IsChecked = false;
                 }
 
-                if (e.Item is BarCheckItem item2)
+                if (e.Item is BarCheckItem clickedItem)
                 {
-                    item2.IsChecked = true;
+                    clickedItem.IsChecked = true;
                 }
             }
         }

@@ -122,9 +122,9 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
                     AssemblyPortPrototypeViewModel referencedPort = null;
                     if (!string.IsNullOrEmpty(XHelper.Read("ReferencingPortElementId", otherElement, string.Empty)) && dependingFreeTextNoticeElement != null)
                     {
-                        if (dependingFreeTextNoticeElement is SwComponentPrototypeViewModel swComponentPrototypeViewModel2)
+                        if (dependingFreeTextNoticeElement is SwComponentPrototypeViewModel componentOfPortById)
                         {
-                            AssemblyPortPrototypeViewModel[] portsById = swComponentPrototypeViewModel2.IterateAllPortPrototypes().ToArray();
+                            AssemblyPortPrototypeViewModel[] portsById = componentOfPortById.IterateAllPortPrototypes().ToArray();
                             foreach (AssemblyPortPrototypeViewModel portById in portsById)
                             {
                                 if (portById.SdId.Equals(XHelper.Read("ReferencingPortElementId", otherElement, string.Empty), StringComparison.InvariantCultureIgnoreCase))
@@ -135,9 +135,9 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
                             }
                         }
 
-                        if (referencedPort == null && dependingFreeTextNoticeElement is SwComponentPrototypeViewModel swComponentPrototypeViewModel3)
+                        if (referencedPort == null && dependingFreeTextNoticeElement is SwComponentPrototypeViewModel componentOfPortByName)
                         {
-                            AssemblyPortPrototypeViewModel[] portsByName = swComponentPrototypeViewModel3.IterateAllPortPrototypes().ToArray();
+                            AssemblyPortPrototypeViewModel[] portsByName = componentOfPortByName.IterateAllPortPrototypes().ToArray();
                             foreach (AssemblyPortPrototypeViewModel portByName in portsByName)
                             {
                                 if (portByName.Name.Equals(XHelper.Read("ReferencingPortElementName", otherElement, string.Empty), StringComparison.InvariantCultureIgnoreCase))
