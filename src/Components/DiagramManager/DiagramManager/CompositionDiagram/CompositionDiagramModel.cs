@@ -212,7 +212,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
                 {
                     if (diagramElementConnectorViewModel is ICleanup diagramElementToCleanup)
                     {
-                        ((ICleanup)diagramElementToCleanup).Cleanup(false);
+                        diagramElementToCleanup.Cleanup(false);
                     }
                 }
             }
@@ -226,7 +226,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
                 {
                     if (diagramBaseNodeViewModel is ICleanup diagramElementToCleanup)
                     {
-                        ((ICleanup)diagramElementToCleanup).Cleanup(false);
+                        diagramElementToCleanup.Cleanup(false);
                     }
                 }
             }

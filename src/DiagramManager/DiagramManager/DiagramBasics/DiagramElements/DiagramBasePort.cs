@@ -1129,7 +1129,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.DiagramEle
             var check = portInDiagram.CheckSetNewParameterInterface(calibrationSenderInterface);
             if (check == true)
             {
-                result = portInDiagram.SetNewParameterInterface((IPortInterface)calibrationSenderInterface);
+                result = portInDiagram.SetNewParameterInterface(calibrationSenderInterface);
             }
             else
             {

@@ -780,24 +780,24 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Diagr
                                         (FreeTextNode)this.DiagramView.AddNewFreeTextNode(
                                            item.TextNodeFigure.Location, item.Text);
 
-                                    ((FreeTextNode)newItem).TextNodeFigure.PenColor = ((FreeTextNode)item).TextNodeFigure.PenColor;
-                                    ((FreeTextNode)newItem).TextNodeFigure.PenWidth = ((FreeTextNode)item).TextNodeFigure.PenWidth;
-                                    ((FreeTextNode)newItem).TextNodeFigure.BrushStyle = ((FreeTextNode)item).TextNodeFigure.BrushStyle;
-                                    ((FreeTextNode)newItem).TextNodeFigure.BrushColor = ((FreeTextNode)item).TextNodeFigure.BrushColor;
-                                    ((FreeTextNode)newItem).TextNodeFigure.Brush = ((FreeTextNode)item).TextNodeFigure.Brush;
+                                    newItem.TextNodeFigure.PenColor = item.TextNodeFigure.PenColor;
+                                    newItem.TextNodeFigure.PenWidth = item.TextNodeFigure.PenWidth;
+                                    newItem.TextNodeFigure.BrushStyle = item.TextNodeFigure.BrushStyle;
+                                    newItem.TextNodeFigure.BrushColor = item.TextNodeFigure.BrushColor;
+                                    newItem.TextNodeFigure.Brush = item.TextNodeFigure.Brush;
 
                                     // Don't use the label colour, because the new ctor might set the colour from the app settings
-                                    ((FreeTextNode)newItem).TextNodeText.Font
+                                    newItem.TextNodeText.Font
                                       = new Font(
-                                            ((FreeTextNode)item).TextNodeText.FamilyName,
-                                            ((FreeTextNode)item).TextNodeText.FontSize,
-                                            ((FreeTextNode)item).TextNodeText.GetLegacyFontStyle());
-                                    ((FreeTextNode)newItem).TextNodeText.FontSize = ((FreeTextNode)item).TextNodeText.FontSize;
-                                    ((FreeTextNode)newItem).TextNodeText.FontStyle = ((FreeTextNode)item).TextNodeText.FontStyle;
-                                    ((FreeTextNode)newItem).TextNodeText.TextColor = ((FreeTextNode)item).TextNodeText.TextColor;
+                                            item.TextNodeText.FamilyName,
+                                            item.TextNodeText.FontSize,
+                                            item.TextNodeText.GetLegacyFontStyle());
+                                    newItem.TextNodeText.FontSize = item.TextNodeText.FontSize;
+                                    newItem.TextNodeText.FontStyle = item.TextNodeText.FontStyle;
+                                    newItem.TextNodeText.TextColor = item.TextNodeText.TextColor;
 
-                                    ((FreeTextNode)newItem).TextNodeFigure.Width = ((FreeTextNode)item).TextNodeFigure.Width;
-                                    ((FreeTextNode)newItem).TextNodeFigure.Height = ((FreeTextNode)item).TextNodeFigure.Height;
+                                    newItem.TextNodeFigure.Width = item.TextNodeFigure.Width;
+                                    newItem.TextNodeFigure.Height = item.TextNodeFigure.Height;
 
                                     newItems.Add(newItem);
                                 }
@@ -877,9 +877,9 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Diagr
                                                 item.TextNodeText.FamilyName,
                                                 item.TextNodeText.FontSize,
                                                 item.TextNodeText.GetLegacyFontStyle());
-                                        newItem.TextNodeText.FontSize = ((NoticeTextNode)item).TextNodeText.FontSize;
-                                        newItem.TextNodeText.FontStyle = ((NoticeTextNode)item).TextNodeText.FontStyle;
-                                        newItem.TextNodeText.TextColor = ((NoticeTextNode)item).TextNodeText.TextColor;
+                                        newItem.TextNodeText.FontSize = item.TextNodeText.FontSize;
+                                        newItem.TextNodeText.FontStyle = item.TextNodeText.FontStyle;
+                                        newItem.TextNodeText.TextColor = item.TextNodeText.TextColor;
 
                                         newItem.TextNodeFigure.Width = item.TextNodeFigure.Width;
                                         newItem.TextNodeFigure.Height = item.TextNodeFigure.Height;

@@ -1710,7 +1710,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Diagr
                             diagramManagerPart.CompositionDiagramGuiCommands.CutGuiCommand.Caption,
                             ComponentDiagramResources.CutIcon, new EventHandler(cutMenuItem_Click));
 
-                        cut.ShortcutKeys = ((System.Windows.Forms.Keys)(Keys.X | Keys.Control));
+                        cut.ShortcutKeys = Keys.X | Keys.Control;
                     }
                     if (diagramManagerPart.CompositionDiagramGuiCommands.CopyGuiCommand != null)
                     {
@@ -1718,7 +1718,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Diagr
                             diagramManagerPart.CompositionDiagramGuiCommands.CopyGuiCommand.Caption,
                             ComponentDiagramResources.CopyIcon, new EventHandler(copyMenuItem_Click));
 
-                        copy.ShortcutKeys = ((System.Windows.Forms.Keys)(Keys.C | Keys.Control));
+                        copy.ShortcutKeys = Keys.C | Keys.Control;
                     }
                 }
             }
@@ -1729,7 +1729,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Diagr
                 ToolStripMenuItem paste = (ToolStripMenuItem)contextMenuItems.Items.Add(
                     diagramManagerPart.CompositionDiagramGuiCommands.PasteGuiCommand.Caption,
                     ComponentDiagramResources.PasteIcon, new EventHandler(pasteMenuItem_Click));
-                paste.ShortcutKeys = ((System.Windows.Forms.Keys)(Keys.V | Keys.Control));
+                paste.ShortcutKeys = Keys.V | Keys.Control;
                 paste.Enabled = view.EnablePasteGuiCommand();
             }
 
