@@ -153,8 +153,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.Dialogs
         /// <returns>decimal percent value of zoom factor</returns>
         private static decimal ConvertZoomFactorToPercent(float floatZoomFactor)
         {
-            decimal decimalValue = (decimal)floatZoomFactor * 100;
-            return decimalValue;
+            return (decimal)floatZoomFactor * 100;
         }
 
         /// <summary>
@@ -164,8 +163,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.Dialogs
         /// <returns>zoom factor</returns>
         private static float ConvertPercentToZoomFactor(decimal decimalZoomFactor)
         {
-            float zoomFactor = (float)decimalZoomFactor / 100;
-            return zoomFactor;
+            return (float)decimalZoomFactor / 100;
         }
 
         #endregion

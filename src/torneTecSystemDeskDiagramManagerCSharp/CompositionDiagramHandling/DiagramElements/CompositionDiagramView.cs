@@ -238,8 +238,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Diagr
                         break;
                 }
 
-                PointF result = new PointF(x, y);
-                return result;
+                return new PointF(x, y);
             }
             return PointF.Empty;
         }

@@ -55,8 +55,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
         {
             get
             {
-                var backgroundColor = new SolidColorBrush(graphicalCompositionDiagram.BackgroundColor.Value.FromHex());
-                return backgroundColor;
+                return new SolidColorBrush(graphicalCompositionDiagram.BackgroundColor.Value.FromHex());
             }
             set
             {
