@@ -475,9 +475,8 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
                 bool exportFailed = false;
                 try
                 {
-                    string fname = filename;
                     XmlWriterSettings settings = new() { OmitXmlDeclaration = true, Indent = true, Encoding = Encoding.UTF8 };
-                    using (XmlWriter xtw = XmlWriter.Create(fname, settings))
+                    using (XmlWriter xtw = XmlWriter.Create(filename, settings))
                     {
                         foreach (Link link in diagram.Links)
                         {
