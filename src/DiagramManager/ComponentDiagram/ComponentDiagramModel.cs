@@ -1079,7 +1079,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram
             }, () =>
             {
                 return (int)GridSize;
-            }, Resource.GridSizeCaption, 1, 500,false));
+            }, Resource.GridSizeCaption, DefaultLayoutFactory.MinimumGridSize, DefaultLayoutFactory.MaximumGridSize,false));
 
             this.GraphicalPropertyDescriptors.Add(new BooleanDescriptor(x =>
             {

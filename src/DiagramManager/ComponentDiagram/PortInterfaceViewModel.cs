@@ -1181,10 +1181,10 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram
 
             this.GraphicalPropertyDescriptors.Add(new BrushDescriptor(x => this.FillColor = x, () => this.FillColor, Resource.BackgroundColorCaption));
             this.GraphicalPropertyDescriptors.Add(new BrushDescriptor(x => this.BorderColor = x, () => this.BorderColor, Resource.BorderColorCaption));
-            this.GraphicalPropertyDescriptors.Add(new NumericIntegerDescriptor(x => this.BorderThickness = x, () => this.BorderThickness, Resource.BorderThicknessCaption, 1, 50, false));
+            this.GraphicalPropertyDescriptors.Add(new NumericIntegerDescriptor(x => this.BorderThickness = x, () => this.BorderThickness, Resource.BorderThicknessCaption, DefaultLayoutFactory.MinimumThicknessValue, DefaultLayoutFactory.MaximumThicknessValue, false));
             this.GraphicalPropertyDescriptors.Add(new BrushDescriptor(x => this.ForegroundColor = x, () => this.ForegroundColor, Resource.FontColorCaption));
             this.GraphicalPropertyDescriptors.Add(new FontDescriptor(x => this.FontFamily = x, () => this.FontFamily, Resource.FontFamilyCaption));
-            this.GraphicalPropertyDescriptors.Add(new NumericFloatDescriptor(x => this.FontSize = x, () => this.FontSize, Resource.FontSizeCaption, 6m, 72m));
+            this.GraphicalPropertyDescriptors.Add(new NumericFloatDescriptor(x => this.FontSize = x, () => this.FontSize, Resource.FontSizeCaption, DefaultLayoutFactory.MinimumFontSize, DefaultLayoutFactory.MaximumFontSize));
             this.GraphicalPropertyDescriptors.Add(new BooleanDescriptor(x => this.IsVisible = x ? Visibility.Visible : Visibility.Hidden, () => this.IsVisible == Visibility.Visible, Resource.IsVisibleCaption));
         }
 

@@ -293,13 +293,13 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram
         ///     Gets the maximum height.
         /// </summary>
         /// <value>The maximum height.</value>
-        public int MaxHeight => 1000000;
+        public int MaxHeight => DefaultLayoutFactory.MaximumSwComponentTypeNodeHeight;
 
         /// <summary>
         ///     Gets the maximum width.
         /// </summary>
         /// <value>The maximum width.</value>
-        public int MaxWidth => 1000000;
+        public int MaxWidth => DefaultLayoutFactory.MaximumSwComponentTypeNodeWidth;
 
         /// <summary>
         ///     Gets the minimum height.
@@ -1803,8 +1803,8 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram
                     x => BorderThickness = x,
                     () => BorderThickness,
                     Resource.BorderThicknessCaption,
-                    1,
-                    50,
+                    DefaultLayoutFactory.MinimumThicknessValue,
+                    DefaultLayoutFactory.MaximumThicknessValue,
                     false));
 
             GraphicalPropertyDescriptors.Add(
@@ -1824,8 +1824,8 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram
                     x => FontSize = x,
                     () => FontSize,
                     Resource.FontSizeCaption,
-                    6m,
-                    72m));
+                    DefaultLayoutFactory.MinimumFontSize,
+                    DefaultLayoutFactory.MaximumFontSize));
 
             GraphicalPropertyDescriptors.Add(
                 new NumericIntegerDescriptor(
@@ -1833,7 +1833,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram
                     () => Width,
                     Resource.WidthCaption,
                     ComputeMinimumWidth,
-                    () => 1000000,
+                    () => DefaultLayoutFactory.MaximumSwComponentTypeNodeWidth,
                     false));
 
             GraphicalPropertyDescriptors.Add(
@@ -1842,7 +1842,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram
                     () => Height,
                     Resource.HeightCaption,
                     ComputeMinimumHeight,
-                    () => 1000000,
+                    () => DefaultLayoutFactory.MaximumSwComponentTypeNodeHeight,
                     false));
 
             GraphicalPropertyDescriptors.Add(

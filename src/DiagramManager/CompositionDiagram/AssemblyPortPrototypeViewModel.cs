@@ -1367,7 +1367,7 @@ internal class AssemblyPortPrototypeViewModel : INotifyPropertyChanged, ICleanup
         graphicalPropertyDescriptors = [];
         GraphicalPropertyDescriptors.Add(new BrushDescriptor(x => ForegroundColor = x, () => ForegroundColor, Resource.FontColorCaption));
         GraphicalPropertyDescriptors.Add(new FontDescriptor(x => FontFamily = x, () => FontFamily, Resource.FontFamilyCaption));
-        GraphicalPropertyDescriptors.Add(new NumericFloatDescriptor(x => FontSize = x, () => FontSize, Resource.FontSizeCaption, new decimal(6), new decimal(72)));
+        GraphicalPropertyDescriptors.Add(new NumericFloatDescriptor(x => FontSize = x, () => FontSize, Resource.FontSizeCaption, DefaultLayoutFactory.MinimumFontSize, DefaultLayoutFactory.MaximumFontSize));
         GraphicalPropertyDescriptors.Add(new BooleanDescriptor(x => NameVisibility = x ? Visibility.Visible : Visibility.Hidden, () => NameVisibility == Visibility.Visible, Resource.ShowNameCaption));
         GraphicalPropertyDescriptors.Add(new BooleanDescriptor(x => IsVisible = x ? Visibility.Visible : Visibility.Hidden, () => IsVisible == Visibility.Visible, Resource.IsVisibleCaption));
     }

@@ -744,7 +744,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ViewModels
             this.GraphicalPropertyDescriptors.Add(new BrushDescriptor(x => this.Stroke = x, () => this.Stroke, Resource.BorderColorCaption));
 
             // Border size (Stroke thickness)
-            this.GraphicalPropertyDescriptors.Add(new NumericIntegerDescriptor(x => this.StrokeThickness = x, () => this.StrokeThickness, Resource.BorderThicknessCaption, 1, 50, false));
+            this.GraphicalPropertyDescriptors.Add(new NumericIntegerDescriptor(x => this.StrokeThickness = x, () => this.StrokeThickness, Resource.BorderThicknessCaption, DefaultLayoutFactory.MinimumThicknessValue, DefaultLayoutFactory.MaximumThicknessValue, false));
 
             // Foreground Color
             this.GraphicalPropertyDescriptors.Add(new BrushDescriptor(x => this.ForegroundColor = x, () => this.ForegroundColor, Resource.FontColorCaption));
@@ -753,7 +753,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ViewModels
             this.GraphicalPropertyDescriptors.Add(new FontDescriptor(x => this.FontFamily = x, () => this.FontFamily, Resource.FontFamilyCaption));
 
             // Font size
-            this.GraphicalPropertyDescriptors.Add(new NumericFloatDescriptor(x => this.FontSize = x, () => this.FontSize, Resource.FontSizeCaption, 6M, 72M));
+            this.GraphicalPropertyDescriptors.Add(new NumericFloatDescriptor(x => this.FontSize = x, () => this.FontSize, Resource.FontSizeCaption, DefaultLayoutFactory.MinimumFontSize, DefaultLayoutFactory.MaximumFontSize));
 
             // This component is either visible or not.
             this.GraphicalPropertyDescriptors.Add(new BooleanDescriptor(x => this.IsVisible = x ? Visibility.Visible : Visibility.Hidden, () => this.IsVisible == Visibility.Visible, Resource.IsVisibleCaption));

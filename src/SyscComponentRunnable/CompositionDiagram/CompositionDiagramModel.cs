@@ -478,7 +478,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
                 {
                     this.GridSize = newValue;
                 },
-                () => (int)this.GridSize, Resource.GridSizeCaption, 1, 500, false));
+                () => (int)this.GridSize, Resource.GridSizeCaption, DefaultLayoutFactory.MinimumGridSize, DefaultLayoutFactory.MaximumGridSize, false));
 
             // Snap to grid descriptor
             this.GraphicalPropertyDescriptors.Add(new BooleanDescriptor(

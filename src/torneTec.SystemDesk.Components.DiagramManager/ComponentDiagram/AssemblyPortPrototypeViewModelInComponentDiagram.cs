@@ -1580,7 +1580,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram
                     }, () =>
                        {
                            return FontSize;
-                       }, Resource.FontSizeCaption, 6, 72 ) );
+                       }, Resource.FontSizeCaption, DefaultLayoutFactory.MinimumFontSize, DefaultLayoutFactory.MaximumFontSize ) );
             GraphicalPropertyDescriptors.Add( new BooleanDescriptor( x =>
                                                                      {
                                                                          NameVisibility = ( x ? Visibility.Visible : Visibility.Hidden );

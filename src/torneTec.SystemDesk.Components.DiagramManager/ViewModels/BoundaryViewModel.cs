@@ -506,7 +506,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ViewModels
 
             this.GraphicalPropertyDescriptors.Add(new BrushDescriptor(x => { this.Stroke = x; }, () => { return this.Stroke; }, Resource.BorderColorCaption));
 
-            this.GraphicalPropertyDescriptors.Add(new NumericIntegerDescriptor(x => { this.StrokeThickness = x; }, () => { return this.StrokeThickness; }, Resource.BorderThicknessCaption, 1, 50, false));
+            this.GraphicalPropertyDescriptors.Add(new NumericIntegerDescriptor(x => { this.StrokeThickness = x; }, () => { return this.StrokeThickness; }, Resource.BorderThicknessCaption, DefaultLayoutFactory.MinimumThicknessValue, DefaultLayoutFactory.MaximumThicknessValue, false));
 
             this.GraphicalPropertyDescriptors.Add(new ChoiseDescriptor(x => { this.BorderStyle = (BorderStyle)x; }, () => { return (int)this.BorderStyle; }, this.BorderStyle, Resource.BorderStyleCaption));
 
@@ -514,11 +514,11 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ViewModels
 
             this.GraphicalPropertyDescriptors.Add(new FontDescriptor(x => { this.FontFamily = x; }, () => { return this.FontFamily; }, Resource.FontFamilyCaption));
 
-            this.GraphicalPropertyDescriptors.Add(new NumericFloatDescriptor(x => { this.FontSize = x; }, () => { return this.FontSize; }, Resource.FontSizeCaption, 6m, 72m));
+            this.GraphicalPropertyDescriptors.Add(new NumericFloatDescriptor(x => { this.FontSize = x; }, () => { return this.FontSize; }, Resource.FontSizeCaption, DefaultLayoutFactory.MinimumFontSize, DefaultLayoutFactory.MaximumFontSize));
 
-            this.GraphicalPropertyDescriptors.Add(new NumericIntegerDescriptor(x => { this.Width = x; }, () => { return this.Width; }, Resource.WidthCaption, 75, 5000, true));
+            this.GraphicalPropertyDescriptors.Add(new NumericIntegerDescriptor(x => { this.Width = x; }, () => { return this.Width; }, Resource.WidthCaption, DefaultLayoutFactory.MinimumDiagramBaseNodeWidth, DefaultLayoutFactory.MaximumBoundaryWidth, true));
 
-            this.GraphicalPropertyDescriptors.Add(new NumericIntegerDescriptor(x => { this.Height = x; }, () => { return this.Height; }, Resource.HeightCaption, 75, 5000, true));
+            this.GraphicalPropertyDescriptors.Add(new NumericIntegerDescriptor(x => { this.Height = x; }, () => { return this.Height; }, Resource.HeightCaption, DefaultLayoutFactory.MinimumDiagramBaseNodeHeight, DefaultLayoutFactory.MaximumBoundaryHeight, true));
 
             this.GraphicalPropertyDescriptors.Add(new BooleanDescriptor(x => { this.IsVisible = x ? Visibility.Visible : Visibility.Hidden; }, () => { return this.IsVisible == Visibility.Visible; }, Resource.IsVisibleCaption));
         }

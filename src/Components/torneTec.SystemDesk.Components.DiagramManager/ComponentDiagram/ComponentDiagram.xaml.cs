@@ -81,8 +81,8 @@ internal partial class ComponentDiagram : UserControl, ICleanup, IDiagram {
             if (componentDiagramView?.Panel != null) {
 
                 // Establish zoom limits to avoid the problem of disappearing controls in the diagram.
-                componentDiagramView.Panel.MinimumScale = 0.090f;
-                componentDiagramView.Panel.MaximumScale = 5.010f;
+                componentDiagramView.Panel.MinimumScale = DefaultLayoutFactory.MinimumZoomFactor;
+                componentDiagramView.Panel.MaximumScale = DefaultLayoutFactory.MaximumZoomFactor;
                 componentDiagramView.Panel.ViewportBoundsChanged += PanelViewportBoundsChanged;
 
                 if (autoLayoutDiagram) {

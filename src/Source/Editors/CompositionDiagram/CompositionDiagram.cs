@@ -184,8 +184,8 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
                         tmpDiagram.Visibility = Visibility.Visible;
                     }
 
-                    tmpDiagram.Panel.MinimumScale = 0.09f;
-                    tmpDiagram.Panel.MaximumScale = 5.01f;
+                    tmpDiagram.Panel.MinimumScale = DefaultLayoutFactory.MinimumZoomFactor;
+                    tmpDiagram.Panel.MaximumScale = DefaultLayoutFactory.MaximumZoomFactor;
                     tmpDiagram.Panel.ViewportBoundsChanged += PanelViewportBoundsChanged;
                 }
 

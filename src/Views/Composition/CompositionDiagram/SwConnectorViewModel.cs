@@ -2460,7 +2460,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 			GraphicalPropertyDescriptors.Add(new NumericIntegerDescriptor(delegate (int x)
 			{
 				Thickness = x;
-			}, () => Thickness, Properties.Resource.ThicknessCaption, 1, 50));
+			}, () => Thickness, Properties.Resource.ThicknessCaption, DefaultLayoutFactory.MinimumThicknessValue, DefaultLayoutFactory.MaximumThicknessValue));
 			GraphicalPropertyDescriptors.Add(new ChoiseDescriptor(delegate (int x)
 			{
 				SwConnectorRoutingKind = (SwConnectorRoutingKind)x;

@@ -391,7 +391,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram
         /// <param name="emptyVerticalSpace">
         /// (Optional) the empty space size relative to canvas zoom which is visible below.
         /// </param>
-        internal void SizeToSelection(double minScale = 0.09f, double maxScale = 5.01f, double emptyHorizontalSpace = 100, double emptyVerticalSpace = 100)
+        internal void SizeToSelection(double minScale = DefaultLayoutFactory.MinimumZoomFactor, double maxScale = DefaultLayoutFactory.MaximumZoomFactor, double emptyHorizontalSpace = 100, double emptyVerticalSpace = 100)
         {
             if (!this.componentDiagramView.Nodes.Any())
             {

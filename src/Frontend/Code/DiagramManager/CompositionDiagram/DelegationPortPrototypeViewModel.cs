@@ -1603,7 +1603,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 
             this.GraphicalPropertyDescriptors.Add(new BrushDescriptor(x => this.ForegroundColor = x, () => this.ForegroundColor, Properties.Resource.FontColorCaption));
             this.GraphicalPropertyDescriptors.Add(new FontDescriptor(x => this.FontFamily = x, () => this.FontFamily, Properties.Resource.FontFamilyCaption));
-            this.GraphicalPropertyDescriptors.Add(new NumericFloatDescriptor(x => this.FontSize = x, () => this.FontSize, Properties.Resource.FontSizeCaption, 6, 72));
+            this.GraphicalPropertyDescriptors.Add(new NumericFloatDescriptor(x => this.FontSize = x, () => this.FontSize, Properties.Resource.FontSizeCaption, DefaultLayoutFactory.MinimumFontSize, DefaultLayoutFactory.MaximumFontSize));
             this.GraphicalPropertyDescriptors.Add(new ChoiseDescriptor(x => this.TextSide = (TextSide)x, () => (int)this.TextSide, this.TextSide, Properties.Resource.TextSideCaption));
             this.GraphicalPropertyDescriptors.Add(new BooleanDescriptor(x => this.RecomputeTextSideAfterMove = x, () => this.RecomputeTextSideAfterMove, Properties.Resource.SetTextSideAutomaticallyAfterMove));
             this.GraphicalPropertyDescriptors.Add(new BooleanDescriptor(x => this.NameVisibility = x ? Visibility.Visible : Visibility.Hidden, () => this.NameVisibility == Visibility.Visible, Properties.Resource.ShowNameCaption)); 

@@ -484,9 +484,9 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ViewModels
             
             this.GraphicalPropertyDescriptors.Add(new BrushDescriptor(x => this.Color = x, () => this.Color, Resource.BackgroundColorCaption));
             this.GraphicalPropertyDescriptors.Add(new BrushDescriptor(x => this.Stroke = x, () => this.Stroke, Resource.BorderColorCaption));
-            this.GraphicalPropertyDescriptors.Add(new NumericIntegerDescriptor(x => this.StrokeThickness = x, () => this.StrokeThickness, Resource.BorderThicknessCaption, 1, 50, false));
-            this.GraphicalPropertyDescriptors.Add(new NumericIntegerDescriptor(x => this.Width = x, () => this.Width, Resource.WidthCaption, 30, 2000, true));
-            this.GraphicalPropertyDescriptors.Add(new NumericIntegerDescriptor(x => this.Height = x, () => this.Height, Resource.HeightCaption, 12, 2000, true));
+            this.GraphicalPropertyDescriptors.Add(new NumericIntegerDescriptor(x => this.StrokeThickness = x, () => this.StrokeThickness, Resource.BorderThicknessCaption, DefaultLayoutFactory.MinimumThicknessValue, DefaultLayoutFactory.MaximumThicknessValue, false));
+            this.GraphicalPropertyDescriptors.Add(new NumericIntegerDescriptor(x => this.Width = x, () => this.Width, Resource.WidthCaption, DefaultLayoutFactory.MinimumDiagramTextWidth, DefaultLayoutFactory.MaximumDiagramBaseNodeWidth, true));
+            this.GraphicalPropertyDescriptors.Add(new NumericIntegerDescriptor(x => this.Height = x, () => this.Height, Resource.HeightCaption, DefaultLayoutFactory.MinimumDiagramTextHeight, DefaultLayoutFactory.MaximumDiagramBaseNodeHeight, true));
             this.GraphicalPropertyDescriptors.Add(new BooleanDescriptor(x => this.IsVisible = x ? Visibility.Visible : Visibility.Collapsed, () => this.IsVisible == Visibility.Visible, Resource.IsVisibleCaption));
         }
     }

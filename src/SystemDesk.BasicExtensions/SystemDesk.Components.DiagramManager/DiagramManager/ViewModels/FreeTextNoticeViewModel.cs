@@ -700,21 +700,21 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ViewModels
           x =>
           {
             this.StrokeThickness = x;
-          }, () => this.StrokeThickness, Resource.BorderThicknessCaption, 1, 50, false));
+          }, () => this.StrokeThickness, Resource.BorderThicknessCaption, DefaultLayoutFactory.MinimumThicknessValue, DefaultLayoutFactory.MaximumThicknessValue, false));
 
       this.GraphicalPropertyDescriptors.Add(
         new NumericIntegerDescriptor(
           x =>
           {
             this.Width = x;
-          }, () => this.Width, Resource.WidthCaption, 75, 2000, true));
+          }, () => this.Width, Resource.WidthCaption, DefaultLayoutFactory.MinimumDiagramBaseNodeWidth, DefaultLayoutFactory.MaximumDiagramBaseNodeWidth, true));
 
       this.GraphicalPropertyDescriptors.Add(
         new NumericIntegerDescriptor(
           x =>
           {
             this.Height = x;
-          }, () => this.Height, Resource.HeightCaption, 75, 2000, true));
+          }, () => this.Height, Resource.HeightCaption, DefaultLayoutFactory.MinimumDiagramBaseNodeHeight, DefaultLayoutFactory.MaximumDiagramBaseNodeHeight, true));
 
       this.GraphicalPropertyDescriptors.Add(
         new BooleanDescriptor(

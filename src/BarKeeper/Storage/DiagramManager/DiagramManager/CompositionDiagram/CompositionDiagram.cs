@@ -207,8 +207,8 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
         /// <param name="emptyHorizontalSpace">The horizontal Space in zoomed pixel.</param>
         /// <param name="emptyVerticalSpace">The vertical Space in zoomed pixel.</param>
         public void SizeToSelection(
-            double minScale = 0.09f,
-            double maxScale = 5.01f,
+            double minScale = DefaultLayoutFactory.MinimumZoomFactor,
+            double maxScale = DefaultLayoutFactory.MaximumZoomFactor,
             double emptyHorizontalSpace = 100.0,
             double emptyVerticalSpace = 100.0)
         {
@@ -451,8 +451,8 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
         /// <param name="emptyVerticalSpace">Determines the vertical space around the content in zoomed pixels</param>
         internal void SizeToWindow(
             Action action = null,
-            double minScale = 0.09f,
-            double maxScale = 5.01f,
+            double minScale = DefaultLayoutFactory.MinimumZoomFactor,
+            double maxScale = DefaultLayoutFactory.MaximumZoomFactor,
             double emptyHorizontalSpace = 100.0,
             double emptyVerticalSpace = 100.0)
         {
