@@ -132,7 +132,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ViewModels
             this.strokeThickness = 1;
             this.Category = "DiagramNote";
             this.SdId = Guid.NewGuid().ToString();
-            this.fontSize = 12;
+            this.fontSize = DefaultLayoutFactory.DefaultFontSize;
             this.color = DefaultLayoutFactory.GetDefaultDiagramNoteBrush();
             this.stroke = DefaultLayoutFactory.GetDefaultDiagramNoteStroke();
             this.foregroundColor = DefaultLayoutFactory.GetDefaultForegroundBrush();

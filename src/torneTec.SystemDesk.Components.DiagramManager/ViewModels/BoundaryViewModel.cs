@@ -561,9 +561,9 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ViewModels
             this.text = Resource.DefaultBoundaryName;
             this.SdId = id ?? Guid.NewGuid().ToString();
             //defaults
-            this.fontSize = 12.0F;
-            this.Width = 400;
-            this.Height = 500;
+            this.fontSize = DefaultLayoutFactory.DefaultFontSize;
+            this.Width = DefaultLayoutFactory.DefaultBoundaryWidth;
+            this.Height = DefaultLayoutFactory.DefaultBoundaryHeight;
             this.foregroundColor = DefaultLayoutFactory.GetDefaultForegroundBrush();
             this.fontFamily = new FontFamily("Microsoft Sans Serif");
             this.color = DefaultLayoutFactory.GetDefaultBoundaryBrush();

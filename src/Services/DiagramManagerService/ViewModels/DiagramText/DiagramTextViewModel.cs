@@ -44,8 +44,8 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ViewModels
             
             this.text = Properties.Resource.DefaultDiagramTextValue.ConvertToRtf();
 
-            this.Width = 200;
-            this.Height = 125;
+            this.Width = DefaultLayoutFactory.DefaultFreeTextNodeWidth;
+            this.Height = DefaultLayoutFactory.DefaultFreeTextNodeHeight;
 
             this.color = DefaultLayoutFactory.GetDefaultDiagramTextBrush();
             this.stroke = DefaultLayoutFactory.GetDefaultDiagramTextStroke();

@@ -89,8 +89,8 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ViewModels
       this.originalId = this.SdId;
 
       // Set default values
-      this.Width = 200;
-      this.Height = 125;
+      this.Width = DefaultLayoutFactory.DefaultFreeTextNodeWidth;
+      this.Height = DefaultLayoutFactory.DefaultFreeTextNodeHeight;
       this.color = DefaultLayoutFactory.GetDefaultFreeTextNoticeBrush();
       this.stroke = DefaultLayoutFactory.GetDefaultFreeTextNoticeStroke();
       this.text = Resource.DefaultFreeTextNoticeValue.ConvertToRtf();
