@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
+using torneTec.SystemDesk.Components.DiagramManager.DiagramManager.Diagram;
 using torneTec.SystemDesk.Entities.Diagrams;
 using torneTec.SystemDesk.Entities.EntityFoundation.Core;
 
@@ -98,8 +99,8 @@ namespace torneTec.SystemDesk.Components.DiagramManager.Dialogs
                 this.gridSize_NumericUpDown.Maximum = 100;
                 this.gridSize_NumericUpDown.Value = (decimal)this.diagram.GridSize.Value;
 
-                this.zoomFactor_NumericUpDown.Minimum = ConvertZoomFactorToPercent(0.25f);
-                this.zoomFactor_NumericUpDown.Maximum = ConvertZoomFactorToPercent(5f);
+                this.zoomFactor_NumericUpDown.Minimum = ConvertZoomFactorToPercent(CommonDiagramConstants.MinimumZoomFactor);
+                this.zoomFactor_NumericUpDown.Maximum = ConvertZoomFactorToPercent(CommonDiagramConstants.MaximumZoomFactor);
                 this.zoomFactor_NumericUpDown.Value = ConvertZoomFactorToPercent((float)this.diagram.ZoomFactor.Value);
 
                 this.snapToGrid_CheckBox.Checked = this.diagram.SnapToGrid.Value;

@@ -6,6 +6,7 @@ using System.Text;
 using System.ComponentModel;
 using Northwoods.Go;
 using torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.Diagram;
+using torneTec.SystemDesk.Components.DiagramManager.DiagramManager.Diagram;
 using torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram.DiagramElements;
 using torneTec.SystemDesk.Core;
 using Printing = System.Drawing.Printing;
@@ -252,14 +253,14 @@ namespace torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.DiagramEle
             {
                 if (Math.Abs(value - base.DocScale) > Double.Epsilon)
                 {
-                    if (value < 0.25f)
+                    if (value < CommonDiagramConstants.MinimumZoomFactor)
                     {
-                        value = 0.25f;
+                        value = CommonDiagramConstants.MinimumZoomFactor;
                     }
 
-                    if (value > 5f)
+                    if (value > CommonDiagramConstants.MaximumZoomFactor)
                     {
-                        value = 5f;
+                        value = CommonDiagramConstants.MaximumZoomFactor;
                     }
 
                     if (this.graphicalDiagram.ZoomFactor.CheckSet(value))
