@@ -381,7 +381,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
             #endregion DelegationPortPrototypeViewModel To SwComponentPrototypeViewModel
             #region IAssemblySwConnector To FreeText
 
-            if (todata is FreeTextNoticeViewModel swtext)
+            if (todata is FreeTextNoticeViewModel freeTextNotice)
             {
                 using (UserTransactionManager.CreateTransaction(UserTransactionManagerExtensions.GenerateTransactionName("InsertLink"), GraphicalUndoRedoManagerTransactionManager.CreateTransactionName(Resource.CreateNewConnectorTransaction, GetDiagram()), UserTransactionType.Optimization, false, false))
                 {
@@ -391,12 +391,12 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
                     if (swcompViewModel != null)
                     {
                         AssemblyPortPrototypeViewModel portPrototypeViewModel = swcompViewModel.FindPortPrototypeViewModel(fromparam);
-                        con = portPrototypeViewModel == null ? new FreeTextNoticeConnectorViewModel(swtext, swcompViewModel, this) :
-                            new FreeTextNoticeConnectorViewModel(swtext, swcompViewModel, portPrototypeViewModel, this);
+                        con = portPrototypeViewModel == null ? new FreeTextNoticeConnectorViewModel(freeTextNotice, swcompViewModel, this) :
+                            new FreeTextNoticeConnectorViewModel(freeTextNotice, swcompViewModel, portPrototypeViewModel, this);
                     }
                     else if (delegationViewModel != null)
                     {
-                        con = new FreeTextNoticeConnectorViewModel(swtext, delegationViewModel, this);
+                        con = new FreeTextNoticeConnectorViewModel(freeTextNotice, delegationViewModel, this);
                     }
                     AddLink(con);
                     return con;
