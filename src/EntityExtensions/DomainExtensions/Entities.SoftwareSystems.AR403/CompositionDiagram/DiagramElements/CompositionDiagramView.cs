@@ -166,7 +166,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Diagr
 
         private List<ISwComponentPrototype> GetSelectedComponentParts()
         {
-            var dict = new List<ISwComponentPrototype>();
+            var componentParts = new List<ISwComponentPrototype>();
             if (Selection != null && !Selection.IsEmpty && CompositionSwComponentType != null)
             {
                 foreach (GoObject obj in Selection)
@@ -179,13 +179,13 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Diagr
                         var element = entity as ISwComponentPrototype;
                         if (element != null)
                         {
-                            dict.Add(element);
+                            componentParts.Add(element);
                         }
                     }
                     else return null;
                 }
             }
-            return dict;
+            return componentParts;
         }
 
         private Dictionary<string, GoObject> GetSelectedElementPositions()
