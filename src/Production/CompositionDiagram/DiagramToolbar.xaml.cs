@@ -23,8 +23,8 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
         #region variables
 
         private readonly List<ISearchableElement> searchResultElements;
-        private ButtonInfoBase button1;
-        private ButtonInfoBase button2;
+        private ButtonInfoBase searchButtonInfo;
+        private ButtonInfoBase deleteButtonInfo;
         private CompositionDiagram compositionDiagram;
         private int currentIndex;
         private bool isCaseSensitiveOption = false;
@@ -179,13 +179,13 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
             searchPreviousBarButtonItem.IsEnabled = false;
             searchExpressionStaticBarItem.EditValue = string.Empty;
             searchResultElements.Clear();
-            if (button1 != null)
+            if (searchButtonInfo != null)
             {
-                button1.Visibility = System.Windows.Visibility.Visible;
+                searchButtonInfo.Visibility = System.Windows.Visibility.Visible;
             }
-            if(button2 != null)
+            if(deleteButtonInfo != null)
             {
-                button2.Visibility = System.Windows.Visibility.Collapsed;
+                deleteButtonInfo.Visibility = System.Windows.Visibility.Collapsed;
             }
         }
 
@@ -214,17 +214,17 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
         {
             if (sender is ButtonEdit buttonEdit)
             {
-                button1 = buttonEdit.Buttons[0];
-                button2 = buttonEdit.Buttons[1];
+                searchButtonInfo = buttonEdit.Buttons[0];
+                deleteButtonInfo = buttonEdit.Buttons[1];
                 if(e.NewValue == null)
                 {
-                    button1.Visibility = System.Windows.Visibility.Visible;
-                    button2.Visibility = System.Windows.Visibility.Collapsed;
+                    searchButtonInfo.Visibility = System.Windows.Visibility.Visible;
+                    deleteButtonInfo.Visibility = System.Windows.Visibility.Collapsed;
                 }
                 else
                 {
-                    button1.Visibility = System.Windows.Visibility.Collapsed;
-                    button2.Visibility = System.Windows.Visibility.Visible;
+                    searchButtonInfo.Visibility = System.Windows.Visibility.Collapsed;
+                    deleteButtonInfo.Visibility = System.Windows.Visibility.Visible;
                 }
             }
 
