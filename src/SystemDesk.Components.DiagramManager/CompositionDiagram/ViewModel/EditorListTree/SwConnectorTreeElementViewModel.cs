@@ -35,9 +35,9 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
                                 {
                                     treeElement.IsSelected = true;
 
-                                    foreach(ShowHideDialogTreeElementViewModel treeElement2 in GetTreenodeMappingForElement(assemblyPortPrototype.SwComponentPrototypeViewModel))
+                                    foreach(ShowHideDialogTreeElementViewModel componentTreeElement in GetTreenodeMappingForElement(assemblyPortPrototype.SwComponentPrototypeViewModel))
                                     {
-                                        treeElement2.IsSelected = true;
+                                        componentTreeElement.IsSelected = true;
                                     }
                                 }
                             }
@@ -58,9 +58,9 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
                                 {
                                     treeElement.IsSelected = true;
 
-                                    foreach(ShowHideDialogTreeElementViewModel treeElement2 in GetTreenodeMappingForElement(assemblyPortPrototype.SwComponentPrototypeViewModel))
+                                    foreach(ShowHideDialogTreeElementViewModel componentTreeElement in GetTreenodeMappingForElement(assemblyPortPrototype.SwComponentPrototypeViewModel))
                                     {
-                                        treeElement2.IsSelected = true;
+                                        componentTreeElement.IsSelected = true;
                                     }
                                 }
                             }

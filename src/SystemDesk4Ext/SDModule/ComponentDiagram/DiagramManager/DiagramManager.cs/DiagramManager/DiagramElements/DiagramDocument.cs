@@ -47,15 +47,15 @@ namespace torneTec.SystemDesk.Components.DiagramManager.DiagramManager.DiagramEl
 
         internal override void CreateNotifyDeletedAndPropertyChangedEvents(object element, EventHandler notifyDeletedEventHandler, System.ComponentModel.PropertyChangedEventHandler propertyChangedEventHandler)
         {
-            IBaseElement element2 = element as IBaseElement;
+            IBaseElement baseElement = element as IBaseElement;
 
-            if (element2 != null)
+            if (baseElement != null)
             {
-                element2.NotifyDeleted -= notifyDeletedEventHandler;
-                element2.NotifyDeleted += notifyDeletedEventHandler;
+                baseElement.NotifyDeleted -= notifyDeletedEventHandler;
+                baseElement.NotifyDeleted += notifyDeletedEventHandler;
 
-                element2.PropertyChanged -= propertyChangedEventHandler;
-                element2.PropertyChanged += propertyChangedEventHandler;
+                baseElement.PropertyChanged -= propertyChangedEventHandler;
+                baseElement.PropertyChanged += propertyChangedEventHandler;
 
                 IAssemblySwConnector asc = element as IAssemblySwConnector;
                 IDelegationSwConnector dsc = element as IDelegationSwConnector;
@@ -265,10 +265,10 @@ namespace torneTec.SystemDesk.Components.DiagramManager.DiagramManager.DiagramEl
 
                 IBaseElement entity = diagramElement.Entity;
                 if (entity == null) continue;
-                TEntity entity2 = entity as TEntity;
-                if (entity2 == null) continue;
+                TEntity typedEntity = entity as TEntity;
+                if (typedEntity == null) continue;
 
-                objects.Add(new KeyValuePair<IIdentifiable, object>(entity2, diagramElement));
+                objects.Add(new KeyValuePair<IIdentifiable, object>(typedEntity, diagramElement));
             }
             return objects;
         }
@@ -286,10 +286,10 @@ namespace torneTec.SystemDesk.Components.DiagramManager.DiagramManager.DiagramEl
 
                     IBaseElement entity = ((IPrototypeable)diagramElement).Prototype;
                     if (entity == null) continue;
-                    TEntity entity2 = entity as TEntity;
-                    if (entity2 == null) continue;
-                    if (!objects.ContainsKey(entity2))
-                        objects.Add(entity2, diagramElement);
+                    TEntity typedEntity = entity as TEntity;
+                    if (typedEntity == null) continue;
+                    if (!objects.ContainsKey(typedEntity))
+                        objects.Add(typedEntity, diagramElement);
                 }
                 else
                 {
@@ -297,11 +297,11 @@ namespace torneTec.SystemDesk.Components.DiagramManager.DiagramManager.DiagramEl
 
                     IBaseElement entity = diagramElement.Entity;
                     if (entity == null) continue;
-                    TEntity entity2 = entity as TEntity;
-                    if (entity2 == null) continue;
+                    TEntity typedEntity = entity as TEntity;
+                    if (typedEntity == null) continue;
 
-                    if (!objects.ContainsKey(entity2))
-                        objects.Add(entity2, diagramElement);
+                    if (!objects.ContainsKey(typedEntity))
+                        objects.Add(typedEntity, diagramElement);
                 }
             }
             return objects;
