@@ -41,7 +41,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Diagr
       /// <returns>Order as an integer.</returns>
       private static int CalcNodeOrder(DiagramNode v)
       {
-         return (int)(v.X << 16 | v.Y & ushort.MaxValue);
+         return v.X << 16 | v.Y & ushort.MaxValue;
       }
 
       #endregion

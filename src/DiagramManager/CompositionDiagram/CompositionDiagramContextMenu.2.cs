@@ -143,7 +143,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
                 {
                     var newSwComponentPrototype = this.diagramModel.AddSwComponentPrototypeWithParameterSwComponentTypeReference(this.lastInputPosition);
                     this.diagramModel.ReorganizeZIndex();
-                    this.diagram.Select((Node)this.diagram.PartManager.FindNodeForData(newSwComponentPrototype, this.diagram.Model));
+                    this.diagram.Select(this.diagram.PartManager.FindNodeForData(newSwComponentPrototype, this.diagram.Model));
                 }
             }
         }
@@ -240,7 +240,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
                 {
                     var newSwComponentPrototype = this.diagramModel.AddSwComponentPrototypeWithSensorActuatorSwComponentTypeReference(this.lastInputPosition);
                     this.diagramModel.ReorganizeZIndex();
-                    this.diagram.Select((Node)this.diagram.PartManager.FindNodeForData(newSwComponentPrototype, this.diagram.Model));
+                    this.diagram.Select(this.diagram.PartManager.FindNodeForData(newSwComponentPrototype, this.diagram.Model));
                 }
             }
         }
@@ -258,7 +258,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
                 {
                     var newSwComponentPrototype = this.diagramModel.AddSwComponentPrototypeWithServiceProxySwComponentTypeReference(this.lastInputPosition);
                     this.diagramModel.ReorganizeZIndex();
-                    this.diagram.Select((Node)this.diagram.PartManager.FindNodeForData(newSwComponentPrototype, this.diagram.Model));
+                    this.diagram.Select(this.diagram.PartManager.FindNodeForData(newSwComponentPrototype, this.diagram.Model));
                 }
             }
         }
@@ -276,7 +276,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
                 {
                     var newSwComponentPrototype = this.diagramModel.AddSwComponentPrototypeWithServiceSwComponentTypeReference(this.lastInputPosition);
                     this.diagramModel.ReorganizeZIndex();
-                    this.diagram.Select((Node)this.diagram.PartManager.FindNodeForData(newSwComponentPrototype, this.diagram.Model));
+                    this.diagram.Select(this.diagram.PartManager.FindNodeForData(newSwComponentPrototype, this.diagram.Model));
                 }
             }
         }
@@ -429,7 +429,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
                 {
                     using (GraphicalUndoRedoManagerTransactionManager.CreateTransaction(this.compositionDiagram, nameof(RemovePoint)))
                     {
-                        Northwoods.GoXam.Link link = (Northwoods.GoXam.Link)this.diagram.PartManager.FindLinkForData(connectorVM, this.diagramModel);
+                        Northwoods.GoXam.Link link = this.diagram.PartManager.FindLinkForData(connectorVM, this.diagramModel);
                         if (link.Route.PointsCount > (link.Route.Orthogonal ? 6 : 2))
                         {
                             int index = link.Route.FindClosestSegment(this.diagram.FirstMousePointInModel);
@@ -613,7 +613,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
                     foreach (ILineStyleDefineable lineStyleData in this.elements.OfType<ILineStyleDefineable>())
                     {
                         lineStyleData.SetAvoidNodesRouting();
-                        Link link = (Link)this.diagram.PartManager.FindLinkForData(lineStyleData, this.diagramModel);
+                        Link link = this.diagram.PartManager.FindLinkForData(lineStyleData, this.diagramModel);
                         if (link != null)
                         {
                             link.Route.ClearPoints();

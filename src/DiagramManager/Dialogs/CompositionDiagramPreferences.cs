@@ -181,8 +181,8 @@ namespace torneTec.SystemDesk.Components.DiagramManager.Dialogs
             this.connectionRouting.TabIndex = 0;
             this.connectionRouting.TabStop = false;
             this.connectionRouting.Text = "Automatic Connection Routing";
-            this.connectionRouting.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
-            | System.Windows.Forms.AnchorStyles.Right));
+            this.connectionRouting.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right);
             this.connectionRouting.Margin = new System.Windows.Forms.Padding(100, 100, 100, 100);
             // 
             // placeConnectionsTogether

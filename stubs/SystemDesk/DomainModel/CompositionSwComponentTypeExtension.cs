@@ -51,7 +51,7 @@ namespace torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Compositio
         /// <summary>Adds a prototype of an existing type to the composition.</summary>
         public static ISwComponentPrototype AddSwComponentType(ICompositionSwComponentType composition, ISwComponentType type)
         {
-            var prototype = ((ElementCollection<ISwComponentPrototype>)composition.Components).Add(new SwComponentPrototype(type.ShortName.Value, type));
+            var prototype = composition.Components.Add(new SwComponentPrototype(type.ShortName.Value, type));
             prototype.SetUniqueName(prototype.ShortName.Value);
             return prototype;
         }

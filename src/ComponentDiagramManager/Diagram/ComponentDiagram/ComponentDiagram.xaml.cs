@@ -391,7 +391,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram {
                             if (DragDropHelper.GetDomainElements(e.Data).FirstOrDefault() is IPortInterface && DragDropHelper.GetDomainElements(e.Data).Length == 1)
                             {
                                 var componentDiagramModel = this.componentDiagramView.Model as ComponentDiagramModel;
-                                var draggedPi = (IPortInterface)DragDropHelper.GetDomainElements(e.Data).OfType<IPortInterface>().FirstOrDefault();
+                                var draggedPi = DragDropHelper.GetDomainElements(e.Data).OfType<IPortInterface>().FirstOrDefault();
 
                                 if (draggedPi != null && componentDiagramModel != null && pp.CheckPortInterfaceDragFromProjectManager(draggedPi))
                                 {
@@ -642,7 +642,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram {
                                 if (DragDropHelper.GetDomainElements(e.Data).FirstOrDefault() is IPortInterface && DragDropHelper.GetDomainElements(e.Data).Length == 1)
                                 {
                                     var componentDiagramModel = this.componentDiagramView.Model as ComponentDiagramModel;
-                                    var draggedPi = (IPortInterface)DragDropHelper.GetDomainElements(e.Data).OfType<IPortInterface>().FirstOrDefault();
+                                    var draggedPi = DragDropHelper.GetDomainElements(e.Data).OfType<IPortInterface>().FirstOrDefault();
 
                                     if (draggedPi != null && componentDiagramModel != null && pp.CheckPortInterfaceDragFromProjectManager(draggedPi))
                                     {

@@ -214,7 +214,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram
         /// <returns><c>true</c> if [can copy]; otherwise, <c>false</c>.</returns>
         public bool CanCopy()
         {
-            var selectedElements = componentDiagramView.SelectedParts.Select(part => (object)part.Data).OfType<ICopyable>().ToList();
+            var selectedElements = componentDiagramView.SelectedParts.Select(part => part.Data).OfType<ICopyable>().ToList();
             var selectedPorts = componentDiagramView.SelectedPorts.OfType<ICopyable>().ToList();
 
             if (selectedElements.Any() ^ selectedPorts.Any())
@@ -238,7 +238,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram
         /// </summary>
         public void Copy()
         {
-            var selectedElements = componentDiagramView.SelectedParts.Select(part => (object)part.Data).OfType<ICopyable>().ToList();
+            var selectedElements = componentDiagramView.SelectedParts.Select(part => part.Data).OfType<ICopyable>().ToList();
             selectedElements.AddRange(componentDiagramView.SelectedPorts.OfType<ICopyable>());
 
             if (componentDiagramView.SelectedParts.Any(x => x.Data is ICopyable) ^ componentDiagramView.SelectedPorts.Any(x => x is ICopyable))
@@ -298,7 +298,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram
         /// </summary>
         public void Paste()
         {
-            var selectedPastableCollection = componentDiagramView.SelectedParts.Select(part => (object)part.Data).ToList();
+            var selectedPastableCollection = componentDiagramView.SelectedParts.Select(part => part.Data).ToList();
             selectedPastableCollection.AddRange(componentDiagramView.SelectedPorts);
 
             if (LicenceManager.AllowOperation(DiagramKind.ComponentDiagram))

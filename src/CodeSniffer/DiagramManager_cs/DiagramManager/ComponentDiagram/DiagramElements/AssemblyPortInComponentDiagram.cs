@@ -165,7 +165,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram.Diagram
             {
                 if (Entity != null)
                 {
-                    IIdentifiable iEntity = (IIdentifiable)Entity;
+                    IIdentifiable iEntity = Entity;
                     switch (e.PropertyName)
                     {
                         case "ProvidedInterfaceTref":

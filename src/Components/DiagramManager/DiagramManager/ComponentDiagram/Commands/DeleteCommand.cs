@@ -53,7 +53,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram.Command
         {
           List<IBaseElement> baseElements = new List<IBaseElement>();
 
-          foreach (IDeleteable deleteable in ((IEnumerable<object>)componentDiagram.componentDiagramView.SelectedParts.Select(part => part.Data)).OfType<IDeleteable>().ToList())
+          foreach (IDeleteable deleteable in componentDiagram.componentDiagramView.SelectedParts.Select(part => part.Data).OfType<IDeleteable>().ToList())
             baseElements.AddRange(deleteable.GetElementsForDeletion());
 
           foreach (IDeleteable deleteable in componentDiagram.componentDiagramView.SelectedPorts.OfType<IDeleteable>().ToList())

@@ -62,7 +62,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram.Command
           List<Northwoods.GoXam.Part> newSelectedParts = new List<Northwoods.GoXam.Part>();
           List<object> currentSelectedParts = this.componentDiagram.componentDiagramView.SelectedParts.Select(x => x.Data).ToList();
 
-          foreach (IZOrderable diagramBaseNodeViewModel in ((IEnumerable<object>)this.componentDiagram.componentDiagramView.SelectedParts.Select(part => part.Data)).OfType<IZOrderable>().ToList())
+          foreach (IZOrderable diagramBaseNodeViewModel in this.componentDiagram.componentDiagramView.SelectedParts.Select(part => part.Data).OfType<IZOrderable>().ToList())
             diagramBaseNodeViewModel.SendBack();
 
           foreach (DiagramBaseNodeViewModel node in currentSelectedParts)

@@ -1079,10 +1079,9 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Diagr
                 ToolStripMenuItem property = (ToolStripMenuItem)contextMenuItems.Items.Add(CompositionDiagramResources.CommonPropertyCaption,
                                                                                            null, this.ShowProperty_PrimaryEventHandler);
                 property.ShortcutKeys =
-                    ((System.Windows.Forms.Keys)
-                     (((Keys.LButton | Keys.MButton) 
+                    (((Keys.LButton | Keys.MButton) 
                      | Keys.Back)
-                    | Keys.Alt));
+                    | Keys.Alt);
                 property.Font = new Font(property.Font.FontFamily, property.Font.Size, property.Font.Style ^ FontStyle.Bold);
             }
             else
@@ -1101,10 +1100,9 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Diagr
                             contextMenuItems.Items.Add(CompositionDiagramResources.CommonPropertyCaption, null,
                                                        this.ShowProperty_PrimaryEventHandler);
                         property.ShortcutKeys =
-                            ((System.Windows.Forms.Keys)
-                             (((Keys.LButton | Keys.MButton) 
+                            (((Keys.LButton | Keys.MButton) 
                              | Keys.Back) 
-                            | Keys.Alt));
+                            | Keys.Alt);
                         property.Font = new Font(property.Font.FontFamily, property.Font.Size, property.Font.Style ^ FontStyle.Bold);
                     }
                 }
@@ -1215,8 +1213,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Diagr
                 ComponentDiagramResources.DeleteIcon, new EventHandler(deleteMenuItem_Click));
 
             deleteMenuItem.ShortcutKeys =
-                ((System.Windows.Forms.Keys)
-                 (((Keys.RButton | Keys.MButton) 
+                ((((Keys.RButton | Keys.MButton) 
                  | Keys.Back)
                 | Keys.Space)
                 | Keys.Shift);
@@ -1237,8 +1234,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Diagr
                 ComponentDiagramResources.DeleteIcon, new EventHandler(deleteMenuItem_Click));
             
             deleteMenuItem.ShortcutKeys =
-                ((System.Windows.Forms.Keys)
-                 (((Keys.RButton | Keys.MButton) 
+                ((((Keys.RButton | Keys.MButton) 
                  | Keys.Back)
                 | Keys.Space)
                 | Keys.Shift);
@@ -1412,7 +1408,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Diagr
 
                         if (basePort != null)
                         {
-                            if (propAdded && !((ToolStripItem)add.DropDownItems[add.DropDownItems.Count - 1] is ToolStripSeparator))
+                            if (propAdded && !(add.DropDownItems[add.DropDownItems.Count - 1] is ToolStripSeparator))
                             {
                                 add.DropDownItems.Add(new ToolStripSeparator());
                             }
@@ -1765,10 +1761,9 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram.Diagr
                         ComponentDiagramResources.DeleteIcon, new EventHandler(deleteMenuItem_Click));
 
                     delete.ShortcutKeys =
-                        ((System.Windows.Forms.Keys)
-                         (((Keys.RButton | Keys.MButton) 
+                        (((Keys.RButton | Keys.MButton) 
                          | Keys.Back) 
-                        | Keys.Space | Keys.Shift));
+                        | Keys.Space | Keys.Shift);
                     delete.Enabled = view.CheckDelete();
                     diagramManagerPart.CompositionDiagramGuiCommands.DeleteGuiCommand.Enabled = view.CheckDelete();
                 }
