@@ -1243,7 +1243,7 @@ internal class AssemblyPortPrototypeViewModel : INotifyPropertyChanged, ICleanup
         throw new NotSupportedException();
     }
 
-    public int Height => 14;
+    public int Height => DefaultLayoutFactory.StandardPortPrototypeSize;
     public Point Location => AbsolutePosition;
     public double Opacity
     {
@@ -1260,7 +1260,7 @@ internal class AssemblyPortPrototypeViewModel : INotifyPropertyChanged, ICleanup
     }
 
     public bool RelevantForSearch => IsVisible == Visibility.Visible;
-    public int Width => 14;
+    public int Width => DefaultLayoutFactory.StandardPortPrototypeSize;
     public void ApplyStyleFrom(IStyleApplieable element)
     {
         for (var index = 0; index < graphicalPropertyDescriptors.Count; ++index)

@@ -58,12 +58,12 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ViewModels
 
         public virtual int MinHeight
         {
-            get { return 75; }
+            get { return DefaultLayoutFactory.MinimumDiagramBaseNodeHeight; }
         }
 
         public virtual int MinWidth
         {
-            get { return 75; }
+            get { return DefaultLayoutFactory.MinimumDiagramBaseNodeWidth; }
         }
 
         public virtual int Width

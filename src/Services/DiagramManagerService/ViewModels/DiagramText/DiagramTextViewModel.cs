@@ -68,12 +68,12 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ViewModels
         
         public override int MinHeight
         {
-            get { return 12; }
+            get { return DefaultLayoutFactory.MinimumDiagramTextHeight; }
         }
 
         public override int MinWidth
         {
-            get { return 30; }
+            get { return DefaultLayoutFactory.MinimumDiagramTextWidth; }
         }
         
         public SolidColorBrush Stroke

@@ -392,7 +392,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
         {
             get
             {
-                return 1000000;
+                return DefaultLayoutFactory.MaximumSwComponentTypeNodeHeight;
             }
         }
 
@@ -403,7 +403,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
         {
             get
             {
-                return 1000000;
+                return DefaultLayoutFactory.MaximumSwComponentTypeNodeWidth;
             }
         }
 
@@ -414,7 +414,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
         {
             get
             {
-                return 100;
+                return DefaultLayoutFactory.MinimumSwComponentPrototypeHeight;
             }
         }
 
@@ -425,7 +425,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
         {
             get
             {
-                return 100;
+                return DefaultLayoutFactory.MinimumSwComponentPrototypeWidth;
             }
         }
 
@@ -2685,8 +2685,8 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
             this.GraphicalPropertyDescriptors.Add(new BrushDescriptor(x => this.ForegroundColor = x, () => this.ForegroundColor, Resource.FontColorCaption));
             this.GraphicalPropertyDescriptors.Add(new FontDescriptor(x => this.FontFamily = x, () => this.FontFamily, Resource.FontFamilyCaption));
             this.GraphicalPropertyDescriptors.Add(new NumericFloatDescriptor(x => this.FontSize = x, () => this.FontSize, Resource.FontSizeCaption, DefaultLayoutFactory.MinimumFontSize, DefaultLayoutFactory.MaximumFontSize));
-            this.GraphicalPropertyDescriptors.Add(new NumericIntegerDescriptor(x => this.Width = x, () => this.Width, Resource.WidthCaption, this.ComputeMinimumWidth, () => 1000000, true));
-            this.GraphicalPropertyDescriptors.Add(new NumericIntegerDescriptor(x => this.Height = x, () => this.Height, Resource.HeightCaption, this.ComputeMinimumHeight, () => 1000000, true));
+            this.GraphicalPropertyDescriptors.Add(new NumericIntegerDescriptor(x => this.Width = x, () => this.Width, Resource.WidthCaption, this.ComputeMinimumWidth, () => DefaultLayoutFactory.MaximumSwComponentTypeNodeWidth, true));
+            this.GraphicalPropertyDescriptors.Add(new NumericIntegerDescriptor(x => this.Height = x, () => this.Height, Resource.HeightCaption, this.ComputeMinimumHeight, () => DefaultLayoutFactory.MaximumSwComponentTypeNodeHeight, true));
             this.GraphicalPropertyDescriptors.Add(new ChoiseDescriptor(x => this.VerticalAlignment = (VerticalAlignment)x, () => (int)this.VerticalAlignment, this.VerticalAlignment, Resource.VerticalAlignmentCaption, new List<object> { VerticalAlignment.Stretch }));
             this.GraphicalPropertyDescriptors.Add(new ChoiseDescriptor(x => this.HorizontalAlignment = (HorizontalAlignment)x, () => (int)this.HorizontalAlignment, this.HorizontalAlignment, Resource.HorizontalAlignmentCaption, new List<object> { HorizontalAlignment.Stretch }));
             this.GraphicalPropertyDescriptors.Add(new BooleanDescriptor(x => this.SwComponentPrototypeNameVisibility = x ? Visibility.Visible : Visibility.Hidden, () => this.SwComponentPrototypeNameVisibility == Visibility.Visible, Resource.ShowNameCaption));
