@@ -1941,12 +1941,12 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram
 
             if (list.Count == 0)
             {
-                return 40;
+                return DefaultLayoutFactory.DefaultPortPrototypeCornerDistance;
             }
 
             if (list[0].Position > 68)
             {
-                return 40;
+                return DefaultLayoutFactory.DefaultPortPrototypeCornerDistance;
             }
 
             for (int i = 1; i < list.Count; i++)
@@ -1970,7 +1970,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram
                     return position;
                 }
 
-                return 40;
+                return DefaultLayoutFactory.DefaultPortPrototypeCornerDistance;
             }
 
             return 0;

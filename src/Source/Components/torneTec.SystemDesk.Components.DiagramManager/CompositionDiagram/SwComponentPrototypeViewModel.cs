@@ -2736,7 +2736,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
                 existingPorts = this.portPrototypesRight.Where(x => x != null).ToList().OrderBy(x => x.Position).ToList();
             }
 
-            var defaultPosition = (int)this.RoundToGrid(40, this.Location, portPrototypeSidePosition);
+            var defaultPosition = (int)this.RoundToGrid(DefaultLayoutFactory.DefaultPortPrototypeCornerDistance, this.Location, portPrototypeSidePosition);
             var height = (int)(21 + (this.model.SnapToGrid ? this.Model.GridSize : 0));
 
             if (existingPorts.Count == 0)
