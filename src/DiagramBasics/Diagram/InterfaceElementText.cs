@@ -46,7 +46,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.Diagram
 				this.Wrapping = false;
 				this.DragsNode = true;
 				this.FamilyName = "Microsoft Sans Serif";
-				this.FontSize = 8.25f;
+				this.FontSize = CommonDiagramConstants.InterfaceElementFontSize;
 				this.TextColor = CommonDiagramConstants.InterfaceElementTextColor;
 				this.Italic = false;
 				this.Bold = false;

@@ -33,7 +33,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.Diagram
 			{
 				this.TextColor = Color.Black;
 				this.FamilyName = "MS Sans Serif";
-				this.FontSize = 10;
+				this.FontSize = DiagramBasicsConstants.NodeTextFontSize;
 				this.Selectable = false;
 				this.Editable = true;
 				this.Copyable = false;
