@@ -38,7 +38,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.DiagramBasics.Diagram
                 this.rotatedText = new GoText
                 {
                     TextColor = CommonDiagramConstants.DefaultTextColor,
-                    Font = new Font("Microsoft Sans Serif", 8.25f),
+                    Font = new Font("Microsoft Sans Serif", DiagramBasicsConstants.PortTextFontSize),
                     Selectable = false,
                     Editable = false,
                 };
