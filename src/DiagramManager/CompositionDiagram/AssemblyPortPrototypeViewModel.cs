@@ -103,17 +103,17 @@ internal class AssemblyPortPrototypeViewModel : INotifyPropertyChanged, ICleanup
             {
                 var listedCount = 0;
                 var stringBuilder = new StringBuilder();
-                foreach (var GetLocalSwConnectorElement in GetLocalSwConnectorElements())
+                foreach (var swConnector in GetLocalSwConnectorElements())
                 {
                     if (listedCount > 4)
                     {
                         stringBuilder.Append(Environment.NewLine + "- ...");
                         break;
                     }
-                    var graphicalPortPrototypeViewModel = GetLocalSwConnectorElement.ToPortPrototypeViewModel;
+                    var graphicalPortPrototypeViewModel = swConnector.ToPortPrototypeViewModel;
                     if (graphicalPortPrototypeViewModel == this)
                     {
-                        graphicalPortPrototypeViewModel = GetLocalSwConnectorElement.FromPortPrototypeViewModel;
+                        graphicalPortPrototypeViewModel = swConnector.FromPortPrototypeViewModel;
                     }
                     if (stringBuilder.Length == 0)
                     {
@@ -1028,15 +1028,15 @@ internal class AssemblyPortPrototypeViewModel : INotifyPropertyChanged, ICleanup
         using (var _ = UserTransactionManager.CreateTransaction(UserTransactionManagerExtensions.GenerateTransactionName("Collapse"), GraphicalUndoRedoManagerTransactionManager.CreateTransactionName(Resource.DiagramElementVisibility, Diagram), UserTransactionType.TransactionAndRollback))
         using (GraphicalUndoRedoManagerTransactionManager.CreateTransaction(Diagram, "Collapse"))
         {
-            foreach (var GetLocalSwConnectorElement in GetLocalSwConnectorElements())
+            foreach (var swConnector in GetLocalSwConnectorElements())
             {
-                if (GetLocalSwConnectorElement.FromPortPrototypeViewModel is DelegationPortPrototypeViewModel delegationPortPrototypeViewModel)
+                if (swConnector.FromPortPrototypeViewModel is DelegationPortPrototypeViewModel fromDelegationPort)
                 {
-                    delegationPortPrototypeViewModel.Collapse();
+                    fromDelegationPort.Collapse();
                 }
-                if (GetLocalSwConnectorElement.ToPortPrototypeViewModel is DelegationPortPrototypeViewModel delegationPortPrototypeViewModel2)
+                if (swConnector.ToPortPrototypeViewModel is DelegationPortPrototypeViewModel toDelegationPort)
                 {
-                    delegationPortPrototypeViewModel2.Collapse();
+                    toDelegationPort.Collapse();
                 }
             }
         }
@@ -1111,15 +1111,15 @@ internal class AssemblyPortPrototypeViewModel : INotifyPropertyChanged, ICleanup
         using (var _ = UserTransactionManager.CreateTransaction(UserTransactionManagerExtensions.GenerateTransactionName("Expand"), GraphicalUndoRedoManagerTransactionManager.CreateTransactionName(Resource.DiagramElementVisibility, Diagram), UserTransactionType.TransactionAndRollback))
         using (GraphicalUndoRedoManagerTransactionManager.CreateTransaction(Diagram, "Expand"))
         {
-            foreach (var GetLocalSwConnectorElement in GetLocalSwConnectorElements())
+            foreach (var swConnector in GetLocalSwConnectorElements())
             {
-                if (GetLocalSwConnectorElement.FromPortPrototypeViewModel is DelegationPortPrototypeViewModel delegationPortPrototypeViewModel)
+                if (swConnector.FromPortPrototypeViewModel is DelegationPortPrototypeViewModel fromDelegationPort)
                 {
-                    delegationPortPrototypeViewModel.Expand();
+                    fromDelegationPort.Expand();
                 }
-                if (GetLocalSwConnectorElement.ToPortPrototypeViewModel is DelegationPortPrototypeViewModel delegationPortPrototypeViewModel2)
+                if (swConnector.ToPortPrototypeViewModel is DelegationPortPrototypeViewModel toDelegationPort)
                 {
-                    delegationPortPrototypeViewModel2.Expand();
+                    toDelegationPort.Expand();
                 }
             }
         }

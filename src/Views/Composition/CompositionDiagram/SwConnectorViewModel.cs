@@ -798,19 +798,19 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 			}
 			else if (connector is IDelegationSwConnector)
 			{
-				IHelpContext helpContext2 = HelpManager.CreateHelpContext(101, 710, 224);
-				if (helpContext2 != null)
+				IHelpContext helpContext = HelpManager.CreateHelpContext(101, 710, 224);
+				if (helpContext != null)
 				{
-					helpContext2.Show();
+					helpContext.Show();
 					return;
 				}
 			}
 			else if (connector is IPassThroughSwConnector)
 			{
-				IHelpContext helpContext3 = HelpManager.CreateHelpContext(101, 710, 225);
-				if (helpContext3 != null)
+				IHelpContext helpContext = HelpManager.CreateHelpContext(101, 710, 225);
+				if (helpContext != null)
 				{
-					helpContext3.Show();
+					helpContext.Show();
 				}
 			}
 		}
@@ -2165,14 +2165,14 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 		/// </tr> </table></KeySupportedEditions>
 		public void SwapSwConnectoDirectionIfNeeded()
 		{
-			AssemblyPortPrototypeViewModel assemblyPortPrototypeViewModel = FromPortPrototypeViewModel as AssemblyPortPrototypeViewModel;
-			if (assemblyPortPrototypeViewModel != null && assemblyPortPrototypeViewModel.Side == 0)
+			AssemblyPortPrototypeViewModel fromAssemblyPort = FromPortPrototypeViewModel as AssemblyPortPrototypeViewModel;
+			if (fromAssemblyPort != null && fromAssemblyPort.Side == 0)
 			{
 				InvertConnectorDirection();
 			}
 
-			AssemblyPortPrototypeViewModel assemblyPortPrototypeViewModel2 = ToPortPrototypeViewModel as AssemblyPortPrototypeViewModel;
-			if (assemblyPortPrototypeViewModel2 != null && assemblyPortPrototypeViewModel2.Side == PortPrototypeSidePosition.Right)
+			AssemblyPortPrototypeViewModel toAssemblyPort = ToPortPrototypeViewModel as AssemblyPortPrototypeViewModel;
+			if (toAssemblyPort != null && toAssemblyPort.Side == PortPrototypeSidePosition.Right)
 			{
 				InvertConnectorDirection();
 			}
