@@ -2166,7 +2166,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 		public void SwapSwConnectoDirectionIfNeeded()
 		{
 			AssemblyPortPrototypeViewModel fromAssemblyPort = FromPortPrototypeViewModel as AssemblyPortPrototypeViewModel;
-			if (fromAssemblyPort != null && fromAssemblyPort.Side == 0)
+			if (fromAssemblyPort != null && fromAssemblyPort.Side == PortPrototypeSidePosition.Left)
 			{
 				InvertConnectorDirection();
 			}
