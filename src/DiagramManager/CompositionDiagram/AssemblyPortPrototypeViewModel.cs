@@ -101,19 +101,19 @@ internal class AssemblyPortPrototypeViewModel : INotifyPropertyChanged, ICleanup
         {
             using (var _ = UserTransactionManager.CreateTransaction(UserTransactionManagerExtensions.GenerateTransactionName("TargetDescription"), GraphicalUndoRedoManagerTransactionManager.CreateTransactionName(Resource.GetDescriptionTransaction, SwComponentPrototypeViewModel.Model.GetDiagram())))
             {
-                var num = 0;
+                var listedCount = 0;
                 var stringBuilder = new StringBuilder();
-                foreach (var GetLocalSwConnectorElement in GetLocalSwConnectorElements())
+                foreach (var swConnector in GetLocalSwConnectorElements())
                 {
-                    if (num > 4)
+                    if (listedCount > 4)
                     {
                         stringBuilder.Append(Environment.NewLine + "- ...");
                         break;
                     }
-                    var graphicalPortPrototypeViewModel = GetLocalSwConnectorElement.ToPortPrototypeViewModel;
+                    var graphicalPortPrototypeViewModel = swConnector.ToPortPrototypeViewModel;
                     if (graphicalPortPrototypeViewModel == this)
                     {
-                        graphicalPortPrototypeViewModel = GetLocalSwConnectorElement.FromPortPrototypeViewModel;
+                        graphicalPortPrototypeViewModel = swConnector.FromPortPrototypeViewModel;
                     }
                     if (stringBuilder.Length == 0)
                     {
@@ -123,7 +123,7 @@ internal class AssemblyPortPrototypeViewModel : INotifyPropertyChanged, ICleanup
                     {
                         stringBuilder.Append(Environment.NewLine + "- " + graphicalPortPrototypeViewModel.EditorName);
                     }
-                    num++;
+                    listedCount++;
                 }
                 return stringBuilder.ToString();
             }
@@ -135,7 +135,7 @@ internal class AssemblyPortPrototypeViewModel : INotifyPropertyChanged, ICleanup
         {
             using (var _ = UserTransactionManager.CreateTransaction(UserTransactionManagerExtensions.GenerateTransactionName("InterfaceElementsDescription"), GraphicalUndoRedoManagerTransactionManager.CreateTransactionName(Resource.GetDescriptionTransaction, SwComponentPrototypeViewModel.Model.GetDiagram())))
             {
-                var num = 0;
+                var listedCount = 0;
                 var stringBuilder = new StringBuilder();
                 var portInterface = PortPrototype.GetInterface();
                 if (PortPrototype.IsPortInterfaceResolveable() && portInterface != null)
@@ -145,7 +145,7 @@ internal class AssemblyPortPrototypeViewModel : INotifyPropertyChanged, ICleanup
                     {
                         foreach (var iidentifiable in list)
                         {
-                            if (num > 4)
+                            if (listedCount > 4)
                             {
                                 stringBuilder.Append(Environment.NewLine + "- ...");
                                 break;
@@ -158,7 +158,7 @@ internal class AssemblyPortPrototypeViewModel : INotifyPropertyChanged, ICleanup
                             {
                                 stringBuilder.Append(Environment.NewLine + "- " + iidentifiable.ShortName.Value);
                             }
-                            num++;
+                            listedCount++;
                         }
                     }
                 }
@@ -688,8 +688,8 @@ internal class AssemblyPortPrototypeViewModel : INotifyPropertyChanged, ICleanup
     {
         if (CollapsedPortVisibility == Visibility.Visible)
         {
-            var flag = GetLocalSwConnectorElements().Any(x => x.FromPortPrototypeViewModel is DelegationPortPrototypeViewModel || x.ToPortPrototypeViewModel is DelegationPortPrototypeViewModel);
-            if (!flag)
+            var connectedToDelegationPort = GetLocalSwConnectorElements().Any(x => x.FromPortPrototypeViewModel is DelegationPortPrototypeViewModel || x.ToPortPrototypeViewModel is DelegationPortPrototypeViewModel);
+            if (!connectedToDelegationPort)
             {
                 CollapsedPortVisibility = Visibility.Hidden;
             }
@@ -1028,15 +1028,15 @@ internal class AssemblyPortPrototypeViewModel : INotifyPropertyChanged, ICleanup
         using (var _ = UserTransactionManager.CreateTransaction(UserTransactionManagerExtensions.GenerateTransactionName("Collapse"), GraphicalUndoRedoManagerTransactionManager.CreateTransactionName(Resource.DiagramElementVisibility, Diagram), UserTransactionType.TransactionAndRollback))
         using (GraphicalUndoRedoManagerTransactionManager.CreateTransaction(Diagram, "Collapse"))
         {
-            foreach (var GetLocalSwConnectorElement in GetLocalSwConnectorElements())
+            foreach (var swConnector in GetLocalSwConnectorElements())
             {
-                if (GetLocalSwConnectorElement.FromPortPrototypeViewModel is DelegationPortPrototypeViewModel delegationPortPrototypeViewModel)
+                if (swConnector.FromPortPrototypeViewModel is DelegationPortPrototypeViewModel fromDelegationPort)
                 {
-                    delegationPortPrototypeViewModel.Collapse();
+                    fromDelegationPort.Collapse();
                 }
-                if (GetLocalSwConnectorElement.ToPortPrototypeViewModel is DelegationPortPrototypeViewModel delegationPortPrototypeViewModel2)
+                if (swConnector.ToPortPrototypeViewModel is DelegationPortPrototypeViewModel toDelegationPort)
                 {
-                    delegationPortPrototypeViewModel2.Collapse();
+                    toDelegationPort.Collapse();
                 }
             }
         }
@@ -1111,15 +1111,15 @@ internal class AssemblyPortPrototypeViewModel : INotifyPropertyChanged, ICleanup
         using (var _ = UserTransactionManager.CreateTransaction(UserTransactionManagerExtensions.GenerateTransactionName("Expand"), GraphicalUndoRedoManagerTransactionManager.CreateTransactionName(Resource.DiagramElementVisibility, Diagram), UserTransactionType.TransactionAndRollback))
         using (GraphicalUndoRedoManagerTransactionManager.CreateTransaction(Diagram, "Expand"))
         {
-            foreach (var GetLocalSwConnectorElement in GetLocalSwConnectorElements())
+            foreach (var swConnector in GetLocalSwConnectorElements())
             {
-                if (GetLocalSwConnectorElement.FromPortPrototypeViewModel is DelegationPortPrototypeViewModel delegationPortPrototypeViewModel)
+                if (swConnector.FromPortPrototypeViewModel is DelegationPortPrototypeViewModel fromDelegationPort)
                 {
-                    delegationPortPrototypeViewModel.Expand();
+                    fromDelegationPort.Expand();
                 }
-                if (GetLocalSwConnectorElement.ToPortPrototypeViewModel is DelegationPortPrototypeViewModel delegationPortPrototypeViewModel2)
+                if (swConnector.ToPortPrototypeViewModel is DelegationPortPrototypeViewModel toDelegationPort)
                 {
-                    delegationPortPrototypeViewModel2.Expand();
+                    toDelegationPort.Expand();
                 }
             }
         }
@@ -1147,25 +1147,25 @@ internal class AssemblyPortPrototypeViewModel : INotifyPropertyChanged, ICleanup
                 return;
             }
             var rect = new Rect(SwComponentPrototypeViewModel.Location.X, SwComponentPrototypeViewModel.Location.Y, SwComponentPrototypeViewModel.Width, SwComponentPrototypeViewModel.Height);
-            var num1 = localPortPrototype.AbsolutePosition.Y - rect.Top - 15.0;
-            var num2 = rect.Bottom - 15.0 - localPortPrototype.AbsolutePosition.Y;
-            var num3 = localPortPrototype.AbsolutePosition.X - rect.Left - 15.0;
-            var num4 = rect.Right - localPortPrototype.AbsolutePosition.X - 15.0;
-            if (num3 < num1 && num3 < num2 && num3 < num4)
+            var distanceToTop = localPortPrototype.AbsolutePosition.Y - rect.Top - 15.0;
+            var distanceToBottom = rect.Bottom - 15.0 - localPortPrototype.AbsolutePosition.Y;
+            var distanceToLeft = localPortPrototype.AbsolutePosition.X - rect.Left - 15.0;
+            var distanceToRight = rect.Right - localPortPrototype.AbsolutePosition.X - 15.0;
+            if (distanceToLeft < distanceToTop && distanceToLeft < distanceToBottom && distanceToLeft < distanceToRight)
             {
-                PushToLeftSide((int)num1, updatePortLayout);
+                PushToLeftSide((int)distanceToTop, updatePortLayout);
             }
-            else if (num4 < num1 && num4 < num2 && num4 < num3)
+            else if (distanceToRight < distanceToTop && distanceToRight < distanceToBottom && distanceToRight < distanceToLeft)
             {
-                PushToRightSide((int)num1, updatePortLayout);
+                PushToRightSide((int)distanceToTop, updatePortLayout);
             }
-            else if (num2 < num1 && num2 < num4 && num2 < num3)
+            else if (distanceToBottom < distanceToTop && distanceToBottom < distanceToRight && distanceToBottom < distanceToLeft)
             {
-                PushToBottomSide((int)num3, updatePortLayout);
+                PushToBottomSide((int)distanceToLeft, updatePortLayout);
             }
-            else if (num1 < num4 && num1 < num2 && num1 < num3)
+            else if (distanceToTop < distanceToRight && distanceToTop < distanceToBottom && distanceToTop < distanceToLeft)
             {
-                PushToTopSide((int)num4, updatePortLayout);
+                PushToTopSide((int)distanceToRight, updatePortLayout);
             }
         }
     }
@@ -1243,7 +1243,7 @@ internal class AssemblyPortPrototypeViewModel : INotifyPropertyChanged, ICleanup
         throw new NotSupportedException();
     }
 
-    public int Height => 14;
+    public int Height => DefaultLayoutFactory.StandardPortPrototypeSize;
     public Point Location => AbsolutePosition;
     public double Opacity
     {
@@ -1260,7 +1260,7 @@ internal class AssemblyPortPrototypeViewModel : INotifyPropertyChanged, ICleanup
     }
 
     public bool RelevantForSearch => IsVisible == Visibility.Visible;
-    public int Width => 14;
+    public int Width => DefaultLayoutFactory.StandardPortPrototypeSize;
     public void ApplyStyleFrom(IStyleApplieable element)
     {
         for (var index = 0; index < graphicalPropertyDescriptors.Count; ++index)
@@ -1367,7 +1367,7 @@ internal class AssemblyPortPrototypeViewModel : INotifyPropertyChanged, ICleanup
         graphicalPropertyDescriptors = [];
         GraphicalPropertyDescriptors.Add(new BrushDescriptor(x => ForegroundColor = x, () => ForegroundColor, Resource.FontColorCaption));
         GraphicalPropertyDescriptors.Add(new FontDescriptor(x => FontFamily = x, () => FontFamily, Resource.FontFamilyCaption));
-        GraphicalPropertyDescriptors.Add(new NumericFloatDescriptor(x => FontSize = x, () => FontSize, Resource.FontSizeCaption, new decimal(6), new decimal(72)));
+        GraphicalPropertyDescriptors.Add(new NumericFloatDescriptor(x => FontSize = x, () => FontSize, Resource.FontSizeCaption, DefaultLayoutFactory.MinimumFontSize, DefaultLayoutFactory.MaximumFontSize));
         GraphicalPropertyDescriptors.Add(new BooleanDescriptor(x => NameVisibility = x ? Visibility.Visible : Visibility.Hidden, () => NameVisibility == Visibility.Visible, Resource.ShowNameCaption));
         GraphicalPropertyDescriptors.Add(new BooleanDescriptor(x => IsVisible = x ? Visibility.Visible : Visibility.Hidden, () => IsVisible == Visibility.Visible, Resource.IsVisibleCaption));
     }

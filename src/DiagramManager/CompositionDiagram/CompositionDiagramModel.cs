@@ -472,12 +472,11 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
                     filename = filename.TrimEnd() + ".diagram";
                 }
                 IRawMessage submittedMessages = DiagramManagerMessages.ExportDiagramMessage(filename);
-                bool flag = false;
+                bool exportFailed = false;
                 try
                 {
-                    string fname = filename;
                     XmlWriterSettings settings = new() { OmitXmlDeclaration = true, Indent = true, Encoding = Encoding.UTF8 };
-                    using (XmlWriter xtw = XmlWriter.Create(fname, settings))
+                    using (XmlWriter xtw = XmlWriter.Create(filename, settings))
                     {
                         foreach (Link link in diagram.Links)
                         {
@@ -498,14 +497,14 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
                 }
                 catch (Exception ex)
                 {
-                    flag = true;
+                    exportFailed = true;
                     submittedMessages.AddChild(DiagramManagerMessages.UnspecifiedErrorMessage(ex.Message));
                 }
                 if (showExportingRootMessage)
                 {
                     submittedMessages.Submit();
                 }
-                return !flag;
+                return !exportFailed;
             }
         }
 

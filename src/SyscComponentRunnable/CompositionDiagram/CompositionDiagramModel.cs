@@ -301,12 +301,12 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 
                             if (newport is IPPortPrototype)
                             {
-                                IPPortPrototype newdespuerto = tocomp.GetSwComponentTypeFromPrototype().Ports.AddNewPPortPrototype(false);
-                                newdespuerto.SetUniqueName(newport.ShortName.Value);
-                                newdespuerto.TrySetInterface(newportmodel.PortPrototype.GetInterface(), false);
+                                IPPortPrototype newTargetPort = tocomp.GetSwComponentTypeFromPrototype().Ports.AddNewPPortPrototype(false);
+                                newTargetPort.SetUniqueName(newport.ShortName.Value);
+                                newTargetPort.TrySetInterface(newportmodel.PortPrototype.GetInterface(), false);
                                 // Create a delegation connection both from the component prototype (tocomp) and from the port model (newportmodel)
-                                IDelegationSwConnector sw = this.graphicalCompositionDiagram.Composition.AddNewDelegationConnection(newportmodel.PortPrototype, newdespuerto, tocomp.SwComponentPrototype);
-                                SwConnectorViewModel con = new SwConnectorViewModel(tocomp.SdId, newdespuerto.SdId.ToString(), newportmodel.SdId, newportmodel.SdId, sw, this);
+                                IDelegationSwConnector sw = this.graphicalCompositionDiagram.Composition.AddNewDelegationConnection(newportmodel.PortPrototype, newTargetPort, tocomp.SwComponentPrototype);
+                                SwConnectorViewModel con = new SwConnectorViewModel(tocomp.SdId, newTargetPort.SdId.ToString(), newportmodel.SdId, newportmodel.SdId, sw, this);
                                 con.UpdateCompatibilityInformation();
                                 newportmodel.IsConnected = true;
                                 AddLink(con);
@@ -326,12 +326,12 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 
                             if (newport is IRPortPrototype)
                             {
-                                IRPortPrototype newdestino = tocomp.GetSwComponentTypeFromPrototype().Ports.AddNewRPortPrototype(false);
-                                newdestino.SetUniqueName(newport.ShortName.Value);
-                                newdestino.TrySetInterface(newportmodel.PortPrototype.GetInterface(), false);
+                                IRPortPrototype newTargetPort = tocomp.GetSwComponentTypeFromPrototype().Ports.AddNewRPortPrototype(false);
+                                newTargetPort.SetUniqueName(newport.ShortName.Value);
+                                newTargetPort.TrySetInterface(newportmodel.PortPrototype.GetInterface(), false);
                                 // Create a delegation connection both from the component prototype (tocomp) and from the port model (newportmodel)
-                                IDelegationSwConnector sw = this.graphicalCompositionDiagram.Composition.AddNewDelegationConnection(newportmodel.PortPrototype, newdestino, tocomp.SwComponentPrototype);
-                                SwConnectorViewModel con = new SwConnectorViewModel(tocomp.SdId, newdestino.SdId.ToString(), newportmodel.SdId, newportmodel.SdId, sw, this);
+                                IDelegationSwConnector sw = this.graphicalCompositionDiagram.Composition.AddNewDelegationConnection(newportmodel.PortPrototype, newTargetPort, tocomp.SwComponentPrototype);
+                                SwConnectorViewModel con = new SwConnectorViewModel(tocomp.SdId, newTargetPort.SdId.ToString(), newportmodel.SdId, newportmodel.SdId, sw, this);
                                 con.UpdateCompatibilityInformation();
                                 newportmodel.IsConnected = true;
                                 AddLink(con);
@@ -351,12 +351,12 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
 
                             if (newport is IPRPortPrototype)
                             {
-                                IPRPortPrototype newdestino = tocomp.GetSwComponentTypeFromPrototype().Ports.AddNewPRPortPrototype(false);
-                                newdestino.SetUniqueName(newport.ShortName.Value);
-                                newdestino.TrySetInterface(newportmodel.PortPrototype.GetInterface(), false);
+                                IPRPortPrototype newTargetPort = tocomp.GetSwComponentTypeFromPrototype().Ports.AddNewPRPortPrototype(false);
+                                newTargetPort.SetUniqueName(newport.ShortName.Value);
+                                newTargetPort.TrySetInterface(newportmodel.PortPrototype.GetInterface(), false);
                                 // Create a delegation connection both from the component prototype (tocomp) and from the port model (newportmodel)
-                                IDelegationSwConnector sw = this.graphicalCompositionDiagram.Composition.AddNewDelegationConnection(newportmodel.PortPrototype, newdestino, tocomp.SwComponentPrototype);
-                                SwConnectorViewModel con = new SwConnectorViewModel(tocomp.SdId, newdestino.SdId.ToString(), newportmodel.SdId, newportmodel.SdId, sw, this);
+                                IDelegationSwConnector sw = this.graphicalCompositionDiagram.Composition.AddNewDelegationConnection(newportmodel.PortPrototype, newTargetPort, tocomp.SwComponentPrototype);
+                                SwConnectorViewModel con = new SwConnectorViewModel(tocomp.SdId, newTargetPort.SdId.ToString(), newportmodel.SdId, newportmodel.SdId, sw, this);
                                 con.UpdateCompatibilityInformation();
                                 newportmodel.IsConnected = true;
                                 AddLink(con);
@@ -381,7 +381,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
             #endregion DelegationPortPrototypeViewModel To SwComponentPrototypeViewModel
             #region IAssemblySwConnector To FreeText
 
-            if (todata is FreeTextNoticeViewModel swtext)
+            if (todata is FreeTextNoticeViewModel freeTextNotice)
             {
                 using (UserTransactionManager.CreateTransaction(UserTransactionManagerExtensions.GenerateTransactionName("InsertLink"), GraphicalUndoRedoManagerTransactionManager.CreateTransactionName(Resource.CreateNewConnectorTransaction, GetDiagram()), UserTransactionType.Optimization, false, false))
                 {
@@ -391,12 +391,12 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
                     if (swcompViewModel != null)
                     {
                         AssemblyPortPrototypeViewModel portPrototypeViewModel = swcompViewModel.FindPortPrototypeViewModel(fromparam);
-                        con = portPrototypeViewModel == null ? new FreeTextNoticeConnectorViewModel(swtext, swcompViewModel, this) :
-                            new FreeTextNoticeConnectorViewModel(swtext, swcompViewModel, portPrototypeViewModel, this);
+                        con = portPrototypeViewModel == null ? new FreeTextNoticeConnectorViewModel(freeTextNotice, swcompViewModel, this) :
+                            new FreeTextNoticeConnectorViewModel(freeTextNotice, swcompViewModel, portPrototypeViewModel, this);
                     }
                     else if (delegationViewModel != null)
                     {
-                        con = new FreeTextNoticeConnectorViewModel(swtext, delegationViewModel, this);
+                        con = new FreeTextNoticeConnectorViewModel(freeTextNotice, delegationViewModel, this);
                     }
                     AddLink(con);
                     return con;
@@ -478,7 +478,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
                 {
                     this.GridSize = newValue;
                 },
-                () => (int)this.GridSize, Resource.GridSizeCaption, 1, 500, false));
+                () => (int)this.GridSize, Resource.GridSizeCaption, DefaultLayoutFactory.MinimumGridSize, DefaultLayoutFactory.MaximumGridSize, false));
 
             // Snap to grid descriptor
             this.GraphicalPropertyDescriptors.Add(new BooleanDescriptor(

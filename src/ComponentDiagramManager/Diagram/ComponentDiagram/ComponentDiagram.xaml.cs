@@ -169,9 +169,9 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram {
                     }
                     else
                     {
-                        bool termAtModel = DragDropHelper.GetDomainElements(e.Data)
+                        bool onlyPortsOrPortInterfaces = DragDropHelper.GetDomainElements(e.Data)
                             .All(x => x is IPortInterface || x is IPortPrototype);
-                        if (termAtModel)
+                        if (onlyPortsOrPortInterfaces)
                         {
                             e.Effects = DragDropEffects.None;
                             e.Handled = true;
@@ -391,7 +391,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram {
                             if (DragDropHelper.GetDomainElements(e.Data).FirstOrDefault() is IPortInterface && DragDropHelper.GetDomainElements(e.Data).Length == 1)
                             {
                                 var componentDiagramModel = this.componentDiagramView.Model as ComponentDiagramModel;
-                                var draggedPi = (IPortInterface)DragDropHelper.GetDomainElements(e.Data).OfType<IPortInterface>().FirstOrDefault();
+                                var draggedPi = DragDropHelper.GetDomainElements(e.Data).OfType<IPortInterface>().FirstOrDefault();
 
                                 if (draggedPi != null && componentDiagramModel != null && pp.CheckPortInterfaceDragFromProjectManager(draggedPi))
                                 {
@@ -428,9 +428,9 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram {
                     }
                     else
                     {
-                        bool termAtModel = DragDropHelper.GetDomainElements(e.Data)
+                        bool onlyPortsOrPortInterfaces = DragDropHelper.GetDomainElements(e.Data)
                             .All(x => x is IPortInterface || x is IPortPrototype);
-                        if (termAtModel)
+                        if (onlyPortsOrPortInterfaces)
                         {
                             e.Effects = DragDropEffects.None;
                             e.Handled = true;
@@ -642,7 +642,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.ComponentDiagram {
                                 if (DragDropHelper.GetDomainElements(e.Data).FirstOrDefault() is IPortInterface && DragDropHelper.GetDomainElements(e.Data).Length == 1)
                                 {
                                     var componentDiagramModel = this.componentDiagramView.Model as ComponentDiagramModel;
-                                    var draggedPi = (IPortInterface)DragDropHelper.GetDomainElements(e.Data).OfType<IPortInterface>().FirstOrDefault();
+                                    var draggedPi = DragDropHelper.GetDomainElements(e.Data).OfType<IPortInterface>().FirstOrDefault();
 
                                     if (draggedPi != null && componentDiagramModel != null && pp.CheckPortInterfaceDragFromProjectManager(draggedPi))
                                     {

@@ -71,9 +71,9 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
                     item.IsChecked = false;
                 }
 
-                if (e.Item is BarCheckItem item2)
+                if (e.Item is BarCheckItem clickedItem)
                 {
-                    item2.IsChecked = true;
+                    clickedItem.IsChecked = true;
                 }
             }
         }
@@ -184,8 +184,8 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
                         tmpDiagram.Visibility = Visibility.Visible;
                     }
 
-                    tmpDiagram.Panel.MinimumScale = 0.09f;
-                    tmpDiagram.Panel.MaximumScale = 5.01f;
+                    tmpDiagram.Panel.MinimumScale = DefaultLayoutFactory.MinimumZoomFactor;
+                    tmpDiagram.Panel.MaximumScale = DefaultLayoutFactory.MaximumZoomFactor;
                     tmpDiagram.Panel.ViewportBoundsChanged += PanelViewportBoundsChanged;
                 }
 

@@ -392,7 +392,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
         {
             get
             {
-                return 1000000;
+                return DefaultLayoutFactory.MaximumSwComponentTypeNodeHeight;
             }
         }
 
@@ -403,7 +403,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
         {
             get
             {
-                return 1000000;
+                return DefaultLayoutFactory.MaximumSwComponentTypeNodeWidth;
             }
         }
 
@@ -414,7 +414,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
         {
             get
             {
-                return 100;
+                return DefaultLayoutFactory.MinimumSwComponentPrototypeHeight;
             }
         }
 
@@ -425,7 +425,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
         {
             get
             {
-                return 100;
+                return DefaultLayoutFactory.MinimumSwComponentPrototypeWidth;
             }
         }
 
@@ -1316,11 +1316,11 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
                     {
                         if (clipBoardData != null)
                         {
-                            var ditionary = clipBoardData.ToList();
-                            var count = ditionary.ToList().Count;
+                            var clipBoardEntries = clipBoardData.ToList();
+                            var count = clipBoardEntries.ToList().Count;
                             for (var i = 0; i < count; i++)
                             {
-                                var value = ditionary[i];
+                                var value = clipBoardEntries[i];
                                 if (value.Value is IPortPrototype port)
                                 {
                                     var newPort = this.GetSwComponentTypeFromPrototype().AddPortPrototypeCopy(port);
@@ -2681,12 +2681,12 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
             this.graphicalPropertyDescriptors = new List<IGraphicalPropertyDescriptor>();
             this.GraphicalPropertyDescriptors.Add(new BrushDescriptor(x => this.FillColor = x, () => this.FillColor, Resource.BackgroundColorCaption));
             this.GraphicalPropertyDescriptors.Add(new BrushDescriptor(x => this.BorderColor = x, () => this.BorderColor, Resource.BorderColorCaption));
-            this.GraphicalPropertyDescriptors.Add(new NumericIntegerDescriptor(x => this.BorderThickness = x, () => this.BorderThickness, Resource.BorderThicknessCaption, 1, 50, false));
+            this.GraphicalPropertyDescriptors.Add(new NumericIntegerDescriptor(x => this.BorderThickness = x, () => this.BorderThickness, Resource.BorderThicknessCaption, DefaultLayoutFactory.MinimumThicknessValue, DefaultLayoutFactory.MaximumThicknessValue, false));
             this.GraphicalPropertyDescriptors.Add(new BrushDescriptor(x => this.ForegroundColor = x, () => this.ForegroundColor, Resource.FontColorCaption));
             this.GraphicalPropertyDescriptors.Add(new FontDescriptor(x => this.FontFamily = x, () => this.FontFamily, Resource.FontFamilyCaption));
-            this.GraphicalPropertyDescriptors.Add(new NumericFloatDescriptor(x => this.FontSize = x, () => this.FontSize, Resource.FontSizeCaption, 6m, 72m));
-            this.GraphicalPropertyDescriptors.Add(new NumericIntegerDescriptor(x => this.Width = x, () => this.Width, Resource.WidthCaption, this.ComputeMinimumWidth, () => 1000000, true));
-            this.GraphicalPropertyDescriptors.Add(new NumericIntegerDescriptor(x => this.Height = x, () => this.Height, Resource.HeightCaption, this.ComputeMinimumHeight, () => 1000000, true));
+            this.GraphicalPropertyDescriptors.Add(new NumericFloatDescriptor(x => this.FontSize = x, () => this.FontSize, Resource.FontSizeCaption, DefaultLayoutFactory.MinimumFontSize, DefaultLayoutFactory.MaximumFontSize));
+            this.GraphicalPropertyDescriptors.Add(new NumericIntegerDescriptor(x => this.Width = x, () => this.Width, Resource.WidthCaption, this.ComputeMinimumWidth, () => DefaultLayoutFactory.MaximumSwComponentTypeNodeWidth, true));
+            this.GraphicalPropertyDescriptors.Add(new NumericIntegerDescriptor(x => this.Height = x, () => this.Height, Resource.HeightCaption, this.ComputeMinimumHeight, () => DefaultLayoutFactory.MaximumSwComponentTypeNodeHeight, true));
             this.GraphicalPropertyDescriptors.Add(new ChoiseDescriptor(x => this.VerticalAlignment = (VerticalAlignment)x, () => (int)this.VerticalAlignment, this.VerticalAlignment, Resource.VerticalAlignmentCaption, new List<object> { VerticalAlignment.Stretch }));
             this.GraphicalPropertyDescriptors.Add(new ChoiseDescriptor(x => this.HorizontalAlignment = (HorizontalAlignment)x, () => (int)this.HorizontalAlignment, this.HorizontalAlignment, Resource.HorizontalAlignmentCaption, new List<object> { HorizontalAlignment.Stretch }));
             this.GraphicalPropertyDescriptors.Add(new BooleanDescriptor(x => this.SwComponentPrototypeNameVisibility = x ? Visibility.Visible : Visibility.Hidden, () => this.SwComponentPrototypeNameVisibility == Visibility.Visible, Resource.ShowNameCaption));
@@ -2736,7 +2736,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
                 existingPorts = this.portPrototypesRight.Where(x => x != null).ToList().OrderBy(x => x.Position).ToList();
             }
 
-            var defaultPosition = (int)this.RoundToGrid(40, this.Location, portPrototypeSidePosition);
+            var defaultPosition = (int)this.RoundToGrid(DefaultLayoutFactory.DefaultPortPrototypeCornerDistance, this.Location, portPrototypeSidePosition);
             var height = (int)(21 + (this.model.SnapToGrid ? this.Model.GridSize : 0));
 
             if (existingPorts.Count == 0)
