@@ -113,7 +113,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
                             var dependencyElements = elem.DetermineDependingSwComponentPrototypeElements();
                             foreach (var dependingElement in dependencyElements)
                             {
-                                if (diagramModel.SwComponentPrototypeAlreadyAddedWithinDiagram(dependingElement))
+                                if (diagramModel.SwComponentPrototypeIsNotAlreadyAddedWithinDiagram(dependingElement))
                                 {
                                     addedListOfElements.Add(dependingElement);
                                 }
@@ -155,7 +155,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
                         {
                             foreach (var swComponentPrototype in result.GetSelectedElements().OfType<torneTec.SystemDesk.DomainModel.AUTOSAR.SWComponentTemplate.Composition.ISwComponentPrototype>())
                             {
-                                if (diagramModel.SwComponentPrototypeAlreadyAddedWithinDiagram(swComponentPrototype))
+                                if (diagramModel.SwComponentPrototypeIsNotAlreadyAddedWithinDiagram(swComponentPrototype))
                                 {
                                     addedListOfNodes.Add(diagramModel.AddSwComponentPrototype(swComponentPrototype, this.lastInputPosition));
                                 }

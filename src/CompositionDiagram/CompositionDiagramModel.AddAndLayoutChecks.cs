@@ -426,7 +426,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
                             return false;
 
                         //check for SwComponent
-                        if (swComponentPrototype != null && SwComponentPrototypeAlreadyAddedWithinDiagram(swComponentPrototype) == false)
+                        if (swComponentPrototype != null && SwComponentPrototypeIsNotAlreadyAddedWithinDiagram(swComponentPrototype) == false)
                             return false;
 
                         if (portPrototype != null && PortPrototypeIsNotAlreadyAddedWithinDiagram(portPrototype) == false)

@@ -88,7 +88,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
                                             ISwComponentPrototype newSwComponentPrototype = this.GraphicalCompositionDiagram.Composition.AddSwComponentPrototypeCopy(
                                                 compositionSwComponentPrototype);
 
-                                            if (compositionDiagramModel.SwComponentPrototypeAlreadyAddedWithinDiagram(newSwComponentPrototype))
+                                            if (compositionDiagramModel.SwComponentPrototypeIsNotAlreadyAddedWithinDiagram(newSwComponentPrototype))
                                             {
                                                 SwComponentPrototypeViewModel currentAddedSwComponentPrototypeViewModel =
                                                     compositionDiagramModel.AddSwComponentPrototype(newSwComponentPrototype, lastInputPosition);
@@ -278,7 +278,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
                                         this.GraphicalCompositionDiagram.Composition.SearchDelegationPortPrototypeBySdId(copiedElementId.ToString());
                                     if (swComponentPrototype != null)
                                     {
-                                        if (compositionDiagramModel.SwComponentPrototypeAlreadyAddedWithinDiagram(swComponentPrototype))
+                                        if (compositionDiagramModel.SwComponentPrototypeIsNotAlreadyAddedWithinDiagram(swComponentPrototype))
                                         {
                                             SwComponentPrototypeViewModel currentAddedSwComponentPrototypeViewModel =
                                                 compositionDiagramModel.AddSwComponentPrototype(swComponentPrototype, lastInputPosition);
@@ -596,7 +596,7 @@ namespace torneTec.SystemDesk.Components.DiagramManager.CompositionDiagram
             return true;
         }
 
-        public bool SwComponentPrototypeAlreadyAddedWithinDiagram(ISwComponentPrototype swComponentPrototype)
+        public bool SwComponentPrototypeIsNotAlreadyAddedWithinDiagram(ISwComponentPrototype swComponentPrototype)
         {
             return this.FindNodeByKey(swComponentPrototype.SdId.ToString()) == null;
         }
